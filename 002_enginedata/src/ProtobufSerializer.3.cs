@@ -1,0 +1,977 @@
+using System;
+using System.Collections.Generic;
+using ProtoBuf;
+using ProtoBuf.Meta;
+namespace engine.data
+{
+	public sealed partial class ProtobufSerializer : TypeModel
+	{
+		/// <summary>
+		/// Fills a KitData from the reader, or creates one when the caller passes null. The numbers
+		/// in the cases are the wire contract, so renumbering them makes data written earlier
+		/// unreadable.
+		/// </summary>
+		private static KitData Read(KitData instance, ProtoReader source)
+		{
+			MoneyType val = default(MoneyType);
+			while (true)
+			{
+				int num = source.ReadFieldHeader();
+				// A header of zero or less marks the end of this message or sub-item. Fields may
+				// arrive in any order.
+				if (num <= 0)
+				{
+					break;
+				}
+				switch (num)
+				{
+				case 1:
+					// The instance is created only when the first field arrives. NoteObject
+					// registers it with the reader before any field is assigned.
+					if (instance == null)
+					{
+						KitData kitData = new KitData();
+						ProtoReader.NoteObject(kitData, source);
+						instance = kitData;
+					}
+					instance.id = source.ReadInt32();
+					continue;
+				case 2:
+					if (instance == null)
+					{
+						KitData kitData2 = new KitData();
+						ProtoReader.NoteObject(kitData2, source);
+						instance = kitData2;
+					}
+					instance.bonusId = source.ReadInt32();
+					continue;
+				case 3:
+				{
+					if (instance == null)
+					{
+						KitData kitData3 = new KitData();
+						ProtoReader.NoteObject(kitData3, source);
+						instance = kitData3;
+					}
+					int num2 = source.ReadInt32();
+					// Only the values 0, 1 and 2 are accepted. For example, a stored 3 throws, so
+					// adding a MoneyType member also means adding its value here.
+					switch (num2)
+					{
+					case 0:
+					case 1:
+					case 2:
+						val = (MoneyType)num2;
+						break;
+					default:
+						source.ThrowEnumException(typeof(MoneyType), num2);
+						break;
+					}
+					instance.moneyType = val;
+					continue;
+				}
+				case 4:
+					if (instance == null)
+					{
+						KitData kitData4 = new KitData();
+						ProtoReader.NoteObject(kitData4, source);
+						instance = kitData4;
+					}
+					instance.moneyCount = source.ReadInt32();
+					continue;
+				case 5:
+					if (instance == null)
+					{
+						KitData kitData5 = new KitData();
+						ProtoReader.NoteObject(kitData5, source);
+						instance = kitData5;
+					}
+					instance.order = source.ReadInt32();
+					continue;
+				case 6:
+					if (instance == null)
+					{
+						KitData kitData6 = new KitData();
+						ProtoReader.NoteObject(kitData6, source);
+						instance = kitData6;
+					}
+					instance.isPremium = source.ReadBoolean();
+					continue;
+				}
+				// Unknown field numbers are skipped, so data that carries extra fields still
+				// loads. The instance is still created, so the result is never null.
+				if (instance == null)
+				{
+					KitData kitData7 = new KitData();
+					ProtoReader.NoteObject(kitData7, source);
+					instance = kitData7;
+				}
+				source.SkipField();
+			}
+			// An empty message, or one with only unknown fields, still returns a fresh KitData
+			// with default values.
+			if (instance == null)
+			{
+				KitData kitData8 = new KitData();
+				ProtoReader.NoteObject(kitData8, source);
+				instance = kitData8;
+			}
+			return instance;
+		}
+
+		/// <summary>
+		/// Writes each dictionary entry as its own length-prefixed field 1. Entries follow the
+		/// dictionary's enumeration order.
+		/// </summary>
+		private static void Write(KitStorageData instance, ProtoWriter dest)
+		{
+			Dictionary<int, KitData> data = instance.Data;
+			// A null dictionary writes nothing, and so does an empty one. On read, both leave Data
+			// as the instance already has it.
+			if (data == null)
+			{
+				return;
+			}
+			Dictionary<int, KitData>.Enumerator enumerator = data.GetEnumerator();
+			try
+			{
+				while (enumerator.MoveNext())
+				{
+					KeyValuePair<int, KitData> current = enumerator.Current;
+					ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
+					// The entry is a KeyValuePair struct, so no object is passed for identity
+					// tracking.
+					SubItemToken val = ProtoWriter.StartSubItem(null, dest);
+					Write(current, dest);
+					ProtoWriter.EndSubItem(val, dest);
+				}
+			}
+			finally
+			{
+				((IDisposable)enumerator).Dispose();
+			}
+		}
+
+		/// <summary>
+		/// Reads entries into KitStorageData.Data, merging them into an existing dictionary rather
+		/// than replacing it.
+		/// </summary>
+		private static KitStorageData Read(KitStorageData instance, ProtoReader source)
+		{
+			while (true)
+			{
+				int num = source.ReadFieldHeader();
+				if (num <= 0)
+				{
+					break;
+				}
+				switch (num)
+				{
+				case 1:
+				{
+					if (instance == null)
+					{
+						KitStorageData kitStorageData = new KitStorageData();
+						ProtoReader.NoteObject(kitStorageData, source);
+						instance = kitStorageData;
+					}
+					Dictionary<int, KitData> dictionary = instance.Data;
+					Dictionary<int, KitData> dictionary2 = dictionary;
+					if (dictionary == null)
+					{
+						dictionary = new Dictionary<int, KitData>();
+					}
+					int fieldNumber = source.FieldNumber;
+					// Consumes every consecutive field-1 entry in one pass. A later, separate run
+					// of field 1 enters this case again and keeps adding to the same dictionary.
+					do
+					{
+						KeyValuePair<int, KitData> instance2 = default(KeyValuePair<int, KitData>);
+						SubItemToken val = ProtoReader.StartSubItem(source);
+						KeyValuePair<int, KitData> item = Read(instance2, source);
+						ProtoReader.EndSubItem(val, source);
+						// Add throws on a repeated key. For example, two entries with key 5 fail
+						// the whole read.
+						dictionary.Add(item.Key, item.Value);
+					}
+					while (source.TryReadFieldHeader(fieldNumber));
+					// Data is assigned only when a new dictionary was created here. An existing
+					// dictionary was filled in place.
+					dictionary2 = ((dictionary2 == dictionary) ? null : dictionary);
+					if (dictionary2 != null)
+					{
+						instance.Data = dictionary2;
+					}
+					continue;
+				}
+				}
+				if (instance == null)
+				{
+					KitStorageData kitStorageData2 = new KitStorageData();
+					ProtoReader.NoteObject(kitStorageData2, source);
+					instance = kitStorageData2;
+				}
+				source.SkipField();
+			}
+			if (instance == null)
+			{
+				KitStorageData kitStorageData3 = new KitStorageData();
+				ProtoReader.NoteObject(kitStorageData3, source);
+				instance = kitStorageData3;
+			}
+			return instance;
+		}
+
+		private static void Write(LevelData instance, ProtoWriter dest)
+		{
+			// Only exact LevelData instances are written. A derived type throws instead of
+			// silently losing its extra fields.
+			if (instance.GetType() != typeof(LevelData))
+			{
+				TypeModel.ThrowUnexpectedSubtype(typeof(LevelData), instance.GetType());
+			}
+			int num = instance.level;
+			// Zero values are left out. On read, the field keeps whatever the new instance starts
+			// with.
+			if (num != 0)
+			{
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+				ProtoWriter.WriteInt32(num, dest);
+			}
+			num = instance.expToNextLevel;
+			if (num != 0)
+			{
+				ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
+				ProtoWriter.WriteInt32(num, dest);
+			}
+			float num2 = instance.HPonLevel;
+			// -0f compares equal to 0f and is not written. NaN compares unequal and is written.
+			if (num2 != 0f)
+			{
+				// A float always takes 4 bytes on the wire, whatever its value.
+				ProtoWriter.WriteFieldHeader(3, WireType.Fixed32, dest);
+				ProtoWriter.WriteSingle(num2, dest);
+			}
+			bool flag = instance.isCapLevel;
+			// False is not written, so only capped levels carry field 4.
+			if (flag)
+			{
+				ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
+				ProtoWriter.WriteBoolean(flag, dest);
+			}
+		}
+
+		/// <summary>
+		/// Same lazy-creation and skip rules as the KitData reader. An empty message gives a
+		/// default LevelData.
+		/// </summary>
+		private static LevelData Read(LevelData instance, ProtoReader source)
+		{
+			while (true)
+			{
+				int num = source.ReadFieldHeader();
+				if (num <= 0)
+				{
+					break;
+				}
+				switch (num)
+				{
+				case 1:
+					if (instance == null)
+					{
+						LevelData levelData = new LevelData();
+						ProtoReader.NoteObject(levelData, source);
+						instance = levelData;
+					}
+					instance.level = source.ReadInt32();
+					continue;
+				case 2:
+					if (instance == null)
+					{
+						LevelData levelData2 = new LevelData();
+						ProtoReader.NoteObject(levelData2, source);
+						instance = levelData2;
+					}
+					instance.expToNextLevel = source.ReadInt32();
+					continue;
+				case 3:
+					if (instance == null)
+					{
+						LevelData levelData3 = new LevelData();
+						ProtoReader.NoteObject(levelData3, source);
+						instance = levelData3;
+					}
+					instance.HPonLevel = source.ReadSingle();
+					continue;
+				case 4:
+					if (instance == null)
+					{
+						LevelData levelData4 = new LevelData();
+						ProtoReader.NoteObject(levelData4, source);
+						instance = levelData4;
+					}
+					instance.isCapLevel = source.ReadBoolean();
+					continue;
+				}
+				if (instance == null)
+				{
+					LevelData levelData5 = new LevelData();
+					ProtoReader.NoteObject(levelData5, source);
+					instance = levelData5;
+				}
+				source.SkipField();
+			}
+			if (instance == null)
+			{
+				LevelData levelData6 = new LevelData();
+				ProtoReader.NoteObject(levelData6, source);
+				instance = levelData6;
+			}
+			return instance;
+		}
+
+		/// <summary>
+		/// Same entry layout as KitStorageData: one field-1 sub-item per key/value pair.
+		/// </summary>
+		private static void Write(LevelStorageData instance, ProtoWriter dest)
+		{
+			Dictionary<int, LevelData> data = instance.Data;
+			if (data == null)
+			{
+				return;
+			}
+			Dictionary<int, LevelData>.Enumerator enumerator = data.GetEnumerator();
+			try
+			{
+				while (enumerator.MoveNext())
+				{
+					KeyValuePair<int, LevelData> current = enumerator.Current;
+					ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
+					SubItemToken val = ProtoWriter.StartSubItem(null, dest);
+					Write(current, dest);
+					ProtoWriter.EndSubItem(val, dest);
+				}
+			}
+			finally
+			{
+				((IDisposable)enumerator).Dispose();
+			}
+		}
+
+		/// <summary>
+		/// Same merge rules as KitStorageData. A repeated level key throws during Add.
+		/// </summary>
+		private static LevelStorageData Read(LevelStorageData instance, ProtoReader source)
+		{
+			while (true)
+			{
+				int num = source.ReadFieldHeader();
+				if (num <= 0)
+				{
+					break;
+				}
+				switch (num)
+				{
+				case 1:
+				{
+					if (instance == null)
+					{
+						LevelStorageData levelStorageData = new LevelStorageData();
+						ProtoReader.NoteObject(levelStorageData, source);
+						instance = levelStorageData;
+					}
+					Dictionary<int, LevelData> dictionary = instance.Data;
+					Dictionary<int, LevelData> dictionary2 = dictionary;
+					if (dictionary == null)
+					{
+						dictionary = new Dictionary<int, LevelData>();
+					}
+					int fieldNumber = source.FieldNumber;
+					do
+					{
+						KeyValuePair<int, LevelData> instance2 = default(KeyValuePair<int, LevelData>);
+						SubItemToken val = ProtoReader.StartSubItem(source);
+						KeyValuePair<int, LevelData> item = Read(instance2, source);
+						ProtoReader.EndSubItem(val, source);
+						dictionary.Add(item.Key, item.Value);
+					}
+					while (source.TryReadFieldHeader(fieldNumber));
+					dictionary2 = ((dictionary2 == dictionary) ? null : dictionary);
+					if (dictionary2 != null)
+					{
+						instance.Data = dictionary2;
+					}
+					continue;
+				}
+				}
+				if (instance == null)
+				{
+					LevelStorageData levelStorageData2 = new LevelStorageData();
+					ProtoReader.NoteObject(levelStorageData2, source);
+					instance = levelStorageData2;
+				}
+				source.SkipField();
+			}
+			if (instance == null)
+			{
+				LevelStorageData levelStorageData3 = new LevelStorageData();
+				ProtoReader.NoteObject(levelStorageData3, source);
+				instance = levelStorageData3;
+			}
+			return instance;
+		}
+
+		/// <summary>
+		/// A null term table writes no fields at all, so it reads back as an empty message.
+		/// </summary>
+		private static void Write(LocalizationData instance, ProtoWriter dest)
+		{
+			if (instance.GetType() != typeof(LocalizationData))
+			{
+				TypeModel.ThrowUnexpectedSubtype(typeof(LocalizationData), instance.GetType());
+			}
+			Dictionary<string, string> termData = instance.termData;
+			if (termData == null)
+			{
+				return;
+			}
+			Dictionary<string, string>.Enumerator enumerator = termData.GetEnumerator();
+			try
+			{
+				while (enumerator.MoveNext())
+				{
+					KeyValuePair<string, string> current = enumerator.Current;
+					ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
+					SubItemToken val = ProtoWriter.StartSubItem(null, dest);
+					Write(current, dest);
+					ProtoWriter.EndSubItem(val, dest);
+				}
+			}
+			finally
+			{
+				((IDisposable)enumerator).Dispose();
+			}
+		}
+
+		private static LocalizationData Read(LocalizationData instance, ProtoReader source)
+		{
+			while (true)
+			{
+				int num = source.ReadFieldHeader();
+				if (num <= 0)
+				{
+					break;
+				}
+				switch (num)
+				{
+				case 1:
+				{
+					if (instance == null)
+					{
+						LocalizationData localizationData = new LocalizationData();
+						ProtoReader.NoteObject(localizationData, source);
+						instance = localizationData;
+					}
+					Dictionary<string, string> dictionary = instance.termData;
+					Dictionary<string, string> dictionary2 = dictionary;
+					if (dictionary == null)
+					{
+						dictionary = new Dictionary<string, string>();
+					}
+					int fieldNumber = source.FieldNumber;
+					do
+					{
+						KeyValuePair<string, string> instance2 = default(KeyValuePair<string, string>);
+						SubItemToken val = ProtoReader.StartSubItem(source);
+						KeyValuePair<string, string> item = Read(instance2, source);
+						ProtoReader.EndSubItem(val, source);
+						// A repeated term key throws and stops the read, so each term may appear
+						// only once per table.
+						dictionary.Add(item.Key, item.Value);
+					}
+					while (source.TryReadFieldHeader(fieldNumber));
+					// A table that already existed is filled in place, so terms already in it stay
+					// unless a repeated key throws.
+					dictionary2 = ((dictionary2 == dictionary) ? null : dictionary);
+					if (dictionary2 != null)
+					{
+						instance.termData = dictionary2;
+					}
+					continue;
+				}
+				}
+				if (instance == null)
+				{
+					LocalizationData localizationData2 = new LocalizationData();
+					ProtoReader.NoteObject(localizationData2, source);
+					instance = localizationData2;
+				}
+				source.SkipField();
+			}
+			if (instance == null)
+			{
+				LocalizationData localizationData3 = new LocalizationData();
+				ProtoReader.NoteObject(localizationData3, source);
+				instance = localizationData3;
+			}
+			return instance;
+		}
+
+		/// <summary>
+		/// Outer map of LocalizationData keyed by string. Each entry nests a LocalizationData
+		/// sub-message.
+		/// </summary>
+		private static void Write(LocalizationStorageData instance, ProtoWriter dest)
+		{
+			Dictionary<string, LocalizationData> data = instance.Data;
+			if (data == null)
+			{
+				return;
+			}
+			Dictionary<string, LocalizationData>.Enumerator enumerator = data.GetEnumerator();
+			try
+			{
+				while (enumerator.MoveNext())
+				{
+					KeyValuePair<string, LocalizationData> current = enumerator.Current;
+					ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
+					SubItemToken val = ProtoWriter.StartSubItem(null, dest);
+					Write(current, dest);
+					ProtoWriter.EndSubItem(val, dest);
+				}
+			}
+			finally
+			{
+				((IDisposable)enumerator).Dispose();
+			}
+		}
+
+		/// <summary>
+		/// Same merge rules as the other storage readers. A repeated outer key throws during Add.
+		/// </summary>
+		private static LocalizationStorageData Read(LocalizationStorageData instance, ProtoReader source)
+		{
+			while (true)
+			{
+				int num = source.ReadFieldHeader();
+				if (num <= 0)
+				{
+					break;
+				}
+				switch (num)
+				{
+				case 1:
+				{
+					if (instance == null)
+					{
+						LocalizationStorageData localizationStorageData = new LocalizationStorageData();
+						ProtoReader.NoteObject(localizationStorageData, source);
+						instance = localizationStorageData;
+					}
+					Dictionary<string, LocalizationData> dictionary = instance.Data;
+					Dictionary<string, LocalizationData> dictionary2 = dictionary;
+					if (dictionary == null)
+					{
+						dictionary = new Dictionary<string, LocalizationData>();
+					}
+					int fieldNumber = source.FieldNumber;
+					do
+					{
+						KeyValuePair<string, LocalizationData> instance2 = default(KeyValuePair<string, LocalizationData>);
+						SubItemToken val = ProtoReader.StartSubItem(source);
+						KeyValuePair<string, LocalizationData> item = Read(instance2, source);
+						ProtoReader.EndSubItem(val, source);
+						dictionary.Add(item.Key, item.Value);
+					}
+					while (source.TryReadFieldHeader(fieldNumber));
+					dictionary2 = ((dictionary2 == dictionary) ? null : dictionary);
+					if (dictionary2 != null)
+					{
+						instance.Data = dictionary2;
+					}
+					continue;
+				}
+				}
+				if (instance == null)
+				{
+					LocalizationStorageData localizationStorageData2 = new LocalizationStorageData();
+					ProtoReader.NoteObject(localizationStorageData2, source);
+					instance = localizationStorageData2;
+				}
+				source.SkipField();
+			}
+			if (instance == null)
+			{
+				LocalizationStorageData localizationStorageData3 = new LocalizationStorageData();
+				ProtoReader.NoteObject(localizationStorageData3, source);
+				instance = localizationStorageData3;
+			}
+			return instance;
+		}
+
+		private static void Write(LureData instance, ProtoWriter dest)
+		{
+			if (instance.GetType() != typeof(LureData))
+			{
+				TypeModel.ThrowUnexpectedSubtype(typeof(LureData), instance.GetType());
+			}
+			int num = instance.id;
+			if (num != 0)
+			{
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+				ProtoWriter.WriteInt32(num, dest);
+			}
+			string title = instance.title;
+			// Only null is left out. An empty string is still written, as a zero-length field.
+			if (title != null)
+			{
+				ProtoWriter.WriteFieldHeader(2, WireType.String, dest);
+				ProtoWriter.WriteString(title, dest);
+			}
+			num = instance.lureBonusId;
+			if (num != 0)
+			{
+				ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
+				ProtoWriter.WriteInt32(num, dest);
+			}
+			num = instance.lifeTime;
+			if (num != 0)
+			{
+				ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
+				ProtoWriter.WriteInt32(num, dest);
+			}
+			num = instance.lureRemoveDistance;
+			if (num != 0)
+			{
+				ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
+				ProtoWriter.WriteInt32(num, dest);
+			}
+			string prefabName = instance.prefabName;
+			if (prefabName != null)
+			{
+				ProtoWriter.WriteFieldHeader(6, WireType.String, dest);
+				ProtoWriter.WriteString(prefabName, dest);
+			}
+			num = instance.minCoolDown;
+			if (num != 0)
+			{
+				ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
+				ProtoWriter.WriteInt32(num, dest);
+			}
+			num = instance.maxCoolDown;
+			if (num != 0)
+			{
+				ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
+				ProtoWriter.WriteInt32(num, dest);
+			}
+			num = instance.maxMonAtLure;
+			if (num != 0)
+			{
+				ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
+				ProtoWriter.WriteInt32(num, dest);
+			}
+		}
+
+		private static LureData Read(LureData instance, ProtoReader source)
+		{
+			while (true)
+			{
+				int num = source.ReadFieldHeader();
+				if (num <= 0)
+				{
+					break;
+				}
+				switch (num)
+				{
+				case 1:
+					if (instance == null)
+					{
+						LureData lureData = new LureData();
+						ProtoReader.NoteObject(lureData, source);
+						instance = lureData;
+					}
+					instance.id = source.ReadInt32();
+					continue;
+				case 2:
+				{
+					if (instance == null)
+					{
+						LureData lureData2 = new LureData();
+						ProtoReader.NoteObject(lureData2, source);
+						instance = lureData2;
+					}
+					string text3 = source.ReadString();
+					// The null check keeps an existing title if the reader yields no string.
+					if (text3 != null)
+					{
+						instance.title = text3;
+					}
+					continue;
+				}
+				case 3:
+					if (instance == null)
+					{
+						LureData lureData3 = new LureData();
+						ProtoReader.NoteObject(lureData3, source);
+						instance = lureData3;
+					}
+					instance.lureBonusId = source.ReadInt32();
+					continue;
+				case 4:
+					if (instance == null)
+					{
+						LureData lureData4 = new LureData();
+						ProtoReader.NoteObject(lureData4, source);
+						instance = lureData4;
+					}
+					instance.lifeTime = source.ReadInt32();
+					continue;
+				case 5:
+					if (instance == null)
+					{
+						LureData lureData5 = new LureData();
+						ProtoReader.NoteObject(lureData5, source);
+						instance = lureData5;
+					}
+					instance.lureRemoveDistance = source.ReadInt32();
+					continue;
+				case 6:
+				{
+					if (instance == null)
+					{
+						LureData lureData6 = new LureData();
+						ProtoReader.NoteObject(lureData6, source);
+						instance = lureData6;
+					}
+					string text2 = source.ReadString();
+					if (text2 != null)
+					{
+						instance.prefabName = text2;
+					}
+					continue;
+				}
+				case 7:
+					if (instance == null)
+					{
+						LureData lureData7 = new LureData();
+						ProtoReader.NoteObject(lureData7, source);
+						instance = lureData7;
+					}
+					instance.minCoolDown = source.ReadInt32();
+					continue;
+				case 8:
+					if (instance == null)
+					{
+						LureData lureData8 = new LureData();
+						ProtoReader.NoteObject(lureData8, source);
+						instance = lureData8;
+					}
+					instance.maxCoolDown = source.ReadInt32();
+					continue;
+				case 9:
+					if (instance == null)
+					{
+						LureData lureData9 = new LureData();
+						ProtoReader.NoteObject(lureData9, source);
+						instance = lureData9;
+					}
+					instance.maxMonAtLure = source.ReadInt32();
+					continue;
+				}
+				if (instance == null)
+				{
+					LureData lureData10 = new LureData();
+					ProtoReader.NoteObject(lureData10, source);
+					instance = lureData10;
+				}
+				source.SkipField();
+			}
+			if (instance == null)
+			{
+				LureData lureData11 = new LureData();
+				ProtoReader.NoteObject(lureData11, source);
+				instance = lureData11;
+			}
+			return instance;
+		}
+
+		private static void Write(LureStorageData instance, ProtoWriter dest)
+		{
+			Dictionary<int, LureData> data = instance.Data;
+			if (data == null)
+			{
+				return;
+			}
+			Dictionary<int, LureData>.Enumerator enumerator = data.GetEnumerator();
+			try
+			{
+				while (enumerator.MoveNext())
+				{
+					KeyValuePair<int, LureData> current = enumerator.Current;
+					ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
+					SubItemToken val = ProtoWriter.StartSubItem(null, dest);
+					Write(current, dest);
+					ProtoWriter.EndSubItem(val, dest);
+				}
+			}
+			finally
+			{
+				((IDisposable)enumerator).Dispose();
+			}
+		}
+
+		/// <summary>
+		/// Same merge rules as the other storage readers. A repeated lure id throws during Add.
+		/// </summary>
+		private static LureStorageData Read(LureStorageData instance, ProtoReader source)
+		{
+			while (true)
+			{
+				int num = source.ReadFieldHeader();
+				if (num <= 0)
+				{
+					break;
+				}
+				switch (num)
+				{
+				case 1:
+				{
+					if (instance == null)
+					{
+						LureStorageData lureStorageData = new LureStorageData();
+						ProtoReader.NoteObject(lureStorageData, source);
+						instance = lureStorageData;
+					}
+					Dictionary<int, LureData> dictionary = instance.Data;
+					Dictionary<int, LureData> dictionary2 = dictionary;
+					if (dictionary == null)
+					{
+						dictionary = new Dictionary<int, LureData>();
+					}
+					int fieldNumber = source.FieldNumber;
+					do
+					{
+						KeyValuePair<int, LureData> instance2 = default(KeyValuePair<int, LureData>);
+						SubItemToken val = ProtoReader.StartSubItem(source);
+						KeyValuePair<int, LureData> item = Read(instance2, source);
+						ProtoReader.EndSubItem(val, source);
+						dictionary.Add(item.Key, item.Value);
+					}
+					while (source.TryReadFieldHeader(fieldNumber));
+					dictionary2 = ((dictionary2 == dictionary) ? null : dictionary);
+					if (dictionary2 != null)
+					{
+						instance.Data = dictionary2;
+					}
+					continue;
+				}
+				}
+				if (instance == null)
+				{
+					LureStorageData lureStorageData2 = new LureStorageData();
+					ProtoReader.NoteObject(lureStorageData2, source);
+					instance = lureStorageData2;
+				}
+				source.SkipField();
+			}
+			if (instance == null)
+			{
+				LureStorageData lureStorageData3 = new LureStorageData();
+				ProtoReader.NoteObject(lureStorageData3, source);
+				instance = lureStorageData3;
+			}
+			return instance;
+		}
+
+		/// <summary>
+		/// Fields are written in ascending number order. The readers match by number, not position.
+		/// </summary>
+		private static void Write(MapData instance, ProtoWriter dest)
+		{
+			if (instance.GetType() != typeof(MapData))
+			{
+				TypeModel.ThrowUnexpectedSubtype(typeof(MapData), instance.GetType());
+			}
+			int num = instance.id;
+			if (num != 0)
+			{
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+				ProtoWriter.WriteInt32(num, dest);
+			}
+			num = instance.mapDataSettingID;
+			if (num != 0)
+			{
+				ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
+				ProtoWriter.WriteInt32(num, dest);
+			}
+			num = instance.modeDataSettingID;
+			if (num != 0)
+			{
+				ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
+				ProtoWriter.WriteInt32(num, dest);
+			}
+			MapData.ModeType modeType = instance.modeType;
+			MapData.ModeType modeType2;
+			// Zero is left out of the output.
+			if (modeType != 0)
+			{
+				ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
+				modeType2 = modeType;
+				if (modeType2 == 0)
+				{
+					ProtoWriter.WriteInt32(0, dest);
+				}
+				else
+				{
+					ProtoWriter.ThrowEnumException(dest, modeType2);
+				}
+			}
+			List<int> obj = instance.rewardIDs;
+			List<int> list;
+			// Each id gets its own field-5 header, unpacked. For example, three ids produce three
+			// field-5 entries. A null list and an empty list both write nothing.
+			if (obj != null)
+			{
+				list = obj;
+				foreach (int item in list)
+				{
+					ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
+					ProtoWriter.WriteInt32(item, dest);
+				}
+			}
+			// Bot ids use the same unpacked layout under field 6.
+			List<int> obj2 = instance.botIDs;
+			if (obj2 != null)
+			{
+				list = obj2;
+				foreach (int item2 in list)
+				{
+					ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
+					ProtoWriter.WriteInt32(item2, dest);
+				}
+			}
+			List<GroupChestSpawnPoint> obj3 = instance.groupsChestSpawnPoint;
+			if (obj3 != null)
+			{
+				List<GroupChestSpawnPoint> list2 = obj3;
+				foreach (GroupChestSpawnPoint item3 in list2)
+				{
+					ProtoWriter.WriteFieldHeader(7, WireType.String, dest);
+					// The item is passed so the writer can detect a spawn group that ends up
+					// containing itself.
+					SubItemToken val = ProtoWriter.StartSubItem(item3, dest);
+					Write(item3, dest);
+					ProtoWriter.EndSubItem(val, dest);
+				}
+			}
+			// limitNPCs follows the lists in the output, but the reader identifies it only by
+			// field number 8.
+			num = instance.limitNPCs;
+			if (num != 0)
+			{
+				ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
+				ProtoWriter.WriteInt32(num, dest);
+			}
+		}
+	}
+}

@@ -1,0 +1,299 @@
+using System;
+using System.Collections.Generic;
+using ProtoBuf.Meta;
+using ProtoBuf;
+namespace engine.data {
+	public sealed partial class ProtobufSerializer : TypeModel {
+		private static global::BonusItemData Read(global::BonusItemData obj, ProtoReader reader){
+			// Both enum temporaries start at their defaults only because the compiler cannot tell
+			// that ThrowEnumException never returns. An unknown number throws before either value
+			// is assigned to the object.
+			global::BonusItemType tmp4 = default(global::BonusItemType);global::MoneyType tmp25 = default(global::MoneyType);int fieldNumber;
+			while((fieldNumber = reader.ReadFieldHeader())>0){int num;
+			// Field 1 maps the wire numbers 0 to 5 onto BonusItemType by position. Any other
+			// number throws rather than being stored as an undefined enum value.
+			switch(fieldNumber){case 1:{
+			// The instance is created lazily on the first field and registered with the reader
+			// before any value is stored in it. Every case repeats this check because any field
+			// may come first.
+			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();switch(num){case 0:tmp4 = global::BonusItemType.DRESS;break;case 1:tmp4 = global::BonusItemType.ADVERT;break;case 2:tmp4 = global::BonusItemType.MONEY;break;case 3:tmp4 = global::BonusItemType.SKILL;break;case 4:tmp4 = global::BonusItemType.XP;break;case 5:tmp4 = global::BonusItemType.CHARM;break;default:reader.ThrowEnumException(typeof(global::BonusItemType), num);break;}obj.type = tmp4;break;
+			}case 2:{
+			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();obj.artikulId = num;break;
+			}case 3:{
+			// Only wire values 0, 1 and 2 are accepted. Changing the order or numbering of
+			// MoneyType entries changes how stored data is read.
+			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();switch(num){case 0:tmp25 = global::MoneyType.Free;break;case 1:tmp25 = global::MoneyType.Normal;break;case 2:tmp25 = global::MoneyType.Premium;break;default:reader.ThrowEnumException(typeof(global::MoneyType), num);break;}obj.moneyType = tmp25;break;
+			}case 4:{
+			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();obj.bonusId = num;break;
+			}case 5:{
+			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();obj.skillId = num;break;
+			}case 6:{
+			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();obj.minAmount = num;break;
+			}case 7:{
+			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();obj.maxAmount = num;break;
+			}case 8:{
+			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();obj.weight = num;break;
+			}case 9:{
+			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();obj.prob = num;break;
+			}case 10:{
+			// The list arrives as consecutive field-10 entries. Each one is read as a fresh
+			// NeedData from its own sub-message. Entries are appended to any existing list, and a
+			// new list is assigned back only when one had to be created.
+			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}global::System.Collections.Generic.List<global::NeedData> tmp30 = obj.needs;global::System.Collections.Generic.List<global::NeedData> oldValue27 = tmp30;if(tmp30 == null){tmp30 = new global::System.Collections.Generic.List<global::NeedData>();}num = reader.FieldNumber;do {global::System.Collections.Generic.List<global::NeedData> tmp = tmp30;ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(reader);global::NeedData tmp1 = global::engine.data.ProtobufSerializer.Read((global::NeedData) null, reader);ProtoReader.EndSubItem(token, reader);tmp.Add(tmp1);} while(reader.TryReadFieldHeader(num));if(object.ReferenceEquals(oldValue27, tmp30) == false){obj.needs = tmp30;}break;
+			}default:{
+			// Unknown field numbers are skipped, so data with extra fields still loads. Unknown
+			// enum numbers in known fields still throw.
+			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}reader.SkipField();break;
+			}}
+			}
+			// With no fields at all, a new default instance is returned, never null.
+			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}return obj;
+		}
+
+		private static void Write(global::BonusOnMapData obj, ProtoWriter writer){
+			// Only the exact type is written, and a subclass throws. The format carries no subtype
+			// marker, so subclass data could not be restored on read.
+			if(object.ReferenceEquals(obj.GetType(), typeof(global::BonusOnMapData)) == false){ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::BonusOnMapData), obj.GetType());}int num = obj.id;
+			// Fields equal to their default (0, null, 0f) are not written at all. On read the
+			// member is left untouched and keeps whatever value the constructor gave it.
+			if(num != default(int)){ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);ProtoWriter.WriteInt32(num, writer);}string tmp = obj.prefabName;
+			if(tmp != null){ProtoWriter.WriteFieldHeader(2, WireType.String, writer);ProtoWriter.WriteString(tmp, writer);}float tmp8 = obj.lifeTime;
+			// Because 0f equals -0f, a negative zero lifetime is dropped. NaN is not equal to 0f,
+			// so it is written. Fixed32 means four bytes regardless of value, for example 1.5f.
+			if(tmp8 != default(float)){ProtoWriter.WriteFieldHeader(3, WireType.Fixed32, writer);ProtoWriter.WriteSingle(tmp8, writer);}int num30 = obj.artikulId;
+			if(num30 != default(int)){ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);ProtoWriter.WriteInt32(num30, writer);}
+		}
+
+		/// <summary>
+		/// Reads fields in any order. Missing fields keep their constructor values.
+		/// </summary>
+		private static global::BonusOnMapData Read(global::BonusOnMapData obj, ProtoReader reader){
+			int fieldNumber;
+			while((fieldNumber = reader.ReadFieldHeader())>0){int num;
+			switch(fieldNumber){case 1:{
+			if(obj == null){global::BonusOnMapData tmp=new global::BonusOnMapData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();obj.id = num;break;
+			}case 2:{
+			// A null string from the reader never overwrites the member, so prefabName keeps its
+			// previous value in that case.
+			if(obj == null){global::BonusOnMapData tmp=new global::BonusOnMapData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}string tmp8 = reader.ReadString();if(tmp8 != null){obj.prefabName = tmp8;}break;
+			}case 3:{
+			if(obj == null){global::BonusOnMapData tmp=new global::BonusOnMapData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}float tmp16 = reader.ReadSingle();obj.lifeTime = tmp16;break;
+			}case 4:{
+			if(obj == null){global::BonusOnMapData tmp=new global::BonusOnMapData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();obj.artikulId = num;break;
+			}default:{
+			if(obj == null){global::BonusOnMapData tmp=new global::BonusOnMapData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}reader.SkipField();break;
+			}}
+			}
+			if(obj == null){global::BonusOnMapData tmp=new global::BonusOnMapData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}return obj;
+		}
+
+		private static void Write(global::BonusOnMapStorageData obj, ProtoWriter writer){
+			global::System.Collections.Generic.Dictionary<int, global::BonusOnMapData> value = obj.Data;
+			if(value != null){global::System.Collections.Generic.Dictionary<int, global::BonusOnMapData> dict = value;
+			// Each dictionary entry goes out as its own length-prefixed field-1 sub-message
+			// holding the key and value. A null dictionary and an empty one both write nothing, so
+			// a reader cannot tell them apart. Both leave Data as the constructor set it.
+			foreach (KeyValuePair<int, global::BonusOnMapData> item in dict) {ProtoWriter.WriteFieldHeader(1, WireType.String, writer);SubItemToken token = ProtoWriter.StartSubItem(null, writer);global::engine.data.ProtobufSerializer.Write(item, writer);ProtoWriter.EndSubItem(token, writer);}}
+		}
+
+		private static global::BonusOnMapStorageData Read(global::BonusOnMapStorageData obj, ProtoReader reader){
+			int fieldNumber;
+			while((fieldNumber = reader.ReadFieldHeader())>0){switch(fieldNumber){case 1:{
+			// Entries are added to the dictionary the object already holds, not to a fresh one.
+			// Dictionary.Add throws on a duplicate key, so input that repeats a key fails the
+			// whole read. The entry decoder is handed a default pair as its starting value, which
+			// carries no data.
+			if(obj == null){global::BonusOnMapStorageData tmp=new global::BonusOnMapStorageData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}global::System.Collections.Generic.Dictionary<int, global::BonusOnMapData> tmp8 = obj.Data;global::System.Collections.Generic.Dictionary<int, global::BonusOnMapData> oldValue5 = tmp8;if(tmp8 == null){tmp8 = new global::System.Collections.Generic.Dictionary<int, global::BonusOnMapData>();}int num = reader.FieldNumber;do {global::System.Collections.Generic.Dictionary<int, global::BonusOnMapData> dict = tmp8;global::System.Collections.Generic.KeyValuePair<int, global::BonusOnMapData> item=new global::System.Collections.Generic.KeyValuePair<int, global::BonusOnMapData>();global::System.Collections.Generic.KeyValuePair<int, global::BonusOnMapData> remove = item;ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(reader);global::System.Collections.Generic.KeyValuePair<int, global::BonusOnMapData> tmp1 = global::engine.data.ProtobufSerializer.Read(remove, reader);ProtoReader.EndSubItem(token, reader);dict.Add(tmp1.Key, tmp1.Value);} while(reader.TryReadFieldHeader(num));if(object.ReferenceEquals(oldValue5, tmp8) == false){obj.Data = tmp8;}break;
+			}default:{
+			if(obj == null){global::BonusOnMapStorageData tmp=new global::BonusOnMapStorageData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}reader.SkipField();break;
+			}}
+			}
+			if(obj == null){global::BonusOnMapStorageData tmp=new global::BonusOnMapStorageData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}return obj;
+		}
+
+		private static void Write(global::BonusStorageData obj, ProtoWriter writer){
+			global::System.Collections.Generic.Dictionary<int, global::BonusData> value = obj.Data;
+			if(value != null){global::System.Collections.Generic.Dictionary<int, global::BonusData> dict = value;
+			foreach (KeyValuePair<int, global::BonusData> item in dict) {ProtoWriter.WriteFieldHeader(1, WireType.String, writer);SubItemToken token = ProtoWriter.StartSubItem(null, writer);global::engine.data.ProtobufSerializer.Write(item, writer);ProtoWriter.EndSubItem(token, writer);}}
+		}
+
+		private static global::BonusStorageData Read(global::BonusStorageData obj, ProtoReader reader){
+			int fieldNumber;
+			while((fieldNumber = reader.ReadFieldHeader())>0){switch(fieldNumber){case 1:{
+			// This shares the storage reader's rules: entries merge into the existing dictionary,
+			// and a repeated key throws.
+			if(obj == null){global::BonusStorageData tmp=new global::BonusStorageData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}global::System.Collections.Generic.Dictionary<int, global::BonusData> tmp8 = obj.Data;global::System.Collections.Generic.Dictionary<int, global::BonusData> oldValue5 = tmp8;if(tmp8 == null){tmp8 = new global::System.Collections.Generic.Dictionary<int, global::BonusData>();}int num = reader.FieldNumber;do {global::System.Collections.Generic.Dictionary<int, global::BonusData> dict = tmp8;global::System.Collections.Generic.KeyValuePair<int, global::BonusData> item=new global::System.Collections.Generic.KeyValuePair<int, global::BonusData>();global::System.Collections.Generic.KeyValuePair<int, global::BonusData> remove = item;ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(reader);global::System.Collections.Generic.KeyValuePair<int, global::BonusData> tmp1 = global::engine.data.ProtobufSerializer.Read(remove, reader);ProtoReader.EndSubItem(token, reader);dict.Add(tmp1.Key, tmp1.Value);} while(reader.TryReadFieldHeader(num));if(object.ReferenceEquals(oldValue5, tmp8) == false){obj.Data = tmp8;}break;
+			}default:{
+			if(obj == null){global::BonusStorageData tmp=new global::BonusStorageData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}reader.SkipField();break;
+			}}
+			}
+			if(obj == null){global::BonusStorageData tmp=new global::BonusStorageData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}return obj;
+		}
+
+		private static void Write(global::ChestBuyStorageData obj, ProtoWriter writer){
+			global::System.Collections.Generic.Dictionary<int, global::ChestSpawnData> value = obj.Data;
+			if(value != null){global::System.Collections.Generic.Dictionary<int, global::ChestSpawnData> dict = value;
+			foreach (KeyValuePair<int, global::ChestSpawnData> item in dict) {ProtoWriter.WriteFieldHeader(1, WireType.String, writer);SubItemToken token = ProtoWriter.StartSubItem(null, writer);global::engine.data.ProtobufSerializer.Write(item, writer);ProtoWriter.EndSubItem(token, writer);}}
+		}
+
+		private static global::ChestBuyStorageData Read(global::ChestBuyStorageData obj, ProtoReader reader){
+			int fieldNumber;
+			while((fieldNumber = reader.ReadFieldHeader())>0){switch(fieldNumber){case 1:{
+			// A chest spawn table with a duplicate key fails the read through Dictionary.Add.
+			if(obj == null){global::ChestBuyStorageData tmp=new global::ChestBuyStorageData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}global::System.Collections.Generic.Dictionary<int, global::ChestSpawnData> tmp8 = obj.Data;global::System.Collections.Generic.Dictionary<int, global::ChestSpawnData> oldValue5 = tmp8;if(tmp8 == null){tmp8 = new global::System.Collections.Generic.Dictionary<int, global::ChestSpawnData>();}int num = reader.FieldNumber;do {global::System.Collections.Generic.Dictionary<int, global::ChestSpawnData> dict = tmp8;global::System.Collections.Generic.KeyValuePair<int, global::ChestSpawnData> item=new global::System.Collections.Generic.KeyValuePair<int, global::ChestSpawnData>();global::System.Collections.Generic.KeyValuePair<int, global::ChestSpawnData> remove = item;ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(reader);global::System.Collections.Generic.KeyValuePair<int, global::ChestSpawnData> tmp1 = global::engine.data.ProtobufSerializer.Read(remove, reader);ProtoReader.EndSubItem(token, reader);dict.Add(tmp1.Key, tmp1.Value);} while(reader.TryReadFieldHeader(num));if(object.ReferenceEquals(oldValue5, tmp8) == false){obj.Data = tmp8;}break;
+			}default:{
+			if(obj == null){global::ChestBuyStorageData tmp=new global::ChestBuyStorageData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}reader.SkipField();break;
+			}}
+			}
+			if(obj == null){global::ChestBuyStorageData tmp=new global::ChestBuyStorageData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}return obj;
+		}
+
+		private static void Write(global::ChestOnMapData obj, ProtoWriter writer){
+			// This has the same exact-type rule as the other writers. A subclass of ChestOnMapData
+			// throws instead of being written without its extra data.
+			if(object.ReferenceEquals(obj.GetType(), typeof(global::ChestOnMapData)) == false){ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::ChestOnMapData), obj.GetType());}int num = obj.id;
+			if(num != default(int)){ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);ProtoWriter.WriteInt32(num, writer);}string tmp = obj.prefabName;
+			// A bonusId of 0 is omitted, so after reading it holds the constructor's value rather
+			// than an explicit 0.
+			if(tmp != null){ProtoWriter.WriteFieldHeader(2, WireType.String, writer);ProtoWriter.WriteString(tmp, writer);}int num10 = obj.bonusId;
+			if(num10 != default(int)){ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);ProtoWriter.WriteInt32(num10, writer);}
+		}
+
+		/// <summary>
+		/// Reads ChestOnMapData one field at a time. Unknown field numbers are skipped rather than
+		/// rejected.
+		/// </summary>
+		private static global::ChestOnMapData Read(global::ChestOnMapData obj, ProtoReader reader){
+			int fieldNumber;
+			while((fieldNumber = reader.ReadFieldHeader())>0){int num;
+			switch(fieldNumber){case 1:{
+			if(obj == null){global::ChestOnMapData tmp=new global::ChestOnMapData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();obj.id = num;break;
+			}case 2:{
+			if(obj == null){global::ChestOnMapData tmp=new global::ChestOnMapData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}string tmp8 = reader.ReadString();if(tmp8 != null){obj.prefabName = tmp8;}break;
+			}case 3:{
+			if(obj == null){global::ChestOnMapData tmp=new global::ChestOnMapData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();obj.bonusId = num;break;
+			}default:{
+			if(obj == null){global::ChestOnMapData tmp=new global::ChestOnMapData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}reader.SkipField();break;
+			}}
+			}
+			if(obj == null){global::ChestOnMapData tmp=new global::ChestOnMapData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}return obj;
+		}
+
+		private static void Write(global::ChestOnMapStorageData obj, ProtoWriter writer){
+			global::System.Collections.Generic.Dictionary<int, global::ChestOnMapData> value = obj.Data;
+			if(value != null){global::System.Collections.Generic.Dictionary<int, global::ChestOnMapData> dict = value;
+			foreach (KeyValuePair<int, global::ChestOnMapData> item in dict) {ProtoWriter.WriteFieldHeader(1, WireType.String, writer);SubItemToken token = ProtoWriter.StartSubItem(null, writer);global::engine.data.ProtobufSerializer.Write(item, writer);ProtoWriter.EndSubItem(token, writer);}}
+		}
+
+		private static global::ChestOnMapStorageData Read(global::ChestOnMapStorageData obj, ProtoReader reader){
+			int fieldNumber;
+			while((fieldNumber = reader.ReadFieldHeader())>0){switch(fieldNumber){case 1:{
+			// Chest-on-map entries are added to the current dictionary. Data is replaced only when
+			// it started out null.
+			if(obj == null){global::ChestOnMapStorageData tmp=new global::ChestOnMapStorageData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}global::System.Collections.Generic.Dictionary<int, global::ChestOnMapData> tmp8 = obj.Data;global::System.Collections.Generic.Dictionary<int, global::ChestOnMapData> oldValue5 = tmp8;if(tmp8 == null){tmp8 = new global::System.Collections.Generic.Dictionary<int, global::ChestOnMapData>();}int num = reader.FieldNumber;do {global::System.Collections.Generic.Dictionary<int, global::ChestOnMapData> dict = tmp8;global::System.Collections.Generic.KeyValuePair<int, global::ChestOnMapData> item=new global::System.Collections.Generic.KeyValuePair<int, global::ChestOnMapData>();global::System.Collections.Generic.KeyValuePair<int, global::ChestOnMapData> remove = item;ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(reader);global::System.Collections.Generic.KeyValuePair<int, global::ChestOnMapData> tmp1 = global::engine.data.ProtobufSerializer.Read(remove, reader);ProtoReader.EndSubItem(token, reader);dict.Add(tmp1.Key, tmp1.Value);} while(reader.TryReadFieldHeader(num));if(object.ReferenceEquals(oldValue5, tmp8) == false){obj.Data = tmp8;}break;
+			}default:{
+			if(obj == null){global::ChestOnMapStorageData tmp=new global::ChestOnMapStorageData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}reader.SkipField();break;
+			}}
+			}
+			if(obj == null){global::ChestOnMapStorageData tmp=new global::ChestOnMapStorageData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}return obj;
+		}
+
+		private static void Write(global::ChestSpawnData obj, ProtoWriter writer){
+			// ChestSpawnData must be exactly this type. A chance of 0 is not written, and the
+			// reader leaves the member unchanged when field 1 is absent.
+			if(object.ReferenceEquals(obj.GetType(), typeof(global::ChestSpawnData)) == false){ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::ChestSpawnData), obj.GetType());}int num = obj.chance;
+			if(num != default(int)){ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);ProtoWriter.WriteInt32(num, writer);}int num10 = obj.chestOnMapId;
+			if(num10 != default(int)){ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);ProtoWriter.WriteInt32(num10, writer);}
+		}
+
+		/// <summary>
+		/// Absent fields stay as constructed, because the writer omits zeros.
+		/// </summary>
+		private static global::ChestSpawnData Read(global::ChestSpawnData obj, ProtoReader reader){
+			int fieldNumber;
+			while((fieldNumber = reader.ReadFieldHeader())>0){int num;
+			switch(fieldNumber){case 1:{
+			if(obj == null){global::ChestSpawnData tmp=new global::ChestSpawnData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();obj.chance = num;break;
+			}case 2:{
+			if(obj == null){global::ChestSpawnData tmp=new global::ChestSpawnData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();obj.chestOnMapId = num;break;
+			}default:{
+			if(obj == null){global::ChestSpawnData tmp=new global::ChestSpawnData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}reader.SkipField();break;
+			}}
+			}
+			if(obj == null){global::ChestSpawnData tmp=new global::ChestSpawnData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}return obj;
+		}
+
+		private static void Write(global::ChestSpawnPoint obj, ProtoWriter writer){
+			// prefab_name is written only when non-null. The id list and delay follow as fields 2
+			// and 3.
+			if(object.ReferenceEquals(obj.GetType(), typeof(global::ChestSpawnPoint)) == false){ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::ChestSpawnPoint), obj.GetType());}string tmp = obj.prefab_name;
+			if(tmp != null){ProtoWriter.WriteFieldHeader(1, WireType.String, writer);ProtoWriter.WriteString(tmp, writer);}global::System.Collections.Generic.List<int> value = obj.chest_spawn_ids;
+			if(value != null){global::System.Collections.Generic.List<int> list = value;
+			// Every id is written as its own field-2 varint, and zeros are kept, unlike the scalar
+			// fields. For example, ids [3, 0, 7] produce three entries, and reading them back
+			// gives [3, 0, 7].
+			foreach (int item in list) {ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);ProtoWriter.WriteInt32(item, writer);}}int num42 = obj.delay;
+			if(num42 != default(int)){ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);ProtoWriter.WriteInt32(num42, writer);}
+		}
+
+		private static global::ChestSpawnPoint Read(global::ChestSpawnPoint obj, ProtoReader reader){
+			int fieldNumber;
+			// The temporaries are declared per loop pass, and each case sets the one it needs
+			// before use.
+			while((fieldNumber = reader.ReadFieldHeader())>0){string tmp11;global::System.Collections.Generic.List<int> tmp12;int tmp21;switch(fieldNumber){case 1:{
+			if(obj == null){global::ChestSpawnPoint tmp=new global::ChestSpawnPoint();ProtoReader.NoteObject(tmp,reader);obj = tmp;}tmp11 = reader.ReadString();if(tmp11 != null){obj.prefab_name = tmp11;}break;
+			}case 2:{
+			// This accepts both list encodings. Unpacked input is a run of field-2 varints, read
+			// until the next header carries a different field number. Packed input is one
+			// length-prefixed block, read until it is used up. New ids are appended to any list
+			// already present, and the list is stored back only when it was created here.
+			if(obj == null){global::ChestSpawnPoint tmp=new global::ChestSpawnPoint();ProtoReader.NoteObject(tmp,reader);obj = tmp;}tmp12 = obj.chest_spawn_ids;global::System.Collections.Generic.List<int> oldValue13 = tmp12;if(tmp12 == null){tmp12 = new global::System.Collections.Generic.List<int>();}if(reader.WireType != WireType.String){int num = reader.FieldNumber;
+			do {tmp12.Add(reader.ReadInt32());} while(reader.TryReadFieldHeader(num));
+			} else {ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(reader);
+			while(ProtoReader.HasSubValue(WireType.Varint, reader)) {tmp12.Add(reader.ReadInt32());
+			}ProtoReader.EndSubItem(token, reader);
+			}if(object.ReferenceEquals(oldValue13, tmp12) == false){obj.chest_spawn_ids = tmp12;}break;
+			}case 3:{
+			// delay is read as a plain varint. A value of 0 is never on the wire because the
+			// writer skips it.
+			if(obj == null){global::ChestSpawnPoint tmp=new global::ChestSpawnPoint();ProtoReader.NoteObject(tmp,reader);obj = tmp;}tmp21 = reader.ReadInt32();obj.delay = tmp21;break;
+			}default:{
+			if(obj == null){global::ChestSpawnPoint tmp=new global::ChestSpawnPoint();ProtoReader.NoteObject(tmp,reader);obj = tmp;}reader.SkipField();break;
+			}}
+			}
+			if(obj == null){global::ChestSpawnPoint tmp=new global::ChestSpawnPoint();ProtoReader.NoteObject(tmp,reader);obj = tmp;}return obj;
+		}
+
+		private static void Write(global::CubeData obj, ProtoWriter writer){
+			// CubeData must be exactly this type. An id of 0 and a null prefabName are both left
+			// out.
+			if(object.ReferenceEquals(obj.GetType(), typeof(global::CubeData)) == false){ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::CubeData), obj.GetType());}int num = obj.id;
+			if(num != default(int)){ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);ProtoWriter.WriteInt32(num, writer);}string tmp = obj.prefabName;
+			if(tmp != null){ProtoWriter.WriteFieldHeader(2, WireType.String, writer);ProtoWriter.WriteString(tmp, writer);}
+		}
+
+		/// <summary>
+		/// Reads CubeData fields in any order. Unknown fields are skipped.
+		/// </summary>
+		private static global::CubeData Read(global::CubeData obj, ProtoReader reader){
+			int fieldNumber;
+			while((fieldNumber = reader.ReadFieldHeader())>0){switch(fieldNumber){case 1:{
+			if(obj == null){global::CubeData tmp=new global::CubeData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}int num = reader.ReadInt32();obj.id = num;break;
+			}case 2:{
+			if(obj == null){global::CubeData tmp=new global::CubeData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}string tmp8 = reader.ReadString();if(tmp8 != null){obj.prefabName = tmp8;}break;
+			}default:{
+			if(obj == null){global::CubeData tmp=new global::CubeData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}reader.SkipField();break;
+			}}
+			}
+			if(obj == null){global::CubeData tmp=new global::CubeData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}return obj;
+		}
+
+		private static void Write(global::CubeStorageData obj, ProtoWriter writer){
+			global::System.Collections.Generic.Dictionary<int, global::CubeData> value = obj.Data;
+			if(value != null){global::System.Collections.Generic.Dictionary<int, global::CubeData> dict = value;
+			// This writes the cube table as repeated field-1 pairs, the same layout as the other
+			// storage writers. Order follows the dictionary's enumeration.
+			foreach (KeyValuePair<int, global::CubeData> item in dict) {ProtoWriter.WriteFieldHeader(1, WireType.String, writer);SubItemToken token = ProtoWriter.StartSubItem(null, writer);global::engine.data.ProtobufSerializer.Write(item, writer);ProtoWriter.EndSubItem(token, writer);}}
+		}
+	}
+}

@@ -1,0 +1,862 @@
+namespace engine.data
+{
+  using ProtoBuf;
+  using ProtoBuf.Meta;
+  using System;
+  using System.Collections.Generic;
+
+  public sealed partial class ProtobufSerializer : TypeModel
+  {
+    /// <summary>
+    /// Reads one NeedData message. Fields may arrive in any order, and an empty message still
+    /// yields a new instance. Unknown field numbers are skipped, so newer data with extra fields
+    /// still loads.
+    /// </summary>
+    private static NeedData Read(NeedData value, ProtoReader source)
+    {
+      // Declared outside the loop, so it starts as the enum's zero value. Only field 1 assigns it,
+      // and each occurrence overwrites it.
+      NeedTypes needTypes = new NeedTypes();
+      int fieldNumber;
+      while ((fieldNumber = source.ReadFieldHeader()) > 0)
+      {
+        if (fieldNumber == 1)
+        {
+          if (value == null)
+          {
+            // The instance is created lazily on the first field and registered with NoteObject
+            // before any member is set. This lets the reader's object tracking see it. The same
+            // pattern repeats in every branch below.
+            NeedData instance = new NeedData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          // Wire values are mapped explicitly rather than cast. Any value outside 0..7 throws
+          // instead of producing an undefined NeedTypes.
+          int rawType = source.ReadInt32();
+          switch (rawType)
+          {
+            case 0:
+              needTypes = NeedTypes.FriendsCount;
+              break;
+            case 1:
+              needTypes = NeedTypes.LevelStart;
+              break;
+            case 2:
+              needTypes = NeedTypes.ReferalReward;
+              break;
+            case 3:
+              needTypes = NeedTypes.ClanJoin;
+              break;
+            case 4:
+              needTypes = NeedTypes.ClanCreate;
+              break;
+            case 5:
+              needTypes = NeedTypes.TrainerCountInZone;
+              break;
+            case 6:
+              needTypes = NeedTypes.TrainerCount;
+              break;
+            case 7:
+              needTypes = NeedTypes.TrainerPrise;
+              break;
+            default:
+              source.ThrowEnumException(typeof (NeedTypes), rawType);
+              break;
+          }
+          value.type = needTypes;
+        }
+        else if (fieldNumber == 2)
+        {
+          if (value == null)
+          {
+            NeedData instance = new NeedData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          int num = source.ReadInt32();
+          value.levelMin = num;
+        }
+        else if (fieldNumber == 3)
+        {
+          if (value == null)
+          {
+            NeedData instance = new NeedData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          int num = source.ReadInt32();
+          value.levelMax = num;
+        }
+        else if (fieldNumber == 4)
+        {
+          if (value == null)
+          {
+            NeedData instance = new NeedData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          // Doubles arrive as 64-bit Fixed64 values; fields 4 to 7 all use this encoding.
+          value.fromDateTime = source.ReadDouble();
+        }
+        else if (fieldNumber == 5)
+        {
+          if (value == null)
+          {
+            NeedData instance = new NeedData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          value.toDateTime = source.ReadDouble();
+        }
+        else if (fieldNumber == 6)
+        {
+          if (value == null)
+          {
+            NeedData instance = new NeedData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          value.fromRegTime = source.ReadDouble();
+        }
+        else if (fieldNumber == 7)
+        {
+          if (value == null)
+          {
+            NeedData instance = new NeedData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          value.toRegTime = source.ReadDouble();
+        }
+        else if (fieldNumber == 8)
+        {
+          if (value == null)
+          {
+            NeedData instance = new NeedData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          value.payFlag = source.ReadBoolean();
+        }
+        else if (fieldNumber == 9)
+        {
+          if (value == null)
+          {
+            NeedData instance = new NeedData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          value.artikulId = source.ReadInt32();
+        }
+        else if (fieldNumber == 10)
+        {
+          if (value == null)
+          {
+            NeedData instance = new NeedData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          value.count = source.ReadInt32();
+        }
+        else
+        {
+          if (value == null)
+          {
+            NeedData instance = new NeedData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          source.SkipField();
+        }
+      }
+      // With no fields at all, this still returns a registered empty NeedData, never null.
+      if (value == null)
+      {
+        NeedData instance = new NeedData();
+        ProtoReader.NoteObject(instance, source);
+        value = instance;
+      }
+      return value;
+    }
+
+    /// <summary>
+    /// Writes NPCData as field 1 (id) and field 2 (prefabName). The field numbers must stay in step
+    /// with the matching Read below.
+    /// </summary>
+    private static void Write(NPCData value, ProtoWriter dest)
+    {
+      // The serializer only knows the exact type. A subclass would lose its extra members, so it
+      // is rejected outright.
+      if (value.GetType() != typeof (NPCData))
+        ThrowUnexpectedSubtype(typeof (NPCData), value.GetType());
+      int id = value.id;
+      // A zero id is omitted. Read then leaves id at its default, so the round trip holds only
+      // while that default is 0.
+      if (id != 0)
+      {
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+        ProtoWriter.WriteInt32(id, dest);
+      }
+      string prefabName = value.prefabName;
+      // Returning early works only because prefabName is the last field. A field added after it
+      // would be skipped whenever the name is null.
+      if (prefabName == null)
+        return;
+      // Tag byte is (2 << 3) | 2 = 18, followed by the UTF-8 length and bytes.
+      ProtoWriter.WriteFieldHeader(2, WireType.String, dest);
+      ProtoWriter.WriteString(prefabName, dest);
+    }
+
+    private static NPCData Read(NPCData value, ProtoReader source)
+    {
+      int fieldNumber;
+      while ((fieldNumber = source.ReadFieldHeader()) > 0)
+      {
+        if (fieldNumber == 1)
+        {
+          if (value == null)
+          {
+            NPCData instance = new NPCData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          int num = source.ReadInt32();
+          value.id = num;
+        }
+        else if (fieldNumber == 2)
+        {
+          if (value == null)
+          {
+            NPCData instance = new NPCData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          // A null result leaves any existing prefabName untouched instead of clearing it.
+          string str = source.ReadString();
+          if (str != null)
+            value.prefabName = str;
+        }
+        else
+        {
+          if (value == null)
+          {
+            NPCData instance = new NPCData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          source.SkipField();
+        }
+      }
+      if (value == null)
+      {
+        NPCData instance = new NPCData();
+        ProtoReader.NoteObject(instance, source);
+        value = instance;
+      }
+      return value;
+    }
+
+    /// <summary>
+    /// Each dictionary entry becomes its own length-delimited field 1, which is the protobuf map
+    /// layout. A null Data writes nothing. An empty Data also writes nothing, so both read back the
+    /// same.
+    /// </summary>
+    private static void Write(NPCDataStorageData value, ProtoWriter dest)
+    {
+      Dictionary<int, NPCData> data = value.Data;
+      if (data == null)
+        return;
+      Dictionary<int, NPCData> dictionary = data;
+      // Entries come out in Dictionary enumeration order, so byte output is not guaranteed stable
+      // across runs for equal content.
+      foreach (KeyValuePair<int, NPCData> keyValuePair in dictionary)
+      {
+        ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
+        // The null argument means the sub-item is not tied to an object for reference tracking.
+        // The length prefix is filled in at EndSubItem.
+        SubItemToken token = ProtoWriter.StartSubItem(null, dest);
+        Write(keyValuePair, dest);
+        ProtoWriter.EndSubItem(token, dest);
+      }
+    }
+
+    /// <summary>
+    /// Entries are merged into any existing Data dictionary. A new dictionary is created only when
+    /// Data is null.
+    /// </summary>
+    private static NPCDataStorageData Read(NPCDataStorageData value, ProtoReader source)
+    {
+      int fieldNumber;
+      while ((fieldNumber = source.ReadFieldHeader()) > 0)
+      {
+        if (fieldNumber == 1)
+        {
+          if (value == null)
+          {
+            NPCDataStorageData instance = new NPCDataStorageData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          Dictionary<int, NPCData> dictionary1 = value.Data;
+          Dictionary<int, NPCData> dictionary2 = dictionary1;
+          // dictionary2 keeps the original reference, so the code can later tell whether a new
+          // dictionary was made.
+          if (dictionary1 == null)
+            dictionary1 = new Dictionary<int, NPCData>();
+          // Consecutive field-1 entries are drained in this inner loop. A later, non-adjacent
+          // field 1 re-enters here and adds to the same dictionary.
+          int num = source.FieldNumber;
+          do
+          {
+            Dictionary<int, NPCData> dictionary3 = dictionary1;
+            KeyValuePair<int, NPCData> keyValuePair = new KeyValuePair<int, NPCData>();
+            KeyValuePair<int, NPCData> instance = keyValuePair;
+            SubItemToken token = ProtoReader.StartSubItem(source);
+            KeyValuePair<int, NPCData> pair = Read(instance, source);
+            ProtoReader.EndSubItem(token, source);
+            // Dictionary.Add throws ArgumentException on a repeated key, whether the repeat comes
+            // from the stream or from an entry already in Data.
+            dictionary3.Add(pair.Key, pair.Value);
+          }
+          while (source.TryReadFieldHeader(num));
+          // Assigns back only when a new dictionary was created. An existing one was filled in
+          // place and keeps its reference.
+          Dictionary<int, NPCData> dictionary4 = dictionary2 == dictionary1 ? null : dictionary1;
+          if (dictionary4 != null)
+            value.Data = dictionary4;
+        }
+        else
+        {
+          if (value == null)
+          {
+            NPCDataStorageData instance = new NPCDataStorageData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          source.SkipField();
+        }
+      }
+      if (value == null)
+      {
+        NPCDataStorageData instance = new NPCDataStorageData();
+        ProtoReader.NoteObject(instance, source);
+        value = instance;
+      }
+      return value;
+    }
+
+    /// <summary>
+    /// Writes eleven fields. Zero numbers, zero floats, null strings and the None enum values are
+    /// left out.
+    /// </summary>
+    private static void Write(PixelMonData value, ProtoWriter dest)
+    {
+      if (value.GetType() != typeof (PixelMonData))
+        ThrowUnexpectedSubtype(typeof (PixelMonData), value.GetType());
+      int id = value.id;
+      if (id != 0)
+      {
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+        ProtoWriter.WriteInt32(id, dest);
+      }
+      string prefabName = value.prefabName;
+      if (prefabName != null)
+      {
+        ProtoWriter.WriteFieldHeader(2, WireType.String, dest);
+        ProtoWriter.WriteString(prefabName, dest);
+      }
+      string title = value.title;
+      if (title != null)
+      {
+        ProtoWriter.WriteFieldHeader(3, WireType.String, dest);
+        ProtoWriter.WriteString(title, dest);
+      }
+      float catchChance = value.catchChance;
+      // -0f compares equal to 0f and is omitted. NaN compares unequal and is written.
+      if (catchChance != 0f)
+      {
+        // Floats go out as Fixed32, always 4 bytes. The tag byte is (4 << 3) | 5 = 37.
+        ProtoWriter.WriteFieldHeader(4, WireType.Fixed32, dest);
+        ProtoWriter.WriteSingle(catchChance, dest);
+      }
+      float runAwayChance = value.runAwayChance;
+      if (runAwayChance != 0f)
+      {
+        ProtoWriter.WriteFieldHeader(5, WireType.Fixed32, dest);
+        ProtoWriter.WriteSingle(runAwayChance, dest);
+      }
+      float lifeTimeOnMap = value.lifeTimeOnMap;
+      if (lifeTimeOnMap != 0f)
+      {
+        ProtoWriter.WriteFieldHeader(6, WireType.Fixed32, dest);
+        ProtoWriter.WriteSingle(lifeTimeOnMap, dest);
+      }
+      RarityType rarityType = value.rarityType;
+      // None is filtered out here, so the None case inside the switch is never reached from this
+      // method.
+      if (rarityType != RarityType.None)
+      {
+        // Tag byte is (7 << 3) | 0 = 56. The rarity then takes a single byte, since 0..3 are
+        // one-byte varints.
+        ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
+        switch (rarityType)
+        {
+          case RarityType.None:
+            ProtoWriter.WriteInt32(0, dest);
+            break;
+          case RarityType.Common:
+            ProtoWriter.WriteInt32(1, dest);
+            break;
+          case RarityType.Rare:
+            ProtoWriter.WriteInt32(2, dest);
+            break;
+          case RarityType.Epic:
+            ProtoWriter.WriteInt32(3, dest);
+            break;
+          default:
+            // A RarityType cast from an unlisted number throws here rather than writing a value
+            // Read would reject.
+            ProtoWriter.ThrowEnumException(dest, rarityType);
+            break;
+        }
+      }
+      int hp = value.hp;
+      if (hp != 0)
+      {
+        ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
+        ProtoWriter.WriteInt32(hp, dest);
+      }
+      int damage = value.damage;
+      if (damage != 0)
+      {
+        ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
+        ProtoWriter.WriteInt32(damage, dest);
+      }
+      ElementType elementType = value.ElementType;
+      if (elementType != ElementType.None)
+      {
+        ProtoWriter.WriteFieldHeader(10, WireType.Variant, dest);
+        switch (elementType)
+        {
+          case ElementType.None:
+            ProtoWriter.WriteInt32(0, dest);
+            break;
+          case ElementType.Fire:
+            ProtoWriter.WriteInt32(1, dest);
+            break;
+          case ElementType.Water:
+            ProtoWriter.WriteInt32(2, dest);
+            break;
+          case ElementType.Ground:
+            ProtoWriter.WriteInt32(3, dest);
+            break;
+          default:
+            ProtoWriter.ThrowEnumException(dest, elementType);
+            break;
+        }
+      }
+      string iconName = value.iconName;
+      // iconName is the last field, so returning early on null skips nothing else.
+      if (iconName == null)
+        return;
+      ProtoWriter.WriteFieldHeader(11, WireType.String, dest);
+      ProtoWriter.WriteString(iconName, dest);
+    }
+
+    /// <summary>
+    /// Reads PixelMonData with the same lazy creation and skip-unknown rules as NeedData.
+    /// </summary>
+    private static PixelMonData Read(PixelMonData value, ProtoReader source)
+    {
+      // Both enum locals start at their zero value. Each carries over only until its own field is
+      // read.
+      RarityType rarityType = new RarityType();
+      ElementType elementType = new ElementType();
+      int fieldNumber;
+      while ((fieldNumber = source.ReadFieldHeader()) > 0)
+      {
+        if (fieldNumber == 1)
+        {
+          if (value == null)
+          {
+            PixelMonData instance = new PixelMonData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          int num = source.ReadInt32();
+          value.id = num;
+        }
+        else if (fieldNumber == 2)
+        {
+          if (value == null)
+          {
+            PixelMonData instance = new PixelMonData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          string str = source.ReadString();
+          if (str != null)
+            value.prefabName = str;
+        }
+        else if (fieldNumber == 3)
+        {
+          if (value == null)
+          {
+            PixelMonData instance = new PixelMonData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          string str = source.ReadString();
+          if (str != null)
+            value.title = str;
+        }
+        else if (fieldNumber == 4)
+        {
+          if (value == null)
+          {
+            PixelMonData instance = new PixelMonData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          value.catchChance = source.ReadSingle();
+        }
+        else if (fieldNumber == 5)
+        {
+          if (value == null)
+          {
+            PixelMonData instance = new PixelMonData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          value.runAwayChance = source.ReadSingle();
+        }
+        else if (fieldNumber == 6)
+        {
+          if (value == null)
+          {
+            PixelMonData instance = new PixelMonData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          value.lifeTimeOnMap = source.ReadSingle();
+        }
+        else if (fieldNumber == 7)
+        {
+          if (value == null)
+          {
+            PixelMonData instance = new PixelMonData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          // Only 0..3 are accepted. Anything else throws, so unknown rarities cannot load
+          // silently.
+          int rawRarity = source.ReadInt32();
+          switch (rawRarity)
+          {
+            case 0:
+              rarityType = RarityType.None;
+              break;
+            case 1:
+              rarityType = RarityType.Common;
+              break;
+            case 2:
+              rarityType = RarityType.Rare;
+              break;
+            case 3:
+              rarityType = RarityType.Epic;
+              break;
+            default:
+              source.ThrowEnumException(typeof (RarityType), rawRarity);
+              break;
+          }
+          value.rarityType = rarityType;
+        }
+        else if (fieldNumber == 8)
+        {
+          if (value == null)
+          {
+            PixelMonData instance = new PixelMonData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          int num = source.ReadInt32();
+          value.hp = num;
+        }
+        else if (fieldNumber == 9)
+        {
+          if (value == null)
+          {
+            PixelMonData instance = new PixelMonData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          int num = source.ReadInt32();
+          value.damage = num;
+        }
+        else if (fieldNumber == 10)
+        {
+          if (value == null)
+          {
+            PixelMonData instance = new PixelMonData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          // Only 0..3 are accepted. Anything else throws ElementType's enum exception.
+          int rawElement = source.ReadInt32();
+          switch (rawElement)
+          {
+            case 0:
+              elementType = ElementType.None;
+              break;
+            case 1:
+              elementType = ElementType.Fire;
+              break;
+            case 2:
+              elementType = ElementType.Water;
+              break;
+            case 3:
+              elementType = ElementType.Ground;
+              break;
+            default:
+              source.ThrowEnumException(typeof (ElementType), rawElement);
+              break;
+          }
+          value.ElementType = elementType;
+        }
+        else if (fieldNumber == 11)
+        {
+          if (value == null)
+          {
+            PixelMonData instance = new PixelMonData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          string str = source.ReadString();
+          if (str != null)
+            value.iconName = str;
+        }
+        else
+        {
+          if (value == null)
+          {
+            PixelMonData instance = new PixelMonData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          source.SkipField();
+        }
+      }
+      if (value == null)
+      {
+        PixelMonData instance = new PixelMonData();
+        ProtoReader.NoteObject(instance, source);
+        value = instance;
+      }
+      return value;
+    }
+
+    /// <summary>
+    /// Same map layout as the NPC storage: one field-1 sub-item per entry, with nothing written for
+    /// null or empty Data.
+    /// </summary>
+    private static void Write(PixelMonStorageData value, ProtoWriter dest)
+    {
+      Dictionary<int, PixelMonData> data = value.Data;
+      if (data == null)
+        return;
+      Dictionary<int, PixelMonData> dictionary = data;
+      foreach (KeyValuePair<int, PixelMonData> keyValuePair in dictionary)
+      {
+        ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
+        SubItemToken token = ProtoWriter.StartSubItem(null, dest);
+        Write(keyValuePair, dest);
+        ProtoWriter.EndSubItem(token, dest);
+      }
+    }
+
+    /// <summary>
+    /// Same merge rules as the NPC storage Read. Duplicate keys throw, and an existing Data is
+    /// filled in place.
+    /// </summary>
+    private static PixelMonStorageData Read(PixelMonStorageData value, ProtoReader source)
+    {
+      int fieldNumber;
+      while ((fieldNumber = source.ReadFieldHeader()) > 0)
+      {
+        if (fieldNumber == 1)
+        {
+          if (value == null)
+          {
+            PixelMonStorageData instance = new PixelMonStorageData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          Dictionary<int, PixelMonData> dictionary1 = value.Data;
+          Dictionary<int, PixelMonData> dictionary2 = dictionary1;
+          if (dictionary1 == null)
+            dictionary1 = new Dictionary<int, PixelMonData>();
+          int num = source.FieldNumber;
+          do
+          {
+            Dictionary<int, PixelMonData> dictionary3 = dictionary1;
+            KeyValuePair<int, PixelMonData> keyValuePair = new KeyValuePair<int, PixelMonData>();
+            KeyValuePair<int, PixelMonData> instance = keyValuePair;
+            SubItemToken token = ProtoReader.StartSubItem(source);
+            KeyValuePair<int, PixelMonData> pair = Read(instance, source);
+            ProtoReader.EndSubItem(token, source);
+            dictionary3.Add(pair.Key, pair.Value);
+          }
+          while (source.TryReadFieldHeader(num));
+          Dictionary<int, PixelMonData> dictionary4 = dictionary2 == dictionary1 ? null : dictionary1;
+          if (dictionary4 != null)
+            value.Data = dictionary4;
+        }
+        else
+        {
+          if (value == null)
+          {
+            PixelMonStorageData instance = new PixelMonStorageData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          source.SkipField();
+        }
+      }
+      if (value == null)
+      {
+        PixelMonStorageData instance = new PixelMonStorageData();
+        ProtoReader.NoteObject(instance, source);
+        value = instance;
+      }
+      return value;
+    }
+
+    /// <summary>
+    /// Same map layout as the other storages, keyed by int with SettingsData values.
+    /// </summary>
+    private static void Write(PlayerParamsSettingsStorageData value, ProtoWriter dest)
+    {
+      Dictionary<int, SettingsData> data = value.Data;
+      if (data == null)
+        return;
+      Dictionary<int, SettingsData> dictionary = data;
+      foreach (KeyValuePair<int, SettingsData> keyValuePair in dictionary)
+      {
+        ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
+        SubItemToken token = ProtoWriter.StartSubItem(null, dest);
+        Write(keyValuePair, dest);
+        ProtoWriter.EndSubItem(token, dest);
+      }
+    }
+
+    /// <summary>
+    /// Same merge rules as the other storage Reads, including the exception on a duplicate key.
+    /// </summary>
+    private static PlayerParamsSettingsStorageData Read(PlayerParamsSettingsStorageData value, ProtoReader source)
+    {
+      int fieldNumber;
+      while ((fieldNumber = source.ReadFieldHeader()) > 0)
+      {
+        if (fieldNumber == 1)
+        {
+          if (value == null)
+          {
+            PlayerParamsSettingsStorageData instance = new PlayerParamsSettingsStorageData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          Dictionary<int, SettingsData> dictionary1 = value.Data;
+          Dictionary<int, SettingsData> dictionary2 = dictionary1;
+          if (dictionary1 == null)
+            dictionary1 = new Dictionary<int, SettingsData>();
+          int num = source.FieldNumber;
+          do
+          {
+            Dictionary<int, SettingsData> dictionary3 = dictionary1;
+            KeyValuePair<int, SettingsData> keyValuePair = new KeyValuePair<int, SettingsData>();
+            KeyValuePair<int, SettingsData> instance = keyValuePair;
+            SubItemToken token = ProtoReader.StartSubItem(source);
+            KeyValuePair<int, SettingsData> pair = Read(instance, source);
+            ProtoReader.EndSubItem(token, source);
+            dictionary3.Add(pair.Key, pair.Value);
+          }
+          while (source.TryReadFieldHeader(num));
+          Dictionary<int, SettingsData> dictionary4 = dictionary2 == dictionary1 ? null : dictionary1;
+          if (dictionary4 != null)
+            value.Data = dictionary4;
+        }
+        else
+        {
+          if (value == null)
+          {
+            PlayerParamsSettingsStorageData instance = new PlayerParamsSettingsStorageData();
+            ProtoReader.NoteObject(instance, source);
+            value = instance;
+          }
+          source.SkipField();
+        }
+      }
+      if (value == null)
+      {
+        PlayerParamsSettingsStorageData instance = new PlayerParamsSettingsStorageData();
+        ProtoReader.NoteObject(instance, source);
+        value = instance;
+      }
+      return value;
+    }
+
+    /// <summary>
+    /// Unlike the other writers, this one emits all thirteen fields even when zero. Readers
+    /// therefore always see every field present.
+    /// </summary>
+    private static void Write(SettingsData value, ProtoWriter dest)
+    {
+      if (value.GetType() != typeof (SettingsData))
+        ThrowUnexpectedSubtype(typeof (SettingsData), value.GetType());
+      // Each field here is a one-byte tag plus a varint. With all zeros, that is 13 × 2 = 26
+      // bytes. A negative int32 takes 10 bytes as a varint.
+      int startBonusId = value.StartBonusID;
+      ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+      ProtoWriter.WriteInt32(startBonusId, dest);
+      int spawnMonsBonusId = value.SpawnMonsBonusID;
+      ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
+      ProtoWriter.WriteInt32(spawnMonsBonusId, dest);
+      int cubesCntForAds = value.CubesCntForAds;
+      ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
+      ProtoWriter.WriteInt32(cubesCntForAds, dest);
+      int pixelMonBonusId = value.BotPixelMonBonusID;
+      ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
+      ProtoWriter.WriteInt32(pixelMonBonusId, dest);
+      int trainerBonusId = value.TrainerBonusID;
+      ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
+      ProtoWriter.WriteInt32(trainerBonusId, dest);
+      int fightBonusId = value.FightBonusID;
+      ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
+      ProtoWriter.WriteInt32(fightBonusId, dest);
+      int monsSmallBonusId = value.SpawnMonsSmallBonusID;
+      ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
+      ProtoWriter.WriteInt32(monsSmallBonusId, dest);
+      int trainerSmallBonusId = value.TrainerSmallBonusID;
+      ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
+      ProtoWriter.WriteInt32(trainerSmallBonusId, dest);
+      int cubesCntForAdPoint = value.CubesCntForAdPoint;
+      ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
+      ProtoWriter.WriteInt32(cubesCntForAdPoint, dest);
+      int monsTrashBonusId = value.SpawnMonsTrashBonusID;
+      ProtoWriter.WriteFieldHeader(10, WireType.Variant, dest);
+      ProtoWriter.WriteInt32(monsTrashBonusId, dest);
+      int monsBonusId = value.FirstSpawnMonsBonusID;
+      ProtoWriter.WriteFieldHeader(11, WireType.Variant, dest);
+      ProtoWriter.WriteInt32(monsBonusId, dest);
+      int pixelmonsCnt = value.PixelmonsCnt;
+      ProtoWriter.WriteFieldHeader(12, WireType.Variant, dest);
+      ProtoWriter.WriteInt32(pixelmonsCnt, dest);
+      int lureBonusForAds = value.LureBonusForADS;
+      // Field 13 tag byte is (13 << 3) | 0 = 104. This still fits one byte, but any field number
+      // above 15 needs two.
+      ProtoWriter.WriteFieldHeader(13, WireType.Variant, dest);
+      ProtoWriter.WriteInt32(lureBonusForAds, dest);
+    }
+  }
+}

@@ -1,0 +1,186 @@
+using System.Text;
+using System.Collections.Generic;
+using engine.data;
+
+/// <summary>
+/// Collects everything one bonus roll gave, including nested bonuses, until Apply hands it to the
+/// player.
+/// </summary>
+public sealed class BonusResult
+{
+    public BonusResult(int bonusId)
+    {
+        this.bonusId = bonusId;
+
+        this.items = new List<BonusItemData>();
+        this.artikuls = new Dictionary<int, int>();
+        this.money = new Dictionary<MoneyType, int>();
+        this.bonuses = new List<int>();
+
+        // Nested bonuses add their experience to this same total.
+        this.exp = 0;
+    }
+
+
+    public int bonusId
+    {
+        get;
+        private set;
+    }
+
+    public List<BonusItemData> items
+    {
+        get;
+        private set;
+    }
+    public Dictionary<int, int> artikuls
+    {
+        get;
+        private set;
+    }
+    public Dictionary<MoneyType, int> money
+    {
+        get;
+        private set;
+    }
+    public List<int> bonuses
+    {
+        get;
+        private set;
+    }
+
+    public int exp
+    {
+        get;
+        set;
+    }
+
+    public override string ToString()
+    {
+        var sb = new StringBuilder(string.Format("[BonusResult > bonusId: {0} | ", bonusId));
+
+        sb.Append("artikuls: ");
+        foreach(var key in this.artikuls)
+        {
+            sb.AppendFormat("[artikul_id: {0}, amount: {1}]", key.Key, key.Value);
+        };
+        sb.Append(" | ");
+
+        sb.Append("money: ");
+        foreach(var key in this.money)
+        {
+            sb.AppendFormat("[money_type: {0}, amount: {1}]", key.Key, key.Value);
+        };
+        sb.Append(" | ");
+
+        sb.Append("bonuses: ");
+        // An empty bonus list prints " - " so the field is never blank.
+        if(this.bonuses.Count == 0)
+        {
+            sb.Append(" - ");
+        }
+        foreach(var bonus in this.bonuses)
+        {
+            sb.AppendFormat("[bonus_id: {0}]", bonus);
+        };
+        sb.Append(" | ");
+
+        sb.AppendFormat("exp: {0}", this.exp);
+
+        sb.Append("]");
+
+        return sb.ToString();
+    }
+
+    public void Print()
+    {
+    }
+
+    public BonusResult Apply()
+    {
+        // Both stores stay open while every reward is granted; they close in the reverse order
+        // they opened.
+        UserStorageData.Get.BeginTransaction();
+        UserArtikulStorageData.Get.BeginTransaction();
+
+        this.ApplyInternal();
+
+        UserArtikulStorageData.Get.CommitTransaction();
+        UserStorageData.Get.CommitTransaction();
+
+        return this;
+    }
+
+    /// <summary>
+    /// Merges items and money into one id → amount map; money keys are negated money types, e.g.
+    /// type 2 with 50 gives key -2.
+    /// </summary>
+    public Dictionary<int, int> GetDropList()
+    {
+        var dList = new Dictionary<int, int>();
+
+        foreach(var key in this.artikuls)
+        {
+            // Zero or negative amounts are left out of the list.
+            if(key.Value <= 0)
+            {
+                continue;
+            }
+
+            if(dList.ContainsKey(key.Key))
+            {
+                dList[key.Key] = dList[key.Key] + key.Value;
+            }
+            else
+            {
+                dList.Add(key.Key, key.Value);
+            }
+        };
+
+        foreach(var key in this.money)
+        {
+            if(key.Value <= 0)
+            {
+                continue;
+            }
+
+            dList.Add(-(int)key.Key, key.Value);
+        };
+
+        return dList;
+    }
+
+
+    /// <summary>
+    /// Grant order: items, money, skills, then experience.
+    /// </summary>
+    private void ApplyInternal()
+    {
+        this.GiveArtikuls();
+        this.GiveMoneys();
+        this.GiveSkills();
+        this.GiveExp();
+    }
+    private void GiveArtikuls()
+    {
+        foreach(var key in this.artikuls)
+        {
+            UserArtikulController.Get.AddUserArtikulByArtikulId(key.Key, key.Value);
+        };
+    }
+    private void GiveMoneys()
+    {
+        foreach(var key in this.money)
+        {
+            UserController.Get.SetUserMoney(key.Key, key.Value);
+        };
+    }
+    private void GiveSkills()
+    {
+    }
+    private void GiveExp()
+    {
+        UserController.Get.SetUserExp(this.exp);
+    }
+
+}

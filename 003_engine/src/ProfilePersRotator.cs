@@ -1,0 +1,21 @@
+using engine.unity;
+using UnityEngine;
+using bttp.iapi;
+using bttp.api.txn;
+using bttp.extclient.services.user;
+using bttp.iapi.profile;
+
+public class ProfilePersRotator : MonoBehaviour {
+
+    public Transform pers;
+
+    protected void OnDrag(Vector2 delta)
+    {
+        // Unlike PokemonInfoRotator there is no null check, so pers must be assigned before any
+        // drag.
+        Vector3 e = pers.eulerAngles;
+        // A 100-unit horizontal drag turns the character 50 degrees about Y.
+        e.y -= delta.x * 0.5f;
+        pers.localRotation = Quaternion.Euler(e);
+    }
+}
