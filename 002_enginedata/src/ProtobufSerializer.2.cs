@@ -863,15 +863,15 @@ namespace engine.data
       // The enum goes on the wire as fixed numbers, NONE as 0, SOFT as 1 and HARD as 2. These are
       // set here rather than taken from the enum's own values, so reordering the enum does not
       // change stored data. Any other value throws.
-      if (moneyType != MoneyType.NONE)
+      if (moneyType != MoneyType.MONEY_TYPE_NONE)
       {
         ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
         MoneyType obj2 = moneyType;
-        if (obj2 != MoneyType.NONE)
+        if (obj2 != MoneyType.MONEY_TYPE_NONE)
         {
-          if (obj2 != MoneyType.SOFT)
+          if (obj2 != MoneyType.MONEY_TYPE_COINS)
           {
-            if (obj2 != MoneyType.HARD)
+            if (obj2 != MoneyType.MONEY_TYPE_GEMS)
               ProtoWriter.ThrowEnumException(dest, (object) obj2);
             ProtoWriter.WriteInt32(2, dest);
           }

@@ -18,7 +18,7 @@ namespace engine.data
             {
                 var value = obj.Id;
                 // Id is written even when zero, so the field is always present on the wire.
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(value, writer);
             }
             {
@@ -272,12 +272,12 @@ namespace engine.data
         {
             {
                 var value = obj.Id;
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(value, writer);
             }
             {
                 var value = obj.artikulId;
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(value, writer);
             }
             {
@@ -432,7 +432,7 @@ namespace engine.data
                 // Skipping false means a merge read cannot turn an already true flag off.
                 if (value != default(bool))
                 {
-                    ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+                    ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
                     ProtoWriter.WriteBoolean(value, writer);
                 }
             }
@@ -440,7 +440,7 @@ namespace engine.data
                 var value = obj.firstInitSpawn;
                 if (value != default(bool))
                 {
-                    ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+                    ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
                     ProtoWriter.WriteBoolean(value, writer);
                 }
             }
@@ -448,7 +448,7 @@ namespace engine.data
                 var value = obj.notifInitSpawn;
                 if (value != default(bool))
                 {
-                    ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+                    ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
                     ProtoWriter.WriteBoolean(value, writer);
                 }
             }
@@ -460,7 +460,7 @@ namespace engine.data
                     foreach (var item in items)
                     {
                         // Deck values are written unpacked, one header per int.
-                        ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+                        ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
                         ProtoWriter.WriteInt32(item, writer);
                     }
                 }
@@ -469,7 +469,7 @@ namespace engine.data
                 var value = obj.musicOn;
                 if (value != default(bool))
                 {
-                    ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+                    ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
                     ProtoWriter.WriteBoolean(value, writer);
                 }
             }
@@ -477,7 +477,7 @@ namespace engine.data
                 var value = obj.soundOn;
                 if (value != default(bool))
                 {
-                    ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+                    ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
                     ProtoWriter.WriteBoolean(value, writer);
                 }
             }
@@ -487,7 +487,7 @@ namespace engine.data
                 // object already holds.
                 if (value != default(int))
                 {
-                    ProtoWriter.WriteFieldHeader(7, WireType.Varint, writer);
+                    ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
                     ProtoWriter.WriteInt32(value, writer);
                 }
             }
@@ -539,7 +539,7 @@ namespace engine.data
                                 SubItemToken token = ProtoReader.StartSubItem(reader);
                                 // Drains varints until the packed block's length is used up, so an
                                 // empty block adds nothing and leaves the list as it was.
-                                while (ProtoReader.HasSubValue(WireType.Varint, reader))
+                                while (ProtoReader.HasSubValue(WireType.Variant, reader))
                                 items.Add(global::System.Convert.ToInt32(reader.ReadInt32()));
                                 ProtoReader.EndSubItem(token, reader);
                             }
@@ -601,7 +601,7 @@ namespace engine.data
                 var value = obj.userArtikulid;
                 if (value != default(int))
                 {
-                    ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+                    ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
                     ProtoWriter.WriteInt32(value, writer);
                 }
             }
@@ -609,7 +609,7 @@ namespace engine.data
                 var value = obj.artikulid;
                 if (value != default(int))
                 {
-                    ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+                    ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
                     ProtoWriter.WriteInt32(value, writer);
                 }
             }
@@ -617,7 +617,7 @@ namespace engine.data
                 var value = obj.isActive;
                 if (value != default(bool))
                 {
-                    ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+                    ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
                     ProtoWriter.WriteBoolean(value, writer);
                 }
             }
@@ -625,7 +625,7 @@ namespace engine.data
                 var value = obj.ammoInClip;
                 if (value != default(int))
                 {
-                    ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+                    ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
                     ProtoWriter.WriteInt32(value, writer);
                 }
             }
@@ -633,7 +633,7 @@ namespace engine.data
                 var value = obj.totalAmmoCount;
                 if (value != default(int))
                 {
-                    ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+                    ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
                     ProtoWriter.WriteInt32(value, writer);
                 }
             }
@@ -702,24 +702,24 @@ namespace engine.data
         {
             {
                 var value = obj.adsShown;
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(value, writer);
             }
             {
                 var value = obj.pokemonsCaught;
                 // WriteInt32 on a negative value uses the full ten-byte varint form, so negative
                 // counters cost more space.
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(value, writer);
             }
             {
                 var value = obj.trainersFight;
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(value, writer);
             }
             {
                 var value = obj.metersWalked;
-                ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(value, writer);
             }
         }

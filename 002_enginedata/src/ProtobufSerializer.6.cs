@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ProtoBuf;
 using ProtoBuf.Meta;
-using model;
 
 namespace engine.data
 {
@@ -85,11 +84,11 @@ private static void Write(global::ArtikulType obj, ProtoWriter dest)
 ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 switch (obj)
 {
-case global::ArtikulType.ARMOR: ProtoWriter.WriteInt32(0, dest); break;
-case global::ArtikulType.CurrencY: ProtoWriter.WriteInt32(1, dest); break;
-case global::ArtikulType.ExprimenT: ProtoWriter.WriteInt32(2, dest); break;
-case global::ArtikulType.SKILL: ProtoWriter.WriteInt32(3, dest); break;
-case global::ArtikulType.WEAPON: ProtoWriter.WriteInt32(4, dest); break;
+case global::ArtikulType.PIXELMON: ProtoWriter.WriteInt32(0, dest); break;
+case global::ArtikulType.KITS: ProtoWriter.WriteInt32(1, dest); break;
+case global::ArtikulType.BONUS_ON_MAP: ProtoWriter.WriteInt32(2, dest); break;
+case global::ArtikulType.CONSUMABLES: ProtoWriter.WriteInt32(3, dest); break;
+case global::ArtikulType.TRAINER: ProtoWriter.WriteInt32(4, dest); break;
 default: ProtoWriter.ThrowEnumException(dest, obj); break;
 }
 }
@@ -104,11 +103,11 @@ global::ArtikulType field = default(global::ArtikulType);
 int num = source.ReadInt32();
 switch (num)
 {
-case 0: field = global::ArtikulType.ARMOR; break;
-case 1: field = global::ArtikulType.CurrencY; break;
-case 2: field = global::ArtikulType.ExprimenT; break;
-case 3: field = global::ArtikulType.SKILL; break;
-case 4: field = global::ArtikulType.WEAPON; break;
+case 0: field = global::ArtikulType.PIXELMON; break;
+case 1: field = global::ArtikulType.KITS; break;
+case 2: field = global::ArtikulType.BONUS_ON_MAP; break;
+case 3: field = global::ArtikulType.CONSUMABLES; break;
+case 4: field = global::ArtikulType.TRAINER; break;
 default: source.ThrowEnumException(typeof(global::ArtikulType), num); break;
 }
 
@@ -126,9 +125,9 @@ global::SkillId key = obj.Key;
 ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 switch (key)
 {
-case global::SkillId.BULLET_AUTOAIM_REVERSE: ProtoWriter.WriteInt32(0, dest); break;
-case global::SkillId.ENEMY_HP_INCREASE: ProtoWriter.WriteInt32(1, dest); break;
-case global::SkillId.PLAYER_HP_REGEN: ProtoWriter.WriteInt32(2, dest); break;
+case global::SkillId.SKILL_NONE: ProtoWriter.WriteInt32(0, dest); break;
+case global::SkillId.SKILL_MON_VISIBLE_RADIUS: ProtoWriter.WriteInt32(1, dest); break;
+case global::SkillId.SKILL_MON_INTERACTIVE_RADIUS: ProtoWriter.WriteInt32(2, dest); break;
 default: ProtoWriter.ThrowEnumException(dest, key); break;
 }
 
@@ -162,9 +161,9 @@ case 1:
 int num = source.ReadInt32();
 switch (num)
 {
-case 0: key_local = global::SkillId.BULLET_AUTOAIM_REVERSE; break;
-case 1: key_local = global::SkillId.ENEMY_HP_INCREASE; break;
-case 2: key_local = global::SkillId.PLAYER_HP_REGEN; break;
+case 0: key_local = global::SkillId.SKILL_NONE; break;
+case 1: key_local = global::SkillId.SKILL_MON_VISIBLE_RADIUS; break;
+case 2: key_local = global::SkillId.SKILL_MON_INTERACTIVE_RADIUS; break;
 // A stored number outside 0 to 2 throws here, aborting the whole read instead of guessing a skill.
 default: source.ThrowEnumException(typeof(global::SkillId), num); break;
 }
@@ -245,12 +244,12 @@ private static void Write(global::BonusItemType obj, ProtoWriter dest)
 ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 switch (obj)
 {
-case global::BonusItemType.chest_1: ProtoWriter.WriteInt32(0, dest); break;
-case global::BonusItemType.chest_2: ProtoWriter.WriteInt32(1, dest); break;
-case global::BonusItemType.chest_3: ProtoWriter.WriteInt32(2, dest); break;
-case global::BonusItemType.chest_4: ProtoWriter.WriteInt32(3, dest); break;
-case global::BonusItemType.chest_5: ProtoWriter.WriteInt32(4, dest); break;
-case global::BonusItemType.chest_6: ProtoWriter.WriteInt32(5, dest); break;
+case global::BonusItemType.TYPE_NONE: ProtoWriter.WriteInt32(0, dest); break;
+case global::BonusItemType.TYPE_ARTIKUL: ProtoWriter.WriteInt32(1, dest); break;
+case global::BonusItemType.TYPE_MONEY: ProtoWriter.WriteInt32(2, dest); break;
+case global::BonusItemType.TYPE_BONUS: ProtoWriter.WriteInt32(3, dest); break;
+case global::BonusItemType.TYPE_SKILL: ProtoWriter.WriteInt32(4, dest); break;
+case global::BonusItemType.TYPE_EXP: ProtoWriter.WriteInt32(5, dest); break;
 default: ProtoWriter.ThrowEnumException(dest, obj); break;
 }
 }
@@ -265,12 +264,12 @@ global::BonusItemType field = default(global::BonusItemType);
 int num = source.ReadInt32();
 switch (num)
 {
-case 0: field = global::BonusItemType.chest_1; break;
-case 1: field = global::BonusItemType.chest_2; break;
-case 2: field = global::BonusItemType.chest_3; break;
-case 3: field = global::BonusItemType.chest_4; break;
-case 4: field = global::BonusItemType.chest_5; break;
-case 5: field = global::BonusItemType.chest_6; break;
+case 0: field = global::BonusItemType.TYPE_NONE; break;
+case 1: field = global::BonusItemType.TYPE_ARTIKUL; break;
+case 2: field = global::BonusItemType.TYPE_MONEY; break;
+case 3: field = global::BonusItemType.TYPE_BONUS; break;
+case 4: field = global::BonusItemType.TYPE_SKILL; break;
+case 5: field = global::BonusItemType.TYPE_EXP; break;
 default: source.ThrowEnumException(typeof(global::BonusItemType), num); break;
 }
 
@@ -286,9 +285,9 @@ private static void Write(global::MoneyType obj, ProtoWriter dest)
 ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 switch (obj)
 {
-case global::MoneyType.DOLLARS: ProtoWriter.WriteInt32(0, dest); break;
-case global::MoneyType.DONATION: ProtoWriter.WriteInt32(1, dest); break;
-case global::MoneyType.POINTS: ProtoWriter.WriteInt32(2, dest); break;
+case global::MoneyType.MONEY_TYPE_NONE: ProtoWriter.WriteInt32(0, dest); break;
+case global::MoneyType.MONEY_TYPE_COINS: ProtoWriter.WriteInt32(1, dest); break;
+case global::MoneyType.MONEY_TYPE_GEMS: ProtoWriter.WriteInt32(2, dest); break;
 default: ProtoWriter.ThrowEnumException(dest, obj); break;
 }
 }
@@ -302,9 +301,9 @@ global::MoneyType field = default(global::MoneyType);
 int num = source.ReadInt32();
 switch (num)
 {
-case 0: field = global::MoneyType.DOLLARS; break;
-case 1: field = global::MoneyType.DONATION; break;
-case 2: field = global::MoneyType.POINTS; break;
+case 0: field = global::MoneyType.MONEY_TYPE_NONE; break;
+case 1: field = global::MoneyType.MONEY_TYPE_COINS; break;
+case 2: field = global::MoneyType.MONEY_TYPE_GEMS; break;
 default: source.ThrowEnumException(typeof(global::MoneyType), num); break;
 }
 
@@ -591,7 +590,7 @@ return obj;
 /// String keys, unlike integer keys, are optional on the wire: a null key writes no field 1, and on
 /// reading the pair keeps whatever key it was given.
 /// </summary>
-private static void Write(System.Collections.Generic.KeyValuePair<System.String, global::SimpleTypeWrapObjectProtobuf> obj, ProtoWriter dest)
+private static void Write(System.Collections.Generic.KeyValuePair<System.String, global::engine.data.SimpleTypeWrapObjectProtobuf> obj, ProtoWriter dest)
 {
 string key = obj.Key;
 if (key != null)
@@ -609,10 +608,10 @@ if (value != null)
 }
 }
 
-private static System.Collections.Generic.KeyValuePair<System.String, global::SimpleTypeWrapObjectProtobuf> Read(System.Collections.Generic.KeyValuePair<System.String, global::SimpleTypeWrapObjectProtobuf> obj, ProtoReader source)
+private static System.Collections.Generic.KeyValuePair<System.String, global::engine.data.SimpleTypeWrapObjectProtobuf> Read(System.Collections.Generic.KeyValuePair<System.String, global::engine.data.SimpleTypeWrapObjectProtobuf> obj, ProtoReader source)
 {
 string key = obj.Key;
-global::SimpleTypeWrapObjectProtobuf currentValue = obj.Value;
+global::engine.data.SimpleTypeWrapObjectProtobuf currentValue = obj.Value;
 int field;
 while ((field = source.ReadFieldHeader()) > 0)
 {
@@ -630,9 +629,9 @@ case 2:
 	 {
 // As with the integer-keyed maps, a repeated field 2 merges into the same wrapper object instead
 // of replacing it.
-global::SimpleTypeWrapObjectProtobuf fieldValue = (currentValue == null ? new global::SimpleTypeWrapObjectProtobuf() : currentValue);
+global::engine.data.SimpleTypeWrapObjectProtobuf fieldValue = (currentValue == null ? new global::engine.data.SimpleTypeWrapObjectProtobuf() : currentValue);
 SubItemToken token = ProtoReader.StartSubItem(source);
-global::SimpleTypeWrapObjectProtobuf value2;
+global::engine.data.SimpleTypeWrapObjectProtobuf value2;
 {
 	value2 = Read(fieldValue, source);
 }
@@ -643,7 +642,7 @@ if (value2 != null) currentValue = value2;
 	source.SkipField(); break;
 	}
 }
-obj = new KeyValuePair<System.String, global::SimpleTypeWrapObjectProtobuf>(key, currentValue);
+obj = new KeyValuePair<System.String, global::engine.data.SimpleTypeWrapObjectProtobuf>(key, currentValue);
 return obj;
 }
 

@@ -11,7 +11,7 @@ namespace engine.data
 		/// </summary>
 		private static void Write(global::MapData.ModeType value, global::ProtoBuf.ProtoWriter writer)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			switch (value)
 			{
 			case (global::MapData.ModeType)0:
@@ -49,7 +49,7 @@ namespace engine.data
 		private static void Write(KeyValuePair<int, global::MapRewardData> pair, global::ProtoBuf.ProtoWriter writer)
 		{
 			int key = pair.Key;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(key, writer);
 			global::MapRewardData value = pair.Value;
 			// A null value writes no field 2, so on read the entry's value stays at whatever
@@ -117,7 +117,7 @@ namespace engine.data
 		private static void Write(KeyValuePair<int, global::MapSettingsData> pair, global::ProtoBuf.ProtoWriter writer)
 		{
 			int key = pair.Key;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(key, writer);
 			global::MapSettingsData value = pair.Value;
 			if (value == null)
@@ -164,7 +164,7 @@ namespace engine.data
 		private static void Write(KeyValuePair<int, global::MapData> pair, global::ProtoBuf.ProtoWriter writer)
 		{
 			int key = pair.Key;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(key, writer);
 			global::MapData value = pair.Value;
 			if (value == null)
@@ -211,7 +211,7 @@ namespace engine.data
 		private static void Write(KeyValuePair<int, global::ModeSettingsData> pair, global::ProtoBuf.ProtoWriter writer)
 		{
 			int key = pair.Key;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(key, writer);
 			global::ModeSettingsData value = pair.Value;
 			if (value == null)
@@ -262,7 +262,7 @@ namespace engine.data
 		/// </summary>
 		private static void Write(global::NeedTypes value, global::ProtoBuf.ProtoWriter writer)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			switch (value)
 			{
 			case (global::NeedTypes)0:
@@ -337,7 +337,7 @@ namespace engine.data
 		private static void Write(KeyValuePair<int, global::NPCData> pair, global::ProtoBuf.ProtoWriter writer)
 		{
 			int key = pair.Key;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(key, writer);
 			global::NPCData value = pair.Value;
 			if (value == null)
@@ -386,7 +386,7 @@ namespace engine.data
 		/// </summary>
 		private static void Write(global::RarityType value, global::ProtoBuf.ProtoWriter writer)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			switch (value)
 			{
 			case (global::RarityType)0:
@@ -439,7 +439,7 @@ namespace engine.data
 		/// </summary>
 		private static void Write(global::ElementType value, global::ProtoBuf.ProtoWriter writer)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			switch (value)
 			{
 			case (global::ElementType)0:
@@ -489,7 +489,7 @@ namespace engine.data
 		private static void Write(KeyValuePair<int, global::PixelMonData> pair, global::ProtoBuf.ProtoWriter writer)
 		{
 			int key = pair.Key;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(key, writer);
 			global::PixelMonData value = pair.Value;
 			if (value == null)
@@ -536,7 +536,7 @@ namespace engine.data
 		private static void Write(KeyValuePair<int, global::SettingsData> pair, global::ProtoBuf.ProtoWriter writer)
 		{
 			int key = pair.Key;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(key, writer);
 			global::SettingsData value = pair.Value;
 			if (value == null)
@@ -583,7 +583,7 @@ namespace engine.data
 		private static void Write(KeyValuePair<int, global::TrainerData> pair, global::ProtoBuf.ProtoWriter writer)
 		{
 			int key = pair.Key;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(key, writer);
 			global::TrainerData value = pair.Value;
 			if (value == null)
@@ -634,7 +634,7 @@ namespace engine.data
 		private static void Write(KeyValuePair<global::MoneyType, int> pair, global::ProtoBuf.ProtoWriter writer)
 		{
 			global::MoneyType key = pair.Key;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			switch (key)
 			{
 			case (global::MoneyType)0:
@@ -655,7 +655,7 @@ namespace engine.data
 			// The value is always written, including 0, so the read side always receives field 2
 			// from this writer.
 			int value = pair.Value;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(value, writer);
 		}
 		/// <summary>
@@ -709,7 +709,7 @@ namespace engine.data
 		private static void Write(KeyValuePair<int, global::UserArtikul> pair, global::ProtoBuf.ProtoWriter writer)
 		{
 			int key = pair.Key;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(key, writer);
 			global::UserArtikul value = pair.Value;
 			if (value == null)
@@ -756,7 +756,7 @@ namespace engine.data
 		private static void Write(KeyValuePair<int, global::UserLureData> pair, global::ProtoBuf.ProtoWriter writer)
 		{
 			int key = pair.Key;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(key, writer);
 			global::UserLureData value = pair.Value;
 			if (value == null)
@@ -803,7 +803,7 @@ namespace engine.data
 		private static void Write(KeyValuePair<int, global::UserData> pair, global::ProtoBuf.ProtoWriter writer)
 		{
 			int key = pair.Key;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(key, writer);
 			global::UserData value = pair.Value;
 			if (value == null)
@@ -852,7 +852,7 @@ namespace engine.data
 		/// </summary>
 		private static void Write(global::SkillId value, global::ProtoBuf.ProtoWriter writer)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			switch (value)
 			{
 			case (global::SkillId)0:
@@ -898,7 +898,7 @@ namespace engine.data
 		/// which callers must treat as "not handled here". The lookup matches the exact Type, so a
 		/// derived or unlisted type returns -1 even when a base type is registered.
 		/// </summary>
-		protected int GetKeyImpl(Type type)
+		protected override int GetKeyImpl(Type type)
 		{
 			int result;
 			if (ProtobufSerializer.knownTypes.TryGetValue(type, out result))
@@ -911,7 +911,7 @@ namespace engine.data
 		/// Returning false means DateTime values are written without their Kind, so Local versus
 		/// Utc does not survive a round trip through this model.
 		/// </summary>
-		protected internal bool SerializeDateTimeKind()
+		protected override bool SerializeDateTimeKind()
 		{
 			return false;
 		}

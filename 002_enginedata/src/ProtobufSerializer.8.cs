@@ -129,7 +129,7 @@ namespace engine.data
     /// to that Write overload. For cases 59 to 93 a null value throws NullReferenceException while
     /// unboxing.
     /// </summary>
-    protected internal override void Serialize(int key, object value, ProtoBuf.ProtoWriter dest) { switch(key) {
+    protected override void Serialize(int key, object value, ProtoBuf.ProtoWriter dest) { switch(key) {
         // Cases 0 to 58 are class types, so a plain reference cast is enough. The case numbers
         // must stay identical to the dictionary values above.
         case 0: Write((global::AppodealNetworkData)value, dest); break;
@@ -244,7 +244,7 @@ namespace engine.data
     /// value types the Read overloads receive a copy and cannot update the caller's instance. Case
     /// numbers must match knownTypes and the Serialize switch exactly.
     /// </summary>
-    protected internal override object Deserialize(int key, object value, ProtoBuf.ProtoReader source) { switch(key) {
+    protected override object Deserialize(int key, object value, ProtoBuf.ProtoReader source) { switch(key) {
         // For class types a null value is passed through as null and handed to that Read overload.
         // A non-null value of the wrong type throws InvalidCastException.
         case 0: return Read((global::AppodealNetworkData)value, source);

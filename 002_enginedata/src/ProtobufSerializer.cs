@@ -16,13 +16,13 @@ namespace engine.data {
 			// The instance is created lazily on the first field and registered with the reader
 			// before any value is stored in it. Every case repeats this check because any field
 			// may come first.
-			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();switch(num){case 0:tmp4 = global::BonusItemType.DRESS;break;case 1:tmp4 = global::BonusItemType.ADVERT;break;case 2:tmp4 = global::BonusItemType.MONEY;break;case 3:tmp4 = global::BonusItemType.SKILL;break;case 4:tmp4 = global::BonusItemType.XP;break;case 5:tmp4 = global::BonusItemType.CHARM;break;default:reader.ThrowEnumException(typeof(global::BonusItemType), num);break;}obj.type = tmp4;break;
+			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();switch(num){case 0:tmp4 = global::BonusItemType.TYPE_NONE;break;case 1:tmp4 = global::BonusItemType.TYPE_ARTIKUL;break;case 2:tmp4 = global::BonusItemType.TYPE_MONEY;break;case 3:tmp4 = global::BonusItemType.TYPE_BONUS;break;case 4:tmp4 = global::BonusItemType.TYPE_SKILL;break;case 5:tmp4 = global::BonusItemType.TYPE_EXP;break;default:reader.ThrowEnumException(typeof(global::BonusItemType), num);break;}obj.type = tmp4;break;
 			}case 2:{
 			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();obj.artikulId = num;break;
 			}case 3:{
 			// Only wire values 0, 1 and 2 are accepted. Changing the order or numbering of
 			// MoneyType entries changes how stored data is read.
-			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();switch(num){case 0:tmp25 = global::MoneyType.Free;break;case 1:tmp25 = global::MoneyType.Normal;break;case 2:tmp25 = global::MoneyType.Premium;break;default:reader.ThrowEnumException(typeof(global::MoneyType), num);break;}obj.moneyType = tmp25;break;
+			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();switch(num){case 0:tmp25 = global::MoneyType.MONEY_TYPE_NONE;break;case 1:tmp25 = global::MoneyType.MONEY_TYPE_COINS;break;case 2:tmp25 = global::MoneyType.MONEY_TYPE_GEMS;break;default:reader.ThrowEnumException(typeof(global::MoneyType), num);break;}obj.moneyType = tmp25;break;
 			}case 4:{
 			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();obj.bonusId = num;break;
 			}case 5:{
@@ -56,12 +56,12 @@ namespace engine.data {
 			if(object.ReferenceEquals(obj.GetType(), typeof(global::BonusOnMapData)) == false){ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::BonusOnMapData), obj.GetType());}int num = obj.id;
 			// Fields equal to their default (0, null, 0f) are not written at all. On read the
 			// member is left untouched and keeps whatever value the constructor gave it.
-			if(num != default(int)){ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);ProtoWriter.WriteInt32(num, writer);}string tmp = obj.prefabName;
+			if(num != default(int)){ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);ProtoWriter.WriteInt32(num, writer);}string tmp = obj.prefabName;
 			if(tmp != null){ProtoWriter.WriteFieldHeader(2, WireType.String, writer);ProtoWriter.WriteString(tmp, writer);}float tmp8 = obj.lifeTime;
 			// Because 0f equals -0f, a negative zero lifetime is dropped. NaN is not equal to 0f,
 			// so it is written. Fixed32 means four bytes regardless of value, for example 1.5f.
 			if(tmp8 != default(float)){ProtoWriter.WriteFieldHeader(3, WireType.Fixed32, writer);ProtoWriter.WriteSingle(tmp8, writer);}int num30 = obj.artikulId;
-			if(num30 != default(int)){ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);ProtoWriter.WriteInt32(num30, writer);}
+			if(num30 != default(int)){ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);ProtoWriter.WriteInt32(num30, writer);}
 		}
 
 		/// <summary>
@@ -152,11 +152,11 @@ namespace engine.data {
 			// This has the same exact-type rule as the other writers. A subclass of ChestOnMapData
 			// throws instead of being written without its extra data.
 			if(object.ReferenceEquals(obj.GetType(), typeof(global::ChestOnMapData)) == false){ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::ChestOnMapData), obj.GetType());}int num = obj.id;
-			if(num != default(int)){ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);ProtoWriter.WriteInt32(num, writer);}string tmp = obj.prefabName;
+			if(num != default(int)){ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);ProtoWriter.WriteInt32(num, writer);}string tmp = obj.prefabName;
 			// A bonusId of 0 is omitted, so after reading it holds the constructor's value rather
 			// than an explicit 0.
 			if(tmp != null){ProtoWriter.WriteFieldHeader(2, WireType.String, writer);ProtoWriter.WriteString(tmp, writer);}int num10 = obj.bonusId;
-			if(num10 != default(int)){ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);ProtoWriter.WriteInt32(num10, writer);}
+			if(num10 != default(int)){ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);ProtoWriter.WriteInt32(num10, writer);}
 		}
 
 		/// <summary>
@@ -202,8 +202,8 @@ namespace engine.data {
 			// ChestSpawnData must be exactly this type. A chance of 0 is not written, and the
 			// reader leaves the member unchanged when field 1 is absent.
 			if(object.ReferenceEquals(obj.GetType(), typeof(global::ChestSpawnData)) == false){ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::ChestSpawnData), obj.GetType());}int num = obj.chance;
-			if(num != default(int)){ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);ProtoWriter.WriteInt32(num, writer);}int num10 = obj.chestOnMapId;
-			if(num10 != default(int)){ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);ProtoWriter.WriteInt32(num10, writer);}
+			if(num != default(int)){ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);ProtoWriter.WriteInt32(num, writer);}int num10 = obj.chestOnMapId;
+			if(num10 != default(int)){ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);ProtoWriter.WriteInt32(num10, writer);}
 		}
 
 		/// <summary>
@@ -232,8 +232,8 @@ namespace engine.data {
 			// Every id is written as its own field-2 varint, and zeros are kept, unlike the scalar
 			// fields. For example, ids [3, 0, 7] produce three entries, and reading them back
 			// gives [3, 0, 7].
-			foreach (int item in list) {ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);ProtoWriter.WriteInt32(item, writer);}}int num42 = obj.delay;
-			if(num42 != default(int)){ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);ProtoWriter.WriteInt32(num42, writer);}
+			foreach (int item in list) {ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);ProtoWriter.WriteInt32(item, writer);}}int num42 = obj.delay;
+			if(num42 != default(int)){ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);ProtoWriter.WriteInt32(num42, writer);}
 		}
 
 		private static global::ChestSpawnPoint Read(global::ChestSpawnPoint obj, ProtoReader reader){
@@ -250,7 +250,7 @@ namespace engine.data {
 			if(obj == null){global::ChestSpawnPoint tmp=new global::ChestSpawnPoint();ProtoReader.NoteObject(tmp,reader);obj = tmp;}tmp12 = obj.chest_spawn_ids;global::System.Collections.Generic.List<int> oldValue13 = tmp12;if(tmp12 == null){tmp12 = new global::System.Collections.Generic.List<int>();}if(reader.WireType != WireType.String){int num = reader.FieldNumber;
 			do {tmp12.Add(reader.ReadInt32());} while(reader.TryReadFieldHeader(num));
 			} else {ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(reader);
-			while(ProtoReader.HasSubValue(WireType.Varint, reader)) {tmp12.Add(reader.ReadInt32());
+			while(ProtoReader.HasSubValue(WireType.Variant, reader)) {tmp12.Add(reader.ReadInt32());
 			}ProtoReader.EndSubItem(token, reader);
 			}if(object.ReferenceEquals(oldValue13, tmp12) == false){obj.chest_spawn_ids = tmp12;}break;
 			}case 3:{
@@ -268,7 +268,7 @@ namespace engine.data {
 			// CubeData must be exactly this type. An id of 0 and a null prefabName are both left
 			// out.
 			if(object.ReferenceEquals(obj.GetType(), typeof(global::CubeData)) == false){ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::CubeData), obj.GetType());}int num = obj.id;
-			if(num != default(int)){ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);ProtoWriter.WriteInt32(num, writer);}string tmp = obj.prefabName;
+			if(num != default(int)){ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);ProtoWriter.WriteInt32(num, writer);}string tmp = obj.prefabName;
 			if(tmp != null){ProtoWriter.WriteFieldHeader(2, WireType.String, writer);ProtoWriter.WriteString(tmp, writer);}
 		}
 

@@ -246,19 +246,19 @@ namespace engine.data
                     // matching case here and in Read, otherwise writing it throws.
                     switch (value)
                     {
-                        case global::ArtikulType.Gold:
+                        case global::ArtikulType.PIXELMON:
                             global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                             break;
-                        case global::ArtikulType.Cash:
+                        case global::ArtikulType.KITS:
                             global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                             break;
-                        case global::ArtikulType.Helper:
+                        case global::ArtikulType.BONUS_ON_MAP:
                             global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                             break;
-                        case global::ArtikulType.Building:
+                        case global::ArtikulType.CONSUMABLES:
                             global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                             break;
-                        case global::ArtikulType.Food:
+                        case global::ArtikulType.TRAINER:
                             global::ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                             break;
                         default:
@@ -368,19 +368,19 @@ namespace engine.data
                         switch (value)
                         {
                             case 0:
-                                newV = global::ArtikulType.Gold;
+                                newV = global::ArtikulType.PIXELMON;
                                 break;
                             case 1:
-                                newV = global::ArtikulType.Cash;
+                                newV = global::ArtikulType.KITS;
                                 break;
                             case 2:
-                                newV = global::ArtikulType.Helper;
+                                newV = global::ArtikulType.BONUS_ON_MAP;
                                 break;
                             case 3:
-                                newV = global::ArtikulType.Building;
+                                newV = global::ArtikulType.CONSUMABLES;
                                 break;
                             case 4:
-                                newV = global::ArtikulType.Food;
+                                newV = global::ArtikulType.TRAINER;
                                 break;
                             default:
                                 reader.ThrowEnumException(typeof(global::ArtikulType), value);
@@ -829,22 +829,22 @@ namespace engine.data
                 // number of a case changes the meaning of data already saved.
                 switch (value)
                 {
-                    case global::BonusItemType.Artikul:
+                    case global::BonusItemType.TYPE_NONE:
                         global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                         break;
-                    case global::BonusItemType.Money:
+                    case global::BonusItemType.TYPE_ARTIKUL:
                         global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                         break;
-                    case global::BonusItemType.Skill:
+                    case global::BonusItemType.TYPE_MONEY:
                         global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                         break;
-                    case global::BonusItemType.Bonus:
+                    case global::BonusItemType.TYPE_BONUS:
                         global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                         break;
-                    case global::BonusItemType.OfferWall:
+                    case global::BonusItemType.TYPE_SKILL:
                         global::ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                         break;
-                    case global::BonusItemType.NpcQuest:
+                    case global::BonusItemType.TYPE_EXP:
                         global::ProtoBuf.ProtoWriter.WriteInt32(5, writer);
                         break;
                     default:
@@ -864,13 +864,13 @@ namespace engine.data
                 // values are.
                 switch (value)
                 {
-                    case global::MoneyType.Gold:
+                    case global::MoneyType.MONEY_TYPE_NONE:
                         global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                         break;
-                    case global::MoneyType.Cash:
+                    case global::MoneyType.MONEY_TYPE_COINS:
                         global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                         break;
-                    case global::MoneyType.Experience:
+                    case global::MoneyType.MONEY_TYPE_GEMS:
                         global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                         break;
                     default:

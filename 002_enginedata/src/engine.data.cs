@@ -37,28 +37,28 @@ namespace engine.data
           switch (rawType)
           {
             case 0:
-              needTypes = NeedTypes.FriendsCount;
+              needTypes = NeedTypes.LEVEL;
               break;
             case 1:
-              needTypes = NeedTypes.LevelStart;
+              needTypes = NeedTypes.SKILL;
               break;
             case 2:
-              needTypes = NeedTypes.ReferalReward;
+              needTypes = NeedTypes.ARTIKUL;
               break;
             case 3:
-              needTypes = NeedTypes.ClanJoin;
+              needTypes = NeedTypes.DATA;
               break;
             case 4:
-              needTypes = NeedTypes.ClanCreate;
+              needTypes = NeedTypes.PAYMENT_USER;
               break;
             case 5:
-              needTypes = NeedTypes.TrainerCountInZone;
+              needTypes = NeedTypes.DATA_REGISTRATION;
               break;
             case 6:
-              needTypes = NeedTypes.TrainerCount;
+              needTypes = NeedTypes.TIER;
               break;
             case 7:
-              needTypes = NeedTypes.TrainerPrise;
+              needTypes = NeedTypes.BLOCK_ARTIKUL;
               break;
             default:
               source.ThrowEnumException(typeof (NeedTypes), rawType);
@@ -395,23 +395,23 @@ namespace engine.data
       RarityType rarityType = value.rarityType;
       // None is filtered out here, so the None case inside the switch is never reached from this
       // method.
-      if (rarityType != RarityType.None)
+      if (rarityType != RarityType.COMMON)
       {
         // Tag byte is (7 << 3) | 0 = 56. The rarity then takes a single byte, since 0..3 are
         // one-byte varints.
         ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
         switch (rarityType)
         {
-          case RarityType.None:
+          case RarityType.COMMON:
             ProtoWriter.WriteInt32(0, dest);
             break;
-          case RarityType.Common:
+          case RarityType.RARE:
             ProtoWriter.WriteInt32(1, dest);
             break;
-          case RarityType.Rare:
+          case RarityType.EPIC:
             ProtoWriter.WriteInt32(2, dest);
             break;
-          case RarityType.Epic:
+          case RarityType.LEGENDARY:
             ProtoWriter.WriteInt32(3, dest);
             break;
           default:
@@ -434,21 +434,21 @@ namespace engine.data
         ProtoWriter.WriteInt32(damage, dest);
       }
       ElementType elementType = value.ElementType;
-      if (elementType != ElementType.None)
+      if (elementType != ElementType.COMMON)
       {
         ProtoWriter.WriteFieldHeader(10, WireType.Variant, dest);
         switch (elementType)
         {
-          case ElementType.None:
+          case ElementType.COMMON:
             ProtoWriter.WriteInt32(0, dest);
             break;
-          case ElementType.Fire:
+          case ElementType.STORM:
             ProtoWriter.WriteInt32(1, dest);
             break;
-          case ElementType.Water:
+          case ElementType.NATURE:
             ProtoWriter.WriteInt32(2, dest);
             break;
-          case ElementType.Ground:
+          case ElementType.FIRE:
             ProtoWriter.WriteInt32(3, dest);
             break;
           default:
@@ -555,16 +555,16 @@ namespace engine.data
           switch (rawRarity)
           {
             case 0:
-              rarityType = RarityType.None;
+              rarityType = RarityType.COMMON;
               break;
             case 1:
-              rarityType = RarityType.Common;
+              rarityType = RarityType.RARE;
               break;
             case 2:
-              rarityType = RarityType.Rare;
+              rarityType = RarityType.EPIC;
               break;
             case 3:
-              rarityType = RarityType.Epic;
+              rarityType = RarityType.LEGENDARY;
               break;
             default:
               source.ThrowEnumException(typeof (RarityType), rawRarity);
@@ -607,16 +607,16 @@ namespace engine.data
           switch (rawElement)
           {
             case 0:
-              elementType = ElementType.None;
+              elementType = ElementType.COMMON;
               break;
             case 1:
-              elementType = ElementType.Fire;
+              elementType = ElementType.STORM;
               break;
             case 2:
-              elementType = ElementType.Water;
+              elementType = ElementType.NATURE;
               break;
             case 3:
-              elementType = ElementType.Ground;
+              elementType = ElementType.FIRE;
               break;
             default:
               source.ThrowEnumException(typeof (ElementType), rawElement);

@@ -980,28 +980,28 @@ namespace engine.data
                 // the data the same, but changing these cases changes it.
                 switch (value)
                 {
-                    case global::NeedTypes.XProten:
+                    case global::NeedTypes.LEVEL:
                         global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
                         break;
-                    case global::NeedTypes.XKK:
+                    case global::NeedTypes.SKILL:
                         global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                         break;
-                    case global::NeedTypes.WDKK:
+                    case global::NeedTypes.ARTIKUL:
                         global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
                         break;
-                    case global::NeedTypes.TaskId:
+                    case global::NeedTypes.DATA:
                         global::ProtoBuf.ProtoWriter.WriteInt32(3, dest);
                         break;
-                    case global::NeedTypes.ClanLeague:
+                    case global::NeedTypes.PAYMENT_USER:
                         global::ProtoBuf.ProtoWriter.WriteInt32(4, dest);
                         break;
-                    case global::NeedTypes.ClanInjury:
+                    case global::NeedTypes.DATA_REGISTRATION:
                         global::ProtoBuf.ProtoWriter.WriteInt32(5, dest);
                         break;
-                    case global::NeedTypes.Farm:
+                    case global::NeedTypes.TIER:
                         global::ProtoBuf.ProtoWriter.WriteInt32(6, dest);
                         break;
-                    case global::NeedTypes.PayKK:
+                    case global::NeedTypes.BLOCK_ARTIKUL:
                         global::ProtoBuf.ProtoWriter.WriteInt32(7, dest);
                         break;
                     default:

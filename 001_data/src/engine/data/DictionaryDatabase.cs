@@ -104,6 +104,12 @@ namespace engine.data
         public abstract K GetIndexField(T data, HashUniqueIndex<K, T> index);
 
         #region Public methods.
+        public override void AddObject(T data)
+        {
+            // A record already filed under the same key is replaced.
+            _index[GetIndexField(data, this)] = data;
+        }
+
         public override void RemoveObject(T data)
         {
             // Linear scan by reference. Returning right after the removal keeps the enumerator
@@ -122,7 +128,7 @@ namespace engine.data
         public override void UpdateObject(T data)
         {
             K key = GetIndexField(data, this);
-            if (_index.ContainsKey(key) && (object)_index.Values == data)
+            if (_index.ContainsKey(key) && (object)_index[key] == data)
             {
                 return ;
             }
