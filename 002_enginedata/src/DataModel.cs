@@ -348,8 +348,8 @@ public partial class NPCDataStorageData : StorageData<int, NPCData> { }
 public partial class PixelMonStorageData : StorageData<int, PixelMonData> { }
 public partial class PlayerParamsSettingsStorageData : StorageData<int, SettingsData> { }
 public partial class TraineStorageData : StorageData<int, TrainerData> { }
-public partial class UserArtikulStorageData : StorageData<int, UserArtikul> { }
-public partial class UserLureStorageData : StorageData<int, UserLureData> { }
-public partial class UserStorageData : StorageData<int, UserData> { }
+public partial class UserArtikulStorageData : UserLocalStorageData<UserArtikul> { }
+public partial class UserLureStorageData : UserLocalStorageData<UserLureData> { }
+public partial class UserStorageData : UserLocalStorageData<UserData> { }
 
 #endregion

@@ -12,12 +12,6 @@ namespace engine.data
     public class SQLiteDBConnection
     {
         #region Member variables.
-        /// <summary>
-        /// The folder Open puts a bare file name in (the host sets Application.persistentDataPath);
-        /// empty means the current folder.
-        /// </summary>
-        public static string DataFolder = "";
-
         private SqliteConnection _connection;
         #endregion
 
@@ -32,11 +26,11 @@ namespace engine.data
 
         #region Public methods.
         /// <summary>
-        /// Opens (creating if needed) dbFile + ".db" in DataFolder; a rooted dbFile keeps its folder.
+        /// Opens (creating if needed) dbFile + ".db" in the app's persistent data folder.
         /// </summary>
         public void Open(string dbFile)
         {
-            SQLiteDBPath = Path.GetFullPath(Path.Combine(DataFolder, dbFile + ".db"));
+            SQLiteDBPath = Path.GetFullPath(Path.Combine(UnityEngine.Application.persistentDataPath, dbFile + ".db"));
             Directory.CreateDirectory(Path.GetDirectoryName(SQLiteDBPath));
             _connection = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = SQLiteDBPath }.ToString());
             _connection.Open();

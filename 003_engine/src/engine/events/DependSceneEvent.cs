@@ -33,6 +33,72 @@ namespace engine.events
         }
     }
 
+    /// <summary>
+    /// An argument-less event with one shared instance (EventManager). Its global subscriptions are
+    /// dropped on the next scene change unless subscribed with dependScene = false.
+    /// </summary>
+    public class DependSceneEvent<T> : BaseEvent where T : DependSceneEvent<T>, new()
+    {
+        #region static
+
+        private static DependSceneSubscriptions _sceneSubscriptions;
+
+        public static SubscriptionUID GlobalSubscribe(Action action, bool dependScene = true)
+        {
+            var uid = EventManager.Get.GetEvent<T>().Subscribe(action);
+            if (dependScene)
+                (_sceneSubscriptions ?? (_sceneSubscriptions = new DependSceneSubscriptions())).AddSubscriptionUID(uid);
+            return uid;
+        }
+
+        public static void GlobalUnsubscribe(Action action)
+        {
+            EventManager.Get.GetEvent<T>().Unsubscribe(action);
+        }
+
+        public static new bool Contains(Action action)
+        {
+            return ((BaseEvent)EventManager.Get.GetEvent<T>()).Contains(action);
+        }
+
+        public static void GlobalDispatch()
+        {
+            EventManager.Get.GetEvent<T>().Dispatch();
+        }
+
+        #endregion
+    }
+
+    /// <summary>
+    /// The same with one argument.
+    /// </summary>
+    public class DependSceneEvent<T, TArg> : BaseEvent<TArg> where T : DependSceneEvent<T, TArg>, new()
+    {
+        #region static
+
+        private static DependSceneSubscriptions _sceneSubscriptions;
+
+        public static SubscriptionUID GlobalSubscribe(Action<TArg> action, bool dependScene = true)
+        {
+            var uid = EventManager.Get.GetEvent<T>().Subscribe(action);
+            if (dependScene)
+                (_sceneSubscriptions ?? (_sceneSubscriptions = new DependSceneSubscriptions())).AddSubscriptionUID(uid);
+            return uid;
+        }
+
+        public static void GlobalUnsubscribe(Action<TArg> action)
+        {
+            EventManager.Get.GetEvent<T>().Unsubscribe(action);
+        }
+
+        public static void GlobalDispatch(TArg argument)
+        {
+            EventManager.Get.GetEvent<T>().Dispatch(argument);
+        }
+
+        #endregion
+    }
+
     public class ApplicationQuitUnityEvent : DependSceneEvent<ApplicationQuitUnityEvent>
     { }
 

@@ -1,0 +1,14 @@
+using engine.filesystem;
+
+namespace engine.operations
+{
+    /// <summary>
+    /// Fills File with a loaded file; Update polls the load.
+    /// </summary>
+    public abstract class LoadFileOperation : Operation
+    {
+        protected BaseAssetFile File { get; set; }
+
+        public virtual void Update() { }
+    }
+}

@@ -1,0 +1,8 @@
+namespace engine.unity
+{
+    public enum JoisticPosition
+    {
+        Left,
+        Right
+    }
+}
