@@ -28,7 +28,6 @@ public static class Program
 
         new GameObject("InitController").AddComponent<InitController>();
         Wait(3f);
-        PrintScreen();
 
         string line;
         while ((line = Console.ReadLine()) != null)
@@ -46,7 +45,6 @@ public static class Program
                 Console.WriteLine("! " + ex.Message);
             }
             Wait(1f);
-            PrintScreen();
         }
         UnityHost.Quit();
     }
@@ -93,15 +91,25 @@ public static class Program
         return target;
     }
 
+    private static string _shown = string.Empty;
+
+    /// <summary>
+    /// Runs frames, printing the screen whenever it changes.
+    /// </summary>
     private static void Wait(float seconds)
     {
-        UnityHost.Frames((int)(seconds * FramesPerSecond));
+        for (int i = (int)(seconds * FramesPerSecond); i > 0; i--)
+        {
+            UnityHost.Frame();
+            string screen = Screen();
+            if (screen != _shown) Console.Write(_shown = screen);
+        }
     }
 
     /// <summary>
     /// The active objects that show something: their labels, buttons and inputs.
     /// </summary>
-    private static void PrintScreen()
+    private static string Screen()
     {
         var screen = new StringBuilder("--- screen\n");
         foreach (GameObject obj in UnityHost.Objects.Where(o => o.activeInHierarchy))
@@ -116,7 +124,7 @@ public static class Program
             if (button != null)
                 screen.AppendFormat("  [{0}] button{1}\n", obj.name, button.isEnabled ? string.Empty : " (disabled)");
         }
-        Console.Write(screen.ToString());
+        return screen.ToString();
     }
 
     private static string FindRepositoryRoot()

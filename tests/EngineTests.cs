@@ -195,6 +195,8 @@ namespace Tests
         public void StorageController_LoadsTheSchemeAndTablesIntoStoragesAndIndexes()
         {
             var dir = EngineHost.Start();
+            // A fresh controller, as at a start: earlier tests leave their storages registered in it.
+            typeof(StorageController).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             var data = Path.Combine(dir, "res", "data", "1");
             EngineHost.Write(Path.Combine(data, "scheme.bytes"), new DataScheme
             {

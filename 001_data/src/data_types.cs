@@ -9,7 +9,11 @@
         //Расходный материал
         CONSUMABLES = 3,
         //Тренер
-        TRAINER = 4
+        TRAINER = 4,
+        // Skin of the player (also ArtikulType.SKIN in 003)
+        SKIN = 5,
+        // Tool with durability, the pick (also INSTRUMENT_FOR_GAME in 003)
+        INSTRUMENT_FOR_GAME = 6
     };
 
     public enum ElementType
@@ -28,7 +32,8 @@
         MONEY_TYPE_NONE = 0,
         MONEY_TYPE_COINS = 1,
         MONEY_TYPE_GEMS = 2,
-        
+        // The third currency: BONUS_FUN, ESSENTIAL, GOLD and MONEY_1 in 003
+        MONEY_TYPE_ESSENTIAL = 3
     };
 
     /// <summary>
@@ -66,7 +71,10 @@
     {
         SKILL_NONE = 0,
         SKILL_MON_VISIBLE_RADIUS = 1,
-        SKILL_MON_INTERACTIVE_RADIUS = 2
+        SKILL_MON_INTERACTIVE_RADIUS = 2,
+        // The radar around the player (RadarScale, RadarRadius in 003)
+        SKILL_RADAR_SCALE = 3,
+        SKILL_RADAR_RADIUS = 4
     }
 
     public enum RarityType

@@ -4,6 +4,7 @@
 // or dictionary itself.
 using System.Collections.Generic;
 using engine.data;
+using ProtoBuf;
 
 #region Reference data
 
@@ -156,6 +157,12 @@ public class MapData
     public List<int> botIDs;
     public List<GroupChestSpawnPoint> groupsChestSpawnPoint;
     public int limitNPCs;
+
+    // Not saved: the records the ids point at, linked by MapDataController.SetInnerLinks.
+    public MapSettingsData mapData;
+    public ModeSettingsData modeSettings;
+    public List<MapRewardData> mapRewards;
+    public List<NPCData> botListData;
 }
 
 public class MapRewardData
@@ -211,6 +218,9 @@ public class PixelMonData
     public int damage;
     public ElementType ElementType;
     public string iconName;
+    // Added in 003's data (fields 12 and 13, ProtobufSerializer.Added.cs).
+    public int escapeChance;
+    public List<PixelmonLevelData> levels;
 }
 
 public class SettingsData
@@ -228,6 +238,16 @@ public class SettingsData
     public int FirstSpawnMonsBonusID;
     public int PixelmonsCnt;
     public int LureBonusForADS;
+    // Added in 003's data (fields 14 to 22).
+    public int BankBonusForADS;
+    public int ShopBonusForADS;
+    public int ShopVersion;
+    public int SpawnGameBonusID;
+    public int SpawnGameSmallBonusID;
+    public int StartBonusSkinsID;
+    public int StartBonusConsumeAstralDoubleID;
+    public int FirstCatchPokemonByTypeBonusID;
+    public int OtherCatchPokemonByTypeBonusID;
 }
 
 public class SkillData
@@ -264,6 +284,9 @@ public class User
     public Dictionary<MoneyType, int> money = new Dictionary<MoneyType, int>();
     public bool isPayment;
     public int cups;
+    // Added in 003's data (fields 9 and 10).
+    public int league;
+    public bool blocked;
 }
 
 public class UserArtikul
@@ -273,6 +296,10 @@ public class UserArtikul
     public int amount;
     public double cTime;
     public bool used;
+    // Added in 003's data (fields 6 to 8): durability pool or creature HP, new flag, level.
+    public int hp;
+    public bool isNew;
+    public int level;
 }
 
 public class UserData
@@ -281,9 +308,23 @@ public class UserData
     public User user;
     public Dictionary<SkillId, SkillData> skillStorage;
     public List<UserSlotData> slotStorage;
-    public UserSettingsData settings;
+    // Created here for a new record (UserController.FirstInit fills it); Read skips the constructor.
+    public UserSettingsData settings = new UserSettingsData();
     public UserStatsData stats;
     public List<UserLureData> activeLureStorage;
+    // Added in 003's data (fields 8 and 9).
+    public List<int> alreadySeenPixelmons;
+    public UserTutorialData tutorial;
+
+    // Not saved: the skills in force, rebuilt by UserController, and the previous set.
+    public Dictionary<SkillId, SkillData> CachedSkills;
+    public Dictionary<SkillId, SkillData> CachedSkillsTemp;
+
+    public void InitCacheSkills()
+    {
+        CachedSkills = new Dictionary<SkillId, SkillData>();
+        CachedSkillsTemp = new Dictionary<SkillId, SkillData>();
+    }
 }
 
 public class UserLureData
@@ -304,6 +345,9 @@ public class UserSettingsData
     public bool musicOn;
     public bool soundOn;
     public int screenshotCounter;
+    // Added in 003's data (fields 8 and 9).
+    public int shopSeenVersion;
+    public engine.unity.JoisticPosition joistickPosition;
 }
 
 public class UserSlotData
@@ -321,6 +365,13 @@ public class UserStatsData
     public int pokemonsCaught;
     public int trainersFight;
     public int metersWalked;
+    // Added in 003's data (fields 5 to 10).
+    public int tryPokemonsCaught;
+    public int pokemonTrained;
+    public int fightsWin;
+    public bool firstShowGameMap;
+    public bool firstShowTraining;
+    public bool firstDeckShow;
 }
 
 #endregion
@@ -351,5 +402,183 @@ public partial class TraineStorageData : StorageData<int, TrainerData> { }
 public partial class UserArtikulStorageData : UserLocalStorageData<UserArtikul> { }
 public partial class UserLureStorageData : UserLocalStorageData<UserLureData> { }
 public partial class UserStorageData : UserLocalStorageData<UserData> { }
+
+#endregion
+
+#region Records added in 003's data
+
+// Not in the generated model: ProtobufSerializer.Added.cs writes their bodies from these
+// attributes, through the same serializer.
+
+[ProtoContract]
+public class PixelmonLevelData
+{
+    [ProtoMember(1)] public int level;
+    [ProtoMember(2)] public int hp;
+    [ProtoMember(3)] public int monCount;
+    [ProtoMember(4)] public int combatPower;
+    [ProtoMember(5)] public int essentialCount;
+}
+
+[ProtoContract]
+public class UserTutorialData
+{
+    [ProtoMember(1)] public List<string> completeSteps = new List<string>();
+    [ProtoMember(2)] public bool isAstralTwinUsed;
+    [ProtoMember(3)] public bool isAstralTwinComplete;
+    [ProtoMember(4)] public bool isTrainedMon;
+}
+
+/// <summary>
+/// A league: the cups it spans, the creature levels met in it and what a win or a loss brings.
+/// </summary>
+[ProtoContract]
+public class LeagueData
+{
+    [ProtoMember(1)] public int leagueNumber;
+    [ProtoMember(2)] public string title;
+    [ProtoMember(3)] public int needCupsMin;
+    [ProtoMember(4)] public int needCupsMax;
+    [ProtoMember(5)] public int commonMonLevelMin;
+    [ProtoMember(6)] public int commonMonLevelMax;
+    [ProtoMember(7)] public int rareMonLevelMin;
+    [ProtoMember(8)] public int rareMonLevelMax;
+    [ProtoMember(9)] public int epicMonLevelMin;
+    [ProtoMember(10)] public int epicMonLevelMax;
+    [ProtoMember(11)] public int winMapBonusId;
+    [ProtoMember(12)] public int winPvpBonusId;
+    [ProtoMember(13)] public int winCupsMin;
+    [ProtoMember(14)] public int winCupsMax;
+    [ProtoMember(15)] public int loseCupsMin;
+    [ProtoMember(16)] public int loseCupsMax;
+}
+
+/// <summary>
+/// A tool (the pick): each unit holds durability hits.
+/// </summary>
+[ProtoContract]
+public class InstrumentForGameData
+{
+    [ProtoMember(1)] public int id;
+    [ProtoMember(2)] public int durability;
+}
+
+[ProtoContract]
+public class SkinData
+{
+    [ProtoMember(1)] public int id;
+    [ProtoMember(2)] public string skinName;
+    [ProtoMember(3)] public bool useHat;
+    [ProtoMember(4)] public bool IsDefaultSkin;
+}
+
+/// <summary>
+/// A catch bonus for a throw released while the circle's scale (0..100) is in [scaleMin, scaleMax].
+/// </summary>
+[ProtoContract]
+public class CatchChanceModifierData
+{
+    [ProtoMember(1)] public int id;
+    [ProtoMember(2)] public int chance;
+    [ProtoMember(3)] public string text;
+    [ProtoMember(4)] public int scaleMin;
+    [ProtoMember(5)] public int scaleMax;
+    [ProtoMember(6)] public bool rotate;
+}
+
+/// <summary>
+/// A bank position: the store product (key) and the money it buys.
+/// </summary>
+[ProtoContract]
+public class BankData
+{
+    [ProtoMember(1)] public string key;
+    [ProtoMember(2)] public MoneyType moneyType;
+    [ProtoMember(3)] public int moneyCount;
+}
+
+[ProtoContract]
+public class GoldBarData
+{
+    [ProtoMember(1)] public int num;
+    [ProtoMember(2)] public int durabilityMin;
+    [ProtoMember(3)] public int durabilityMax;
+    [ProtoMember(4)] public int bonusId;
+}
+
+/// <summary>
+/// A mini game on the map (the gold bars), by artikul id.
+/// </summary>
+[ProtoContract]
+public class MiniGameData
+{
+    [ProtoMember(1)] public int id;
+    [ProtoMember(2)] public string prefab;
+    [ProtoMember(3)] public string mapPrefab;
+    [ProtoMember(4)] public int winBonusId;
+    [ProtoMember(5)] public List<GoldBarData> bars = new List<GoldBarData>();
+}
+
+/// <summary>
+/// The bait consumable: spent on a throw, it adds its chance to the catch.
+/// </summary>
+[ProtoContract]
+public class BaitData
+{
+    [ProtoMember(1)] public int id;
+    [ProtoMember(2)] public int chance;
+}
+
+[ProtoContract]
+public class AstralTwinData
+{
+    [ProtoMember(1)] public int id;
+}
+
+/// <summary>
+/// A save-data patch applied to this user.
+/// </summary>
+[ProtoContract]
+public class UserPatchesData
+{
+    [ProtoMember(1)] public int Id;
+    [ProtoMember(2)] public int patchId;
+}
+
+/// <summary>
+/// One in-app purchase answer, with what it bought and whether it was reported.
+/// </summary>
+[ProtoContract]
+public class UserPaymentsData
+{
+    [ProtoMember(1)] public int Id;
+    [ProtoMember(2)] public string transactionId;
+    [ProtoMember(3)] public bool isSuccess;
+    [ProtoMember(4)] public int responceCode;
+    [ProtoMember(5)] public string productId;
+    [ProtoMember(6)] public string displayName;
+    [ProtoMember(7)] public string localizedPrice;
+    [ProtoMember(8)] public string currencyCode;
+    [ProtoMember(9)] public string actualPrice;
+    [ProtoMember(10)] public string clientVersion;
+    [ProtoMember(11)] public string deployVersion;
+    [ProtoMember(12)] public double time;
+    [ProtoMember(13)] public MoneyType moneyType;
+    [ProtoMember(14)] public int moneyAmount;
+    [ProtoMember(15)] public bool isCheatDetected;
+    [ProtoMember(16)] public bool isSentToServer;
+    [ProtoMember(17)] public bool isSentToFlurry;
+}
+
+public partial class LeagueStorageData : StorageData<int, LeagueData> { }
+public partial class InstrumentForGameStorageData : StorageData<int, InstrumentForGameData> { }
+public partial class SkinStorageData : StorageData<int, SkinData> { }
+public partial class CatchChanceModifierStorageData : StorageData<int, CatchChanceModifierData> { }
+public partial class BankStorageData : StorageData<string, BankData> { }
+public partial class MiniGameStorageData : StorageData<int, MiniGameData> { }
+public partial class BaitStorageData : StorageData<int, BaitData> { }
+public partial class AstralTwinStorageData : StorageData<int, AstralTwinData> { }
+public partial class UserPatchesStorageData : UserLocalStorageData<UserPatchesData> { }
+public partial class UserPaymentsStorageData : UserLocalStorageData<UserPaymentsData> { }
 
 #endregion

@@ -89,6 +89,8 @@ case global::ArtikulType.KITS: ProtoWriter.WriteInt32(1, dest); break;
 case global::ArtikulType.BONUS_ON_MAP: ProtoWriter.WriteInt32(2, dest); break;
 case global::ArtikulType.CONSUMABLES: ProtoWriter.WriteInt32(3, dest); break;
 case global::ArtikulType.TRAINER: ProtoWriter.WriteInt32(4, dest); break;
+case global::ArtikulType.SKIN: ProtoWriter.WriteInt32(5, dest); break;
+case global::ArtikulType.INSTRUMENT_FOR_GAME: ProtoWriter.WriteInt32(6, dest); break;
 default: ProtoWriter.ThrowEnumException(dest, obj); break;
 }
 }
@@ -108,6 +110,8 @@ case 1: field = global::ArtikulType.KITS; break;
 case 2: field = global::ArtikulType.BONUS_ON_MAP; break;
 case 3: field = global::ArtikulType.CONSUMABLES; break;
 case 4: field = global::ArtikulType.TRAINER; break;
+case 5: field = global::ArtikulType.SKIN; break;
+case 6: field = global::ArtikulType.INSTRUMENT_FOR_GAME; break;
 default: source.ThrowEnumException(typeof(global::ArtikulType), num); break;
 }
 
@@ -128,6 +132,8 @@ switch (key)
 case global::SkillId.SKILL_NONE: ProtoWriter.WriteInt32(0, dest); break;
 case global::SkillId.SKILL_MON_VISIBLE_RADIUS: ProtoWriter.WriteInt32(1, dest); break;
 case global::SkillId.SKILL_MON_INTERACTIVE_RADIUS: ProtoWriter.WriteInt32(2, dest); break;
+case global::SkillId.SKILL_RADAR_SCALE: ProtoWriter.WriteInt32(3, dest); break;
+case global::SkillId.SKILL_RADAR_RADIUS: ProtoWriter.WriteInt32(4, dest); break;
 default: ProtoWriter.ThrowEnumException(dest, key); break;
 }
 
@@ -164,6 +170,8 @@ switch (num)
 case 0: key_local = global::SkillId.SKILL_NONE; break;
 case 1: key_local = global::SkillId.SKILL_MON_VISIBLE_RADIUS; break;
 case 2: key_local = global::SkillId.SKILL_MON_INTERACTIVE_RADIUS; break;
+case 3: key_local = global::SkillId.SKILL_RADAR_SCALE; break;
+case 4: key_local = global::SkillId.SKILL_RADAR_RADIUS; break;
 // A stored number outside 0 to 2 throws here, aborting the whole read instead of guessing a skill.
 default: source.ThrowEnumException(typeof(global::SkillId), num); break;
 }
@@ -288,6 +296,7 @@ switch (obj)
 case global::MoneyType.MONEY_TYPE_NONE: ProtoWriter.WriteInt32(0, dest); break;
 case global::MoneyType.MONEY_TYPE_COINS: ProtoWriter.WriteInt32(1, dest); break;
 case global::MoneyType.MONEY_TYPE_GEMS: ProtoWriter.WriteInt32(2, dest); break;
+case global::MoneyType.MONEY_TYPE_ESSENTIAL: ProtoWriter.WriteInt32(3, dest); break;
 default: ProtoWriter.ThrowEnumException(dest, obj); break;
 }
 }
@@ -304,6 +313,7 @@ switch (num)
 case 0: field = global::MoneyType.MONEY_TYPE_NONE; break;
 case 1: field = global::MoneyType.MONEY_TYPE_COINS; break;
 case 2: field = global::MoneyType.MONEY_TYPE_GEMS; break;
+case 3: field = global::MoneyType.MONEY_TYPE_ESSENTIAL; break;
 default: source.ThrowEnumException(typeof(global::MoneyType), num); break;
 }
 

@@ -629,7 +629,7 @@ namespace engine.data
 		}
 		/// <summary>
 		/// The key is an enum and the value an int, so both are varints and no sub-item is used.
-		/// Only MoneyType 0, 1 and 2 can be written as keys.
+		/// Only MoneyType 0 to 3 can be written as keys.
 		/// </summary>
 		private static void Write(KeyValuePair<global::MoneyType, int> pair, global::ProtoBuf.ProtoWriter writer)
 		{
@@ -648,6 +648,9 @@ namespace engine.data
 			case (global::MoneyType)2:
 				global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
 				break;
+			case (global::MoneyType)3:
+				global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
+				break;
 			default:
 				global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, key);
 				break;
@@ -659,7 +662,7 @@ namespace engine.data
 			global::ProtoBuf.ProtoWriter.WriteInt32(value, writer);
 		}
 		/// <summary>
-		/// Field 1 is checked against MoneyType 0 to 2 and throws on any other number. Field 2 is
+		/// Field 1 is checked against MoneyType 0 to 3 and throws on any other number. Field 2 is
 		/// read as a plain Int32 with no range check.
 		/// </summary>
 		private static KeyValuePair<global::MoneyType, int> Read(KeyValuePair<global::MoneyType, int> pair, global::ProtoBuf.ProtoReader reader)
@@ -696,6 +699,9 @@ namespace engine.data
 						break;
 					case 2:
 						moneyType = (global::MoneyType)2;
+						break;
+					case 3:
+						moneyType = (global::MoneyType)3;
 						break;
 					default:
 						reader.ThrowEnumException(typeof(global::MoneyType), num2);
@@ -894,7 +900,8 @@ namespace engine.data
 			return result;
 		}
 		/// <summary>
-		/// Maps a runtime type to its registered key in knownTypes. Unregistered types give -1,
+		/// Maps a runtime type to its registered key in knownTypes, else to the key of an added
+		/// record (ProtobufSerializer.Added.cs). Other types give -1,
 		/// which callers must treat as "not handled here". The lookup matches the exact Type, so a
 		/// derived or unlisted type returns -1 even when a base type is registered.
 		/// </summary>
@@ -905,7 +912,7 @@ namespace engine.data
 			{
 				return result;
 			}
-			return -1;
+			return GetAddedKey(type);
 		}
 		/// <summary>
 		/// Returning false means DateTime values are written without their Kind, so Local versus

@@ -234,9 +234,8 @@ namespace engine.data
         case 91: Write((global::System.Collections.Generic.KeyValuePair<int, global::UserLureData>)value, dest); break;
         case 92: Write((global::System.Collections.Generic.KeyValuePair<int, global::UserData>)value, dest); break;
         case 93: Write((global::SkillId)value, dest); break;
-        // An unknown key writes nothing and raises no error. A caller that passes a key outside 0
-        // to 93 therefore gets no output for that value and no sign that anything went wrong.
-        default: break;
+        // Keys past 93 are the added records (ProtobufSerializer.Added.cs).
+        default: WriteAdded(value, dest); break;
     } }
     /// <summary>
     /// Reads from source into value, or into a fresh instance, using the routine for key, and
@@ -351,10 +350,8 @@ namespace engine.data
         case 91: if(value != null) return Read((global::System.Collections.Generic.KeyValuePair<int, global::UserLureData>)value, source); else return Read(default(global::System.Collections.Generic.KeyValuePair<int, global::UserLureData>), source);
         case 92: if(value != null) return Read((global::System.Collections.Generic.KeyValuePair<int, global::UserData>)value, source); else return Read(default(global::System.Collections.Generic.KeyValuePair<int, global::UserData>), source);
         case 93: if(value != null) return Read((global::SkillId)value, source); else return Read(default(global::SkillId), source);
-        // An unrecognised key returns null without reading, so the stream position is left
-        // unchanged. For value-type keys this null is never a valid result, so callers cannot tell
-        // it apart from a failed lookup except by checking the key themselves.
-        default: return null;
+        // Keys past 93 are the added records (ProtobufSerializer.Added.cs).
+        default: return ReadAdded(key, value, source);
     } }
   }
 }

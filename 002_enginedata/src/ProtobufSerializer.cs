@@ -22,7 +22,7 @@ namespace engine.data {
 			}case 3:{
 			// Only wire values 0, 1 and 2 are accepted. Changing the order or numbering of
 			// MoneyType entries changes how stored data is read.
-			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();switch(num){case 0:tmp25 = global::MoneyType.MONEY_TYPE_NONE;break;case 1:tmp25 = global::MoneyType.MONEY_TYPE_COINS;break;case 2:tmp25 = global::MoneyType.MONEY_TYPE_GEMS;break;default:reader.ThrowEnumException(typeof(global::MoneyType), num);break;}obj.moneyType = tmp25;break;
+			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();switch(num){case 0:tmp25 = global::MoneyType.MONEY_TYPE_NONE;break;case 1:tmp25 = global::MoneyType.MONEY_TYPE_COINS;break;case 2:tmp25 = global::MoneyType.MONEY_TYPE_GEMS;break;case 3:tmp25 = global::MoneyType.MONEY_TYPE_ESSENTIAL;break;default:reader.ThrowEnumException(typeof(global::MoneyType), num);break;}obj.moneyType = tmp25;break;
 			}case 4:{
 			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();obj.bonusId = num;break;
 			}case 5:{

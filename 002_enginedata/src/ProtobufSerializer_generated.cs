@@ -261,6 +261,8 @@ namespace engine.data
                         case global::ArtikulType.TRAINER:
                             global::ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                             break;
+                        case global::ArtikulType.SKIN: global::ProtoBuf.ProtoWriter.WriteInt32(5, writer); break;
+                        case global::ArtikulType.INSTRUMENT_FOR_GAME: global::ProtoBuf.ProtoWriter.WriteInt32(6, writer); break;
                         default:
                             global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, value);
                             break;
@@ -363,7 +365,7 @@ namespace engine.data
                         // newV starts at the default but is only kept for 0 to 4. Any other value
                         // throws before the assignment below.
                         global::ArtikulType newV = default;
-                        // This is the inverse of the mapping in Write. Any number outside 0 to 4
+                        // This is the inverse of the mapping in Write. Any number outside 0 to 6
                         // throws, so an undefined ArtikulType is never produced.
                         switch (value)
                         {
@@ -382,6 +384,8 @@ namespace engine.data
                             case 4:
                                 newV = global::ArtikulType.TRAINER;
                                 break;
+                            case 5: newV = global::ArtikulType.SKIN; break;
+                            case 6: newV = global::ArtikulType.INSTRUMENT_FOR_GAME; break;
                             default:
                                 reader.ThrowEnumException(typeof(global::ArtikulType), value);
                                 break;
@@ -873,6 +877,7 @@ namespace engine.data
                     case global::MoneyType.MONEY_TYPE_GEMS:
                         global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                         break;
+                    case global::MoneyType.MONEY_TYPE_ESSENTIAL: global::ProtoBuf.ProtoWriter.WriteInt32(3, writer); break;
                     default:
                         global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, value);
                         break;

@@ -1,5 +1,6 @@
 using engine.controllers;
 using engine.data;
+using engine.integrations;
 using engine.network;
 using engine.system;
 
@@ -36,6 +37,7 @@ public class AppController : BaseAppController
     public override void Init()
     {
         AppStateController.Get.SetState(AppStateController.States.APP_INIT);
+        InitScreen.Get.Show();
 
         AppStateController.Get.SetState(AppStateController.States.DATA_INIT);
         StorageController.Get.Subscribe(OnDataInitComplete, StorageController.StatusEvent.INIT_DATA_COMPLETE);
@@ -51,6 +53,16 @@ public class AppController : BaseAppController
     {
         StorageController.Get.Unsubscribe(OnDataInitComplete, StorageController.StatusEvent.INIT_DATA_COMPLETE);
         AppStateController.Get.SetState(AppStateController.States.DATA_INIT_COMPLETE);
+        IntegrationsManager.Get.Init();
         AppStateController.Get.SetState(AppStateController.States.APP_INIT_COMPLETE);
+
+        if (!UserController.Get.HasUserData)
+        {
+            PersScreen.Get.Show();
+            return;
+        }
+
+        UserController.Get.InitUserData();
+        MapScreen.Get.Show();
     }
 }

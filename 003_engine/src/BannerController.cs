@@ -77,6 +77,8 @@ public sealed class BannerController
     private void AdShow()
     {
         var banners = HasBannerToShow(BannerPoint.ADS_INSIDE);
+        if (banners.Count == 0)
+            return;
         var rndBanner = banners[Random.Range(0, banners.Count)];
         BannerWindow.Show(new BannerWindowParams(rndBanner));
     }

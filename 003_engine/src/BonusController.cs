@@ -179,23 +179,23 @@ public sealed class BonusController
 
             switch(itemData.type)
             {
-                case BonusItemType.Artikul:
+                case BonusItemType.TYPE_ARTIKUL:
                     this.AddArtikul(itemData, processResult);
                     break;
 
-                case BonusItemType.Money:
+                case BonusItemType.TYPE_MONEY:
                     this.AddMoney(itemData, processResult);
                     break;
 
-                case BonusItemType.Bonus:
+                case BonusItemType.TYPE_BONUS:
                     this.AddBonus(itemData, processResult);
                     break;
 
-                case BonusItemType.Skill:
+                case BonusItemType.TYPE_SKILL:
                     this.AddSkill(itemData, processResult);
                     break;
 
-                case BonusItemType.Exp:
+                case BonusItemType.TYPE_EXP:
                     this.AddExp(itemData, processResult);
                     break;
             }

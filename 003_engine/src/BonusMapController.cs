@@ -88,7 +88,7 @@ public class BonusMapController : MonoSingleton<BonusMapController>
                 for (int j = 0; j < spawnPoints[i].chestSpawntData.Count; j++)
                 {
                     rnd -= spawnPoints[i].chestSpawntData[j].chance;
-                    if (rnd<=0)
+                    if (rnd<0)
                     {
                         SpawnChestOnMap(spawnPoints[i].chestSpawntData[j].chestOnMapId, spawnPoints[i].transform.position, spawnPoints[i].delay);
                         break;

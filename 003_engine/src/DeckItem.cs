@@ -199,7 +199,7 @@ public class DeckItem : MonoBehaviour
 			labelForColor.text = string.Format("x{0}", UserArtikulController.Get.GetUserArtikulCount(_monData.id));
         }
 
-        bool isAvailableForFirstTime = UserController.Get.GetUserMoney(MoneyType.GOLD) >= pixelmonLevel.essentialCount;
+        bool isAvailableForFirstTime = UserController.Get.GetUserMoney(MoneyType.MONEY_TYPE_ESSENTIAL) >= pixelmonLevel.essentialCount;
 
         icon.mainTexture = Resources.Load(_monData.iconName) as Texture;
         element.mainTexture = Resources.Load(Path.Combine(ImageDefinitions.PathToElements, ArtikulController.Get.GetPixelmonElementTypeByID(_monData.id).ToString())) as Texture;
@@ -402,13 +402,13 @@ public class DeckItem : MonoBehaviour
         rarityLvl.text = level.ToString();
         switch (raritytype)
         {
-            case RarityType.Common:
+            case RarityType.COMMON:
                 rarityIcon.spriteName = "LVLcube_common";
                 break;
-            case RarityType.Rare:
+            case RarityType.RARE:
                 rarityIcon.spriteName = "LVLcube_rare";
                 break;
-            case RarityType.Epic:
+            case RarityType.EPIC:
                 rarityIcon.spriteName = "LVLcube_epic";
                 break;
         }

@@ -38,7 +38,10 @@ public class DeckScreen : BaseGameScreen
 
     private void ShowDeckUI()
     {
-        _deckUI = ScreenController.Get.LoadUI("UIDeck", true);
+        // The deck UI is the UIDeck window: shown through it, it lays the deck out, and its OK
+        // returns to the map.
+        UIDeck.Show(new DeckWindowParams(DeckWindowParams.DeckWndType.COMMON, () => MapScreen.Get.Show()));
+        _deckUI = UIDeck.Get.gameObject;
     }
 
     private void DestroyDeckUI()

@@ -1,7 +1,6 @@
 using System;
 using engine.events;
 using engine.unity;
-using pokemob;
 
 /// <summary>
 /// Sends the player back to the map when the Photon room is left or the connection drops.

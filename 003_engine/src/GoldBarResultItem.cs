@@ -36,11 +36,11 @@ public class GoldBarResultItem : MonoBehaviour {
                 
                 // NONE leaves both icon and label untouched, so the slot keeps whatever the prefab
                 // shows.
-                case MoneyType.NONE:
+                case MoneyType.MONEY_TYPE_NONE:
                 {
                     break;
                 }
-                case MoneyType.MONEY_1:
+                case MoneyType.MONEY_TYPE_ESSENTIAL:
                 {
                     count.text = "+" + cnt;
                         
@@ -49,7 +49,7 @@ public class GoldBarResultItem : MonoBehaviour {
                         
                     break;
                 }
-                case MoneyType.MONEY_2:
+                case MoneyType.MONEY_TYPE_COINS:
                 {
                     count.text = "+" + cnt;
                     icon.mainTexture = Resources.Load(System.IO.Path.Combine(ImageDefinitions.PathToIcons, "icon coins")) as Texture;

@@ -92,7 +92,7 @@ public sealed class LeagueController
             case RarityType.EPIC:
                 pixelmonLevel = Random.Range(leagueData.epicMonLevelMin, leagueData.epicMonLevelMax + 1);
                 break;
-            case RarityType.LAGENDA:
+            case RarityType.LEGENDARY:
                 pixelmonLevel = Random.Range(leagueData.epicMonLevelMin, leagueData.epicMonLevelMax + 1);
                 break;
         }

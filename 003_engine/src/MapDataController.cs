@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using engine.data;
 
-using Configurations;
 
 public sealed class MapDataController
 {

@@ -106,8 +106,8 @@ public class MapPointSpawnController : MonoSingleton<MapPointSpawnController>
 	{
 		// Handlers that check this flag do nothing once OnApplicationQuit has cleared it.
 		isActive = true; // activated only at function Init. 
-		minInteractionMonDistance = ArtikulController.Get.GetSkill(ArtikulController.Get.GetCubeData().id, SkillId.MIN_MON_INTERACTION_DISTANCE).floatValSum;
-		float minVisibleMonDistanceSkill = ArtikulController.Get.GetSkill(ArtikulController.Get.GetCubeData().id, SkillId.MIN_MON_DISTANCE).floatValSum;
+		minInteractionMonDistance = ArtikulController.Get.GetSkill(ArtikulController.Get.GetCubeData().id, SkillId.SKILL_MON_INTERACTIVE_RADIUS).floatValSum;
+		float minVisibleMonDistanceSkill = ArtikulController.Get.GetSkill(ArtikulController.Get.GetCubeData().id, SkillId.SKILL_MON_VISIBLE_RADIUS).floatValSum;
 		// Stored squared, to match the squared distances kept on points.
 		minVisibleMonDistance = minVisibleMonDistanceSkill * minVisibleMonDistanceSkill;
 

@@ -1,7 +1,6 @@
 using System;
 using ActionStreetMap.Explorer.Themes;
 using engine.controllers;
-using engine.core;
 using engine.events;
 using engine.helpers;
 using engine.operations;

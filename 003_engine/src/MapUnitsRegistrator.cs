@@ -17,7 +17,7 @@ public class MapUnitsRegistrator : MonoBehaviour
     {
         get
         {
-            return this.UnitType == MapUnitsType.PLAYER || this.UnitType == MapUnitsType.MY_COMMAND_PLAYER;
+            return this.UnitType == MapUnitsType.MY_PLAYER || this.UnitType == MapUnitsType.MY_COMMAND_PLAYER;
         }
     }
 

@@ -17,7 +17,7 @@ public sealed class PistatIntegration : IIntegration, IPistat
     private const int PING_INTERVAL = 180;
 
     private System.Collections.Generic.HashSet<IntegrationEventType> _listEventProcessing =
-        new System.Collections.Generic.HashSet<IntegrationEventType>() {IntegrationEventType.BUY_SHOP_ITEM, IntegrationEventType.PURCHASE_INAPP, IntegrationEventType.SHOW_AD_COMPLETE};
+        new System.Collections.Generic.HashSet<IntegrationEventType>() {IntegrationEventType.BUY_SHOP_ITEM, IntegrationEventType.PURCHASE_INAPP_COMPLETE, IntegrationEventType.SHOW_AD_COMPLETE, IntegrationEventType.TRAINER_FIGHT};
 
     public override System.Collections.Generic.HashSet<IntegrationEventType> ProcessingEvents()
     {

@@ -1,13 +1,6 @@
 using System;
 using UnityEngine;
-using engine.core;
 using engine.unity;
-using engine.core.types;
-using bttp.iapi;
-using engine.extclient.services;
-using bttp.extclient.services.user;
-using bttp.utils;
-using bttp.utils.time;
 
 [GameWindowParams (BaseGameWindowType.GWT_POKEMON_EVOLUTION)]
 public partial class PokemonEvolutionWindow : BaseGameWindow

@@ -1,9 +1,4 @@
-using engine.core;
 using engine.unity;
-using engine.core.types;
-using bttp.iapi;
-using bttp.utils;
-using bttp.utils.time;
 
 public class PokemonInfoWindowParams : WindowShowParameters
 {

@@ -1,9 +1,5 @@
 using engine.unity;
 using UnityEngine;
-using bttp.iapi;
-using bttp.api.txn;
-using bttp.extclient.services.user;
-using bttp.iapi.profile;
 
 public class ProfilePersRotator : MonoBehaviour {
 

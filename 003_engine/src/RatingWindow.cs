@@ -1,14 +1,6 @@
 using UnityEngine;
 using engine.unity;
-using engine.core;
-using engine.core.types;
 
-using bttp.iapi.sn;
-using bttp.iapi.notification;
-using bttp.iapi.profile;
-using bttp.iapi;
-using bttp.extclient.services.user;
-using congroup;
 
 [GameWindowParams(BaseGameWindowType.GWT_RATING_TASK_REWARD)]
 public class RatingWindow : BaseGameWindow

@@ -3,7 +3,6 @@ using engine.unity;
 using System.IO;
 using UnityEngine;
 
-using engine.network.client;
 
 /// <summary>
 /// Collects spawn points from the scene once at init. It spawns the local player and bots at random

@@ -1,12 +1,10 @@
 using UnityEngine;
 using ActionStreetMap.Core;
 using ActionStreetMap.Core.Locations;
-using engine.commands;
 using engine.controllers;
 using engine.events;
-using engine.field.commands;
 using engine.helpers;
-using engine.unity;using engine.field;using engine.handlers;
+using engine.unity;
 using engine.system;
 
 /// <summary>

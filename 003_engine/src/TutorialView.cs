@@ -44,7 +44,7 @@ public class TutorialView : MonoBehaviour
 		{
 			// Loaded lazily on first access; Awake then needs MapUnitsController's player to
 			// exist, so touching Get before the player spawns fails.
-			return _instance ?? (_instance = ScreenController.Get.LoadUI("UITutorial", false).GetComponent<TutorialView>());
+			return _instance != null ? _instance : (_instance = ScreenController.Get.LoadUI("UITutorial", false).GetComponent<TutorialView>());
 		}
 	}
 	public Boolean IsVisible

@@ -1,11 +1,9 @@
-using LocalNotification;
 using System.IO;
 using Tastybits.CamCap;
 using UnityEngine;
 using engine.helpers;
 using UnityEngine.SceneManagement;
 using engine.network;
-using engine.crypt;
 using engine.unity;
 using engine.events;
 using engine;
@@ -243,16 +241,16 @@ public class UICatch : UIAR
 		Color rarityColor = DeckItem.RarityCommon;
 		switch (pixelMonData.rarityType)
 		{
-			case RarityType.RARITY_TYPE_COMMON :
+			case RarityType.COMMON :
 			rarityColor = DeckItem.RarityCommon;
 				PokemonRarityTxt.gameObject.SetActive(false);
 				LevelCubeSprite.spriteName = "LVLcube_common";
 				break;
-			case RarityType.RARITY_TYPE_RARE :
+			case RarityType.RARE :
 				rarityColor = DeckItem.RarityRare;
 				LevelCubeSprite.spriteName = "LVLcube_rare";
 				break;
-			case RarityType.RARITY_TYPE_EPIC :
+			case RarityType.EPIC :
 				rarityColor = DeckItem.RarityEpic;
 				LevelCubeSprite.spriteName = "LVLcube_epic";
 				break;
@@ -772,13 +770,13 @@ public class UICatch : UIAR
 		int sum = ua == null ? SettingsController.Get.FirstCatchPokemonByType : SettingsController.Get.OtherCatchPokemonByType;
 		BonusResult bnsRes = BonusController.Get.ProcessBonus (sum).Apply ();
 		UserArtikulController.Get.AddUserArtikulByArtikulId(pixelMonData.id, 1);
-		return bnsRes.money [MoneyType.Money];
+		return bnsRes.money [MoneyType.MONEY_TYPE_ESSENTIAL];
 	}
 
 	void OnArtikulChanged(UserArtikulController.EventData eventData)
 	{
 		ArtikulData data = ArtikulController.Get.GetArtikul(eventData.artikulId);
-		if (data != null && data.artikulType == ArtikulType.ARTIKUL_TYPE_CONSUMABLE_ITEM)
+		if (data != null && data.artikulType == ArtikulType.CONSUMABLES)
 		{
 			PokeballCount.text = UserArtikulController.Get.GetCubesCount().ToString();
 			appleCount.text = string.Format("x{0}", UserArtikulController.Get.GetBaitsCount().ToString());

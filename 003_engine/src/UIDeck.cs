@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using engine.unity;
 using System.Linq;
-using I2.Loc;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

@@ -511,7 +511,9 @@ public class UIGoldBar : UIAR
             Destroy(animObj);
         }
 
-        if (barsCount == 0)
+        // Only the call that ends the last animation wins: bars broken less than 0.9 s apart would
+        // otherwise each find barsCount at 0 and grant the win bonus again.
+        if (barsCount == 0 && destroyAnimations.Count == 0)
             win();
     }
 
@@ -597,16 +599,16 @@ public class UIGoldBar : UIAR
             else
             {
                 MoneyType mt = (MoneyType)(-kvp.Key);
-                if (mt == MoneyType.NONE)
+                if (mt == MoneyType.MONEY_TYPE_NONE)
                     continue;
-                if (mt == MoneyType.ESSENTIAL)
+                if (mt == MoneyType.MONEY_TYPE_ESSENTIAL)
                 {
                     data = new GoldBarDropAnimation.GoldBarDropData();
                     data.artId = kvp.Key;
                     data.count = kvp.Value;
                     data.texture = Resources.Load(Path.Combine(ImageDefinitions.PathToIcons, "icon_essential")) as Texture;
                 }
-                else if (mt == MoneyType.COIN)
+                else if (mt == MoneyType.MONEY_TYPE_COINS)
                 {
                     data = new GoldBarDropAnimation.GoldBarDropData();
                     data.artId = kvp.Key;

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using engine.core;
 using engine.events;
 using engine.unity;
 using UnityEngine;
@@ -129,7 +128,7 @@ public class UIMap : MonoBehaviour
 
         NGUITools.SetActive(animatedCoins.gameObject, false);
         NGUITools.SetActive(mapAdsAnimation.gameObject, false);
-        CoinsCnt.text = UserController.Get.GetUserMoney(MoneyType.COINS).ToString();
+        CoinsCnt.text = UserController.Get.GetUserMoney(MoneyType.MONEY_TYPE_COINS).ToString();
         LuresCnt.text = UserArtikulController.Get.GetLuresCount().ToString();
         cups.text = UserController.Get.CurrentUser.user.cups.ToString();
         adsText.text = string.Format(
@@ -186,15 +185,15 @@ public class UIMap : MonoBehaviour
             return;
         }
 
-        if (eventData.intValue0 != (int) MoneyType.COINS)
+        if (eventData.intValue0 != (int) MoneyType.MONEY_TYPE_COINS)
             return;
 
-        CoinsCnt.text = UserController.Get.GetUserMoney(MoneyType.COINS).ToString();        
+        CoinsCnt.text = UserController.Get.GetUserMoney(MoneyType.MONEY_TYPE_COINS).ToString();        
     }
 
     private void OnAdsUserMoneyChanged(UserController.EventData eventData)
     {
-        if (eventData.intValue0 != (int)MoneyType.COINS)
+        if (eventData.intValue0 != (int)MoneyType.MONEY_TYPE_COINS)
             return;
 
         // Several coin changes within 0.3 s start only one animation.
@@ -210,7 +209,7 @@ public class UIMap : MonoBehaviour
     private void OnUserArtikuChanged(UserArtikulController.EventData args)
     {
         ArtikulData artikul = ArtikulController.Get.GetArtikul(args.artikulId);
-        if (artikul == null || artikul.artikulType != ArtikulType.Lure)
+        if (artikul == null || artikul.artikulType != ArtikulType.CONSUMABLES)
             return;
 
         LuresCnt.text = UserArtikulController.Get.GetLuresCount().ToString();
@@ -232,7 +231,7 @@ public class UIMap : MonoBehaviour
         waitArtikulFromAds = false;
 
         ArtikulData artikul = ArtikulController.Get.GetArtikul(args.artikulId);
-        if (artikul == null || artikul.artikulType != ArtikulType.Lure)
+        if (artikul == null || artikul.artikulType != ArtikulType.CONSUMABLES)
             return;
 
         PlayerComponents playerComponents = MonoSingleton<MapUnitsController>.Get.MyPlayer.GetComponent<PlayerComponents>();
@@ -341,7 +340,7 @@ public class UIMap : MonoBehaviour
 
     public void ResetJoistickPosition()
     {
-        engine.unity.JoisticPosition jposition = engine.core.UserController.Get.CurrentUser.settings.joistickPosition;
+        engine.unity.JoisticPosition jposition = UserController.Get.CurrentUser.settings.joistickPosition;
         // Any other setting leaves the position unchanged, but the animation and bounds update
         // still run.
         switch (jposition)
@@ -383,7 +382,7 @@ public class UIMap : MonoBehaviour
     {
         ActiveAnimation.Play(_animCoinsCount, "GemsChange", AnimationOrTween.Direction.Forward);
         NGUITools.SetActive(animatedCoins.gameObject, false);
-        CoinsCnt.text = UserController.Get.GetUserMoney(MoneyType.COINS).ToString();
+        CoinsCnt.text = UserController.Get.GetUserMoney(MoneyType.MONEY_TYPE_COINS).ToString();
     }
 
     public void OnFight()

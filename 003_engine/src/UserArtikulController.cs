@@ -3,7 +3,6 @@ using UnityEngine;
 using engine.events;
 using engine.helpers;
 using engine.unity;
-using engine.schema;
 
 /// <summary>
 /// Owns the player's item stacks (one UserArtikul per artikul id) and broadcasts changes.

@@ -1,5 +1,4 @@
 using engine.events;
-using engine.schema;
 using engine.unity;
 using UnityEngine;
 

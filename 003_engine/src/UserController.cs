@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using engine.data;
 using engine.events;
 using engine.helpers;
+using engine.unity;
 
 public class UserController
 { //Singleton
@@ -105,9 +106,9 @@ public class UserController
         data.user = new User();
         data.user.exp = 0;
         data.user.level = 1;
-        data.user.money[MoneyType.COIN] = 0;
-        data.user.money[MoneyType.DIAMOND] = 0;
-        data.user.money[MoneyType.BONUS_FUN] = 0;
+        data.user.money[MoneyType.MONEY_TYPE_COINS] = 0;
+        data.user.money[MoneyType.MONEY_TYPE_GEMS] = 0;
+        data.user.money[MoneyType.MONEY_TYPE_ESSENTIAL] = 0;
         data.user.nick = nick;
         data.user.isPayment = false;
         data.user.timeRegistered = Utility.Time;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using engine.schema;
 using engine.unity;
 
 /// <summary>

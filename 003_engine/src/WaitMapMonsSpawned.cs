@@ -40,8 +40,8 @@ public class WaitMapMonsSpawned : Operation
 		// offsets from the player.
 		position.x = Random.Range (MapPointSpawnController.minInteractionMonDistance + 1f, MapPointSpawnController.minInteractionMonDistance + 3f); 
 		position.z = Random.Range (MapPointSpawnController.minInteractionMonDistance + 1f, MapPointSpawnController.minInteractionMonDistance + 3f);
-		var list = ArtikulController.Get.GetPixelmonsByRarity (RarityType.SIMPLE);
-		// A random creature id of SIMPLE rarity is used for the spawned creature.
+		var list = ArtikulController.Get.GetPixelmonsByRarity (RarityType.COMMON);
+		// A random creature id of COMMON rarity is used for the spawned creature.
 		int firstMonId = list [Random.Range(0,list.Count)].id;
 		MonoSingleton<MapPointSpawnController>.Get.SpawnPixelMonInSectionWithPos (firstMonId, 0, 0, position);
 	}

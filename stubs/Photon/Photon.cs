@@ -1,9 +1,11 @@
 // Stand-in for Photon PUN 1.x (PhotonNetwork, PhotonView, Photon.MonoBehaviour, PunRPC, PhotonTargets,
 // PhotonPlayer, Room/RoomInfo, PeerState, ExitGames.Client.Photon.Hashtable): called members only.
-// Offline, in one process: no game server is rebuilt. The connection is up at once and this player
-// (the only one) is master of a local room; networked objects are made through Resources and get a
+// Offline, in one process: no game server is rebuilt. This player (the only one) is master of the
+// local room it creates; networked objects are made through Resources and get a
 // view id; an RPC calls the [PunRPC] method by name on its view's object when the targets include
-// this player.
+// this player. Connecting, joining the lobby and creating, joining or leaving a room happen at once
+// and call back by message (OnConnectedToMaster, OnJoinedLobby, OnCreatedRoom, OnJoinedRoom,
+// OnLeftRoom, OnDisconnectedFromPhoton, OnConnectionFail) on every live object, as PUN does.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -32,7 +34,9 @@ namespace Photon
 	}
 }
 
-public enum PeerState { Disconnected, Disconnecting, Joined }
+public enum PeerState { Disconnected, Disconnecting, ConnectingToMasterserver, JoinedLobby, Joined }
+
+public enum DisconnectCause { DisconnectByClientTimeout }
 
 public enum PhotonTargets { All, MasterClient }
 
@@ -150,14 +154,82 @@ public static class PhotonNetwork
 	/// <summary>This player: the only one, and master of the local room.</summary>
 	public static readonly PhotonPlayer player = new PhotonPlayer(true, 1);
 
-	public static PeerState connectionStateDetailed { get { return PeerState.Joined; } }
+	public static PeerState connectionStateDetailed { get; private set; } = PeerState.Disconnected;
 
-	public static readonly Room room = new Room("local");
+	/// <summary>Connected to the server and in the lobby or a room, so calls may be sent.</summary>
+	public static bool connectedAndReady
+	{
+		get { return connectionStateDetailed == PeerState.JoinedLobby || connectionStateDetailed == PeerState.Joined; }
+	}
+
+	public static bool inRoom { get { return room != null; } }
+
+	/// <summary>The room this player is in; null outside a room.</summary>
+	public static Room room { get; private set; }
 
 	public static bool isMasterClient { get { return true; } }
 
 	/// <summary>Whether incoming network messages are dispatched; offline, none arrive.</summary>
 	public static bool isMessageQueueRunning { get; set; } = true;
+
+	/// <summary>Connects at once to the (local) master server and joins its lobby.</summary>
+	public static bool ConnectUsingSettings(string gameVersion)
+	{
+		if (connectionStateDetailed != PeerState.Disconnected) return false;
+		connectionStateDetailed = PeerState.ConnectingToMasterserver;
+		SendMonoMessage("OnConnectedToMaster");
+		connectionStateDetailed = PeerState.JoinedLobby;
+		SendMonoMessage("OnJoinedLobby");
+		return true;
+	}
+
+	/// <summary>Makes a local room with this player as master, and joins it.</summary>
+	public static bool CreateRoom(string roomName)
+	{
+		if (connectionStateDetailed != PeerState.JoinedLobby) return false;
+		room = new Room(string.IsNullOrEmpty(roomName) ? Guid.NewGuid().ToString("N") : roomName);
+		connectionStateDetailed = PeerState.Joined;
+		SendMonoMessage("OnCreatedRoom");
+		SendMonoMessage("OnJoinedRoom");
+		return true;
+	}
+
+	/// <summary>Leaves the room and goes back to the lobby.</summary>
+	public static bool LeaveRoom()
+	{
+		if (room == null) return false;
+		room = null;
+		connectionStateDetailed = PeerState.JoinedLobby;
+		SendMonoMessage("OnLeftRoom");
+		SendMonoMessage("OnJoinedLobby");
+		return true;
+	}
+
+	/// <summary>Closes the connection on purpose; a room is left without OnLeftRoom.</summary>
+	public static void Disconnect()
+	{
+		if (connectionStateDetailed == PeerState.Disconnected) return;
+		room = null;
+		connectionStateDetailed = PeerState.Disconnected;
+		SendMonoMessage("OnDisconnectedFromPhoton");
+	}
+
+	/// <summary>Not PUN's: the connection drops (a client timeout), giving OnConnectionFail, then OnDisconnectedFromPhoton.</summary>
+	public static void LoseConnection()
+	{
+		if (connectionStateDetailed == PeerState.Disconnected) return;
+		room = null;
+		connectionStateDetailed = PeerState.Disconnected;
+		SendMonoMessage("OnConnectionFail", DisconnectCause.DisconnectByClientTimeout);
+		SendMonoMessage("OnDisconnectedFromPhoton");
+	}
+
+	/// <summary>Calls the method by name on every live object that has it.</summary>
+	static void SendMonoMessage(string methodName, object value = null)
+	{
+		foreach (GameObject go in UnityHost.Objects)
+			if (go) go.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
+	}
 
 	/// <summary>Makes the prefab at Resources path prefabName, owned by this player.</summary>
 	public static GameObject Instantiate(string prefabName, Vector3 position, Quaternion rotation, int group)

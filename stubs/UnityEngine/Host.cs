@@ -1,13 +1,13 @@
 // Stand-in for Unity's API: the engine's own loop, which Unity runs and the game never sees.
 // UnityHost is not Unity's API; it is how a host (the example, the tests) plays the engine:
 //   Init(persistentDataPath, resourcesFolder[, firstScene]) - resets the registry, time, scene, input
-//       (objects left from an earlier run count as destroyed); PlayerPrefs live in persistentDataPath,
+//       (objects left from an earlier run are destroyed); PlayerPrefs live in persistentDataPath,
 //       Resources.Load reads resourcesFolder.
-//   Frame() / Frames(n) - one frame: time step, pending scene load, Start for new behaviours, Update,
+//   Frame() / Frames(n) - one frame: time step, pending scene load, Start for new behaviours, rigidbodies moved, Update,
 //       coroutines and Invoke timers, LateUpdate, end-of-frame coroutines, deferred destroys,
 //       actions posted from other threads (UnityThreadHelper).
 //   Objects - the live GameObjects (not the prefab templates).
-//   SetTouches / SetMouse / SetKey / SetAxis / SetAcceleration / SetLocation / SetScreen /
+//   SetTouches / SetMouse / SetKey / SetAxis / SetAcceleration / SetLocation / SetHeading / SetScreen /
 //       SetPlatform / SetLanguage - the device and its input.
 //   Pause(bool) / Focus(bool) / Quit() - OnApplicationPause/Focus/Quit to every behaviour.
 using System;
@@ -39,6 +39,8 @@ namespace UnityEngine
 
         public static void Init(string persistentDataPath, string resourcesFolder, string firstScene = "Init")
         {
+            // The objects of an earlier run are torn down as at a quit: OnDisable, OnDestroy.
+            foreach (var g in s_Live.Where(g => g.transform.parent == null).ToArray()) Object.DestroyNow(g);
             foreach (var g in s_Live.ToArray())
             {
                 foreach (var c in g.m_Components) c.m_Destroyed = true;
@@ -66,6 +68,7 @@ namespace UnityEngine
             var mbs = s_Behaviours.ToArray();
             foreach (var mb in mbs)
                 if (mb.m_OnEnableCalled && !mb.m_Started) { mb.m_Started = true; mb.Message("Start"); }
+            Physics.Simulate(Time.deltaTime);
             foreach (var mb in mbs) if (mb.m_Started && mb.m_OnEnableCalled) mb.Message("Update");
             RunCoroutines(false);
             foreach (var inv in s_Invokes.Where(i => i.due <= Time.time).ToArray())
@@ -137,6 +140,8 @@ namespace UnityEngine
             d.timestamp = Time.realtimeSinceStartup;
             Input.location.lastData = d;
         }
+
+        public static void SetHeading(float degrees) => Input.compass.trueHeading = degrees;
 
         public static void SetScreen(int width, int height, float dpi)
         {

@@ -1,5 +1,5 @@
 // Stand-in for Unity's API (UnityEngine.Input and its types): touches, mouse, keys, axes,
-// accelerometer, gyroscope and location, all set by the host through UnityHost.Set*.
+// accelerometer, gyroscope, compass and location, all set by the host through UnityHost.Set*.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -27,6 +27,7 @@ namespace UnityEngine
 
         public static Vector3 acceleration { get; internal set; }
         public static Gyroscope gyro { get; } = new Gyroscope();
+        public static Compass compass { get; } = new Compass();
         public static LocationService location { get; private set; } = new LocationService();
 
         internal static void Reset()
@@ -36,6 +37,7 @@ namespace UnityEngine
             s_Keys.Clear(); s_KeysBefore.Clear(); s_Axes.Clear();
             mousePosition = acceleration = Vector3.zero;
             location = new LocationService();
+            compass.trueHeading = 0f;
         }
 
         /// <summary>After a frame: edges are spent; ended touches go, the others stand still until the host moves them.</summary>
@@ -74,6 +76,13 @@ namespace UnityEngine
     {
         public bool enabled { get; set; }
         public Quaternion attitude { get; internal set; } = Quaternion.identity;
+    }
+
+    /// <summary>The device's heading, in degrees from north, that the host sets.</summary>
+    public class Compass
+    {
+        public bool enabled { get; set; }
+        public float trueHeading { get; internal set; }
     }
 
     public enum LocationServiceStatus { Stopped = 0, Initializing = 1, Running = 2, Failed = 3 }

@@ -1,5 +1,5 @@
-// Stand-in for Unity's API (UnityEngine): colliders, Rigidbody (forces change its velocities;
-// nothing is simulated), layers, and Physics.RaycastAll as a plain sphere/box test of the
+// Stand-in for Unity's API (UnityEngine): colliders, Rigidbody (forces change its velocities,
+// and each frame moves it by them: Physics.Simulate; collisions are not simulated), layers, and Physics.RaycastAll as a plain sphere/box test of the
 // enabled colliders on active objects.
 using System;
 using System.Collections.Generic;
@@ -126,6 +126,27 @@ namespace UnityEngine
 
     public static class Physics
     {
+        public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+
+        /// <summary>Moves every non-kinematic Rigidbody on an active object by its velocities over dt
+        /// (gravity and drag applied); collisions are not simulated. The host runs it each frame.</summary>
+        internal static void Simulate(float dt)
+        {
+            foreach (var g in UnityHost.s_Live.ToArray())
+            {
+                if (!g.activeInHierarchy) continue;
+                foreach (var rb in g.GetComponents<Rigidbody>())
+                {
+                    if (rb.isKinematic) continue;
+                    if (rb.useGravity) rb.velocity += gravity * dt;
+                    rb.velocity *= Math.Max(0f, 1f - rb.drag * dt);
+                    rb.transform.position += rb.velocity * dt;
+                    if (rb.angularVelocity.sqrMagnitude > 0f)
+                        rb.transform.rotation = Quaternion.Euler(rb.angularVelocity * (Mathf.Rad2Deg * dt)) * rb.transform.rotation;
+                }
+            }
+        }
+
         /// <summary>Every enabled collider on an active object of the mask's layers that the ray meets within maxDistance, nearest first.</summary>
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask)
         {

@@ -7,6 +7,8 @@
 //       Child: UILabel                    (a child named "Child" carrying a UILabel)
 //         !Hidden#SomeTag: Camera         ('!' = inactive, '#tag' = its tag)
 //       Empty                             (a child with no components)
+//       Child: Comp | Comp.field=Value    (a value the prefab holds: Resources.Value)
+//       Child: Comp | Comp.list=Other     (the object named Other added to a list of objects)
 // Components are looked up by simple (or full) type name in the loaded assemblies, the game's first.
 // Without such a file: a GameObject carrying the MonoBehaviour named like the path's last part,
 // if there is one, else a blank GameObject. Load<T> of an asset type (Texture, Material...) gives a
@@ -125,16 +127,89 @@ namespace UnityEngine
             foreach (var w in wirings) Wire(root, w.Key, w.Value, file);
         }
 
-        // "Comp.list=Target.Method": adds new Element(target, "Method") to the list field of Comp.
+        // "Comp.list=Target.Method": adds new Element(target, "Method") to the list field of Comp, the
+        // target being on this object or its nearest parent with that component.
+        // "Comp.field=Value": a value the edited prefab holds (Value).
         static void Wire(GameObject root, GameObject go, string wiring, string file)
         {
             string[] sides = wiring.Split('=');
             string[] left = sides[0].Trim().Split('.'), right = sides[1].Trim().Split('.');
             var comp = go.GetComponent(FindType(left[0]));
-            var list = comp == null ? null : comp.GetType().GetField(left[1])?.GetValue(comp) as System.Collections.IList;
-            var target = root.GetComponentsInChildren<Component>(true).FirstOrDefault(c => c.GetType() == FindType(right[0]));
+            var field = comp == null ? null : comp.GetType().GetField(left[1]);
+            var property = comp == null || field != null ? null : comp.GetType().GetProperty(left[1]);
+            if (field != null && !typeof(System.Collections.IList).IsAssignableFrom(field.FieldType))
+            {
+                field.SetValue(comp, Value(root, go, field.FieldType, field.Name, sides[1].Trim(), file));
+                return;
+            }
+            if (property != null && property.CanWrite)
+            {
+                property.SetValue(comp, Value(root, go, property.PropertyType, property.Name, sides[1].Trim(), file));
+                return;
+            }
+            if (field != null && field.FieldType.IsArray && right.Length == 1)
+            {
+                // "Comp.array=Child": the array grows by the object named Child (or its component of the element type).
+                var element = field.FieldType.GetElementType();
+                var named = Named(root, go, right[0]);
+                if (named == null) throw new FormatException(string.Format("{0}: cannot wire '{1}'", file, wiring));
+                var old = (Array)field.GetValue(comp) ?? Array.CreateInstance(element, 0);
+                var grown = Array.CreateInstance(element, old.Length + 1);
+                old.CopyTo(grown, 0);
+                grown.SetValue(element == typeof(GameObject) ? (object)named : named.GetComponent(element), old.Length);
+                field.SetValue(comp, grown);
+                return;
+            }
+            var list = field?.GetValue(comp) as System.Collections.IList;
+            if (list != null && right.Length == 1)
+            {
+                // "Comp.list=Child": the object named Child (or its component of the list's type) joins the list.
+                var element = list.GetType().GetGenericArguments()[0];
+                var named = Named(root, go, right[0]);
+                if (named == null) throw new FormatException(string.Format("{0}: cannot wire '{1}'", file, wiring));
+                list.Add(element == typeof(GameObject) ? (object)named : named.GetComponent(element));
+                return;
+            }
+            // The handler's object: this one or its nearest parent with that component, else the first in the prefab.
+            Component target = null;
+            for (var t = go.transform; t != null && target == null; t = t.parent) target = t.GetComponent(FindType(right[0]));
+            target = target ?? root.GetComponentsInChildren<Component>(true).FirstOrDefault(c => c.GetType() == FindType(right[0]));
             if (list == null || target == null) throw new FormatException(string.Format("{0}: cannot wire '{1}'", file, wiring));
             list.Add(Activator.CreateInstance(list.GetType().GetGenericArguments()[0], target, right[1]));
+        }
+
+        // A literal (enum member, number, bool, text, a vector as "x y z") for a plain field or
+        // property; for a field of a Unity object type the object of that name in the prefab (or its
+        // component of the field's type), or "null": left unassigned (Unity's None), a reference that
+        // equals null and that Instantiate does not fill.
+        static object Value(GameObject root, GameObject go, Type type, string name, string value, string file)
+        {
+            object v;
+            if (typeof(Object).IsAssignableFrom(type))
+            {
+                GameObject target = value == "null" ? new GameObject(name) : Named(root, go, value);
+                if (target == null) throw new FormatException(string.Format("{0}: no object '{1}' for {2}", file, value, name));
+                v = type == typeof(GameObject) ? target : (object)(target.GetComponent(type) ?? (value == "null" ? target.AddComponent(type) : null));
+                if (v == null) throw new FormatException(string.Format("{0}: '{1}' has no {2}", file, value, type.Name));
+                if (value == "null") { target.m_Destroyed = true; ((Object)v).m_Destroyed = true; }
+            }
+            else if (type.IsEnum) v = Enum.Parse(type, value);
+            else if (type == typeof(Vector3))
+            {
+                float[] xyz = value.Split(' ').Where(x => x.Length > 0).Select(x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+                v = new Vector3(xyz[0], xyz[1], xyz[2]);
+            }
+            else v = Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
+            return v;
+        }
+
+        // The object of that name: in the wiring object's own part of the prefab first (a prefab may
+        // repeat a part, as a list of cards), else anywhere in it; the root by its own name.
+        static GameObject Named(GameObject root, GameObject go, string value)
+        {
+            Func<GameObject, GameObject> find = from => from.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject)
+                .FirstOrDefault(g => g.name == value && !ReferenceEquals(g, root));
+            return find(go) ?? find(root) ?? (value == root.name ? root : null);
         }
 
         /// <summary>A type by simple or full name: the game's assembly first, then the stand-ins, then the rest.</summary>

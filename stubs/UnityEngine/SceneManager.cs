@@ -1,7 +1,8 @@
 // Stand-in for Unity's API (UnityEngine.SceneManagement, AsyncOperation, UnityEngine.Events.UnityAction).
-// Scenes are not written: loading one gives an empty scene. A single load destroys every root
-// object not kept by DontDestroyOnLoad; the load happens at the start of the next frame, then
-// activeSceneChanged and sceneLoaded fire.
+// Scenes are not written: loading one gives an empty scene, or, where the resources folder has
+// `Scenes/<name>.txt` (one prefab path a line, '#' comments), the instances of those prefabs as its
+// root objects. A single load destroys every root object not kept by DontDestroyOnLoad; the load
+// happens at the start of the next frame, then activeSceneChanged and sceneLoaded fire.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.Events;
@@ -82,6 +83,10 @@ namespace UnityEngine.SceneManagement
                     s_Active = scene;
                     activeSceneChanged?.Invoke(old, scene);
                 }
+                var content = Resources.Load<TextAsset>("Scenes/" + scene.name);
+                if (content != null)
+                    foreach (var path in content.text.Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#")))
+                        Object.Instantiate(Resources.Load<GameObject>(path)).name = path.Substring(path.LastIndexOf('/') + 1);
                 p.Key.m_Done = true;
                 sceneLoaded?.Invoke(scene, p.Value.Value);
             }

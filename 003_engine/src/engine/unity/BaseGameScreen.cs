@@ -12,7 +12,8 @@ namespace engine.unity
         FIGHT,
         KILLCAM_RACE,
         PersScreen,
-        UI_GOLDBAR
+        UI_GOLDBAR,
+        UI_CATCH
     }
 
     [AttributeUsage(AttributeTargets.Class, Inherited = false)]

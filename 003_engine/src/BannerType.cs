@@ -1,0 +1,7 @@
+/// <summary>
+/// The kind of a house banner.
+/// </summary>
+public enum BannerType
+{
+    IMAGE
+}

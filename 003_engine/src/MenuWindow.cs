@@ -1,0 +1,54 @@
+using engine.unity;
+
+/// <summary>
+/// The menu: the creatures, the deck and the items. Opened by the deck button of the map.
+/// </summary>
+[GameWindowParams(BaseGameWindowType.MenuWindow)]
+public class MenuWindow : BaseGameWindow
+{
+    private static MenuWindow _instance = null;
+    public static MenuWindow Get
+    {
+        get { return _instance; }
+    }
+
+    public static bool IsShowWindow
+    {
+        get { return _instance != null && _instance.IsShow; }
+    }
+
+    /// <summary>
+    /// Ignored while an instance exists.
+    /// </summary>
+    public static void Show()
+    {
+        if (_instance)
+            return;
+
+        MenuWindow wnd = BaseWindow.Load<MenuWindow>("MenuWindow");
+        wnd.Params.needFader = true;
+        wnd.Params.allowTouchOutside = false;
+        wnd.Params.queueType = WindowQueue.Type.New;
+        wnd.InternalShow(null);
+    }
+
+    public static void HideWindow()
+    {
+        if (!IsShowWindow)
+            return;
+
+        _instance.Hide();
+    }
+
+    public override void OnShow()
+    {
+        base.OnShow();
+        _instance = this;
+    }
+
+    public override void OnHide()
+    {
+        _instance = null;
+        base.OnHide();
+    }
+}

@@ -1,0 +1,30 @@
+using engine.helpers;
+using UnityEngine;
+
+/// <summary>
+/// A creature on the map: appears (with the appear animation when a lure spawned it) and lives for
+/// its lifeTimeOnMap; a tap within reach opens the catch.
+/// </summary>
+public class PixelMonPoint : MapGamePoint
+{
+    /// <summary>
+    /// The bone the catch screen follows when the creature moves.
+    /// </summary>
+    public GameObject RootBone;
+
+    private PixelMonData _pixelMonData;
+
+    public void SetPixelMonData(int i, int j, PixelMonData pixelMonData, bool appearAnim)
+    {
+        _pixelMonData = pixelMonData;
+        Init(i, j);
+        AppearPoint(appearAnim);
+        SetlifeTime(pixelMonData.lifeTimeOnMap);
+    }
+
+    public override void OnClickPoint()
+    {
+        if (Visible && Vector3Extension.GetFlatDistance(_playerTransform.position, transform.position) <= MapPointSpawnController.minInteractionMonDistance)
+            CatchScreen.Get.Show(new UICatchParameters { pixelMonData = _pixelMonData, pixelMon = this });
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The state of a player on the map.
+/// </summary>
+public enum PlayerStates
+{
+    Default = 0
+}

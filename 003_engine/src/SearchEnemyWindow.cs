@@ -1,0 +1,54 @@
+using engine.unity;
+
+/// <summary>
+/// The search for a rival to fight. Opened by the fight button of the map.
+/// </summary>
+[GameWindowParams(BaseGameWindowType.SearchEnemyWindow)]
+public class SearchEnemyWindow : BaseGameWindow
+{
+    private static SearchEnemyWindow _instance = null;
+    public static SearchEnemyWindow Get
+    {
+        get { return _instance; }
+    }
+
+    public static bool IsShowWindow
+    {
+        get { return _instance != null && _instance.IsShow; }
+    }
+
+    /// <summary>
+    /// Ignored while an instance exists.
+    /// </summary>
+    public static void Show()
+    {
+        if (_instance)
+            return;
+
+        SearchEnemyWindow wnd = BaseWindow.Load<SearchEnemyWindow>("SearchEnemyWindow");
+        wnd.Params.needFader = true;
+        wnd.Params.allowTouchOutside = false;
+        wnd.Params.queueType = WindowQueue.Type.New;
+        wnd.InternalShow(null);
+    }
+
+    public static void HideWindow()
+    {
+        if (!IsShowWindow)
+            return;
+
+        _instance.Hide();
+    }
+
+    public override void OnShow()
+    {
+        base.OnShow();
+        _instance = this;
+    }
+
+    public override void OnHide()
+    {
+        _instance = null;
+        base.OnHide();
+    }
+}
