@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using engine.controllers;
 using engine.controllers.movement;
+using engine.events;
 using engine.input;
 using engine.unity;
 using UnityEngine;
@@ -22,7 +23,7 @@ namespace Tests
     /// </summary>
     static class WorldHost
     {
-        public const int Mon = 9001, Trainer = 9101, Game = 9201, MonsBonus = 9301, TrainersBonus = 9302, GamesBonus = 9303, LureBonus = 9304;
+        public const int Mon = 9001, Trainer = 9101, Game = 9201, MonsBonus = 9301, TrainersBonus = 9302, GamesBonus = 9303, LureBonus = 9304, AdBonus = 9305;
         public const float Visible = 300f, Interactive = 40f;
 
         public static GameObject Player;
@@ -48,6 +49,9 @@ namespace Tests
             UnityHost.Init(dir, Resources);
             UnityEngine.Random.InitState(5);
             UserController.Get.InitUserData("Tester");
+            // A player past the tutorial: the first map does not play it.
+            foreach (TutorialController.StepId step in Enum.GetValues(typeof(TutorialController.StepId)))
+                UserController.Get.SaveTutorialStep(step);
             Seed();
             ScreenController.Get.ShowScreen(new WorldMapScreen());
             UnityHost.SetLocation(55.75, 37.62);
@@ -84,12 +88,14 @@ namespace Tests
                 { TrainersBonus, Bonus(TrainersBonus, Trainer) },
                 { GamesBonus, Bonus(GamesBonus, Game) },
                 { LureBonus, Bonus(LureBonus, Mon, Mon + 1) },
+                { AdBonus, Bonus(AdBonus, ArtikulController.Get.GetLureData().id) },
             });
             PlayerParamsSettingsStorageData.Get.Clear();
             PlayerParamsSettingsStorageData.Get.InitData(new Dictionary<int, SettingsData> { { 1, new SettingsData
             {
                 SpawnMonsBonusID = MonsBonus, SpawnMonsSmallBonusID = MonsBonus, SpawnMonsTrashBonusID = MonsBonus, FirstSpawnMonsBonusID = MonsBonus,
                 TrainerBonusID = TrainersBonus, TrainerSmallBonusID = TrainersBonus, SpawnGameBonusID = GamesBonus, SpawnGameSmallBonusID = GamesBonus,
+                LureBonusForADS = AdBonus,
             } } });
             foreach (TrainerData trainer in TraineStorageData.Get.GetValues())
                 trainer.prefabName = "Trainer";
@@ -155,8 +161,15 @@ namespace Tests
     }
 
     [Collection("Unity")]
-    public class WorldTests
+    public class WorldTests : IDisposable
     {
+        /// <summary>Every object goes with its subscriptions, and the app leaves the map.</summary>
+        public void Dispose()
+        {
+            UnityHost.Quit();
+            AppStateController.Get.SetState(AppStateController.States.APP_INIT);
+        }
+
         [Fact]
         public void TilesAroundThePlayerFillFromTheBonusTablesAndFarPointsAreHidden()
         {
@@ -279,6 +292,26 @@ namespace Tests
             WorldHost.Seconds(1);
             WorldHost.Tap(mon.transform.position);
             Assert.Same(CatchScreen.Get, ScreenController.Get.ActiveScreen);
+        }
+
+        [Fact]
+        public void ATappedAdCubeRunsTheAdAndGrantsItsReward()
+        {
+            WorldHost.Start(false);
+            IntegrationsManager.Get.Init();
+            ScreenController.Get.LoadUI("UIMap", true);
+            int lureId = ArtikulController.Get.GetLureData().id;
+            int lures = UserArtikulController.Get.GetUserArtikulCount(lureId);
+            var cube = ((GameObject)Object.Instantiate(UnityEngine.Resources.Load("Prefabs/Ads/AdvertCube"), new Vector3(0, 0, 15), Quaternion.identity)).GetComponent<ADSPoint>();
+            cube.SetADS(0, 0);
+            WorldHost.Seconds(1);
+
+            WorldHost.Tap(cube.transform.position);
+            MainUpdate.GlobalDispatch(); // the ad network closes the ad a frame on (InitController's MainUpdate)
+            UnityHost.Frame();
+
+            Assert.True(cube == null);
+            Assert.Equal(lures + 1, UserArtikulController.Get.GetUserArtikulCount(lureId));
         }
 
         [Fact]
