@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using engine.data;
 
 /// <summary>
-/// The indexes (numbered as their callers search them) and the typed getters of the item, league,
-/// catch-modifier, patch and map tables.
+/// The indexes (numbered as their callers search them) and the typed getters of the item, patch,
+/// league, level and map tables.
 /// </summary>
 public partial class UserArtikulStorageData
 {
@@ -75,11 +75,12 @@ public partial class LeagueStorageData
     }
 }
 
-public partial class CatchChanceModifierStorageData
+public partial class LevelStorageData
 {
-    public static new CatchChanceModifierStorageData Get
+    public LevelStorageData()
     {
-        get { return (CatchChanceModifierStorageData)StorageData<int, CatchChanceModifierData>.Get; }
+        // 0: the records of a level (LevelsController).
+        AddIndex(new HashCallbackMultiIndex<int, LevelData>(data => new HashSet<int> { data.level }));
     }
 }
 

@@ -15,11 +15,6 @@ public class ProfileWindow : BaseGameWindow
         get { return _instance; }
     }
 
-    public static bool IsShowWindow
-    {
-        get { return _instance != null && _instance.IsShow; }
-    }
-
     /// <summary>
     /// Ignored while an instance exists.
     /// </summary>
@@ -33,14 +28,6 @@ public class ProfileWindow : BaseGameWindow
         wnd.Params.allowTouchOutside = false;
         wnd.Params.queueType = WindowQueue.Type.New;
         wnd.InternalShow(null);
-    }
-
-    public static void HideWindow()
-    {
-        if (!IsShowWindow)
-            return;
-
-        _instance.Hide();
     }
 
     public override void OnShow()
