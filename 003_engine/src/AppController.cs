@@ -53,6 +53,8 @@ public class AppController : BaseAppController
     {
         StorageController.Get.Unsubscribe(OnDataInitComplete, StorageController.StatusEvent.INIT_DATA_COMPLETE);
         AppStateController.Get.SetState(AppStateController.States.DATA_INIT_COMPLETE);
+        // The maps get their settings, rewards and bots from the tables just loaded.
+        MapDataController.Get.SetInnerLinks();
         IntegrationsManager.Get.Init();
         AppStateController.Get.SetState(AppStateController.States.APP_INIT_COMPLETE);
 

@@ -3,7 +3,7 @@ using engine.unity;
 
 /// <summary>
 /// The rival that stepped out of a portal: the trainer, the rival's nick and cups, a fight button
-/// (when there is something to run on it) and a close button.
+/// (the race on a map of the data, unless the caller hands its own action) and a close button.
 /// </summary>
 public class FightWindowParams : WindowShowParameters
 {
@@ -27,7 +27,6 @@ public class FightWindow : BaseGameWindow
     public UILabel titleLabel;
     public UILabel nickLabel;
     public UILabel cupsLabel;
-    public UIButton fightButton;
 
     private static FightWindow _instance = null;
 
@@ -56,7 +55,6 @@ public class FightWindow : BaseGameWindow
         titleLabel.text = prms.trainerData.title;
         nickLabel.text = prms.nick;
         cupsLabel.text = prms.cups.ToString();
-        fightButton.gameObject.SetActive(prms.onFight != null);
     }
 
     public override void OnHide()
@@ -68,7 +66,11 @@ public class FightWindow : BaseGameWindow
     public void OnFightClick()
     {
         Hide();
-        (ShowParams as FightWindowParams).onFight();
+        FightWindowParams prms = ShowParams as FightWindowParams;
+        if (prms.onFight != null)
+            prms.onFight();
+        else
+            FightScreen.Get.Show();
     }
 
     public void OnCloseClick()

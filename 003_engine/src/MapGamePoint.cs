@@ -220,6 +220,7 @@ public class MapGamePoint : MonoBehaviour
     {
         if (TutorialController.Get.FilterClick(gameObject))
         {
+            Dispatch(EventType.CLICK, new EventArgs { gamePoint = gameObject });
             OnClickPoint();
         }
     }

@@ -633,6 +633,10 @@ public class MapPointSpawnController : MonoSingleton<MapPointSpawnController>
 			{
 				monInSection.DestroyMapGamePoint();
 			}
+			else
+			{
+				MapUnitsController.Get.Dispatch(MapUnitsController.EventType.INIT_PIXELMON, new MapUnitsController.MapUnitsEventArgs { Unit = monInSection.gameObject });
+			}
 			// The tutorial map-ready step fires once, right after the first creature is placed on
 			// the starting tile.
 			if (isInitSection && cands == 1)
@@ -645,7 +649,7 @@ public class MapPointSpawnController : MonoSingleton<MapPointSpawnController>
 
 	/// <summary>
 	/// Places a given creature at an exact position. It skips the per-tile grid check and the
-	/// target count.
+	/// target count. A placed creature is announced by INIT_PIXELMON.
 	/// </summary>
 	public MapGamePoint SpawnPixelMonInSectionWithPos(int id, int i, int j, Vector3 pos)
 	{
@@ -654,6 +658,7 @@ public class MapPointSpawnController : MonoSingleton<MapPointSpawnController>
 		MapGamePoint monInSection = SpawnPixelMonByID(id, i, j, sectionKey);
 		monInSection.transform.position = pos;
 		mapGrid.Add(monInSection.transform, sectionKey, true);
+		MapUnitsController.Get.Dispatch(MapUnitsController.EventType.INIT_PIXELMON, new MapUnitsController.MapUnitsEventArgs { Unit = monInSection.gameObject });
 		return monInSection;
 	}
 

@@ -92,7 +92,8 @@ public sealed class MapUnitsController : MonoSingleton<MapUnitsController>
 
 		/// <summary>
 		/// Objects that are null or lack MapUnitsRegistrator are ignored. Unit types without a case
-		/// here (none are listed for INIT_PIXELMON or the portal events) do nothing.
+		/// here do nothing; INIT_PIXELMON (a creature placed) and the portal events are dispatched by
+		/// their owners.
 		/// </summary>
 		public void RegistrationUnitOnMap(GameObject value)
 		{

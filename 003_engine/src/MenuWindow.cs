@@ -1,7 +1,7 @@
 using engine.unity;
 
 /// <summary>
-/// The menu: the creatures, the deck and the items. Opened by the deck button of the map.
+/// The menu, the way to the deck. Opened by the deck button of the map.
 /// </summary>
 [GameWindowParams(BaseGameWindowType.MenuWindow)]
 public class MenuWindow : BaseGameWindow
@@ -37,5 +37,11 @@ public class MenuWindow : BaseGameWindow
     {
         _instance = null;
         base.OnHide();
+    }
+
+    public void OnDeck()
+    {
+        Hide();
+        DeckScreen.Get.Show();
     }
 }

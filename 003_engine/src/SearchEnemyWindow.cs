@@ -1,7 +1,8 @@
 using engine.unity;
 
 /// <summary>
-/// The search for a rival to fight. Opened by the fight button of the map.
+/// The search for a rival to fight. Opened by the fight button of the map; once the search time
+/// is over the race starts on a map of the data.
 /// </summary>
 [GameWindowParams(BaseGameWindowType.SearchEnemyWindow)]
 public class SearchEnemyWindow : BaseGameWindow
@@ -27,10 +28,19 @@ public class SearchEnemyWindow : BaseGameWindow
         wnd.InternalShow(null);
     }
 
+    private const float SearchTime = 1f;
+
     public override void OnShow()
     {
         base.OnShow();
         _instance = this;
+        Invoke("OnEnemyFound", SearchTime);
+    }
+
+    private void OnEnemyFound()
+    {
+        Hide();
+        FightScreen.Get.Show();
     }
 
     public override void OnHide()

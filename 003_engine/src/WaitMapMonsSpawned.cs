@@ -65,10 +65,11 @@ public class WaitMapMonsSpawned : Operation
 		if (complete) {
 			return true;
 		}
-		// Creatures are only accepted while the map screen is active and no window is open.
+		// Creatures are only accepted while the map screen is active and no window is open;
+		// minVisibleMonDistance is squared, so the distance is compared squared with it.
 		if (MapScreen.Get.IsActive && engine.unity.WindowController.Get.ShowWindowsCount == 0) {
 			float d = engine.helpers.Vector3Extension.GetFlatDistance (player.position, mon.position);
-			if (d > MapPointSpawnController.minInteractionMonDistance && d < MapPointSpawnController.minVisibleMonDistance) {
+			if (d > MapPointSpawnController.minInteractionMonDistance && d * d < MapPointSpawnController.minVisibleMonDistance) {
 				complete = true;
 				onTargetFound.Invoke (mon);
 				Complete ();

@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using engine.data;
 using engine.helpers;
 
@@ -24,18 +25,78 @@ static class Program
             { "window.pers.error.symbols", Text("Ник содержит недопустимые символы", "The nick has forbidden characters") },
             { "ui.btn.ok", Text("ОК", "OK") },
             { "ui.btn.cancel", Text("Отмена", "Cancel") },
+            { "ui.btn.close", Text("Закрыть", "Close") },
+            { "ui.btn.evolution", Text("Тренировать", "Train") },
+            // The map, its messages and notices.
+            { "ui.map.ads", Text("+{0} кубов за рекламу", "+{0} cubes for an ad") },
+            { "ui.cups_info.title", Text("Кубки", "Cups") },
+            { "ui.cups_info.info", Text("Побеждай в боях, чтобы получать кубки", "Win fights to get cups") },
+            { "trainer_no_pokemon.title", Text("Мало монстров", "Too few monsters") },
+            { "trainer_no_pokemon.info", Text("Для боя нужно поймать 3 монстров", "Catch 3 monsters to fight") },
+            { "ads_to_far_away.title", Text("Слишком далеко", "Too far away") },
+            { "ads_to_far_away.info", Text("Подойди ближе к кубу", "Come closer to the cube") },
+            { "gold_bar_to_far_away.title", Text("Слишком далеко", "Too far away") },
+            { "gold_bar_to_far_away.info", Text("Подойди ближе к золоту", "Come closer to the gold") },
+            { "ui.no_internet.title", Text("Нет сети", "No connection") },
+            { "ui.no_internet.info", Text("Проверь подключение к интернету", "Check your internet connection") },
+            { "ui.notify.lure_start", Text("Приманка установлена", "The lure is set") },
+            { "ui.notify.lure_start_1", Text("Монстры скоро придут", "Monsters are coming") },
+            // The catch: texts, creature names (PixelMonData.title), rarities ("rarity_type_" + RarityType)
+            // and the throw bands (CatchChanceModifierData.text).
+            { "ui.catch_pokemon.catch", Text("Пойман!", "Caught!") },
+            { "ui.catch_pokemon.no_catch", Text("Вырвался!", "Broke free!") },
+            { "ui.catch_pokemon.miss", Text("Мимо!", "Miss!") },
+            { "ui.catch_pokemon.miss_down", Text("Слишком низко!", "Too low!") },
+            { "ui.bait_chance_add", Text("Шанс поимки выше!", "Catch chance up!") },
+            { "ui.catch.ads", Text("Нет кубов! +{0} за рекламу", "No cubes! +{0} for an ad") },
+            { "ui.pixelmon_escape.title", Text("Сбежал", "Escaped") },
+            { "ui.pixelmon_escape", Text("Монстр убежал", "The monster ran away") },
+            { "ui.catch.throw_nice", Text("Неплохо!", "Nice!") },
+            { "ui.catch.throw_great", Text("Отлично!", "Great!") },
+            { "ui.catch.throw_excellent", Text("Превосходно!", "Excellent!") },
+            { "ui.catch.throw_curved", Text("Крученый!", "Curveball!") },
+            { "Sparky", Text("Искрик", "Sparky") },
+            { "Leafy", Text("Листик", "Leafy") },
+            { "Blaze", Text("Пламя", "Blaze") },
+            { "Gloom", Text("Мрак", "Gloom") },
+            { "rarity_type_COMMON", Text("Обычный", "Common") },
+            { "rarity_type_RARE", Text("Редкий", "Rare") },
+            { "rarity_type_EPIC", Text("Эпический", "Epic") },
+            // The deck, the choice of creatures and the training.
+            { "ui.deck.my_deck_mons_caught", Text("Поймано: {0}", "Caught: {0}") },
+            { "ui.choose_wnd.selected.title", Text("Уже выбран", "Already chosen") },
+            { "ui.choose_wnd.selected.info", Text("Этот монстр уже выбран", "This monster is already chosen") },
+            { "ui.choose_wnd.no_lives.title", Text("Нет жизней", "No lives") },
+            { "ui.choose_wnd.no_lives.info", Text("Монстр без жизней не может драться", "A monster with no lives can't fight") },
+            { "ui.evolution.health", Text("Здоровье", "Health") },
+            { "ui.evolution.cp", Text("Сила", "Power") },
+            { "ui.evolution.level", Text("Уровень", "Level") },
+            // The gold bars (the last four are the labels' texts in UIGoldBar.txt, GoldBarResultWindow.txt).
+            { "ui.gold_bar.ads", Text("Нет кирок? Смотри рекламу", "No picks? Watch an ad") },
+            { "ui.gold_bars.zero", Text("Нет кирок", "No picks") },
+            { "ui.gold_bar.start", Text("Бей по слиткам", "Strike the bars") },
+            { "ui.gold_bar.game", Text("Бей ещё!", "Keep striking!") },
+            { "ui.gold_bar.no_pick", Text("Нужна кирка", "You need a pick") },
+            { "ui.gold_bar.result", Text("Добыча", "Loot") },
+            // The tutorial (TutorialController).
+            { "tutorial.welcome", Text("Привет! Лови монстров вокруг себя", "Hi! Catch the monsters around you") },
+            { "tutorial.zoom", Text("Сведи пальцы, чтобы отдалить камеру", "Pinch to zoom the camera out") },
+            { "tutorial.catch", Text("Нажми на монстра", "Tap the monster") },
+            { "tutorial.astral_twin", Text("Это твой астральный двойник", "This is your astral twin") },
+            { "tutorial.train", Text("Тренируй монстра", "Train your monster") },
         });
 
         Table(new Dictionary<int, SettingsData>
         {
             { 1, new SettingsData { StartBonusID = 1, StartBonusSkinsID = 2, StartBonusConsumeAstralDoubleID = 3, SpawnMonsBonusID = 4,
                 SpawnMonsSmallBonusID = 4, FirstSpawnMonsBonusID = 4, SpawnMonsTrashBonusID = 4, FirstCatchPokemonByTypeBonusID = 5,
-                OtherCatchPokemonByTypeBonusID = 5, TrainerBonusID = 6, TrainerSmallBonusID = 6, SpawnGameBonusID = 6,
-                SpawnGameSmallBonusID = 6, LureBonusForADS = 7, BankBonusForADS = 5, ShopBonusForADS = 5, CubesCntForAds = 5,
+                OtherCatchPokemonByTypeBonusID = 5, TrainerBonusID = 8, TrainerSmallBonusID = 8, SpawnGameBonusID = 9,
+                SpawnGameSmallBonusID = 9, LureBonusForADS = 7, BankBonusForADS = 5, ShopBonusForADS = 5, CubesCntForAds = 5,
                 CubesCntForAdPoint = 3, PixelmonsCnt = 4, ShopVersion = 1 } },
         });
 
-        // Artikuls: creatures 1-4, cube 100, lure 101, bait 102, astral twin 103, skins 200-201, pick 300.
+        // Artikuls: creatures 1-4, cube 100, lure 101, bait 102, astral twin 103, skins 200-201, pick 300,
+        // trainer 400, gold-bar game 500.
         var artikuls = new Dictionary<int, ArtikulData>();
         Artikul(artikuls, 1, ArtikulType.PIXELMON, "Sparky", 0);
         Artikul(artikuls, 2, ArtikulType.PIXELMON, "Leafy", 0);
@@ -54,6 +115,9 @@ static class Program
         Artikul(artikuls, 200, ArtikulType.SKIN, "Trainer", 1);
         Artikul(artikuls, 201, ArtikulType.SKIN, "Red trainer", 1);
         Artikul(artikuls, 300, ArtikulType.INSTRUMENT_FOR_GAME, "Pick", 10);
+        Artikul(artikuls, 400, ArtikulType.TRAINER, "Coach", 0);
+        // No type for a mini game: its artikul only passes through the spawn bonus (BonusResult.artikuls).
+        Artikul(artikuls, 500, ArtikulType.CONSUMABLES, "Gold bars", 0);
         Table(artikuls);
 
         Table(new Dictionary<int, PixelMonData>
@@ -77,9 +141,24 @@ static class Program
             { 200, new SkinData { id = 200, skinName = "skin_default", useHat = true, IsDefaultSkin = true } },
             { 201, new SkinData { id = 201, skinName = "skin_red" } },
         });
+        Table(new Dictionary<int, TrainerData>
+        {
+            { 400, new TrainerData { id = 400, prefabName = "Trainer", title = "Coach", lifeTimeOnMap = 3000 } },
+        });
+        Table(new Dictionary<int, MiniGameData> { { 500, GoldBars(500, 12, 11) } });
+        // Straight throws by the circle's scale at release (ids 2 and 3 have their own labels), and curved ones.
+        Table(new Dictionary<int, CatchChanceModifierData>
+        {
+            { 1, Throw(1, 10, "ui.catch.throw_nice", 61, 100, false) },
+            { 2, Throw(2, 20, "ui.catch.throw_great", 31, 60, false) },
+            { 3, Throw(3, 30, "ui.catch.throw_excellent", 0, 30, false) },
+            { 4, Throw(4, 15, "ui.catch.throw_curved", 0, 100, true) },
+        });
 
         // Bonuses: 1 start (items, money, nested 2), 2 start skins, 3 start astral twins, 4 creatures on
-        // the map (1 or 2 of them by weight, coins at 50%, experience), 5 catch reward, 6 win, 7 lure.
+        // the map (1 or 2 of them by weight, coins at 50%, experience), 5 catch reward, 6 win, 7 lure,
+        // 8 trainers on the map, 9 games on the map, 11 a gold bar, 12 the gold-bar win, 13-14 chests
+        // of the race map, 15 the race's extra reward. (10: MapPointSpawnController's fixed id.)
         Table(new Dictionary<int, BonusData>
         {
             { 1, Bonus(1, 0, 0, Art(100, 10, 10), Art(101, 1, 1), Art(300, 2, 2), Money(MoneyType.MONEY_TYPE_COINS, 100, 100),
@@ -91,6 +170,13 @@ static class Program
             { 5, Bonus(5, 0, 0, Money(MoneyType.MONEY_TYPE_COINS, 20, 20), Money(MoneyType.MONEY_TYPE_ESSENTIAL, 5, 5), Exp(100, 100)) },
             { 6, Bonus(6, 0, 0, Money(MoneyType.MONEY_TYPE_COINS, 50, 50), Exp(150, 150)) },
             { 7, Bonus(7, 0, 0, Art(101, 1, 1)) },
+            { 8, Bonus(8, 0, 0, Art(400, 1, 1)) },
+            { 9, Bonus(9, 0, 0, Art(500, 1, 1)) },
+            { 11, Bonus(11, 0, 0, Money(MoneyType.MONEY_TYPE_COINS, 10, 20)) },
+            { 12, Bonus(12, 0, 0, Money(MoneyType.MONEY_TYPE_COINS, 50, 100), Exp(100, 100)) },
+            { 13, Bonus(13, 0, 0, Art(100, 2, 3)) },
+            { 14, Bonus(14, 0, 0, Art(100, 3, 5), Art(101, 1, 1)) },
+            { 15, Bonus(15, 0, 0, Money(MoneyType.MONEY_TYPE_GEMS, 5, 5)) },
         });
 
         Table(new Dictionary<int, LevelData>
@@ -118,14 +204,52 @@ static class Program
             { 2, new KitData { id = 2, bonusId = 3, moneyType = MoneyType.MONEY_TYPE_GEMS, moneyCount = 10, order = 2, isPremium = true } },
         });
 
+        // The race map 1: scene RaceMap1, its mode, reward, no bots (an empty botIDs is not written, so it
+        // reads back null), and chests at ChestPoint1-3 of group "chests_1" (kind 1 common, kind 2 rare);
+        // a chest scatters a bonus on the map for each artikul of its bonus, so the BonusOnMapData ids are
+        // those artikul ids.
+        Table(new Dictionary<int, MapSettingsData> { { 1, new MapSettingsData { sceneName = "RaceMap1", title = "Race 1" } } });
+        Table(new Dictionary<int, ModeSettingsData> { { 1, new ModeSettingsData { limitStartTime = 10, limitTime = 90, limitPlayers = 4 } } });
+        Table(new Dictionary<int, MapRewardData> { { 1, new MapRewardData { finishRaceTime = 60, bonusId = 6, extraBonusId = 15 } } });
+        Table(new Dictionary<int, NPCData>());
+        Table(new Dictionary<int, MapData>
+        {
+            { 1, new MapData { id = 1, mapDataSettingID = 1, modeDataSettingID = 1, modeType = MapData.ModeType.CLASSIC_RACE,
+                rewardIDs = new List<int> { 1 }, botIDs = new List<int>(), groupsChestSpawnPoint = new List<GroupChestSpawnPoint>
+                { ChestGroup("chests_1", 1, 3, ChestPoint("ChestPoint1", 1), ChestPoint("ChestPoint2", 1), ChestPoint("ChestPoint3", 1, 2)) } } },
+        });
+        Table(new Dictionary<int, ChestSpawnData>
+        {
+            { 1, new ChestSpawnData { chance = 3, chestOnMapId = 1 } },
+            { 2, new ChestSpawnData { chance = 1, chestOnMapId = 2 } },
+        });
+        Table(new Dictionary<int, ChestOnMapData>
+        {
+            { 1, new ChestOnMapData { id = 1, prefabName = "Chest", bonusId = 13 } },
+            { 2, new ChestOnMapData { id = 2, prefabName = "Chest", bonusId = 14 } },
+        });
+        Table(new Dictionary<int, BonusOnMapData>
+        {
+            { 100, new BonusOnMapData { id = 100, prefabName = "Bonus", artikulId = 100 } },
+            { 101, new BonusOnMapData { id = 101, prefabName = "Bonus", artikulId = 101 } },
+        });
+
         Write("scheme", Scheme);
         Console.WriteLine("Wrote {0} tables to {1}", Scheme.dataInfo.Count, _out);
     }
 
     #region Tables
-    static void Table<K, V>(Dictionary<K, V> table)
+    /// <summary>
+    /// Writes a table that StorageDataProtobufProvider reads: one of StorageData&lt;K, V&gt;, whose file
+    /// reads back whole.
+    /// </summary>
+    static void Table<K, V>(Dictionary<K, V> table) where V : class, new()
     {
+        if (!Utility.GetListSubclassByRawGeneric(typeof(StorageData<,>)).Any(type => type.BaseType == typeof(StorageData<K, V>)))
+            throw new InvalidOperationException("No storage of Dictionary<" + typeof(K) + ", " + typeof(V) + ">");
         byte[] bytes = Write(typeof(V).ToString(), table);
+        if (ProtobufDataSerializer.Get.Deserialize<Dictionary<K, V>>(bytes).Count != table.Count)
+            throw new InvalidOperationException("The table of " + typeof(V) + " does not read back");
         Scheme.dataInfo.Add(new DataSchemeFileInfo
         {
             type = typeof(V).ToString(),
@@ -184,6 +308,32 @@ static class Program
             commonMonLevelMin = number, commonMonLevelMax = number + 1, rareMonLevelMin = number, rareMonLevelMax = number + 1,
             epicMonLevelMin = number, epicMonLevelMax = number, winMapBonusId = 6, winPvpBonusId = 6, winCupsMin = 20, winCupsMax = 30,
             loseCupsMin = 5, loseCupsMax = 10 };
+    }
+
+    /// <summary>
+    /// Three bars (num 1-3) of 2-3 strikes, each dropping the bar bonus.
+    /// </summary>
+    static MiniGameData GoldBars(int id, int winBonusId, int barBonusId)
+    {
+        var game = new MiniGameData { id = id, prefab = "GoldBars", mapPrefab = "Prefabs/Games/GoldBarPoint", winBonusId = winBonusId };
+        for (int num = 1; num <= 3; num++)
+            game.bars.Add(new GoldBarData { num = num, durabilityMin = 2, durabilityMax = 3, bonusId = barBonusId });
+        return game;
+    }
+
+    static CatchChanceModifierData Throw(int id, int chance, string text, int scaleMin, int scaleMax, bool rotate)
+    {
+        return new CatchChanceModifierData { id = id, chance = chance, text = text, scaleMin = scaleMin, scaleMax = scaleMax, rotate = rotate };
+    }
+
+    static GroupChestSpawnPoint ChestGroup(string tag, int min, int max, params ChestSpawnPoint[] points)
+    {
+        return new GroupChestSpawnPoint { group_tag = tag, min_chest_count = min, max_chest_count = max, list_spawn_point = new List<ChestSpawnPoint>(points) };
+    }
+
+    static ChestSpawnPoint ChestPoint(string name, params int[] chestSpawnIds)
+    {
+        return new ChestSpawnPoint { prefab_name = name, chest_spawn_ids = new List<int>(chestSpawnIds), delay = 0 };
     }
 
     static BonusData Bonus(int id, int minAmount, int maxAmount, params BonusItemData[] items)
