@@ -7,7 +7,8 @@
 //   press NAME | release NAME  touch down / up on the named object (OnPress)
 //   drag NAME DX DY            a finger pressed on the named object and moved by DX DY over three
 //                              frames, then lifted (OnPress, OnDragStart, OnDrag, OnDragEnd)
-//   tap NAME                   a finger down and up on the screen place of the named map object
+//   tap NAME [N]               a finger down and up on the screen place of the named map object,
+//                              the nearest to the player (or the N-th nearest)
 //   touch X Y [X2 Y2]          fingers down at these screen points, held until `up`
 //   move X Y [X2 Y2]           the held fingers moved to these points
 //   up                         the fingers lifted
@@ -83,7 +84,8 @@ public static class Program
                 break;
             case "tap":
                 Camera camera = MapUnitsController.Get.MyPlayer.GetComponent<PlayerCameraController>().PlayerCamera;
-                Vector2 screen = camera.WorldToScreenPoint(Nearest(Target(words).name).position);
+                string[] tapped = words.Skip(1).SelectMany(w => w.Split(' ')).ToArray();
+                Vector2 screen = camera.WorldToScreenPoint(Nearest(Target(words).name, tapped.Length > 1 ? int.Parse(tapped[1]) : 1).position);
                 Fingers(TouchPhase.Began, screen);
                 Fingers(TouchPhase.Ended, screen);
                 break;
@@ -148,13 +150,13 @@ public static class Program
     }
 
     /// <summary>
-    /// Of the map's units with this name, the one nearest to the player.
+    /// Of the map's units with this name, the n-th nearest to the player.
     /// </summary>
-    private static Transform Nearest(string name)
+    private static Transform Nearest(string name, int n)
     {
         Vector3 player = MapUnitsController.Get.MyPlayer.position;
         return UnityHost.Objects.Where(o => o.activeInHierarchy && o.name == name)
-            .OrderBy(o => Vector3.Distance(o.transform.position, player)).First().transform;
+            .OrderBy(o => Vector3.Distance(o.transform.position, player)).ElementAt(n - 1).transform;
     }
 
     private static string _shown = string.Empty;

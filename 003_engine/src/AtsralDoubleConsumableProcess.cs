@@ -21,6 +21,7 @@ namespace engine.controllers.movement
             _content = data.fpController.playerComponents.AnimatorController;
             _content.CreateAtsralDoube();
             data.PlayerTransformForGPS = _content.AtsralDouble;
+            data.SetTypeMoving(ProcessSharedData.TypeMoving.Joystick);
             _startTime = Time.time;
         }
 
@@ -39,6 +40,7 @@ namespace engine.controllers.movement
                 player.position = _content.AtsralDouble.position;
             _content.DestroyAtsralDouble();
             _data.PlayerTransformForGPS = player;
+            _data.SetTypeMoving(ProcessSharedData.TypeMoving.GPS);
         }
     }
 }

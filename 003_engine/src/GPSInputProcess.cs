@@ -61,7 +61,9 @@ namespace engine.controllers.movement
                     _data.isBlockAsmUpdateMapByFirstLoading = false;
                 }
                 _hasTarget = true;
-                _data.SetTypeMoving(ProcessSharedData.TypeMoving.GPS);
+                // A double's body follows the device while the player keeps the joystick.
+                if (walker == _data.fpController.CachedTransform)
+                    _data.SetTypeMoving(ProcessSharedData.TypeMoving.GPS);
             }
 
             // The joystick keeps the player until the next position; a double's body always follows.

@@ -93,5 +93,8 @@ public sealed class ProcessSharedData
             return;
         }
         currentTypeMoving = typeMoving;
+        // The map's HUD shows the joystick or the other control for the new kind of moving.
+        if (UIMap.Get != null)
+            UIMap.Get.UpdateControl();
     }
 }
