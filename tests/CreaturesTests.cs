@@ -162,6 +162,40 @@ namespace Tests
         }
 
         [Fact]
+        public void Train_MergesTheCountPaysTheEssentialAndRaisesTheLevel_ShortOfEssentialNothingIsSpent()
+        {
+            CreaturesHost.Start(1);
+            UserArtikulController.Get.AddUserArtikulByArtikulId(1, 2); // 3 held; level 1 asks 2 and 10 essential
+            int essential = UserController.Get.GetUserMoney(MoneyType.MONEY_TYPE_ESSENTIAL);
+            UserController.Get.SetUserMoney(MoneyType.MONEY_TYPE_ESSENTIAL, 10 - essential);
+            int trained = 0;
+            Action<UserPixelmonController.EventData> onTrained = d => trained = d.artikulId;
+            UserPixelmonController.Subscribe(UserPixelmonController.EventType.TRAINING_SUCCESS, onTrained);
+            try
+            {
+                PokemonEvolutionWindow.Show(new PokemonEvolutionWindowParams { id = 1 });
+                UnityHost.Frames(1);
+                CreaturesHost.Click(GameObject.Find("EvolutionButton"));
+                UnityHost.Frames(1);
+
+                Assert.Equal(1, trained);
+                Assert.Equal(new[] { 2, 2 }, new[] { CreaturesHost.Held(1).level, CreaturesHost.Held(1).amount });
+                Assert.Equal(UserPixelmonController.Get.GetPixelmonLevelByLevel(1, 2).hp, CreaturesHost.Held(1).hp);
+                Assert.Equal(0, UserController.Get.GetUserMoney(MoneyType.MONEY_TYPE_ESSENTIAL));
+                Assert.Null(PokemonEvolutionWindow.Get);
+
+                // Level 2 asks 20 essential: nothing is spent.
+                trained = 0;
+                Assert.False(UserPixelmonController.Get.TrainPixelmon(1));
+                Assert.Equal(new[] { 2, 2, 0 }, new[] { CreaturesHost.Held(1).level, CreaturesHost.Held(1).amount, trained });
+            }
+            finally
+            {
+                UserPixelmonController.Unsubscribe(UserPixelmonController.EventType.TRAINING_SUCCESS, onTrained);
+            }
+        }
+
+        [Fact]
         public void ChooseFighter_RefusesTheOnesInTheFightAndWithoutHp()
         {
             CreaturesHost.Start(1, 2, 3);

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// A creature on the map: appears (with the appear animation when a lure spawned it) and lives for
-/// its lifeTimeOnMap; a tap within reach opens the catch.
+/// its lifeTimeOnMap; a tap within reach opens the catch, and the creature counts as seen.
 /// </summary>
 public class PixelMonPoint : MapGamePoint
 {
@@ -25,6 +25,9 @@ public class PixelMonPoint : MapGamePoint
     public override void OnClickPoint()
     {
         if (Visible && Vector3Extension.GetFlatDistance(_playerTransform.position, transform.position) <= MapPointSpawnController.minInteractionMonDistance)
+        {
+            UserController.Get.SaveSeenPixelmon(_pixelMonData.id);
             CatchScreen.Get.Show(new UICatchParameters { pixelMonData = _pixelMonData, pixelMon = this });
+        }
     }
 }

@@ -81,6 +81,12 @@ public partial class PokemonEvolutionWindow
 		closeButtonTitle.text = LocalizationManager.GetTranslate("ui.btn.close");
 	}
 
+	public void OnEvolutionClick()
+	{
+		if (UserPixelmonController.Get.TrainPixelmon(_prms.id))
+			Hide();
+	}
+
 	public void OnCloseClick()
 	{
 		Hide();

@@ -100,6 +100,30 @@ public class UserPixelmonController
     }
 
     /// <summary>
+    /// Trains the creature to its next level: the count its level asks for merges into one (the
+    /// others are spent) and the level's essential is paid; false, with nothing spent, when either
+    /// falls short or there is no next level.
+    /// </summary>
+    public bool TrainPixelmon(int artikulId)
+    {
+        UserArtikul ua = UserArtikulController.Get.GetUserArtikulByArtikulId(artikulId);
+        PixelmonLevelData level = GetCurrentLevelPixelmon(artikulId);
+        PixelmonLevelData next = level == null ? null : GetPixelmonLevelByLevel(artikulId, level.level + 1);
+        int essential = UserController.Get.GetUserMoney(MoneyType.MONEY_TYPE_ESSENTIAL);
+        if (next == null || level.monCount <= 0 || ua.amount < level.monCount || essential < level.essentialCount)
+            return false;
+
+        UserController.Get.SetUserMoney(MoneyType.MONEY_TYPE_ESSENTIAL, -level.essentialCount);
+        UserArtikulController.Get.AddUserArtikulByArtikulId(artikulId, 1 - level.monCount);
+        ua.level = next.level;
+        ua.hp = next.hp;
+        UserArtikulStorageData.Get.SaveObject(ua);
+        UserController.Get.AddPokemonTrained();
+        Dispatch(EventType.TRAINING_SUCCESS, new EventData { artikulId = artikulId });
+        return true;
+    }
+
+    /// <summary>
     /// Gives every held creature a level of at least 1 and the HP of that level.
     /// </summary>
     public void PatchPixelmonLevelAndHP()

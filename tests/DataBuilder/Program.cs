@@ -165,7 +165,7 @@ static class Program
                 Money(MoneyType.MONEY_TYPE_GEMS, 10, 10), Nested(2)) },
             { 2, Bonus(2, 0, 0, Art(200, 1, 1), Art(201, 1, 1)) },
             { 3, Bonus(3, 0, 0, Art(103, 3, 3)) },
-            { 4, Bonus(4, 1, 2, Weighted(Art(1, 1, 1), 5), Weighted(Art(2, 1, 1), 3), Weighted(Art(3, 1, 1), 2),
+            { 4, Bonus(4, 1, 2, Weighted(Art(1, 1, 1), 5), Weighted(Art(2, 1, 1), 3), Weighted(Art(3, 1, 1), 2), Weighted(Art(4, 1, 1), 1),
                 Prob(Money(MoneyType.MONEY_TYPE_COINS, 10, 20), 50), Exp(50, 50)) },
             { 5, Bonus(5, 0, 0, Money(MoneyType.MONEY_TYPE_COINS, 20, 20), Money(MoneyType.MONEY_TYPE_ESSENTIAL, 5, 5), Exp(100, 100)) },
             { 6, Bonus(6, 0, 0, Money(MoneyType.MONEY_TYPE_COINS, 50, 50), Exp(150, 150)) },
