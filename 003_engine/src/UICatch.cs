@@ -1046,6 +1046,7 @@ public class UICatch : UIAR
 
 	public override void CameraStartError (string msg, bool save = true)
 	{
+		base.CameraStartError (msg, save);
 		textContainer.SetActive (true);
 	}
 
