@@ -33,6 +33,9 @@ public static class Program
         string save = args.Length > 0 ? args[0] : Path.Combine(root, "example", "save");
         UnityHost.Init(save, Path.Combine(root, "003_engine", "Resources"));
         UnityHost.SetLocation(55.7539, 37.6208);
+        // The store's products, as the store reports them (the bank's positions of the data set).
+        UM_InAppPurchaseManager.AddProduct(new UM_InAppProduct { id = "pixelmon.coins.500", DisplayName = "500 coins", LocalizedPrice = "0,99 €", ActualPrice = "0.99", CurrencyCode = "EUR" });
+        UM_InAppPurchaseManager.AddProduct(new UM_InAppProduct { id = "pixelmon.gems.50", DisplayName = "50 gems", LocalizedPrice = "1,99 €", ActualPrice = "1.99", CurrencyCode = "EUR" });
         // The project's gravity (its physics settings are not among the sources), as the tests use it.
         Physics.gravity = new Vector3(0f, -5f, 0f);
         // One seed, so that a run repeats: the same creatures at the same places.

@@ -315,10 +315,13 @@ namespace Tests
         }
 
         [Fact]
-        public void ARivalFromAPortalTurnsTheCameraThenOpensTheFightWindow()
+        public void ATappedTrainerOpensAPortalWhoseRivalTurnsTheCameraThenOpensTheFightWindow()
         {
             WorldHost.Start(false);
-            MapPointSpawnController.Get.SpawnEnemyPortal();
+            var trainer = ((GameObject)Object.Instantiate(UnityEngine.Resources.Load("Prefabs/Trainers/Trainer"), new Vector3(0, 0, 20), Quaternion.identity)).GetComponent<TrainerPoint>();
+            trainer.SetTrainerData(0, 0, TraineStorageData.Get.GetObjectByKey(WorldHost.Trainer));
+            WorldHost.Seconds(1);
+            WorldHost.Tap(trainer.transform.position);
             WorldHost.Seconds(2);
             Assert.Equal(PlayerCameraController.State.ENEMY, WorldHost.Camera.state);
             Assert.True(WorldHost.Control.SharedData.isInputBlockProcess);

@@ -65,8 +65,8 @@ public class FightWindow : BaseGameWindow
 
     public void OnFightClick()
     {
-        Hide();
         FightWindowParams prms = ShowParams as FightWindowParams;
+        Hide();
         if (prms.onFight != null)
             prms.onFight();
         else

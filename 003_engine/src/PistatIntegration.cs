@@ -30,7 +30,7 @@ public sealed class PistatIntegration : IIntegration, IPistat
         Pistat.instance.InitWithKeys(PISTAT_URL, APP_KEY, SECRET_KEY, this, uid.ToString());
         Pistat.instance.SessionStart();
         
-        DependSceneEvent<MainUpdateOneSecond>.GlobalSubscribe(Update);
+        DependSceneEvent<MainUpdateOneSecond>.GlobalSubscribe(Update, false);
         return true;
     }
 

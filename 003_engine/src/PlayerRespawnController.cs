@@ -13,7 +13,11 @@ public sealed class PlayerRespawnController
 
     public PlayerRespawnController()
     {
-        MapUnitsController.Get.Subscribe(MapUnitsController.EventType.REMOVE_MY_PLAYER, this.RemovePlayer);
+    }
+
+    public void Release()
+    {
+        MapUnitsController.Get.Unsubscribe(MapUnitsController.EventType.REMOVE_MY_PLAYER, this.RemovePlayer);
     }
 
     /// <summary>
@@ -32,5 +36,6 @@ public sealed class PlayerRespawnController
     {
         // Holds -1 when no player was spawned.
         myPhotonID = RespawnUnitsController.Get.RespawnPlayer();
+        MapUnitsController.Get.Subscribe(MapUnitsController.EventType.REMOVE_MY_PLAYER, this.RemovePlayer);
     }
 }

@@ -18,6 +18,7 @@ public sealed class ProcessClassicRaceModeFight : ProcessBaseModeFight
     public override void Release()
     {
         this.ReleaseTimeEvents();
+        this.PlayerRespawnController.Release();
         this.BotRespawnController.Release();
     }
 

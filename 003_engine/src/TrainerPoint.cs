@@ -1,5 +1,6 @@
 /// <summary>
-/// A trainer on the map, with the nick shown over it; lives for its lifeTimeOnMap.
+/// A trainer on the map, with the nick shown over it; lives for its lifeTimeOnMap. A tap within
+/// reach opens the rival portal.
 /// </summary>
 public class TrainerPoint : MapGamePoint
 {
@@ -11,5 +12,11 @@ public class TrainerPoint : MapGamePoint
         Init(i, j);
         AppearPoint();
         SetlifeTime(trainerData.lifeTimeOnMap);
+    }
+
+    public override void OnClickPoint()
+    {
+        if (Visible && engine.helpers.Vector3Extension.GetFlatDistance(_playerTransform.position, transform.position) <= MapPointSpawnController.minInteractionMonDistance)
+            MapPointSpawnController.Get.SpawnEnemyPortal();
     }
 }
