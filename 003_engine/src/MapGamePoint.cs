@@ -61,6 +61,14 @@ public class MapGamePoint : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Visible and within the player's interaction radius: a tap acts on the point.
+    /// </summary>
+    protected bool InReach
+    {
+        get { return Visible && _playerTransform.position.GetFlatDistance(transform.position) <= MapPointSpawnController.minInteractionMonDistance; }
+    }
+
     public bool CanShow { get; set; }
 
     /// <summary>

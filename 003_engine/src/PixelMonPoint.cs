@@ -1,4 +1,3 @@
-using engine.helpers;
 using UnityEngine;
 
 /// <summary>
@@ -24,7 +23,7 @@ public class PixelMonPoint : MapGamePoint
 
     public override void OnClickPoint()
     {
-        if (Visible && Vector3Extension.GetFlatDistance(_playerTransform.position, transform.position) <= MapPointSpawnController.minInteractionMonDistance)
+        if (InReach)
         {
             UserController.Get.SaveSeenPixelmon(_pixelMonData.id);
             CatchScreen.Get.Show(new UICatchParameters { pixelMonData = _pixelMonData, pixelMon = this });

@@ -11,10 +11,6 @@ public sealed class PlayerRespawnController
 {
     public int myPhotonID;
 
-    public PlayerRespawnController()
-    {
-    }
-
     public void Release()
     {
         MapUnitsController.Get.Unsubscribe(MapUnitsController.EventType.REMOVE_MY_PLAYER, this.RemovePlayer);

@@ -16,7 +16,7 @@ public class TrainerPoint : MapGamePoint
 
     public override void OnClickPoint()
     {
-        if (Visible && engine.helpers.Vector3Extension.GetFlatDistance(_playerTransform.position, transform.position) <= MapPointSpawnController.minInteractionMonDistance)
+        if (InReach)
             MapPointSpawnController.Get.SpawnEnemyPortal();
     }
 }
