@@ -87,8 +87,7 @@ public static class Program
                 break;
             case "tap":
                 Camera camera = MapUnitsController.Get.MyPlayer.GetComponent<PlayerCameraController>().PlayerCamera;
-                string[] tapped = words.Skip(1).SelectMany(w => w.Split(' ')).ToArray();
-                Vector2 screen = camera.WorldToScreenPoint(Nearest(Target(words).name, tapped.Length > 1 ? int.Parse(tapped[1]) : 1).position);
+                Vector2 screen = camera.WorldToScreenPoint(Nearest(Target(words).name, words.Length > 2 ? int.Parse(words[2]) : 1).position);
                 Fingers(TouchPhase.Began, screen);
                 Fingers(TouchPhase.Ended, screen);
                 break;
