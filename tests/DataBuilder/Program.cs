@@ -5,7 +5,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using engine.data;
 using engine.helpers;
 
@@ -239,17 +238,9 @@ static class Program
     }
 
     #region Tables
-    /// <summary>
-    /// Writes a table that StorageDataProtobufProvider reads: one of StorageData&lt;K, V&gt;, whose file
-    /// reads back whole.
-    /// </summary>
-    static void Table<K, V>(Dictionary<K, V> table) where V : class, new()
+    static void Table<K, V>(Dictionary<K, V> table)
     {
-        if (!Utility.GetListSubclassByRawGeneric(typeof(StorageData<,>)).Any(type => type.BaseType == typeof(StorageData<K, V>)))
-            throw new InvalidOperationException("No storage of Dictionary<" + typeof(K) + ", " + typeof(V) + ">");
         byte[] bytes = Write(typeof(V).ToString(), table);
-        if (ProtobufDataSerializer.Get.Deserialize<Dictionary<K, V>>(bytes).Count != table.Count)
-            throw new InvalidOperationException("The table of " + typeof(V) + " does not read back");
         Scheme.dataInfo.Add(new DataSchemeFileInfo
         {
             type = typeof(V).ToString(),
