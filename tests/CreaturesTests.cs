@@ -92,9 +92,9 @@ namespace Tests
             Assert.Equal(new[] { 1, 3 }, CreaturesHost.Ids(CreaturesHost.Cards(deck.tmpBlocks[0])));
             Assert.Equal(new[] { 1, 3 }, UserController.Get.GetSavedPixelmonDeck().Select(m => m.id).ToArray());
             Assert.Equal(new[] { 2 }, CreaturesHost.Ids(CreaturesHost.Cards(deck.tmpBlocks[1])));
-            // The seen creature 4 by its picture, then a silhouette for each creature left of the total.
+            // The seen creature 4 by its picture, and no silhouette: the total is 4.
             var toFind = CreaturesHost.Cards(deck.tmpBlocks[2]);
-            Assert.Equal(2, toFind.Count);
+            Assert.Single(toFind);
             Assert.All(toFind, c => Assert.True(c.uncnownMon.gameObject.activeSelf && !c.realMon.gameObject.activeSelf));
 
             // A tap opens the card's menu; its info button opens the creature's window.
@@ -104,6 +104,18 @@ namespace Tests
             CreaturesHost.Click(card.monInfoBtn.gameObject);
             Assert.Equal(card.MonData.title, PokemonInfoWindow.Get.title.text);
             Assert.True(PokemonInfoWindow.Get.upgradeBtn.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void ToFind_ACaughtCreatureThatWasSeenLeavesASilhouetteForEachOneNotCaught()
+        {
+            CreaturesHost.Start(1);
+            UserController.Get.CurrentUser.alreadySeenPixelmons.Add(1);
+
+            DeckScreen.Get.Show();
+            UnityHost.Frames(2);
+
+            Assert.Equal(3, CreaturesHost.Cards(CreaturesHost.Find<UIDeck>().Single().tmpBlocks[2]).Count);
         }
 
         [Fact]

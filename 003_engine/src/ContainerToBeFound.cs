@@ -22,18 +22,15 @@ public class ContainerToBeFound : MonoBehaviour
         GameObject item;
         var mons = UserPixelmonController.Get.GetUserPixelMons();
 
-        // Starts as total minus owned; each seen creature that is owned is subtracted again below.
+        // Starts as total minus owned; each seen creature that is not owned gets its own card below.
         int monCnt = SettingsController.Get.PixelmonsCnt - mons.Count;
         var deckMons = UserController.Get.GetAlreadySeenPixelmons();
 
         for (var i = 0; i < deckMons.Count; i++)
         {
-            if (mons.Contains(deckMons[i]))
+            if (!mons.Contains(deckMons[i]))
             {
                 monCnt--;
-            }
-            else
-            {
                 // Cards are always instantiated here and never reused, so calling Init again adds
                 // more cards to the table.
                 item = Instantiate(deckItem);

@@ -620,7 +620,6 @@ public class UICatch : UIAR
 			if (result < pokemonEscapeChance)
 			{
 				Invoke ("escape",5.5f);
-				escape();
 			}
 			else
 			{
@@ -932,7 +931,7 @@ public class UICatch : UIAR
 		perspectiveCameraCT.localEulerAngles = cameraEuler;
 		position = new Vector3(xArrow, yArrow, 0);
 		pixelmonArrowController.UpdateArrows(position, true, inFrontOfCamera);
-		UICatch.Get.SetDebugInfo(position.ToString(), 1);
+		SetDebugInfo(position.ToString(), 1);
 	}
 
 	public void SetDebugInfo (string s, int num)
