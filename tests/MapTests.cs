@@ -96,6 +96,36 @@ namespace Tests
         }
 
         [Fact]
+        public void SettingsLanguageButtonChangesTheTranslation()
+        {
+            BootToMap();
+            Click("SettingsBtn");
+
+            Click("Russian");
+            string cups = LocalizationManager.GetTranslate("ui.cups_info.title");
+            Click("English");
+
+            Assert.Equal("Кубки", cups);
+        }
+
+        [Fact]
+        public void SettingsSoundOffSilencesTheSounds()
+        {
+            BootToMap();
+            var sounds = new List<string>();
+            Application.LogCallback log = (text, stack, type) => { if (text.StartsWith("[sound]")) sounds.Add(text); };
+            Application.logMessageReceived += log;
+            SoundsController.Play(AudioEvent.CUBES_FLY);
+
+            Click("SettingsBtn");
+            Click("SoundBtn");
+            SoundsController.Play(AudioEvent.CUBES_FLY);
+            Application.logMessageReceived -= log;
+
+            Assert.Single(sounds);
+        }
+
+        [Fact]
         public void FightButtonWithFewerThanThreeCreaturesShowsItsMessage()
         {
             BootToMap();

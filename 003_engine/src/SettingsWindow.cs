@@ -1,7 +1,8 @@
 using engine.unity;
 
 /// <summary>
-/// The game's settings. Opened from the map and from the fight.
+/// The game's settings: the language buttons (SwitchLocalizationLanguage), sound, music and the
+/// joystick's side, each label showing the user's setting. Opened from the map and from the fight.
 /// </summary>
 [GameWindowParams(BaseGameWindowType.SettingsWindow)]
 public class SettingsWindow : BaseGameWindow
@@ -11,6 +12,10 @@ public class SettingsWindow : BaseGameWindow
     {
         get { return _instance; }
     }
+
+    public UILabel soundLabel;
+    public UILabel musicLabel;
+    public UILabel joystickLabel;
 
     /// <summary>
     /// Ignored while an instance exists.
@@ -31,11 +36,44 @@ public class SettingsWindow : BaseGameWindow
     {
         base.OnShow();
         _instance = this;
+        LocalizationManager.OnChangeLanguage += UpdateLabels;
+        UpdateLabels();
     }
 
     public override void OnHide()
     {
+        LocalizationManager.OnChangeLanguage -= UpdateLabels;
         _instance = null;
         base.OnHide();
+    }
+
+    public void OnSoundClick()
+    {
+        UserController.Get.SetSoundOn(!UserController.Get.CurrentUser.settings.soundOn);
+        UpdateLabels();
+    }
+
+    public void OnMusicClick()
+    {
+        UserController.Get.SetMusicOn(!UserController.Get.CurrentUser.settings.musicOn);
+        UpdateLabels();
+    }
+
+    /// <summary>
+    /// The map places the joystick on the new side when it is shown again.
+    /// </summary>
+    public void OnJoystickClick()
+    {
+        bool left = UserController.Get.CurrentUser.settings.joistickPosition == JoisticPosition.Left;
+        UserController.Get.SetJoistickPosition(left ? JoisticPosition.Right : JoisticPosition.Left);
+        UpdateLabels();
+    }
+
+    private void UpdateLabels()
+    {
+        UserSettingsData settings = UserController.Get.CurrentUser.settings;
+        soundLabel.text = LocalizationManager.GetTranslate(settings.soundOn ? "ui.settings.sound_on" : "ui.settings.sound_off");
+        musicLabel.text = LocalizationManager.GetTranslate(settings.musicOn ? "ui.settings.music_on" : "ui.settings.music_off");
+        joystickLabel.text = LocalizationManager.GetTranslate(settings.joistickPosition == JoisticPosition.Left ? "ui.settings.joystick_left" : "ui.settings.joystick_right");
     }
 }

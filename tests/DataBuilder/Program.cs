@@ -77,6 +77,14 @@ static class Program
             { "ui.gold_bar.game", Text("Бей ещё!", "Keep striking!") },
             { "ui.gold_bar.no_pick", Text("Нужна кирка", "You need a pick") },
             { "ui.gold_bar.result", Text("Добыча", "Loot") },
+            // The settings (the title in SettingsWindow.txt, SettingsWindow's labels).
+            { "ui.settings.title", Text("Настройки", "Settings") },
+            { "ui.settings.sound_on", Text("Звук: вкл", "Sound: on") },
+            { "ui.settings.sound_off", Text("Звук: выкл", "Sound: off") },
+            { "ui.settings.music_on", Text("Музыка: вкл", "Music: on") },
+            { "ui.settings.music_off", Text("Музыка: выкл", "Music: off") },
+            { "ui.settings.joystick_left", Text("Джойстик: слева", "Joystick: left") },
+            { "ui.settings.joystick_right", Text("Джойстик: справа", "Joystick: right") },
             // The tutorial (TutorialController).
             { "tutorial.welcome", Text("Привет! Лови монстров вокруг себя", "Hi! Catch the monsters around you") },
             { "tutorial.zoom", Text("Сведи пальцы, чтобы отдалить камеру", "Pinch to zoom the camera out") },
