@@ -3,7 +3,7 @@
 //
 // Lines read from the standard input:
 //   wait [seconds]             run frames (default 1 s)
-//   click NAME                 tap the named object (NGUI's OnClick)
+//   click NAME [N]             tap the named object (NGUI's OnClick), the last on screen (or the N-th)
 //   press NAME | release NAME  touch down / up on the named object (OnPress)
 //   drag NAME DX DY            a finger pressed on the named object and moved by DX DY over three
 //                              frames, then lifted (OnPress, OnDragStart, OnDrag, OnDragEnd)
@@ -76,7 +76,7 @@ public static class Program
                 Wait(words.Length > 1 ? float.Parse(words[1]) : 1f);
                 break;
             case "click":
-                Target(words).SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+                Target(words, words.Length > 2 ? int.Parse(words[2]) : 0).SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
                 break;
             case "press":
             case "release":
@@ -143,10 +143,11 @@ public static class Program
         Fingers(TouchPhase.Ended, at);
     }
 
-    private static GameObject Target(string[] words)
+    private static GameObject Target(string[] words, int n = 0)
     {
         string name = words.Length > 1 ? words[1] : string.Empty;
-        GameObject target = UnityHost.Objects.LastOrDefault(o => o.activeInHierarchy && o.name == name);
+        var named = UnityHost.Objects.Where(o => o.activeInHierarchy && o.name == name);
+        GameObject target = n > 0 ? named.ElementAtOrDefault(n - 1) : named.LastOrDefault();
         if (target == null) throw new ArgumentException("no object named " + name + " on screen");
         return target;
     }

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Purchases, analytics and the routing of integration events (issue 13).</summary>
+    /// <summary>Purchases, analytics and the routing of integration events (issue 13); the shop's kits (issue 18).</summary>
     [Collection("Unity")]
     public class IntegrationTests
     {
@@ -76,6 +76,36 @@ namespace Tests
             Assert.True(payment.isSuccess && payment.isCheatDetected);
             Assert.Equal("GPA.1", payment.transactionId);
             Assert.DoesNotContain(Pistat.instance.calls, c => c.StartsWith("Payment"));
+        }
+
+        /// <summary>A new user with the shop open at its cube kit (50 coins for 10 cubes), whose buy button is clicked.</summary>
+        static void BuyCubeKit(int coins)
+        {
+            CreaturesHost.Start();
+            UserController.Get.SetUserMoney(MoneyType.MONEY_TYPE_COINS, coins - UserController.Get.GetUserMoney(MoneyType.MONEY_TYPE_COINS));
+            ShopWindow.Show(ShopItemsBlockType.CUBES);
+            CreaturesHost.Click(UnityHost.Objects.Single(o => o.activeInHierarchy && o.name == "BuyBtn"));
+        }
+
+        [Fact]
+        public void ShopKitTakesItsPriceGivesItsItemsAndSendsBuyItem()
+        {
+            BuyCubeKit(60);
+
+            Assert.Equal(10, UserController.Get.GetUserMoney(MoneyType.MONEY_TYPE_COINS));
+            Assert.Equal(20, UserArtikulController.Get.GetCubesCount());
+            Assert.Equal(new[] { "Event buy_item artikul_100 count=10 price=50" }, Pistat.instance.calls);
+        }
+
+        [Fact]
+        public void ShopKitWithoutEnoughMoneyIsRefusedWithAMessage()
+        {
+            BuyCubeKit(40);
+
+            Assert.Equal(LocalizationManager.GetTranslate("ui.shop.no_money.info"), ((MessageWindowParams)MessageWindow.Get.ShowParams).text);
+            Assert.Equal(40, UserController.Get.GetUserMoney(MoneyType.MONEY_TYPE_COINS));
+            Assert.Equal(10, UserArtikulController.Get.GetCubesCount());
+            Assert.Empty(Pistat.instance.calls);
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using engine.integrations;
 using engine.unity;
 using UnityEngine;
 
@@ -50,6 +51,11 @@ public class BankWindow : BaseGameWindow
             item.RefreshLine();
         }
         table.Reposition();
+    }
+
+    public void OnAdsClick()
+    {
+        AdsController.Get.ShowAd(IntegrationEventAdPlace.BANK);
     }
 
     public override void OnHide()

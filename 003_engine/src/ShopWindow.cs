@@ -1,5 +1,7 @@
 using System;
+using engine.integrations;
 using engine.unity;
+using UnityEngine;
 
 /// <summary>
 /// The section of the shop a window opens at.
@@ -14,11 +16,15 @@ public enum ShopItemsBlockType
 }
 
 /// <summary>
-/// The shop, opened at a section. OnHideEvent tells the screens that wait for it that it closed.
+/// The shop, opened at a section: one ShopItem a kit of the section, under the table in the kits' order.
+/// Opening it marks the shop seen. OnHideEvent tells the screens that wait for it that it closed.
 /// </summary>
 [GameWindowParams(BaseGameWindowType.ShopWindow)]
 public class ShopWindow : BaseGameWindow
 {
+    public UITable table;
+    public ShopItem itemTemplate;
+
     public static event Action OnHideEvent;
 
     private static ShopWindow _instance = null;
@@ -49,6 +55,21 @@ public class ShopWindow : BaseGameWindow
     {
         base.OnShow();
         _instance = this;
+        UserBtnNotifController.Get.ResetShopBtnCnt();
+
+        NGUITools.SetActive(itemTemplate.gameObject, false);
+        foreach (KitData kit in ShopController.Get.GetKits(_blockType))
+        {
+            GameObject go = NGUITools.AddChild(table.gameObject, itemTemplate.gameObject);
+            NGUITools.SetActive(go, true);
+            go.GetComponent<ShopItem>().SetData(kit);
+        }
+        table.Reposition();
+    }
+
+    public void OnAdsClick()
+    {
+        AdsController.Get.ShowAd(IntegrationEventAdPlace.SHOP);
     }
 
     public override void OnHide()

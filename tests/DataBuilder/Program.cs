@@ -77,6 +77,11 @@ static class Program
             { "ui.gold_bar.game", Text("Бей ещё!", "Keep striking!") },
             { "ui.gold_bar.no_pick", Text("Нужна кирка", "You need a pick") },
             { "ui.gold_bar.result", Text("Добыча", "Loot") },
+            // The shop: the prices' money ("money_type_" + MoneyType) and the refusal.
+            { "money_type_MONEY_TYPE_COINS", Text("монет", "coins") },
+            { "money_type_MONEY_TYPE_GEMS", Text("кристаллов", "gems") },
+            { "ui.shop.no_money.title", Text("Не хватает денег", "Not enough money") },
+            { "ui.shop.no_money.info", Text("Пополни счёт в банке", "Top up in the bank") },
             // The tutorial (TutorialController).
             { "tutorial.welcome", Text("Привет! Лови монстров вокруг себя", "Hi! Catch the monsters around you") },
             { "tutorial.zoom", Text("Сведи пальцы, чтобы отдалить камеру", "Pinch to zoom the camera out") },
@@ -157,7 +162,8 @@ static class Program
         // Bonuses: 1 start (items, money, nested 2), 2 start skins, 3 start astral twins, 4 creatures on
         // the map (1 or 2 of them by weight, coins at 50%, experience), 5 catch reward, 6 win, 7 lure,
         // 8 trainers on the map, 9 games on the map, 11 a gold bar, 12 the gold-bar win, 13-14 chests
-        // of the race map, 15 the race's extra reward. (10: MapPointSpawnController's fixed id.)
+        // of the race map, 15 the race's extra reward, 16-18 the shop's kits of cubes, bait and picks.
+        // (10: MapPointSpawnController's fixed id.)
         Table(new Dictionary<int, BonusData>
         {
             { 1, Bonus(1, 0, 0, Art(100, 10, 10), Art(101, 1, 1), Art(300, 2, 2), Money(MoneyType.MONEY_TYPE_COINS, 100, 100),
@@ -176,6 +182,9 @@ static class Program
             { 13, Bonus(13, 0, 0, Art(100, 2, 3)) },
             { 14, Bonus(14, 0, 0, Art(100, 3, 5), Art(101, 1, 1)) },
             { 15, Bonus(15, 0, 0, Money(MoneyType.MONEY_TYPE_GEMS, 5, 5)) },
+            { 16, Bonus(16, 0, 0, Art(100, 10, 10)) },
+            { 17, Bonus(17, 0, 0, Art(102, 3, 3)) },
+            { 18, Bonus(18, 0, 0, Art(300, 2, 2)) },
         });
 
         Table(new Dictionary<int, LevelData>
@@ -201,6 +210,9 @@ static class Program
         {
             { 1, new KitData { id = 1, bonusId = 7, moneyType = MoneyType.MONEY_TYPE_COINS, moneyCount = 100, order = 1 } },
             { 2, new KitData { id = 2, bonusId = 3, moneyType = MoneyType.MONEY_TYPE_GEMS, moneyCount = 10, order = 2, isPremium = true } },
+            { 3, new KitData { id = 3, bonusId = 16, moneyType = MoneyType.MONEY_TYPE_COINS, moneyCount = 50, order = 3 } },
+            { 4, new KitData { id = 4, bonusId = 17, moneyType = MoneyType.MONEY_TYPE_COINS, moneyCount = 30, order = 4 } },
+            { 5, new KitData { id = 5, bonusId = 18, moneyType = MoneyType.MONEY_TYPE_GEMS, moneyCount = 5, order = 5 } },
         });
 
         // The race map 1: scene RaceMap1, its mode, reward, no bots (an empty botIDs is not written, so it
