@@ -15,8 +15,8 @@
 //   type NAME TEXT             type TEXT into the named input
 //   gps LAT LON                move the device
 //   quit
-// Commands joined by ';' on one line run with no wait between them (a tap then a drag turns the
-// camera only within a quarter second).
+// Commands joined by ';' on one line run with no wait between them (two taps align the camera
+// only within a quarter second).
 using System;
 using System.IO;
 using System.Linq;

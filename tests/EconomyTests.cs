@@ -106,6 +106,35 @@ namespace Tests
         }
 
         [Fact]
+        public void N1_AfterClearDBAndANewInitANewUserIsMadeAgain()
+        {
+            string dir = EconomyHost.Start(), root = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "Game.csproj"))) root = Path.GetDirectoryName(root);
+            UnityHost.Init(dir, Path.Combine(root, "003_engine", "Resources"));
+            new GameObject("Init").AddComponent<InitController>().enabled = false;
+            // A fresh controller, as at a start: earlier tests leave their storages registered in it.
+            typeof(StorageController).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            Action init = () =>
+            {
+                bool done = false;
+                Action onDone = () => done = true;
+                StorageController.Get.Subscribe(onDone, StorageController.StatusEvent.INIT_DATA_COMPLETE);
+                StorageController.Get.Init("data", "scheme", AppVersion.DeployVersion);
+                for (int i = 0; i < 300 && !done; i++)
+                    EngineHost.Frames(1);
+                StorageController.Get.Unsubscribe(onDone, StorageController.StatusEvent.INIT_DATA_COMPLETE);
+            };
+            init();
+            UserController.Get.InitUserData("Ash");
+
+            StorageController.Get.StorageDataSQLiteProvider.ClearDB();
+            init();
+            Assert.False(UserController.Get.HasUserData);
+            UserController.Get.InitUserData("Misty");
+            Assert.Equal("Misty", EconomyHost.User.user.nick);
+        }
+
+        [Fact]
         public void N2_NewCreatureStackStartsAtLevelOneWithItsHpAndIsNew()
         {
             NewUser();

@@ -3,7 +3,8 @@ using engine.input;
 namespace engine.controllers.movement
 {
     /// <summary>
-    /// A horizontal drag turns the camera (and stops it following the compass); a pinch zooms it,
+    /// A horizontal drag turns the camera (and stops it following the compass), unless the joystick
+    /// walks the player (the drag is then the joystick's); a pinch zooms it,
     /// fingers apart bringing it closer. Keeps the player's place on the screen (in the scaled
     /// space around the centre that the camera's double tap uses).
     /// </summary>
@@ -24,7 +25,7 @@ namespace engine.controllers.movement
                 return;
 
             float rotate = VirtualInputController.GetAxis(KeyInput.DeltaRotateX);
-            if (rotate != 0f)
+            if (rotate != 0f && _data.currentTypeMoving != ProcessSharedData.TypeMoving.Joystick)
             {
                 _data.fpController.autoRotate = false;
                 _data.autoRotate = false;

@@ -864,11 +864,10 @@ public class MapPointSpawnController : MonoSingleton<MapPointSpawnController>
 
 		if (isCameraComplete && isPortalComplete)
 		{
-			//destroy enemy
+			//destroy enemy (its removal from the registry clears EnemyPlayer and tells REMOVE_ENEMY_PLAYER)
 			if ( null != MapUnitsController.Get.EnemyPlayer)
 			{
 				Destroy(MapUnitsController.Get.EnemyPlayer.gameObject);
-				MapUnitsController.Get.EnemyPlayer = null;
 			}
 			MapUnitsController.Get.MyPlayer.GetComponent<PlayerCameraController>().SetState(PlayerCameraController.State.COMMON);
 			MapScreen.Get.SetActiveUI(true);

@@ -78,7 +78,7 @@ public class UIJoystick : MonoBehaviour
 
     void OnDisable()
     {
-        touchArea.onPressDown -= TapDown;
+        // The press is still heard while hidden: the controller hides the stick at every press.
         touchArea.onMove -= Move;
         touchArea.onPressUp -= TapUp;
         TapUp();

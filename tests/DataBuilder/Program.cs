@@ -79,7 +79,7 @@ static class Program
             { "ui.gold_bar.result", Text("Добыча", "Loot") },
             // The tutorial (TutorialController).
             { "tutorial.welcome", Text("Привет! Лови монстров вокруг себя", "Hi! Catch the monsters around you") },
-            { "tutorial.zoom", Text("Сведи пальцы, чтобы отдалить камеру", "Pinch to zoom the camera out") },
+            { "tutorial.zoom", Text("Камера приближается", "The camera zooms in closer") },
             { "tutorial.catch", Text("Нажми на монстра", "Tap the monster") },
             { "tutorial.astral_twin", Text("Это твой астральный двойник", "This is your astral twin") },
             { "tutorial.train", Text("Тренируй монстра", "Train your monster") },

@@ -41,6 +41,15 @@ namespace engine.data
                 Put(row.Key, Serializer.Deserialize<T>(row.Value));
         }
 
+        /// <summary>
+        /// Empties the records and their last Id, so that new records start again from 1.
+        /// </summary>
+        public override void Clear()
+        {
+            base.Clear();
+            _lastId = 0;
+        }
+
         public void ClearTable()
         {
             Clear();

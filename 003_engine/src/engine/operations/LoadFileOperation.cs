@@ -7,7 +7,7 @@ namespace engine.operations
     /// </summary>
     public abstract class LoadFileOperation : Operation
     {
-        protected BaseAssetFile File { get; set; }
+        public BaseAssetFile File { get; protected set; }
 
         public virtual void Update() { }
     }
