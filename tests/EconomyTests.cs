@@ -112,23 +112,11 @@ namespace Tests
             while (!File.Exists(Path.Combine(root, "Game.csproj"))) root = Path.GetDirectoryName(root);
             UnityHost.Init(dir, Path.Combine(root, "003_engine", "Resources"));
             new GameObject("Init").AddComponent<InitController>().enabled = false;
-            // A fresh controller, as at a start: earlier tests leave their storages registered in it.
-            typeof(StorageController).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-            Action init = () =>
-            {
-                bool done = false;
-                Action onDone = () => done = true;
-                StorageController.Get.Subscribe(onDone, StorageController.StatusEvent.INIT_DATA_COMPLETE);
-                StorageController.Get.Init("data", "scheme", AppVersion.DeployVersion);
-                for (int i = 0; i < 300 && !done; i++)
-                    EngineHost.Frames(1);
-                StorageController.Get.Unsubscribe(onDone, StorageController.StatusEvent.INIT_DATA_COMPLETE);
-            };
-            init();
+            EngineHost.InitStorage(AppVersion.DeployVersion);
             UserController.Get.InitUserData("Ash");
 
             StorageController.Get.StorageDataSQLiteProvider.ClearDB();
-            init();
+            EngineHost.InitStorage(AppVersion.DeployVersion, false);
             Assert.False(UserController.Get.HasUserData);
             UserController.Get.InitUserData("Misty");
             Assert.Equal("Misty", EconomyHost.User.user.nick);

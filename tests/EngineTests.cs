@@ -39,6 +39,24 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// A fresh StorageController, as at a start (earlier tests leave their storages registered in
+        /// it), that loads the data of this version; true once it says INIT_DATA_COMPLETE.
+        /// </summary>
+        public static bool InitStorage(string version, bool fresh = true)
+        {
+            if (fresh)
+                typeof(StorageController).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            bool done = false;
+            Action onDone = () => done = true;
+            StorageController.Get.Subscribe(onDone, StorageController.StatusEvent.INIT_DATA_COMPLETE);
+            StorageController.Get.Init("data", "scheme", version);
+            for (int i = 0; i < 300 && !done; i++)
+                Frames(1);
+            StorageController.Get.Unsubscribe(onDone, StorageController.StatusEvent.INIT_DATA_COMPLETE);
+            return done;
+        }
+
         public static void Write<T>(string path, T data)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(path));
@@ -195,8 +213,6 @@ namespace Tests
         public void StorageController_LoadsTheSchemeAndTablesIntoStoragesAndIndexes()
         {
             var dir = EngineHost.Start();
-            // A fresh controller, as at a start: earlier tests leave their storages registered in it.
-            typeof(StorageController).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             var data = Path.Combine(dir, "res", "data", "1");
             EngineHost.Write(Path.Combine(data, "scheme.bytes"), new DataScheme
             {
@@ -212,15 +228,7 @@ namespace Tests
                 { 1, new LevelData { level = 1, expToNextLevel = 10 } },
                 { 2, new LevelData { level = 2, expToNextLevel = 25 } }
             });
-            bool done = false;
-            Action onDone = () => done = true;
-            StorageController.Get.Subscribe(onDone, StorageController.StatusEvent.INIT_DATA_COMPLETE);
-            StorageController.Get.Init("data", "scheme", "1");
-            for (int i = 0; i < 300 && !done; i++)
-                EngineHost.Frames(1);
-            StorageController.Get.Unsubscribe(onDone, StorageController.StatusEvent.INIT_DATA_COMPLETE);
-
-            Assert.True(done);
+            Assert.True(EngineHost.InitStorage("1"));
             Assert.Equal("Bulb", PixelMonStorageData.Get.GetObjectByKey(7).title);
             Assert.Equal(25, LevelStorageData.Get.Search(0, 2)[0].expToNextLevel);
             Assert.Empty(CubeStorageData.Get.Data);
