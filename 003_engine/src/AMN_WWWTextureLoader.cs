@@ -36,6 +36,7 @@ public class AMN_WWWTextureLoader : MonoBehaviour
             // On failure, listeners receive null rather than an exception.
             OnLoad(null);
         }
-
+        www.Dispose();
+        Destroy(gameObject);
     }
 }

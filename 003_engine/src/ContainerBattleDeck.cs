@@ -68,15 +68,14 @@ public class ContainerBattleDeck : MonoBehaviour
         // GetRange with Min keeps this valid for fewer than three creatures, including zero.
         deckMons.AddRange(mons.GetRange(0, Mathf.Min(mons.Count, 3)));
 
-        // Only listItems is cleared; UIDeck.monItems keeps growing on every call, so one card can
-        // be added to it more than once.
+        // listItems is rebuilt on every call; UIDeck.monItems takes each card once.
         listItems.Clear();
 
         for (var i = 0; i < deckMons.Count; i++)
         {
             // Table children are reused by index; a new card is created only when the index has
             // run past the existing children. Extra children left from an earlier, larger team
-            // stay in the table.
+            // are hidden after the loop.
             if (Table.gameObject.transform.childCount == i)
             {
                 item = Instantiate(deckItem);
@@ -91,7 +90,7 @@ public class ContainerBattleDeck : MonoBehaviour
             var monData = deckMons[i];
             var monItem = item.GetComponent<DeckItem>();
             monItem.SetData(monData, null, true);
-            UIDeck.monItems.Add(monItem);
+            if (!UIDeck.monItems.Contains(monItem)) UIDeck.monItems.Add(monItem);
 
             listItems.Add(monItem);
 
@@ -105,6 +104,11 @@ public class ContainerBattleDeck : MonoBehaviour
                     monItem.realMon.gameObject.AddComponent<TutorialUIComponent>();
                 }
             }
+        }
+
+        for (var i = deckMons.Count; i < Table.gameObject.transform.childCount; i++)
+        {
+            NGUITools.SetActive(Table.gameObject.transform.GetChild(i).gameObject, false);
         }
 
         List<int> pixelmonsId = new List<int>();

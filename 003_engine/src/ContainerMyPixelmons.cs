@@ -71,7 +71,7 @@ public class ContainerMyPixelmons : MonoBehaviour
             var monData = normalMons[i];
             var monItem = item.GetComponent<DeckItem>();
             monItem.SetData(monData, null, false);
-            UIDeck.monItems.Add(monItem);
+            if (!UIDeck.monItems.Contains(monItem)) UIDeck.monItems.Add(monItem);
 
             // для туториала
             if (UIDeck.firstTrainItem == null && TutorialController.Get.IsAvailableForTrain)
@@ -83,6 +83,12 @@ public class ContainerMyPixelmons : MonoBehaviour
                     monItem.realMon.gameObject.AddComponent<TutorialUIComponent>();
                 }
             }
+        }
+
+        // Children left from an earlier, longer list are hidden.
+        for (var i = normalMons.Count; i < Table.gameObject.transform.childCount; i++)
+        {
+            NGUITools.SetActive(Table.gameObject.transform.GetChild(i).gameObject, false);
         }
 
         if (CustomContentController.Get.useCustomCube)

@@ -57,8 +57,8 @@ public class ContainerToBeFound : MonoBehaviour
         }
 
         Table.Reposition();
-        // Height counts only silhouette cards, not the seen-creature cards added above.
-        var h = Mathf.CeilToInt(monCnt / 3f) * deckItem.GetComponent<UIWidget>().height;
+        // Height counts the seen-creature cards and the silhouettes: every creature not owned.
+        var h = Mathf.CeilToInt((SettingsController.Get.PixelmonsCnt - mons.Count) / 3f) * deckItem.GetComponent<UIWidget>().height;
         container.height = h + 150;
         Table.transform.localPosition = new Vector3(-540, -150, 0);
     }

@@ -48,6 +48,7 @@ public class HUDFPS : MonoBehaviour
 				curColor = Color.yellow;
 			else 
 				curColor = Color.green; 
+			UIDebugInfo.ShowInfo(UIDebugInfo.keyFPS, fps, curColor);
 
 			
 			// Interval

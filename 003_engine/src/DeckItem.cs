@@ -234,8 +234,8 @@ public class DeckItem : MonoBehaviour
             /// кнопка "информация".
             monInfoBtn.gameObject.SetActive(false);
             icon.color = Color.white;
-            // Only HP below zero greys the icon; HP of exactly zero takes the next branch.
-            if (UserPixelmonController.Get.GetSavedPixelmonHP(_monData.id) < 0)
+            // HP of zero or below greys the icon.
+            if (UserPixelmonController.Get.GetSavedPixelmonHP(_monData.id) <= 0)
             {
                 monInfoBtn.gameObject.SetActive(true);
                 var newColor = Color.black;

@@ -57,8 +57,9 @@ public class GoldCube : MonoBehaviour
 	
 	private void playBiteAnimation()
 	{
+		// A bitten cube shows one of the crack materials 1 to 7; material 0 is the whole cube.
 		float f = (durabilityMax - durability) * 1f / (durabilityMax * 1f);
-		f *= 8f;
+		f *= 7f;
 		int i = Mathf.CeilToInt(f);
 		mesh.material = mats[i];
 		

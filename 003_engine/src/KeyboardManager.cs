@@ -27,8 +27,8 @@ public class KeyboardManager : MonoSingleton<KeyboardManager>
 
     private void UpdateMove()
     {
-        _axisMoveX.Update(Input.GetAxis("Vertical"));
-        _axisMoveY.Update(Input.GetAxis("Horizontal"));
+        _axisMoveX.Update(Input.GetAxis("Horizontal"));
+        _axisMoveY.Update(Input.GetAxis("Vertical"));
     }
 
     private void UpdateCameraProcess()

@@ -68,10 +68,10 @@ public class LureController : MonoSingleton<LureController> {
         GeoCoordinate playerGeoCoordinate = ASMController.Get.GetGeoPositionByMap(playerTransform.position.x, playerTransform.position.z);
 
         // The 15 m offset is added in meters: degrees are scaled to meters, forward z is added to
-        // latitude and forward x to longitude, then the result is scaled back. Both axes use the
-        // same factor.
+        // latitude and forward x to longitude, then the result is scaled back. A degree of
+        // longitude is shorter by the cosine of the latitude.
         double lure_lat = playerGeoCoordinate.Latitude * GPSKalmanFilter.DEG_TO_METER + playerTransform.forward.normalized.z * 15f;
-        double lure_long = playerGeoCoordinate.Longitude * GPSKalmanFilter.DEG_TO_METER + playerTransform.forward.normalized.x * 15f;
+        double lure_long = playerGeoCoordinate.Longitude * GPSKalmanFilter.DEG_TO_METER + playerTransform.forward.normalized.x * 15f / System.Math.Cos(playerGeoCoordinate.Latitude * System.Math.PI / 180.0);
 
         //переводим обратно в градусы
         lure_lat *= GPSKalmanFilter.METER_TO_DEG;

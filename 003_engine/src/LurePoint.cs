@@ -47,8 +47,8 @@ public class LurePoint : MapGamePoint
 
         AppearPoint();
 
-        // Lifetime passed on is now minus the creation time plus the lure lifetime.
-        SetlifeTime((float)(Utility.Time - _userLureData.cTime + _lureData.lifeTime));
+        // Lifetime passed on is what is left of the lure lifetime since its creation.
+        SetlifeTime((float)(_userLureData.cTime + _lureData.lifeTime - Utility.Time));
 
         // The first spawn comes 5 seconds after placement; later spawns are chained through
         // SpawnNext.
@@ -87,8 +87,9 @@ public class LurePoint : MapGamePoint
             if (mon.Value.Equals(pixelMonPoint))
             {
                 listSpawnedMons.Remove(mon.Key);
-                // Freeing a slot schedules a new spawn after a random cooldown.
-                SpawnNext();
+                // Freeing a slot schedules a new spawn after a random cooldown, unless one is
+                // already scheduled.
+                if (!IsInvoking("SpawnExtraMons")) SpawnNext();
                 break;
             }
         }
@@ -126,7 +127,8 @@ public class LurePoint : MapGamePoint
             }
         }
 
-        for (var i = 0; i < spawnedPixelMonIds.Count; i++)
+        // Mons beyond the free slots are not spawned.
+        for (var i = 0; i < spawnedPixelMonIds.Count && listSpawnedMons.Count < roseOfWind.Count; i++)
         {
             SpawnPixelMonByID(spawnedPixelMonIds[i]);
         }

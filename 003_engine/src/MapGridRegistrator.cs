@@ -147,7 +147,7 @@ public class MapGridRegistrator
         // cell is found.
         while (detailedGrid.ContainsKey(key))
         {
-            pos += roseOfWind[i] * _gridSmallCellSize*dist;
+            pos = mgp.position + roseOfWind[i] * _gridSmallCellSize*dist;
             shift = GetParticularGridIndex(pos);    
             key = sectionKey + "_" + shift.x + "_" + shift.y;
             ++i;
@@ -158,7 +158,7 @@ public class MapGridRegistrator
             }
         }
         detailedGrid.Add(key, mgp);
-        if (i > 0 && changePos)
+        if (pos != mgp.position && changePos)
         {
             // The position is moved only when a collision happened and changePos is set.
             mgp.position = pos;

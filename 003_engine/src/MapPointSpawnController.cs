@@ -600,8 +600,7 @@ public class MapPointSpawnController : MonoSingleton<MapPointSpawnController>
 
 		foreach (KeyValuePair<int, int> mon in bonusResult.artikuls)
 		{
-			// Hidden creatures are dropped from the candidates but still count toward the target
-			// below.
+			// Hidden creatures are dropped from the candidates, and so from the target below.
 			if (CustomContentController.Get.IsHideMon(mon.Key)) { continue; }
 			for (int m = 0; m < mon.Value; m++) //Count of specific pixelmon
 			{
@@ -609,7 +608,7 @@ public class MapPointSpawnController : MonoSingleton<MapPointSpawnController>
 			}
 		}
 
-		int count = bonusResult.artikuls.Count;
+		int count = candidates.Count;
 		monInSectionsRegistration[sectionKey] = count;
 
 		int cands = 0;

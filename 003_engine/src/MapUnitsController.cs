@@ -132,8 +132,8 @@ public sealed class MapUnitsController : MonoSingleton<MapUnitsController>
 		}
 
 		/// <summary>
-		/// Mirrors RegistrationUnitOnMap; the main player is removed without checking that value is
-		/// the stored one.
+		/// Mirrors RegistrationUnitOnMap; the main player and the enemy player are removed only when
+		/// value is the stored one.
 		/// </summary>
 		public void UnregistrationUnitOnMap(GameObject value)
 		{
@@ -145,7 +145,7 @@ public sealed class MapUnitsController : MonoSingleton<MapUnitsController>
 				switch (mapRegistrator.UnitType)
 				{
 						case MapUnitsType.MY_PLAYER: // главный игрок
-								RemoveMyPlayer();
+								if (MyPlayer == value.transform) RemoveMyPlayer();
 								break;
 						case MapUnitsType.MY_COMMAND_PLAYER: // игроки из моей группы (только для спортивных залов)
 								RemoveMyCommandPlayer(value.gameObject);
@@ -280,12 +280,11 @@ public sealed class MapUnitsController : MonoSingleton<MapUnitsController>
 		}
 
 		/// <summary>
-		/// Clears the stored enemy player whatever value is passed, and the event carries the
-		/// stored one.
+		/// Clears the stored enemy player when value is that one; others were never stored.
 		/// </summary>
 		private void RemoveEnemyPlayer(GameObject value)
 		{
-				if (EnemyPlayer == null) return;
+				if (EnemyPlayer == null || EnemyPlayer != value.transform) return;
 				_dispatcher.Dispatch(new MapUnitsEventArgs { Unit = EnemyPlayer.gameObject }, EventType.REMOVE_ENEMY_PLAYER);
 				EnemyPlayer = null;
 		}

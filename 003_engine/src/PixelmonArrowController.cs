@@ -23,7 +23,7 @@ public class PixelmonArrowController : MonoBehaviour
 
 	private Rect possibleRect;
 
-	private float MonRadius;
+	private float MonRadius = 100f;
 
 	/// <summary>
 	/// Margins in UI pixels between the arrows and the widget edges. Only values set before Start
@@ -56,7 +56,7 @@ public class PixelmonArrowController : MonoBehaviour
 		aWidth = left.width;
 		aHeight = left.height;
 		// Widget area centred on the origin, then grown by MonRadius so a target near the edge
-		// gets no arrow. Start always sets MonRadius to 100 before growing it.
+		// gets no arrow. MonRadius is 100 unless SetMonRadius was called before Start.
 		screenRect.xMin = -myWidget.width / 2;
 		screenRect.xMax = myWidget.width / 2;
 		screenRect.yMin = -myWidget.height / 2;
@@ -66,7 +66,6 @@ public class PixelmonArrowController : MonoBehaviour
 		possibleRect.yMax -= topIndent;
 		possibleRect.xMin += leftIndent;
 		possibleRect.yMin += bottomIndent;
-		MonRadius = 100f;
 		screenRect.xMin -= MonRadius;
 		screenRect.xMax += MonRadius;
 		screenRect.yMin -= MonRadius;

@@ -111,8 +111,8 @@ public class PlayerCameraController : MonoBehaviour
 
     void InitComponents()
     {
-        // When CameraTransform is assigned in the inspector, PlayerCamera stays null and the next
-        // line throws; the camera must then be found as a child.
+        // The camera is the one on CameraTransform when it is assigned in the inspector, else
+        // the first camera found among the children.
         if (CameraTransform == null)
         {
             PlayerCamera = gameObject.GetComponentInChildren<Camera>();
@@ -121,6 +121,10 @@ public class PlayerCameraController : MonoBehaviour
 
                 return;
             }
+        }
+        else
+        {
+            PlayerCamera = CameraTransform.GetComponent<Camera>();
         }
 		
         CameraTransform = PlayerCamera.gameObject.transform;
@@ -184,9 +188,8 @@ public class PlayerCameraController : MonoBehaviour
 		// competes with an align animation.
 		if (sharedData.autoRotate && state == State.COMMON && !sharedData.isBlockAsmUpdateMapByFirstLoading)
 		{
-			// A plain Lerp on degrees can take the long way across 0/360, for example from 350 to
-			// 10 it passes through 180.
-			_currentRotation.y = Mathf.Lerp(_currentRotation.y, PlayerComponents.playerControlController.SharedData.compassHeading, Time.smoothDeltaTime * 5f);
+			// LerpAngle takes the short way across 0/360, for example from 350 to 10 through 0.
+			_currentRotation.y = Mathf.LerpAngle(_currentRotation.y, PlayerComponents.playerControlController.SharedData.compassHeading, Time.smoothDeltaTime * 5f);
 		}
 
         var realCameraRotation  	= Quaternion.Euler(_currentRotation);
@@ -325,7 +328,7 @@ public class PlayerCameraController : MonoBehaviour
 		{
 			// With autoRotate on, the compass Lerp in UpdateTransform is skipped outside COMMON,
 			// so here only the distance is animated.
-			_currentRotation.y = Mathf.Lerp(_currentRotation.y, _needAlignCurrentRotation.y, Time.smoothDeltaTime * 5.0f);
+			_currentRotation.y = Mathf.LerpAngle(_currentRotation.y, _needAlignCurrentRotation.y, Time.smoothDeltaTime * 5.0f);
 		}
 
 		var needDistance = _alignState == AlignState.MinZoomDist ? ZoomMinDistance : ZoomMaxDistance;
@@ -333,8 +336,9 @@ public class PlayerCameraController : MonoBehaviour
 
 		var delta = Mathf.Abs(_curretnOffsetPositionDistance - needDistance);
 		
-		// The state returns to COMMON once the distance is within 0.1 of the target.
-		if (delta < 0.1f)
+		// The state returns to COMMON once the distance is within 0.1 of the target and, where the
+		// turn is animated here, the yaw within 1 degree.
+		if (delta < 0.1f && (PlayerComponents.playerControlController.SharedData.autoRotate || Mathf.Abs(Mathf.DeltaAngle(_currentRotation.y, _needAlignCurrentRotation.y)) < 1f))
 		{
 			SetState(State.COMMON);
 		}

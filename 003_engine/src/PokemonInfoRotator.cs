@@ -12,9 +12,7 @@ public class PokemonInfoRotator : MonoBehaviour {
             return;
         }
 
-        // Reads world angles but writes local rotation; the two match only while the parent has no
-        // rotation.
-        Vector3 e = mon.eulerAngles;
+        Vector3 e = mon.localEulerAngles;
         // Half a degree per unit of horizontal drag, so a 100-unit drag to the right turns the
         // model 50 degrees the other way about Y.
         e.y -= delta.x * 0.5f;

@@ -37,14 +37,15 @@ public class QuadController : MonoBehaviour
         _playerCacheTransform = MapUnitsController.Get.MyPlayer.transform;
         // The template stays hidden; only clones are shown.
         quad.gameObject.SetActive(false);
-        Vector3 firtsPos = Vector3.zero;
+        // Convert.ToInt32 rounds to nearest, so index i means the tile centred at i * size.
+        Vector2 index = new Vector2(Convert.ToInt32(_playerCacheTransform.position.x / quad.transform.localScale.x),
+            Convert.ToInt32(_playerCacheTransform.position.z / quad.transform.localScale.z));
+        // The first tile is the one under the player.
+        Vector3 firtsPos = new Vector3(index.x * quad.transform.localScale.x, 0, index.y * quad.transform.localScale.z);
         // y = -1 puts tiles just below the ground plane the units stand on.
         firtsPos.y = -1;
         GameObject temp = Instantiate(quad, firtsPos, quad.transform.rotation) as GameObject;
         temp.gameObject.SetActive(true);
-        // Convert.ToInt32 rounds to nearest, so index i means the tile centred at i * size.
-        Vector2 index = new Vector2(Convert.ToInt32(_playerCacheTransform.position.x / quad.transform.localScale.x),
-            Convert.ToInt32(_playerCacheTransform.position.z / quad.transform.localScale.z));
         quads[index] = temp;
         updTime = 0;
         MapDayNightController.OnMapStart();

@@ -622,9 +622,9 @@ public class UIGoldBar : UIAR
 
             GoldBarDropAnimation gbda = GetFreeDrop();
             gbda.gameObject.SetActive(true);
-            // Each shown drop takes the next slot; GenerateSlots caps at 99 slots, so a longer
-            // drop list would run out of slots.
-            gbda.Play(data, screenPos, slots[slotCount]);
+            // Each shown drop takes the next slot; past the last slot GenerateSlots found within
+            // the screen, the drops take the slots again from the first.
+            gbda.Play(data, screenPos, slots[slotCount % slots.Count]);
             slotCount++;
         }
     }

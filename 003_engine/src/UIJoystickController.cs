@@ -40,6 +40,12 @@ public class UIJoystickController : MonoBehaviour
         uiJoystick.touchArea.onPressDown -= TapDown;
         uiJoystick.touchArea.onPressUp -= TapUp;
         
+        // The pending hide is dropped; OnEnable starts a new one.
+        if (_startPauseDisableJoystick != null)
+        {
+            _startPauseDisableJoystick.Kill();
+            _startPauseDisableJoystick = null;
+        }
         PlayAnimation(false);
     }
 

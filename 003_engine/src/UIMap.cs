@@ -85,9 +85,10 @@ public class UIMap : MonoBehaviour
     private void OnDestroy()
     {
         UserArtikulController.Unsubscribe(UserArtikulController.EventType.ARTIKUL_CHANGED, OnUserArtikuChanged);
-        // ARTIKUL_ADD is removed here as well, because a subscription from an ad reward may still
-        // be pending.
+        // ARTIKUL_ADD and the ad's USER_MONEY_CHANGED are removed here as well, because a
+        // subscription from an ad reward may still be pending.
         UserArtikulController.Unsubscribe(UserArtikulController.EventType.ARTIKUL_ADD, OnArtikulFronAdvAdd);
+        UserController.Unsubscribe(UserController.EventType.USER_MONEY_CHANGED, OnAdsUserMoneyChanged);
         UserController.Unsubscribe(UserController.EventType.USER_MONEY_CHANGED, OnUserMoneyChanged);
         UserController.Unsubscribe(UserController.EventType.USER_CHANGED, OnUserChanged);
         UserBtnNotifController.Unsubscribe(UserBtnNotifController.EventType.MENU_CNT_UPDATE, OnMenuNotifUpdate);

@@ -25,7 +25,7 @@ public sealed class UIMapNamesController : MonoBehaviour
 
     public static void Show()
     {
-        // Loads the UI once and reuses the cached object; OnDestroy clears the cache so the next
+        // Loads the UI once and reuses the cached object; Hide(true) clears the cache so the next
         // Show loads it again.
         _instance = _instance ?? ScreenController.Get.LoadUI("UIMapNames", true);
         _instance.SetActive(true);
@@ -42,6 +42,7 @@ public sealed class UIMapNamesController : MonoBehaviour
             // Runs even when the instance was only deactivated above, so Hide() with the default
             // argument always destroys the object.
             UnityEngine.Object.Destroy(_instance);
+            _instance = null;
         }
     }
 
@@ -105,7 +106,8 @@ public sealed class UIMapNamesController : MonoBehaviour
         // SetEnemyData, so reading earlier gives an empty label.
         yield return null;
         yield return null;
-        AddName(target);
+        // A rival destroyed in the meantime gets no label.
+        if (target != null) AddName(target);
     }
 
     void OnAddTrainer(MapUnitsController.MapUnitsEventArgs args)
@@ -167,6 +169,6 @@ public sealed class UIMapNamesController : MonoBehaviour
         MapUnitsController.Get.Unsubscribe(MapUnitsController.EventType.REMOVE_ENEMY_PLAYER, OnRemoveTrainer);
 
         _trainers.Clear();
-        _instance = null;
+        if (_instance == gameObject) _instance = null;
     }
 }

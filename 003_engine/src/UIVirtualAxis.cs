@@ -25,7 +25,8 @@ public class UIVirtualAxis : MonoBehaviour
     public float sensitivity = 1f;
 
     /// <summary>
-    /// Ids are handed out in enable order; only instance 1 eases the axis back after release.
+    /// Counts the enabled instances; ids are handed out in first enable order and kept across
+    /// disable and enable. Only instance 1 eases the axis back after release.
     /// </summary>
     private static int _storageIdAxis = 0;
     /// <summary>
@@ -40,15 +41,18 @@ public class UIVirtualAxis : MonoBehaviour
 
     void OnEnable()
     {
-        this._idAxis = _storageIdAxis = _storageIdAxis + 1;
+        _storageIdAxis = _storageIdAxis + 1;
+        if (this._idAxis == 0) this._idAxis = _storageIdAxis;
         this.virtAxis = VirtualInputController.RegisterVirtualAxis(new VirtualInputAxis((int)this.typeButton));
     }
 
     void OnDisable()
     {
-        // Decrements the counter without changing this instance's id, so ids can repeat after
-        // toggling.
+        // Decrements the counter without changing this instance's id; a press held here ends, so
+        // the other instances take presses again.
         _storageIdAxis = Mathf.Max(0, _storageIdAxis = _storageIdAxis - 1);
+        if (_currentIdActiveAxis == this._idAxis) _currentIdActiveAxis = 0;
+        this._currentAxisState = AxisState.Up;
     }
 
     void Update()

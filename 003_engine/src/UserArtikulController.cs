@@ -146,9 +146,9 @@ public class UserArtikulController
 
                 if (count > 0)
                 {
-                    // hp is the durability pool of the whole stack: each added unit brings a full
-                    // durability.
-                    userArtikul.hp += count * instrumentForGame.durability;
+                    // hp is the durability pool of the whole stack: each unit actually added brings a
+                    // full durability.
+                    userArtikul.hp += realCount * instrumentForGame.durability;
                 }
                 else
                 {

@@ -87,20 +87,22 @@ public class UserBtnNotifController
     #endregion
 
     /// <summary>
-    /// Only creatures count toward the menu badge, so other items leaving the new state cause no
-    /// refresh.
+    /// Only creatures count toward the deck and menu badges, so other items leaving the new state
+    /// cause no refresh.
     /// </summary>
     public void OnArtikulNotNew(UserArtikulController.EventData eventData)
     {
         var artikul = ArtikulController.Get.GetArtikul (eventData.artikulId);
         if (artikul.artikulType == ArtikulType.PIXELMON)
         {
+            Dispatch(EventType.DECK_CNT_UPDATE, null);
             Dispatch(EventType.MENU_CNT_UPDATE, null);
         }
     }
 
     public void OnTrainingSuccess(UserPixelmonController.EventData eventData)
     {
+        Dispatch(EventType.DECK_CNT_UPDATE, null);
         Dispatch(EventType.MENU_CNT_UPDATE, null);
     }
 }

@@ -249,9 +249,10 @@ public class UserController
         // Cups are kept between 0 and the league controller's maximum before the league is worked
         // out.
         CurrentUser.user.cups = UnityEngine.Mathf.Clamp(CurrentUser.user.cups, 0, LeagueController.Get.MaxCups);
+        bool isLeagueChanged = CheckUserLeague();
         Save();
 
-        if(CheckUserLeague()) Dispatch(EventType.USER_LEAGUE_CHANGED);
+        if(isLeagueChanged) Dispatch(EventType.USER_LEAGUE_CHANGED);
 
         Dispatch(EventType.USER_CHANGED);
     }
@@ -476,9 +477,10 @@ public class UserController
         // Removes the first slot with this artikul id; if none exists, Remove(null) leaves the
         // list as it is.
         UserSlotData slot = GetUserSlotDataByArtikulId(artikulId);
-        // Nothing is saved or re-cached here, so active skills keep their old state until the next
-        // rebuild.
+        // The skill cache is rebuilt and the user saved, as when a slot is added.
         CurrentUser.slotStorage.Remove(slot);
+        CreateUserSkillCache();
+        Save();
         Dispatch(EventType.USER_SLOT_UNSET, data);
     }
     #endregion

@@ -46,8 +46,9 @@ public sealed class UserPatchesController
             {
                 ApplyPatch(pathId);
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                Debug.LogError(string.Format("[UserPatchesController::ApplyPatches] Patch {0} failed: {1}", pathId, ex.Message));
                 continue;
             }
 

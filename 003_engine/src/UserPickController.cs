@@ -97,7 +97,6 @@ public class UserPickController
         // above zero.
         if (ua.hp < 0) ua.hp = 0;
         UserArtikulStorageData.Get.SaveObject(ua);
-        Dispatch(EventType.ON_BITE, new EventData() { artikulId = picId });
 
         // A unit is used up each time hp reaches a multiple of durability; e.g. durability 10, hp
         // 21 -> 20 removes one pick. At hp 0 this also holds, since 0 % durability == 0.
@@ -105,5 +104,6 @@ public class UserPickController
         {
             UserArtikulController.Get.RemovePike(picId);
         }
+        Dispatch(EventType.ON_BITE, new EventData() { artikulId = picId });
     }
 }

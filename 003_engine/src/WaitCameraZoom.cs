@@ -4,7 +4,7 @@ using engine.unity;
 
 /// <summary>
 /// Drives the camera zoom itself each frame, toward the target distance, and completes once it is
-/// within 1 unit.
+/// within 1 unit of it or past it.
 /// </summary>
 public class WaitCameraZoom : Operation
 {
@@ -39,10 +39,10 @@ public class WaitCameraZoom : Operation
 	
 	private void OnUpdate ()
 	{
-		// At 60 fps this is about 70/60 ≈ 1.17 units per frame, close to the 1-unit completion
-		// band.
+		// At 60 fps this is about 70/60 ≈ 1.17 zoom units per frame; a step that jumps over the
+		// 1-unit band still ends the operation, since the distance is then past the target.
 		cameraController.Zoom (Time.smoothDeltaTime * 70f * sign);
-		if (Mathf.Abs (cameraController.CurretnOffsetPositionDistance - zoom) < 1f) {
+		if ((cameraController.CurretnOffsetPositionDistance - zoom) * sign > -1f) {
 			Complete ();
 		}
 	}

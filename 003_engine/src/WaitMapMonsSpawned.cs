@@ -36,10 +36,9 @@ public class WaitMapMonsSpawned : Operation
 		}
 		MonoSingleton<MapUnitsController>.Get.Subscribe (MapUnitsController.EventType.INIT_PIXELMON, OnMapMonSpawned);
 		var position = player.position;
-		// x and z are set to absolute values in 1–3 units beyond minInteractionMonDistance, not
-		// offsets from the player.
-		position.x = Random.Range (MapPointSpawnController.minInteractionMonDistance + 1f, MapPointSpawnController.minInteractionMonDistance + 3f); 
-		position.z = Random.Range (MapPointSpawnController.minInteractionMonDistance + 1f, MapPointSpawnController.minInteractionMonDistance + 3f);
+		// x and z are offset from the player by 1–3 units beyond minInteractionMonDistance.
+		position.x += Random.Range (MapPointSpawnController.minInteractionMonDistance + 1f, MapPointSpawnController.minInteractionMonDistance + 3f); 
+		position.z += Random.Range (MapPointSpawnController.minInteractionMonDistance + 1f, MapPointSpawnController.minInteractionMonDistance + 3f);
 		var list = ArtikulController.Get.GetPixelmonsByRarity (RarityType.COMMON);
 		// A random creature id of COMMON rarity is used for the spawned creature.
 		int firstMonId = list [Random.Range(0,list.Count)].id;

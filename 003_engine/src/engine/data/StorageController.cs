@@ -190,7 +190,7 @@ namespace engine.data
 
 				// Грузим профрессбар
 				_curCountS++;
-				SetProgressLoading(_curCountS);
+				SetProgressLoading(_curCountS, _needCountS);
 				// Yields after every second storage to spread the work across frames.
 				if(_curCountS % 2 == 0)
 					yield return null;
@@ -237,7 +237,7 @@ namespace engine.data
 
 				// Грузим профрессбар
 				_curCountS++;
-				SetProgressLoading(_curCountS);
+				SetProgressLoading(_curCountS, _needCountS);
 				if(_curCountS % 2 == 0)
 					yield return null;
 			}
@@ -257,12 +257,12 @@ namespace engine.data
 			return _res;
 		}
 
-		private void SetProgressLoading( int _curVal)
+		private void SetProgressLoading( int _curVal, int _needVal)
 		{
 			float _startVal = 65f;
 			
 			// Значения установлены для примера
-			LoadingProgressEventArgs.CacheEvent.progress = _startVal + _curVal/2; // 65% - 90%
+			LoadingProgressEventArgs.CacheEvent.progress = _startVal + 25f * _curVal / _needVal; // 65% - 90%
 			LoadingProgressEventArgs.CacheEvent.message = "Create Storages";
 			LoadingProgressEvent.GlobalDispatch(LoadingProgressEventArgs.CacheEvent);
 		}

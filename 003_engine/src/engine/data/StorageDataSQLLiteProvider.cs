@@ -35,8 +35,10 @@ namespace engine.data
         public void Init()
         {
 			// The database name is "data" followed by the server AppKey, so each app key gets its
-			// own file; SrvInfo must be set before this call.
-			_dbFileName		+= global::AppController.Get.SrvInfo.AppKey;
+			// own file; SrvInfo must be set before this call. The key is appended once, with the
+			// connection that uses the name.
+			if(Connect == null)
+				_dbFileName		+= global::AppController.Get.SrvInfo.AppKey;
 			CreateDBConnection();
 		}
 		

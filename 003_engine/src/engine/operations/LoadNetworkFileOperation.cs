@@ -147,10 +147,12 @@ namespace engine.operations
                 var taf = (TextureAssetFile)File;
                 taf.Texture = _www.texture;
                 File.Bytes = _www.bytes;
+                _www.Dispose();
             }
             else
             {
                 File.Bytes = _www.bytes;
+                _www.Dispose();
 
                 // A failed conversion marks the file as not loaded.
                 try
@@ -161,6 +163,7 @@ namespace engine.operations
                 {
                     File.IsLoaded = false;
                     Error();
+                    return;
                 }
             }
             
