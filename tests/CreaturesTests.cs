@@ -96,6 +96,9 @@ namespace Tests
             var toFind = CreaturesHost.Cards(deck.tmpBlocks[2]);
             Assert.Single(toFind);
             Assert.All(toFind, c => Assert.True(c.uncnownMon.gameObject.activeSelf && !c.realMon.gameObject.activeSelf));
+            // The block is as high as its rows of three cards, the seen ones included, plus 150.
+            var found = deck.tmpBlocks[2].GetComponent<ContainerToBeFound>();
+            Assert.Equal(found.deckItem.GetComponent<UIWidget>().height + 150, found.container.height);
 
             // A tap opens the card's menu; its info button opens the creature's window.
             var card = CreaturesHost.Cards(deck.tmpBlocks[0])[0];
@@ -171,6 +174,40 @@ namespace Tests
             Assert.Equal(new[] { 1, 4, 3 }, CreaturesHost.Ids(CreaturesHost.Cards(deck.tmpBlocks[0])));
             Assert.Equal(new[] { 2 }, CreaturesHost.Ids(CreaturesHost.Cards(deck.tmpBlocks[1])));
             Assert.False(deck.moveItem.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void Move_ABlockThatGetsShorterHidesItsLeftOverCards()
+        {
+            CreaturesHost.Start(1, 2, 3, 4);
+            CreaturesHost.Held(3).hp = 0;
+            CreaturesHost.Held(4).hp = 0;
+            DeckScreen.Get.Show();
+            UnityHost.Frames(1);
+            var deck = CreaturesHost.Find<UIDeck>().Single();
+
+            // Team 1 2, mine 3 4; healed, the moves fill the team to three and leave me one creature.
+            UserPixelmonController.Get.PatchPixelmonLevelAndHP();
+            Move(deck, 3, 2);
+            Move(deck, 4, 1);
+            Assert.Equal(new[] { 4, 3, 2 }, CreaturesHost.Ids(CreaturesHost.Cards(deck.tmpBlocks[0])));
+            Assert.Equal(new[] { 1 }, CreaturesHost.Ids(CreaturesHost.Cards(deck.tmpBlocks[1])));
+
+            // With 2 and 3 at 0 HP the next move leaves a team of two: its third card is hidden.
+            CreaturesHost.Held(2).hp = 0;
+            CreaturesHost.Held(3).hp = 0;
+            Move(deck, 1, 4);
+            Assert.Equal(new[] { 1, 4 }, CreaturesHost.Ids(CreaturesHost.Cards(deck.tmpBlocks[0])));
+        }
+
+        // Moves one of my creatures onto a member of the team through the cards' menus.
+        static void Move(UIDeck deck, int mine, int member)
+        {
+            var card = CreaturesHost.Cards(deck.tmpBlocks[1]).Single(c => c.MonData.id == mine);
+            CreaturesHost.Click(card.realMon.gameObject);
+            CreaturesHost.Click(card.moveBtn.gameObject);
+            CreaturesHost.Click(CreaturesHost.Cards(deck.tmpBlocks[0]).Single(c => c.MonData.id == member).realMon.gameObject);
+            UnityHost.Frames(1);
         }
 
         [Fact]
@@ -437,15 +474,18 @@ namespace Tests
         public void Bar_BreaksOnItsLastStrikeAndDropsItsBonus()
         {
             CreaturesHost.Start();
-            GameGoldBarScreen.Get.Show(new UIGoldBarParameters { miniGame = Game(3) });
+            GameGoldBarScreen.Get.Show(new UIGoldBarParameters { miniGame = Game(9) });
             UnityHost.Frames(1);
             Func<int> bars = () => CreaturesHost.Find<GoldCube>().Count();
             int lures = UserArtikulController.Get.GetUserArtikulCount(101);
 
-            UIGoldBar.Get.OnPickClick();
-            UIGoldBar.Get.OnPickClick();
+            for (int i = 0; i < 8; i++)
+                UIGoldBar.Get.OnPickClick();
             UnityHost.Frames(1);
             Assert.Equal(3, bars());
+            // The strike before the last shows the deepest of the seven cracks; the others are whole.
+            Assert.Equal(new[] { "Cracks_0", "Cracks_0", "Cracks_7" },
+                CreaturesHost.Find<GoldCube>().Select(c => c.GetComponent<MeshRenderer>().material.name).OrderBy(n => n));
             UIGoldBar.Get.OnPickClick();
             UnityHost.Frames(1);
             Assert.Equal(2, bars());
