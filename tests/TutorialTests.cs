@@ -82,6 +82,24 @@ namespace Tests
         }
 
         [Fact]
+        public void TheZoomStepEndsWhenTheCameraIsAlreadyInAndAFrameZoomsOverAUnit()
+        {
+            Complete(TutorialController.StepId.FIRST_LOADING_MAP);
+            var camera = _player.GetComponent<PlayerCameraController>();
+            camera.ZoomSensetivity = 1f; // at 30 frames a second, 70 / 30 = 2.3 units a frame
+            Frames(1);
+            // Pinched fully in before the step, as CameraInputProcess zooms.
+            camera.Zoom(-100f);
+            Assert.Equal(camera.ZoomMinDistance, camera.CurretnOffsetPositionDistance);
+
+            TutorialController.Get.Play(TutorialController.PlayPoint.MAP_READY);
+            Frames(30);
+            // Done, the camera at most a frame's zoom out.
+            Assert.True(IsComplete(TutorialController.StepId.CAMERA_ZOOM));
+            Assert.True(camera.CurretnOffsetPositionDistance < camera.ZoomMinDistance + 3f);
+        }
+
+        [Fact]
         public void TapOnAnotherObjectIsFilteredOutAndAFinishedStepIsNotReplayed()
         {
             Complete(TutorialController.StepId.FIRST_LOADING_MAP, TutorialController.StepId.CAMERA_ZOOM,

@@ -467,6 +467,26 @@ namespace Tests
             Assert.Equal(PlayerCameraController.State.COMMON, camera.state);
             Assert.Equal(camera.ZoomMinDistance, camera.CurretnOffsetPositionDistance, 0);
 
+            // Without the compass, the player walked left (facing 270), the camera already at its
+            // nearest: the camera turns behind the player the short way, through 0, and the align
+            // ends with the turn.
+            WorldHost.Control.autoRotate = false;
+            VirtualInputController.RegisterVirtualAxis(new VirtualInputAxis((int)KeyInput.Horizontal)).Update(-1f);
+            UnityHost.Frame();
+            VirtualInputController.RegisterVirtualAxis(new VirtualInputAxis((int)KeyInput.Horizontal)).Update(0f);
+            player = camera.PlayerCamera.WorldToScreenPoint(WorldHost.Player.transform.position);
+            WorldHost.Touch(player, TouchPhase.Began);
+            WorldHost.Touch(player, TouchPhase.Ended);
+            WorldHost.Touch(player, TouchPhase.Began, 2);
+            WorldHost.Touch(player, TouchPhase.Ended, 2);
+            for (int i = 0; i < 90 && camera.state != PlayerCameraController.State.COMMON; i++)
+            {
+                Assert.InRange(Mathf.DeltaAngle(0f, camera.CurrentCompassRotation), -90.5f, 0.5f);
+                UnityHost.Frame();
+            }
+            Assert.Equal(PlayerCameraController.State.COMMON, camera.state);
+            Assert.InRange(Mathf.Abs(Mathf.DeltaAngle(camera.CurrentCompassRotation, 270f)), 0f, 1f);
+
             WorldHost.Touch(Vector2.zero + Vector2.one, TouchPhase.Began);
             WorldHost.Touch(Vector2.one, TouchPhase.Ended);
             WorldHost.Touch(Vector2.one, TouchPhase.Began, 2);
@@ -508,6 +528,43 @@ namespace Tests
             WorldHost.Control.autoRotate = true;
             WorldHost.Seconds(3);
             Assert.Equal(90f, camera.CurrentCompassRotation, 0);
+
+            // The compass across north: the camera follows the short way, through 0.
+            UnityHost.SetHeading(350f);
+            WorldHost.Seconds(3);
+            UnityHost.SetHeading(10f);
+            for (int i = 0; i < 30; i++)
+            {
+                UnityHost.Frame();
+                Assert.InRange(Mathf.DeltaAngle(0f, camera.CurrentCompassRotation), -10.5f, 10.5f);
+            }
+            Assert.Equal(10f, Mathf.DeltaAngle(0f, camera.CurrentCompassRotation), 0);
+        }
+
+        [Fact]
+        public void ACameraAssignedOnThePlayerPrefabIsTheOneADragTurns()
+        {
+            WorldHost.Start(false);
+            // The player again, from a prefab whose camera is assigned as in the inspector.
+            Object.Destroy(WorldHost.Player);
+            UnityHost.Frame();
+            GameObject prefab = UnityEngine.Resources.Load<GameObject>("Prefabs/Player/PlayerOnMap");
+            prefab.GetComponent<PlayerCameraController>().CameraTransform = prefab.transform.Find("PlayerCamera");
+            WorldHost.Player = Object.Instantiate(prefab);
+            UnityHost.Frame();
+            PlayerCameraController camera = WorldHost.Camera;
+            float yaw = camera.CurrentCompassRotation;
+
+            WorldHost.Widget<UITouchArea>(a =>
+            {
+                a.useVirtualAxis = true;
+                a.keyDeltaHorizontalAxis = KeyInput.DeltaRotateX;
+            });
+            Vector2 at = new Vector2(100, 100);
+            WorldHost.Touch(at, TouchPhase.Began);
+            WorldHost.Touch(at + new Vector2(Screen.width / 4f, 0), TouchPhase.Moved);
+            WorldHost.Touch(at + new Vector2(Screen.width / 4f, 0), TouchPhase.Ended);
+            Assert.Equal(yaw + CameraInputProcess.DegreesPerScreen / 4f, camera.CurrentCompassRotation, 0);
         }
 
         [Fact]
@@ -604,9 +661,18 @@ namespace Tests
             tilt.sensitivity = 2f;
             forward.typeButton = KeyInput.Vertical;
             axes.SetActive(true);
+            var back = new GameObject("back");
+            back.SetActive(false);
+            var backward = back.AddComponent<UIVirtualAxis>();
+            backward.typeButton = KeyInput.Vertical;
+            backward.directionalAxis = UIVirtualAxis.DirectionalAxis.Backward;
+            back.SetActive(true);
             UnityHost.Frame();
             Assert.Equal(1f, tilt.virtAxis.AxisValue, 3);
 
+            // Hidden and shown again, the first button is still the one that eases the axis back.
+            axes.SetActive(false);
+            axes.SetActive(true);
             forward.SendMessage("OnPress", true);
             WorldHost.Seconds(0.5f);
             float held = forward.virtAxis.AxisValue;
@@ -614,6 +680,17 @@ namespace Tests
             forward.SendMessage("OnPress", false);
             WorldHost.Seconds(0.5f);
             Assert.InRange(forward.virtAxis.AxisValue, 0f, held - 0.05f);
+
+            // A button hidden while held lets go: the axis comes back to 0 and the other takes presses.
+            backward.SendMessage("OnPress", true);
+            WorldHost.Seconds(0.5f);
+            Assert.True(forward.virtAxis.AxisValue < -0.1f);
+            back.SetActive(false);
+            WorldHost.Seconds(1);
+            Assert.Equal(0f, forward.virtAxis.AxisValue);
+            forward.SendMessage("OnPress", true);
+            WorldHost.Seconds(0.5f);
+            Assert.True(forward.virtAxis.AxisValue > 0.1f);
         }
     }
 }
