@@ -318,6 +318,26 @@ namespace Tests
             Assert.Equal(19, real);
             UserArtikulController.Get.AddUserArtikulByArtikulId(Lure, -30);
             Assert.Equal(0, EconomyHost.Count(Lure));
+
+            // A pick stack gains durability only for the picks that fit under the cap.
+            UserArtikulController.Get.AddUserArtikulByArtikulId(Pick, 50);
+            Assert.Equal(10, UserPickController.Get.GetCommonPickCount);
+            Assert.Equal(10, UserPickController.Get.GetCommonPickLastDurability);
+        }
+
+        [Fact]
+        public void RemovedSlot_TakesItsSkillsAwayAndStaysRemovedOnTheNextStart()
+        {
+            var dir = NewUser();
+            UserController.Get.ActivateArticulInSlot(Cube);
+            Assert.NotNull(UserController.Get.GetUserSkill(SkillId.SKILL_RADAR_SCALE));
+            UserController.Get.RemoveArtikulFromSlot(Cube);
+            Assert.Null(UserController.Get.GetUserSkill(SkillId.SKILL_RADAR_SCALE));
+
+            EconomyHost.Load(dir);
+            UserController.Get.InitUserData();
+            Assert.Null(UserController.Get.GetUserSlotDataByArtikulId(Cube));
+            Assert.Null(UserController.Get.GetUserSkill(SkillId.SKILL_RADAR_SCALE));
         }
 
         [Fact]

@@ -205,6 +205,20 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void NetworkFile_ThatCannotBeConverted_EndsInErrorAndNotComplete()
+        {
+            var dir = EngineHost.Start();
+            var path = Path.Combine(dir, "bad.bytes");
+            File.WriteAllText(path, "not a scheme");
+            var operation = LoadNetworkFileOperation.Create<ProtobufAssetFile<DataScheme>>(path);
+            OperationsManager.Get.Add(operation);
+            EngineHost.Frames(3);
+            Assert.True(operation.IsError);
+            Assert.False(operation.IsComplete);
+            Assert.False(operation.File.IsLoaded);
+        }
+
         #endregion
 
         #region A3 reference data, A4 user tables, A6 shared settings

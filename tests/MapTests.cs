@@ -140,6 +140,22 @@ namespace Tests
         }
 
         [Fact]
+        public void HudLeftWhileAnAdIsPendingNoLongerHearsCoinChanges()
+        {
+            BootToMap();
+            UIMap hud = UIMap.Get;
+            // The map's ad grants cubes, so the hud still waits for coins when the map is left.
+            Click("AdsBtn");
+            ScreenController.Get.ShowScreen(new OtherScreen());
+            UnityHost.Frame();
+            Assert.Null(UIMap.Get);
+
+            // A later coin change starts no coin animation on the hud that is gone.
+            UserController.Dispatch(UserController.EventType.USER_MONEY_CHANGED, new UserController.EventData((int)MoneyType.MONEY_TYPE_COINS, 5));
+            Assert.False(hud.IsInvoking("CoinsAnimationStart"));
+        }
+
+        [Fact]
         public void DayOrNightIsChosenByTheHourWhenATileActivates()
         {
             BootToMap();
