@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using engine.events;
 using engine.unity;
 using UnityEngine;
@@ -79,6 +81,38 @@ namespace Tests
             Assert.True(IsComplete(TutorialController.StepId.CAMERA_ZOOM));
             Assert.False(IsComplete(TutorialController.StepId.CATCH_FIRST_MON)); // waits for a creature in range
             Assert.True(TutorialController.Get.UseTutorial);
+        }
+
+        [Fact]
+        public void TheCatchStepPutsItsCreatureInRangeOfAPlayerAwayFromTheMapsOrigin()
+        {
+            Complete(TutorialController.StepId.FIRST_LOADING_MAP, TutorialController.StepId.CAMERA_ZOOM);
+            // Every creature hidden: the tiles spawn none, and the step finds none in range.
+            CustomContentController.Get.hideMons = PixelMonStorageData.Get.GetValues().Select(m => m.id).ToList();
+            try
+            {
+                // The map shown at the device's place, its origin.
+                UnityHost.SetLocation(55.75, 37.62);
+                ScreenController.Get.ShowScreen(MapScreen.Get);
+                Frames(30);
+                // The device 300 m north: the player walks there.
+                for (int i = 0; i < 20; i++)
+                {
+                    UnityHost.SetLocation(55.75 + 300 * GPSKalmanFilter.METER_TO_DEG, 37.62);
+                    Frames(15);
+                }
+                Assert.InRange(MapUnitsController.Get.MyPlayer.position.z, 290f, 310f);
+
+                // The step spawns its creature in range of the player, and points at it.
+                TutorialController.Get.Play(TutorialController.PlayPoint.MAP_READY);
+                Frames(3);
+                Assert.Equal(LocalizationManager.GetTranslate("tutorial.catch"), TutorialView.Get.label.text);
+                Assert.True(TutorialView.Get.IsVisible);
+            }
+            finally
+            {
+                CustomContentController.Get.hideMons = new List<int>();
+            }
         }
 
         [Fact]

@@ -7,6 +7,7 @@ using System.Linq;
 using engine.controllers;
 using engine.controllers.movement;
 using engine.events;
+using engine.helpers;
 using engine.input;
 using engine.unity;
 using UnityEngine;
@@ -217,6 +218,42 @@ namespace Tests
         }
 
         [Fact]
+        public void AHiddenCreatureIsLeftOutOfATileAndOfItsTarget()
+        {
+            CustomContentController.Get.hideMons = new List<int> { WorldHost.Mon };
+            try
+            {
+                WorldHost.Start();
+                WorldHost.Seconds(7);
+                Func<int> mons = () => WorldHost.PointsIn(1, 1).OfType<PixelMonPoint>().Count();
+
+                // The bonus's three others; one gone (2 of 3, below 75 %), the tile fills to 3 again.
+                Assert.Equal(3, mons());
+                WorldHost.PointsIn(1, 1).OfType<PixelMonPoint>().First().DestroyMapGamePoint();
+                WorldHost.Seconds(4);
+                Assert.Equal(3, mons());
+            }
+            finally
+            {
+                CustomContentController.Get.hideMons = new List<int>();
+            }
+        }
+
+        [Fact]
+        public void TheFirstGroundTileLiesUnderThePlayer()
+        {
+            WorldHost.Start(false);
+            // The player away from the map's origin when the ground starts.
+            WorldHost.Player.transform.position = new Vector3(500, 0, 250);
+            Object.Instantiate(UnityEngine.Resources.Load("MapWorld"));
+            UnityHost.Frame();
+
+            // The ground's tiles are 250 wide: the first is centred under the player, just below it.
+            GameObject tile = UnityHost.Objects.Single(o => o.name == "quad(Clone)" && o.activeSelf);
+            Assert.Equal(new Vector3(500, -1, 250), tile.transform.position);
+        }
+
+        [Fact]
         public void AFullTileRefusesAPointWithAWarning()
         {
             WorldHost.Start(false);
@@ -230,6 +267,25 @@ namespace Tests
             Assert.False(grid.Add(point, "3_3", Vector3.zero));
             Assert.True(grid.Add(point, "3_4", Vector3.zero));
             Assert.Equal("AHTUNG!!!", ((MessageWindowParams)MessageWindow.Get.ShowParams).title);
+        }
+
+        [Fact]
+        public void PointsPutAtOneSpotTakeDistinctFineCellsAroundIt()
+        {
+            WorldHost.Start(false);
+            // The centre of a fine cell (15 wide) of tile 0_0, off the player's.
+            Vector3 spot = new Vector3(60, 0, 45);
+            var points = new List<Transform>();
+            for (int i = 0; i < 9; i++)
+            {
+                var point = ((GameObject)Object.Instantiate(UnityEngine.Resources.Load("Prefabs/Ads/AdvertCube"), spot, Quaternion.identity)).GetComponent<ADSPoint>();
+                MapPointSpawnController.Get.AddToMapGrid(point);
+                points.Add(point.transform);
+            }
+
+            // The first keeps the spot, the eight others take the eight cells around it (a diagonal is 21.2 away).
+            Assert.Equal(9, points.Select(p => Tuple.Create((int)Math.Round(p.position.x / 15), (int)Math.Round(p.position.z / 15))).Distinct().Count());
+            Assert.All(points, p => Assert.True(Vector3.Distance(p.position, spot) < 22f));
         }
 
         [Fact]
@@ -265,6 +321,52 @@ namespace Tests
             Assert.True(lure == null);
             Assert.Equal(0, lureMons());
             Assert.Empty(UserLureController.Get.GetActiveLures());
+        }
+
+        [Fact]
+        public void ALureKeepsOneSpawnChainAndSpawnsIntoItsFreeSlotsOnly()
+        {
+            WorldHost.Start();
+            WorldHost.Seconds(7);
+            // As many creatures at most as the lure has slots.
+            ArtikulController.Get.GetLureData().maxMonAtLure = 8;
+            int lureId = ArtikulController.Get.GetLureData().id;
+            UserArtikulController.Get.AddUserArtikulByArtikulId(lureId, 1);
+            var before = new HashSet<PixelMonPoint>(UnityHost.Objects.Select(o => o.GetComponent<PixelMonPoint>()).Where(p => p != null));
+            Func<List<PixelMonPoint>> lureMons = () => UnityHost.Objects.Select(o => o.GetComponent<PixelMonPoint>())
+                .Where(p => p != null && !before.Contains(p)).ToList();
+            LureController.Get.InitLureNearPlayer();
+
+            // One of the first two caught while the next spawn is waiting: that spawn alone comes, at 15 s.
+            WorldHost.Seconds(5.5f);
+            Assert.Equal(2, lureMons().Count);
+            lureMons()[0].DestroyMapGamePoint();
+            WorldHost.Seconds(11.5f);
+            Assert.Equal(3, lureMons().Count);
+
+            // 5, then 7 of the 8 slots; the bonus's two at 45 s fill the last slot only.
+            WorldHost.Seconds(29);
+            Assert.Equal(8, lureMons().Count);
+        }
+
+        [Fact]
+        public void ALureRestoredWithTheMapGoesWhenWhatIsLeftOfItsLifetimeEnds()
+        {
+            WorldHost.Start(false);
+            LureData data = ArtikulController.Get.GetLureData();
+            // A lure placed at the player's place its lifetime less 4 s ago; the map starts anew.
+            UserLureData placed = UserLureStorageData.Get.NewObject();
+            placed.artikulId = data.id;
+            placed.cTime = Utility.Time - data.lifeTime + 4;
+            placed.latitude = 55.75;
+            placed.longitude = 37.62;
+            UserLureStorageData.Get.SaveObject(placed);
+            new GameObject("MapWorld").AddComponent<ASMController>();
+
+            WorldHost.Seconds(2);
+            LurePoint lure = UnityHost.Objects.Select(o => o.GetComponent<LurePoint>()).Single(p => p != null);
+            WorldHost.Seconds(3);
+            Assert.True(lure == null);
         }
 
         [Fact]
@@ -332,6 +434,23 @@ namespace Tests
             Assert.Equal("Coach", window.titleLabel.text);
             Assert.Null(MapUnitsController.Get.EnemyPlayer);
             Assert.Equal(PlayerCameraController.State.COMMON, WorldHost.Camera.state);
+        }
+
+        [Fact]
+        public void ASecondPlayerOrRivalGoingLeavesTheStoredOnesInTheRegistry()
+        {
+            WorldHost.Start(false);
+            var rival = (GameObject)Object.Instantiate(UnityEngine.Resources.Load("Prefabs/Enemies/Trainer"));
+            var secondRival = (GameObject)Object.Instantiate(UnityEngine.Resources.Load("Prefabs/Enemies/Trainer"));
+            var secondPlayer = (GameObject)Object.Instantiate(UnityEngine.Resources.Load("Prefabs/Player/PlayerOnMap"));
+            UnityHost.Frame();
+
+            // Only the first of each is stored; the others go without taking it along.
+            Object.Destroy(secondRival);
+            Object.Destroy(secondPlayer);
+            UnityHost.Frame();
+            Assert.Same(rival.transform, MapUnitsController.Get.EnemyPlayer);
+            Assert.Same(WorldHost.Player.transform, MapUnitsController.Get.MyPlayer);
         }
 
         [Fact]
