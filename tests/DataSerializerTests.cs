@@ -7,6 +7,8 @@ using Xunit;
 
 namespace Tests
 {
+    // With the game's tests: a new storage table becomes its table's shared instance.
+    [Collection("Unity")]
     public class DataSerializerTests
     {
         static T RoundTrip<T>(object record, Type readAs = null)
