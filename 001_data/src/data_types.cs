@@ -10,9 +10,9 @@
         CONSUMABLES = 3,
         //Тренер
         TRAINER = 4,
-        // Skin of the player (also ArtikulType.SKIN in 003)
+        // Skin of the player
         SKIN = 5,
-        // Tool with durability, the pick (also INSTRUMENT_FOR_GAME in 003)
+        // Tool with durability, the pick
         INSTRUMENT_FOR_GAME = 6
     };
 
@@ -32,7 +32,7 @@
         MONEY_TYPE_NONE = 0,
         MONEY_TYPE_COINS = 1,
         MONEY_TYPE_GEMS = 2,
-        // The third currency: BONUS_FUN, ESSENTIAL, GOLD and MONEY_1 in 003
+        // The third currency, the essential
         MONEY_TYPE_ESSENTIAL = 3
     };
 
@@ -72,7 +72,7 @@
         SKILL_NONE = 0,
         SKILL_MON_VISIBLE_RADIUS = 1,
         SKILL_MON_INTERACTIVE_RADIUS = 2,
-        // The radar around the player (RadarScale, RadarRadius in 003)
+        // The radar around the player
         SKILL_RADAR_SCALE = 3,
         SKILL_RADAR_RADIUS = 4
     }

@@ -128,7 +128,7 @@ namespace engine.data
         public override void UpdateObject(T data)
         {
             K key = GetIndexField(data, this);
-            if (_index.ContainsKey(key) && (object)_index[key] == data)
+            if (_index.ContainsKey(key) && _index[key] == data)
             {
                 return ;
             }
