@@ -34,8 +34,8 @@ public sealed class UserPatchesController
     {
         for (int i = 0; i < _amountPatches; i++)
         {
-            int pathId = i + 1;
-            if (UserPatchesStorageData.Get.SearchUnique<int>(0, pathId) != null)
+            int patchId = i + 1;
+            if (UserPatchesStorageData.Get.SearchUnique<int>(0, patchId) != null)
             {
                 continue;
             }
@@ -44,24 +44,24 @@ public sealed class UserPatchesController
             // must tolerate being rerun after a partial run.
             try
             {
-                ApplyPatch(pathId);
+                ApplyPatch(patchId);
             }
             catch (System.Exception ex)
             {
-                Debug.LogError(string.Format("[UserPatchesController::ApplyPatches] Patch {0} failed: {1}", pathId, ex.Message));
+                Debug.LogError(string.Format("[UserPatchesController::ApplyPatches] Patch {0} failed: {1}", patchId, ex.Message));
                 continue;
             }
 
             // Recorded only after success, so each patch id is applied at most once per account.
             UserPatchesData patch = UserPatchesStorageData.Get.NewObject();
-            patch.patchId = pathId;
+            patch.patchId = patchId;
             UserPatchesStorageData.Get.SaveObject(patch);
         }
     }
 
-    private void ApplyPatch(int pathId)
+    private void ApplyPatch(int patchId)
     {
-        switch (pathId)
+        switch (patchId)
         {
             case 1:
                 UserPatch1.Apply();
@@ -79,7 +79,7 @@ public sealed class UserPatchesController
                 throw new System.ArgumentOutOfRangeException(
                     string.Format(
                         "[UserPatchesController::ApplyPatch] Path with id = {0} not implement, wtf???", 
-                        pathId
+                        patchId
                         )
                     );
         }

@@ -87,11 +87,11 @@ public class UserPickController
     /// </summary>
     public void BiteWithCommonPike()
     {
-        int picId = GetCommonPickArtikulId;
-        UserArtikul ua = UserArtikulController.Get.GetUserArtikulByArtikulId(picId);
+        int pickId = GetCommonPickArtikulId;
+        UserArtikul ua = UserArtikulController.Get.GetUserArtikulByArtikulId(pickId);
         if (ua == null || ua.amount == 0) return;
 
-        InstrumentForGameData commonPickData = InstrumentForGameStorageData.Get.GetObjectByKey(picId);
+        InstrumentForGameData commonPickData = InstrumentForGameStorageData.Get.GetObjectByKey(pickId);
         ua.hp -= 1;
         // Clamped so hp never goes negative; the modulo check below relies on hp staying at or
         // above zero.
@@ -102,8 +102,8 @@ public class UserPickController
         // 21 -> 20 removes one pick. At hp 0 this also holds, since 0 % durability == 0.
         if(ua.hp % commonPickData.durability == 0)
         {
-            UserArtikulController.Get.RemovePike(picId);
+            UserArtikulController.Get.RemovePike(pickId);
         }
-        Dispatch(EventType.ON_BITE, new EventData() { artikulId = picId });
+        Dispatch(EventType.ON_BITE, new EventData() { artikulId = pickId });
     }
 }
