@@ -71,8 +71,7 @@ namespace engine.data
 		{
 			get{
 				// The settings file name doubles as the PlayerPrefs key.
-				string	fieldName	= _settings.FileName;
-				return fieldName;
+				return _settings.FileName;
 			}
 		}
 		public PlayerPrefsWriterSharedSettings(BaseSharedSettings settings) : base(settings)
@@ -117,8 +116,7 @@ namespace engine.data
 
 		public T GetValue<T>(string key)
 		{
-			T defaultValue = default(T);
-			return GetValue<T>(key, defaultValue);
+			return GetValue<T>(key, default(T));
 		}
 		
 		public T GetValue<T>(string key, T defaultValue)
@@ -151,8 +149,8 @@ namespace engine.data
 		{
             // Derived classes must fill _listReadWriters before the first Save or Load;
             // Array.ForEach throws on a null array.
-            System.Array.ForEach(_listReadWriters, delegate(IReadWriterShredSettings data) {
-                data.Save();
+            System.Array.ForEach(_listReadWriters, delegate(IReadWriterShredSettings readWriter) {
+                readWriter.Save();
             });
 		}
 		
@@ -160,8 +158,8 @@ namespace engine.data
 		{
             // Backends load in array order into one dictionary, so a later backend overwrites keys
             // read by an earlier one.
-            System.Array.ForEach(_listReadWriters, delegate(IReadWriterShredSettings data) {
-                data.Load();
+            System.Array.ForEach(_listReadWriters, delegate(IReadWriterShredSettings readWriter) {
+                readWriter.Load();
             });
 			
 			// Set before InternalInit so an override that calls GetValue or SetValue does not
