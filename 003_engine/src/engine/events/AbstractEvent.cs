@@ -249,15 +249,15 @@ namespace engine.events
             var resultList = GetActions();
             lock (_subscriptionsMap)
             {
-                List<ISubscriptionEvent> map = null;
-                if (_subscriptionsMap.TryGetValue(typeEvent, out map))
+                List<ISubscriptionEvent> list = null;
+                if (_subscriptionsMap.TryGetValue(typeEvent, out list))
                 {
-                    for (var i = map.Count - 1; i >= 0; i--)
+                    for (var i = list.Count - 1; i >= 0; i--)
                     {
-                        var action = map[i].GetAction();
+                        var action = list[i].GetAction();
                         if (action == null)
                         {
-                            map.RemoveAt(i);
+                            list.RemoveAt(i);
                         }
                         else
                         {

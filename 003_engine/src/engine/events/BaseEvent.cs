@@ -144,31 +144,31 @@ namespace engine.events
         /// </summary>
         public virtual bool Contains(Action<ArgumentEvent> subscriber)
         {
-            ISubscriptionEvent action;
+            ISubscriptionEvent subscription;
             lock (Subscriptions)
             {
-                action = Subscriptions.Cast<SubscriptionEvent<ArgumentEvent>>()
+                subscription = Subscriptions.Cast<SubscriptionEvent<ArgumentEvent>>()
                     .FirstOrDefault(evnt => evnt.Action == subscriber);
             }
-            if (action == null)
+            if (subscription == null)
             {
-                var resultList = SubscriptionsMap;
-                if (resultList != null)
+                var map = SubscriptionsMap;
+                if (map != null)
                 {
-                    lock (resultList)
+                    lock (map)
                     {
-                        foreach (var key in resultList.Keys)
+                        foreach (var key in map.Keys)
                         {
-                            var list = resultList[key];
-                            action = list.Cast<SubscriptionEvent<ArgumentEvent>>()
-                                         .FirstOrDefault(evnt => evnt.Action == subscriber);
-                            if (action != null)
+                            var list = map[key];
+                            subscription = list.Cast<SubscriptionEvent<ArgumentEvent>>()
+                                               .FirstOrDefault(evnt => evnt.Action == subscriber);
+                            if (subscription != null)
                                 break;
                         }
                     }
                 }
             }
-            return action != null;
+            return subscription != null;
         }
 
         /// <summary>
@@ -176,13 +176,13 @@ namespace engine.events
         /// </summary>
         public virtual bool Contains<TypeEvent>(Action<ArgumentEvent> subscriber, TypeEvent typeEvent)
         {
-            ISubscriptionEvent action;
+            ISubscriptionEvent subscription;
             lock (Subscriptions)
             {
-                action = Subscriptions.Cast<SubscriptionEvent<ArgumentEvent>>()
-                                      .FirstOrDefault(evnt => evnt.Action == subscriber);
+                subscription = Subscriptions.Cast<SubscriptionEvent<ArgumentEvent>>()
+                                            .FirstOrDefault(evnt => evnt.Action == subscriber);
             }
-            if (action == null)
+            if (subscription == null)
             {
                 var map = SubscriptionsMap;
                 if (map != null)
@@ -192,13 +192,13 @@ namespace engine.events
                         System.Collections.Generic.List<ISubscriptionEvent> list;
                         if (map.TryGetValue(typeEvent, out list))
                         {
-                            action = list.Cast<SubscriptionEvent<ArgumentEvent>>()
-                                         .FirstOrDefault(evnt => evnt.Action == subscriber);
+                            subscription = list.Cast<SubscriptionEvent<ArgumentEvent>>()
+                                               .FirstOrDefault(evnt => evnt.Action == subscriber);
                         }
                     }
                 }
             }
-            return action != null;
+            return subscription != null;
         }
 
         #endregion
@@ -359,42 +359,42 @@ namespace engine.events
 
         public virtual bool Contains(Action subscriber)
         {
-            ISubscriptionEvent action;
+            ISubscriptionEvent subscription;
             lock (Subscriptions)
             {
-                action = Subscriptions.Cast<SubscriptionEvent>()
+                subscription = Subscriptions.Cast<SubscriptionEvent>()
                     .FirstOrDefault(evnt => evnt.Action == subscriber);
             }
-            if (action == null)
+            if (subscription == null)
             {
-                var resultList = SubscriptionsMap;
-                if (resultList != null)
+                var map = SubscriptionsMap;
+                if (map != null)
                 {
-                    lock (resultList)
+                    lock (map)
                     {
-                        foreach (var key in resultList.Keys)
+                        foreach (var key in map.Keys)
                         {
-                            var list = resultList[key];
-                            action = list.Cast<SubscriptionEvent>()
-                                         .FirstOrDefault(evnt => evnt.Action == subscriber);
-                            if (action != null)
+                            var list = map[key];
+                            subscription = list.Cast<SubscriptionEvent>()
+                                               .FirstOrDefault(evnt => evnt.Action == subscriber);
+                            if (subscription != null)
                                 break;
                         }
                     }
                 }
             }
-            return action != null;
+            return subscription != null;
         }
 
         public virtual bool Contains<TypeEvent>(Action subscriber, TypeEvent typeEvent)
         {
-            ISubscriptionEvent action;
+            ISubscriptionEvent subscription;
             lock (Subscriptions)
             {
-                action = Subscriptions.Cast<SubscriptionEvent>()
+                subscription = Subscriptions.Cast<SubscriptionEvent>()
                     .FirstOrDefault(evnt => evnt.Action == subscriber);
             }
-            if (action == null)
+            if (subscription == null)
             {
                 var map = SubscriptionsMap;
                 if (map != null)
@@ -404,13 +404,13 @@ namespace engine.events
                         System.Collections.Generic.List<ISubscriptionEvent> list;
                         if (map.TryGetValue(typeEvent, out list))
                         {
-                            action = list.Cast<SubscriptionEvent>()
-                                         .FirstOrDefault(evnt => evnt.Action == subscriber);
+                            subscription = list.Cast<SubscriptionEvent>()
+                                               .FirstOrDefault(evnt => evnt.Action == subscriber);
                         }
                     }
                 }
             }
-            return action != null;
+            return subscription != null;
         }
 
         #endregion

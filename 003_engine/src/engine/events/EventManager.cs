@@ -57,7 +57,7 @@ namespace engine.events
                 {                    
                     var newEvent = new T();
                     _events[key] = newEvent;
-                    return newEvent as T;
+                    return newEvent;
                 }
                 return result as T;
             }
