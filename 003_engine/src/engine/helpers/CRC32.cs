@@ -12,14 +12,12 @@ namespace engine.helpers
 		/// </summary>
 		public static uint CRC32ForFile(string filePath)
 		{
-			 FileStream stream = null;
-
 			uint crc32 = 0;
 			const int size = 4096;
 			int readSize = int.MaxValue;
 			byte[] cache = new byte[size];
 
-			using (stream = new FileStream(filePath, FileMode.Open,FileAccess.Read))
+			using (FileStream stream = new FileStream(filePath, FileMode.Open,FileAccess.Read))
 			{
 				while (readSize != 0)
 				{

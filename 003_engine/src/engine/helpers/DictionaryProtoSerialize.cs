@@ -16,13 +16,13 @@ namespace engine.helpers
 
         public static DictionaryProtoSerialize Create(byte[] data)
         {
-            var sInd = new DictionaryProtoSerialize();
+            var result = new DictionaryProtoSerialize();
             // Null or empty input gives an empty dictionary without deserializing.
             if (data != null && data.Length > 0)
             {
-                sInd.Deserialize(data);
+                result.Deserialize(data);
             }
-            return sInd;
+            return result;
         }
 
         /// <summary>
@@ -59,7 +59,7 @@ namespace engine.helpers
                 // A missing key returns null instead of throwing.
                 if (_data.data.ContainsKey(key))
                 {
-                    return (SimpleTypeWrapObjectProtobuf) _data.data[key];
+                    return _data.data[key];
                 }
                 return null;
             }
