@@ -129,9 +129,9 @@ namespace engine.operations
             {
                 if (_www.assetBundle != null)
                 {
-                    var ABF = (AssetBundleFile)File;
-                    ABF.AssetBundleData = _www.assetBundle;
-                    ABF.BundleData = _www.assetBundle.mainAsset;
+                    var bundleFile = (AssetBundleFile)File;
+                    bundleFile.AssetBundleData = _www.assetBundle;
+                    bundleFile.BundleData = _www.assetBundle.mainAsset;
 
                     File.Bytes = _www.bytes;
                 }
@@ -144,8 +144,8 @@ namespace engine.operations
             }
             else if (File is TextureAssetFile)
             {
-                var taf = (TextureAssetFile)File;
-                taf.Texture = _www.texture;
+                var textureFile = (TextureAssetFile)File;
+                textureFile.Texture = _www.texture;
                 File.Bytes = _www.bytes;
                 _www.Dispose();
             }

@@ -54,8 +54,6 @@ namespace engine.system
 		/// </summary>
 		private void SetRangeDevice()
 		{
-			bool accept = true;
-
 			int cores = SystemInfo.processorCount;
 			int processorFrequency = SystemInfo.processorFrequency;
 			int systemMemorySize = SystemInfo.systemMemorySize;
@@ -84,7 +82,7 @@ namespace engine.system
 			}
 
 			// Three or four cores: low when memory ≤ 1024 or clock ≤ 1100.
-			_isLowDevice = rangeLowPerfomance == accept;
+			_isLowDevice = rangeLowPerfomance;
 		}
 	}
 }
