@@ -10,18 +10,18 @@ namespace engine.helpers
 		/// </summary>
 		public static void Set<T>( ref T mask, T flag ) where T : struct
 		{
-			var convMask = (int)((object)mask);
-			var convFlag = (int)((object)flag);
+			var maskBits = (int)((object)mask);
+			var flagBits = (int)((object)flag);
 			
-			mask = (T)((object)(convMask | convFlag));
+			mask = (T)((object)(maskBits | flagBits));
 		}
 		
 		public static void Unset<T>(ref T mask, T flag) where T : struct
 		{
-			var convMask = (int)(object)mask;
-			var convFlag = (int)(object)flag;
+			var maskBits = (int)(object)mask;
+			var flagBits = (int)(object)flag;
 			
-			mask = (T)(object)(convMask & ~convFlag);
+			mask = (T)(object)(maskBits & ~flagBits);
 		}
 		
 		public static void Toggle<T>(ref T mask, T flag) where T : struct
