@@ -67,8 +67,8 @@ public class WaitMapMonsSpawned : Operation
 		// Creatures are only accepted while the map screen is active and no window is open;
 		// minVisibleMonDistance is squared, so the distance is compared squared with it.
 		if (MapScreen.Get.IsActive && engine.unity.WindowController.Get.ShowWindowsCount == 0) {
-			float d = engine.helpers.Vector3Extension.GetFlatDistance (player.position, mon.position);
-			if (d > MapPointSpawnController.minInteractionMonDistance && d * d < MapPointSpawnController.minVisibleMonDistance) {
+			float distance = engine.helpers.Vector3Extension.GetFlatDistance (player.position, mon.position);
+			if (distance > MapPointSpawnController.minInteractionMonDistance && distance * distance < MapPointSpawnController.minVisibleMonDistance) {
 				complete = true;
 				onTargetFound.Invoke (mon);
 				Complete ();

@@ -25,7 +25,7 @@ public class WaitOperationRemoveAstralTwin : Operation
 	}
 	
 	
-	private void OnRemoveAstralTwin (AstralTwinController.EventData obj)
+	private void OnRemoveAstralTwin (AstralTwinController.EventData args)
 	{
 		TutorialView.Get.Hide();
 		Complete ();
