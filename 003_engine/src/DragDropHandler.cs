@@ -68,7 +68,7 @@ public class DragDropHandler : MonoBehaviour
 
 	private void Start()
 	{
-		if ((bool)UICatch.Get && !UICatch.Get.IsInited)
+		if (UICatch.Get && !UICatch.Get.IsInited)
 		{
 			UICatch.Get.Start();
 		}
@@ -77,12 +77,12 @@ public class DragDropHandler : MonoBehaviour
 		float y = -engine.unity.ScreenController.Get.UiRoot.GetComponent<UIRoot>().activeHeight / 2 + 200;
 		// Visible height at the ball's depth is 2·tan(fov/2)·z; for fov 60 and z 10 that is about
 		// 11.55, and dividing by the UI height gives world units per UI pixel.
-		float visibleHeight = Mathf.Tan(UICatch.Get.perspectiveCamera.fieldOfView / 2f * 3.14159274f / 180f) * UICatch.Get.PokeballZPosition * 2f;
-		float worldPerUiPixel = visibleHeight / (float)engine.unity.ScreenController.Get.UiRoot.GetComponent<UIRoot>().activeHeight;
+		float visibleHeight = Mathf.Tan(UICatch.Get.perspectiveCamera.fieldOfView / 2f * Mathf.PI / 180f) * UICatch.Get.PokeballZPosition * 2f;
+		float worldPerUiPixel = visibleHeight / engine.unity.ScreenController.Get.UiRoot.GetComponent<UIRoot>().activeHeight;
 		Vector3 localPosition = pokeball.transform.localPosition;
 		localPosition.y = y * worldPerUiPixel;
 		pokeball.transform.localPosition = localPosition;
-		startPosDrag = base.transform.localPosition;
+		startPosDrag = transform.localPosition;
 		startPosPokeball = pokeball.transform.localPosition;
 	}
 
@@ -141,8 +141,8 @@ public class DragDropHandler : MonoBehaviour
 			distance = (position - positions[positions.Count - 1].Position).magnitude;
 		}
 		positions.Add(new PosTimePair(position, Time.time, distance));
-		float visibleHeight = Mathf.Tan(UICatch.Get.perspectiveCamera.fieldOfView / 2f * 3.14159274f / 180f) * UICatch.Get.PokeballZPosition * 2f;
-		float worldPerUiPixel = visibleHeight / (float)UICatch.Get.Height;
+		float visibleHeight = Mathf.Tan(UICatch.Get.perspectiveCamera.fieldOfView / 2f * Mathf.PI / 180f) * UICatch.Get.PokeballZPosition * 2f;
+		float worldPerUiPixel = visibleHeight / UICatch.Get.Height;
 		pokeball.transform.localPosition = new Vector3(position.x * worldPerUiPixel, position.y * worldPerUiPixel, pokeball.transform.localPosition.z);
 		// A checker starts at every sample, so a circle may begin anywhere on the path.
 		CircleChecker circleChecker = new CircleChecker();
@@ -157,7 +157,7 @@ public class DragDropHandler : MonoBehaviour
 		if (!(velocity.magnitude < 1f))
 		{
 			float turnAngle = Vector2.Angle(velocity, speedVector);
-			float turnFactor = Mathf.Cos(turnAngle * 3.14159274f / 180f);
+			float turnFactor = Mathf.Cos(turnAngle * Mathf.PI / 180f);
 			if (turnFactor < 0f)
 			{
 				turnFactor = 0f;
@@ -178,8 +178,8 @@ public class DragDropHandler : MonoBehaviour
 			distance = (position - positions[positions.Count - 1].Position).magnitude;
 		}
 		positions.Add(new PosTimePair(position, Time.time, distance));
-		float visibleHeight = Mathf.Tan(UICatch.Get.perspectiveCamera.fieldOfView / 2f * 3.14159274f / 180f) * UICatch.Get.PokeballZPosition * 2f;
-		float worldPerUiPixel = visibleHeight / (float)UICatch.Get.Height;
+		float visibleHeight = Mathf.Tan(UICatch.Get.perspectiveCamera.fieldOfView / 2f * Mathf.PI / 180f) * UICatch.Get.PokeballZPosition * 2f;
+		float worldPerUiPixel = visibleHeight / UICatch.Get.Height;
 		pokeball.transform.localPosition = new Vector3(position.x * worldPerUiPixel, position.y * worldPerUiPixel, pokeball.transform.localPosition.z);
 		CircleChecker circleChecker = new CircleChecker();
 		circleChecker.startId = positions.Count - 1;
@@ -195,7 +195,7 @@ public class DragDropHandler : MonoBehaviour
 		if (!(velocity.magnitude < 1f))
 		{
 			float turnAngle = Vector2.Angle(velocity, speedVector);
-			float turnFactor = Mathf.Cos(turnAngle * 3.14159274f / 180f);
+			float turnFactor = Mathf.Cos(turnAngle * Mathf.PI / 180f);
 			if (turnFactor < 0f)
 			{
 				turnFactor = 0f;
@@ -209,7 +209,7 @@ public class DragDropHandler : MonoBehaviour
 	private void OnDragEnd()
 	{
 		// While a window that cannot be closed is shown, the throw is cancelled.
-		if ((bool)MessageWindow.Get && MessageWindow.Get.ShowParams != null)
+		if (MessageWindow.Get && MessageWindow.Get.ShowParams != null)
 		{
 			MessageWindowParams messageWindowParams = MessageWindow.Get.ShowParams as MessageWindowParams;
 			if (messageWindowParams != null && messageWindowParams.wndType == MessageWindowParams.MessageWndType.CANNOT_BE_CLOSED)
@@ -269,9 +269,8 @@ public class DragDropHandler : MonoBehaviour
 		{
 			spin = 30f;
 		}
-		Vector3 throwRotation = Vector3.zero;
 		// Spin becomes a rotation about x, scaled by force/5, which curves the throw.
-		throwRotation = new Vector3((0f - spin) / 7f, 0f, 0f);
+		Vector3 throwRotation = new Vector3((0f - spin) / 7f, 0f, 0f);
 		throwRotation *= force / 5f;
 		UICatch.Get.SetDebugInfo($"Y:{y:0.0} X:{sideForce:0.0} K:{spin:0.0}", 1);
 		Vector3 forceAmount = UICatch.Get.perspectiveCameraCT.TransformVector(throwForce);
@@ -288,7 +287,7 @@ public class DragDropHandler : MonoBehaviour
 		pokeball.myRigidbody.velocity = Vector3.zero;
 		pokeball.myRigidbody.angularVelocity = Vector3.zero;
 		myCollider.enabled = true;
-		base.transform.localPosition = startPosDrag;
+		transform.localPosition = startPosDrag;
 		pokeball.transform.localPosition = startPosPokeball;
 		checkers.Clear();
 		positions.Clear();
