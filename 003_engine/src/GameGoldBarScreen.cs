@@ -29,28 +29,28 @@ public class GameGoldBarScreen : BaseGameScreen
 	public override void Init()
 	{
 		base.Init();
-		ShowUICatch();
+		ShowGoldBarUI();
     }
 
 	public override void Release()
 	{
-		DestroyUICatch();
+		DestroyGoldBarUI();
 	}
 
-	private void ShowUICatch()
+	private void ShowGoldBarUI()
 	{
 		_goldBarUI = ScreenController.Get.LoadUI("UIGoldBar", true);
-		UIGoldBar uiCatch = _goldBarUI.GetComponent<UIGoldBar>();
+		UIGoldBar uiGoldBar = _goldBarUI.GetComponent<UIGoldBar>();
 		// Parameters are passed to the UI right after it loads so it starts with this mini-game
 		// data.
-		uiCatch.OnShow(_prms);
+		uiGoldBar.OnShow(_prms);
 	}
 	
-	private void DestroyUICatch()
+	private void DestroyGoldBarUI()
 	{
 		// OnHide is called before the object is destroyed so the UI can release its state.
-		UIGoldBar uiCatch = _goldBarUI.GetComponent<UIGoldBar>();
-		uiCatch.OnHide();
+		UIGoldBar uiGoldBar = _goldBarUI.GetComponent<UIGoldBar>();
+		uiGoldBar.OnHide();
 		Object.Destroy(_goldBarUI);
 	}
 }

@@ -11,7 +11,7 @@ public class KillCamScreen : BaseGameScreen
 {
     #region Fields
 
-    private GameObject _killCamtUI; // Holder for KillCam UI
+    private GameObject _killCamUI; // Holder for KillCam UI
 
     #endregion
 
@@ -81,7 +81,7 @@ public class KillCamScreen : BaseGameScreen
     /// </summary>
     private void ShowKillCamUI()
     {
-        _killCamtUI = ScreenController.Get.LoadUI("UIKillCam", true);
+        _killCamUI = ScreenController.Get.LoadUI("UIKillCam", true);
     }
 
     /// <summary>
@@ -90,7 +90,7 @@ public class KillCamScreen : BaseGameScreen
     private void DestroyKillCamUI()
     {
         // Release does not call a base Release; only the loaded UI object is destroyed.
-        Object.Destroy(_killCamtUI);
+        Object.Destroy(_killCamUI);
     }
 
     #endregion
