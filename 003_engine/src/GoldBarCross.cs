@@ -24,8 +24,8 @@ public class GoldBarCross : MonoBehaviour
 	private float timer;
 	private Color greenColor = new Color(0,1,0,1);
 	private Color whiteColor = new Color(1,1,1,1);
-	private float time1 = 0.1f;
-	private float time2 = 0.2f;
+	private float moveOutTime = 0.1f;
+	private float moveBackTime = 0.2f;
 	
 	void Start()
 	{
@@ -59,8 +59,8 @@ public class GoldBarCross : MonoBehaviour
 		if(move == 1)
 		{
 			timer += Time.deltaTime;
-			// The outward move takes time1 0.1 s; at 0.05 s each arm is 25 units out.
-			if(timer >= time1)
+			// The outward move takes moveOutTime, 0.1 s; at 0.05 s each arm is 25 units out.
+			if(timer >= moveOutTime)
 			{
 				move = 2;
 				timer = 0f;
@@ -71,17 +71,17 @@ public class GoldBarCross : MonoBehaviour
 			}
 			else
 			{
-				left.transform.localPosition = leftStartPos + (leftEndPos - leftStartPos) * (timer / time1);
-				right.transform.localPosition = rightStartPos + (rightEndPos - rightStartPos) * (timer / time1);
-				up.transform.localPosition = upStartPos + (upEndPos - upStartPos) * (timer / time1);
-				down.transform.localPosition = downStartPos + (downEndPos - downStartPos) * (timer / time1);
+				left.transform.localPosition = leftStartPos + (leftEndPos - leftStartPos) * (timer / moveOutTime);
+				right.transform.localPosition = rightStartPos + (rightEndPos - rightStartPos) * (timer / moveOutTime);
+				up.transform.localPosition = upStartPos + (upEndPos - upStartPos) * (timer / moveOutTime);
+				down.transform.localPosition = downStartPos + (downEndPos - downStartPos) * (timer / moveOutTime);
 			}
 		}
 		else if(move == 2)
 		{
 			timer += Time.deltaTime;
-			// The return takes time2 0.2 s, then all parts snap back to their exact start.
-			if(timer >= time2)
+			// The return takes moveBackTime, 0.2 s, then all parts snap back to their exact start.
+			if(timer >= moveBackTime)
 			{
 				move = 0;
 				timer = 0f;
@@ -92,10 +92,10 @@ public class GoldBarCross : MonoBehaviour
 			}
 			else
 			{
-				left.transform.localPosition = leftEndPos + (leftStartPos - leftEndPos) * (timer / time2);
-				right.transform.localPosition = rightEndPos + (rightStartPos - rightEndPos) * (timer / time2);
-				up.transform.localPosition = upEndPos + (upStartPos - upEndPos) * (timer / time2);
-				down.transform.localPosition = downEndPos + (downStartPos - downEndPos) * (timer / time2);
+				left.transform.localPosition = leftEndPos + (leftStartPos - leftEndPos) * (timer / moveBackTime);
+				right.transform.localPosition = rightEndPos + (rightStartPos - rightEndPos) * (timer / moveBackTime);
+				up.transform.localPosition = upEndPos + (upStartPos - upEndPos) * (timer / moveBackTime);
+				down.transform.localPosition = downEndPos + (downStartPos - downEndPos) * (timer / moveBackTime);
 			}
 		}
 	}

@@ -14,8 +14,8 @@ public class GoldCube : MonoBehaviour
 	private Animator animator;
 	private int scale;
 	private float timer;
-	private float time1 = 0.2f;
-	private float time2 = 0.2f;
+	private float scaleOutTime = 0.2f;
+	private float scaleBackTime = 0.2f;
 	
 	private Vector3 startScale = Vector3.one;
 	private Vector3 endScale = Vector3.one;
@@ -58,10 +58,10 @@ public class GoldCube : MonoBehaviour
 	private void playBiteAnimation()
 	{
 		// A bitten cube shows one of the crack materials 1 to 7; material 0 is the whole cube.
-		float f = (durabilityMax - durability) * 1f / (durabilityMax * 1f);
-		f *= 7f;
-		int i = Mathf.CeilToInt(f);
-		mesh.material = mats[i];
+		float crackLevel = (durabilityMax - durability) * 1f / durabilityMax;
+		crackLevel *= 7f;
+		int crackIndex = Mathf.CeilToInt(crackLevel);
+		mesh.material = mats[crackIndex];
 		
 		transform.localScale = startScale;
 		timer = 0f;
@@ -106,7 +106,7 @@ public class GoldCube : MonoBehaviour
 		if(scale == 1)
 		{
 			timer += Time.deltaTime;
-			if(timer >= time1)
+			if(timer >= scaleOutTime)
 			{
 				timer = 0f;
 				transform.localScale = endScale;
@@ -114,13 +114,13 @@ public class GoldCube : MonoBehaviour
 			}
 			else
 			{
-				transform.localScale = startScale + (endScale - startScale) * (timer / time1);
+				transform.localScale = startScale + (endScale - startScale) * (timer / scaleOutTime);
 			}
 		}
 		else if(scale == 2)
 		{
 			timer += Time.deltaTime;
-			if(timer >= time2)
+			if(timer >= scaleBackTime)
 			{
 				timer = 0f;
 				transform.localScale = startScale;
@@ -128,7 +128,7 @@ public class GoldCube : MonoBehaviour
 			}
 			else
 			{
-				transform.localScale = endScale + (startScale - endScale) * (timer / time2);
+				transform.localScale = endScale + (startScale - endScale) * (timer / scaleBackTime);
 			}
 		}
 	}
