@@ -9,10 +9,10 @@ public class GoldBarResultWindowParameters: engine.unity.WindowShowParameters
 {
     public BonusResult result;
     public Dictionary<int, int> drop = new Dictionary<int, int>();
-    public GoldBarResultWindowParameters(BonusResult br, Dictionary<int, int> d)
+    public GoldBarResultWindowParameters(BonusResult bonusResult, Dictionary<int, int> dropMap)
     {
-        result = br;
-        drop = d;
+        result = bonusResult;
+        drop = dropMap;
     }
 }
 
@@ -117,8 +117,8 @@ public class GoldBarResultWindow: engine.unity.BaseGameWindow
     /// </summary>
     public void ShowResult()
     {
-        var br = prms.result;
-        Dictionary<int, int> drop = br.GetDropList();
+        var bonusResult = prms.result;
+        Dictionary<int, int> drop = bonusResult.GetDropList();
         
         int i = 0;
         // Dictionary order decides which three entries are shown when there are more.
@@ -196,11 +196,11 @@ public class GoldBarResultWindow: engine.unity.BaseGameWindow
             results2[j].gameObject.SetActive(false);
         }
         
-        ObjectHorizontalPositioner hp = resultContainer2.GetComponent<ObjectHorizontalPositioner>();
+        ObjectHorizontalPositioner positioner = resultContainer2.GetComponent<ObjectHorizontalPositioner>();
         // Arrays are resized to the used count each time, so the positioner lays out only visible
         // slots.
-        hp.objects = new GameObject[last];
-        hp.distance = new int[last];
+        positioner.objects = new GameObject[last];
+        positioner.distance = new int[last];
         
         int distance = 0;
         if (last == 2) distance = 200;//distance between two elements
@@ -211,12 +211,12 @@ public class GoldBarResultWindow: engine.unity.BaseGameWindow
         
         for(int j=0; j<last; j++)
         {
-            hp.objects[j] = results2[j].gameObject;
-            hp.distance[j] = distance;
+            positioner.objects[j] = results2[j].gameObject;
+            positioner.distance[j] = distance;
         }
         //distance from last to right side
         if (last > 0)
-            hp.distance[last-1] = 0;
+            positioner.distance[last-1] = 0;
     }
 
 
@@ -228,12 +228,12 @@ public class GoldBarResultWindow: engine.unity.BaseGameWindow
     {
         // Portrait ratio, e.g. 1920/1080 ≈ 1.78 keeps the layout and 1024/768 ≈ 1.33 falls into
         // the smallest band.
-        float sh1 = (float)Screen.height * 1.0f / ((float)Screen.width * 1.0f);
-        if(sh1 >= 16.0f / 9.0f)
+        float ratio = (float)Screen.height / Screen.width;
+        if(ratio >= 16.0f / 9.0f)
         {
             //not resized
         }
-        else if(sh1 >= 1.6f)
+        else if(ratio >= 1.6f)
         {
             //some reduce
             Vector3 pos = resultContainer.transform.localPosition;
@@ -266,7 +266,7 @@ public class GoldBarResultWindow: engine.unity.BaseGameWindow
             pos.y = -396;
             glow.transform.localPosition = pos;
         }
-        else if(sh1 >= 1.3333334f)
+        else if(ratio >= 1.3333334f)
         {
             //some more reduce
             Vector3 pos = resultContainer.transform.localPosition;
