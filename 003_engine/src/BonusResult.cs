@@ -60,16 +60,16 @@ public sealed class BonusResult
         var sb = new StringBuilder(string.Format("[BonusResult > bonusId: {0} | ", bonusId));
 
         sb.Append("artikuls: ");
-        foreach(var key in this.artikuls)
+        foreach(var pair in this.artikuls)
         {
-            sb.AppendFormat("[artikul_id: {0}, amount: {1}]", key.Key, key.Value);
+            sb.AppendFormat("[artikul_id: {0}, amount: {1}]", pair.Key, pair.Value);
         };
         sb.Append(" | ");
 
         sb.Append("money: ");
-        foreach(var key in this.money)
+        foreach(var pair in this.money)
         {
-            sb.AppendFormat("[money_type: {0}, amount: {1}]", key.Key, key.Value);
+            sb.AppendFormat("[money_type: {0}, amount: {1}]", pair.Key, pair.Value);
         };
         sb.Append(" | ");
 
@@ -117,37 +117,37 @@ public sealed class BonusResult
     /// </summary>
     public Dictionary<int, int> GetDropList()
     {
-        var dList = new Dictionary<int, int>();
+        var dropList = new Dictionary<int, int>();
 
-        foreach(var key in this.artikuls)
+        foreach(var pair in this.artikuls)
         {
             // Zero or negative amounts are left out of the list.
-            if(key.Value <= 0)
+            if(pair.Value <= 0)
             {
                 continue;
             }
 
-            if(dList.ContainsKey(key.Key))
+            if(dropList.ContainsKey(pair.Key))
             {
-                dList[key.Key] = dList[key.Key] + key.Value;
+                dropList[pair.Key] = dropList[pair.Key] + pair.Value;
             }
             else
             {
-                dList.Add(key.Key, key.Value);
+                dropList.Add(pair.Key, pair.Value);
             }
         };
 
-        foreach(var key in this.money)
+        foreach(var pair in this.money)
         {
-            if(key.Value <= 0)
+            if(pair.Value <= 0)
             {
                 continue;
             }
 
-            dList.Add(-(int)key.Key, key.Value);
+            dropList.Add(-(int)pair.Key, pair.Value);
         };
 
-        return dList;
+        return dropList;
     }
 
 
@@ -163,16 +163,16 @@ public sealed class BonusResult
     }
     private void GiveArtikuls()
     {
-        foreach(var key in this.artikuls)
+        foreach(var pair in this.artikuls)
         {
-            UserArtikulController.Get.AddUserArtikulByArtikulId(key.Key, key.Value);
+            UserArtikulController.Get.AddUserArtikulByArtikulId(pair.Key, pair.Value);
         };
     }
     private void GiveMoneys()
     {
-        foreach(var key in this.money)
+        foreach(var pair in this.money)
         {
-            UserController.Get.SetUserMoney(key.Key, key.Value);
+            UserController.Get.SetUserMoney(pair.Key, pair.Value);
         };
     }
     private void GiveSkills()
