@@ -89,9 +89,9 @@ public class UIDebugInfo : MonoBehaviour
 		ShowInfo(keyFPS, "0");
 		int cpus = SystemInfo.processorCount;
 		int cpuf = SystemInfo.processorFrequency;
-		int ssmz = SystemInfo.systemMemorySize;
+		int memorySize = SystemInfo.systemMemorySize;
 		ShowInfo(keyDeviceInfo, string.Format("WXH:{0}x{1}; CPUS:{2}; CPUFrq:{3}; MEM:{4}", 
-		                                      Screen.width, Screen.height, cpus, cpuf, ssmz));
+		                                      Screen.width, Screen.height, cpus, cpuf, memorySize));
 	}		
 	
 	void Update()
@@ -105,13 +105,13 @@ public class UIDebugInfo : MonoBehaviour
 			msgInfo = string.Empty;
 			if(allInfo.Count>0)
 			{
-				bool n = false;
+				bool needNewline = false;
 				foreach(KeyValuePair<string, DebugInfoParametre> kvp in allInfo)
 				{
 					// Each entry is prepended, so the display lists keys in reverse enumeration
 					// order, joined by newlines.
-					msgInfo = kvp.Value.strColor + kvp.Key + (string.IsNullOrEmpty(kvp.Value.value) ? string.Empty : " : ") + kvp.Value.value + "[-]"+ (n ? "\n" : string.Empty) + msgInfo;
-					n = true;
+					msgInfo = kvp.Value.strColor + kvp.Key + (string.IsNullOrEmpty(kvp.Value.value) ? string.Empty : " : ") + kvp.Value.value + "[-]"+ (needNewline ? "\n" : string.Empty) + msgInfo;
+					needNewline = true;
 				}
 			}
 			lbInfo.text = msgInfo;
@@ -124,9 +124,9 @@ public class UIDebugInfo : MonoBehaviour
 	
 	void UpdateCommonInfo()
 	{
-		string val1 = MonoSingleton<MapUnitsController>.Get.MyPlayer.GetComponent<PlayerComponents>().playerControlController.SharedData.isInputBlockProcess ? "1" : "0";
-		string val2 = engine.unity.MonoSingleton<CheckInternetConnectionController>.Get.IsOnline ? "1" : "0";
-		ShowInfo(keyAppInfo, string.Format("V:{0}.{1}.{2}; D:{3}; DS:{4}; LOW:{5}; GPS Block:{6}; Net:{7}", 1, 13, 129, AppVersion.DeployVersion, string.Join(";", AppVersion.DeployVersions), ISystemInfo.Get.IsLowDevice ? "1" : "0", val1, val2));
+		string inputBlocked = MonoSingleton<MapUnitsController>.Get.MyPlayer.GetComponent<PlayerComponents>().playerControlController.SharedData.isInputBlockProcess ? "1" : "0";
+		string online = engine.unity.MonoSingleton<CheckInternetConnectionController>.Get.IsOnline ? "1" : "0";
+		ShowInfo(keyAppInfo, string.Format("V:{0}.{1}.{2}; D:{3}; DS:{4}; LOW:{5}; GPS Block:{6}; Net:{7}", 1, 13, 129, AppVersion.DeployVersion, string.Join(";", AppVersion.DeployVersions), ISystemInfo.Get.IsLowDevice ? "1" : "0", inputBlocked, online));
 	}
 	
 	#region information display
