@@ -50,8 +50,8 @@ public class BankItem : MonoBehaviour {
     // получаем путь к иконке продукта (магазин) по номеру пункта
     private string GetIconPath() {
         // Positions above 6 all share the icon bank_pos6.
-        string icon = "bank_pos" + Mathf.Min(_posNumber, 6).ToString();
-        return String.Format("{0}/{1}", ImageDefinitions.PathToBank, icon);
+        string iconName = "bank_pos" + Mathf.Min(_posNumber, 6).ToString();
+        return String.Format("{0}/{1}", ImageDefinitions.PathToBank, iconName);
     }
 
     // перезапускаем линию

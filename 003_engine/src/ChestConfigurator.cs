@@ -88,10 +88,10 @@ public class ChestConfigurator : Photon.MonoBehaviour
             pos.y += ((int)(i / 9f)) * 0.1f;
             pos += this.transform.position;
 
-            var go = BonusMapController.Get.SpawnBonusOnMap(artikul, pos);
-            go.SyncCreateBonus(artikul);
+            var bonus = BonusMapController.Get.SpawnBonusOnMap(artikul, pos);
+            bonus.SyncCreateBonus(artikul);
 
-            go.gameObject.GetComponent<Rigidbody>().velocity = roseOfWind[i % 9] * 50;
+            bonus.gameObject.GetComponent<Rigidbody>().velocity = roseOfWind[i % 9] * 50;
             i++;
         }
 

@@ -24,11 +24,11 @@ public class ContainerToBeFound : MonoBehaviour
 
         // Starts as total minus owned; each seen creature that is not owned gets its own card below.
         int monCnt = SettingsController.Get.PixelmonsCnt - mons.Count;
-        var deckMons = UserController.Get.GetAlreadySeenPixelmons();
+        var seenMons = UserController.Get.GetAlreadySeenPixelmons();
 
-        for (var i = 0; i < deckMons.Count; i++)
+        for (var i = 0; i < seenMons.Count; i++)
         {
-            if (!mons.Contains(deckMons[i]))
+            if (!mons.Contains(seenMons[i]))
             {
                 monCnt--;
                 // Cards are always instantiated here and never reused, so calling Init again adds
@@ -37,7 +37,7 @@ public class ContainerToBeFound : MonoBehaviour
                 item.transform.SetParent(Table.gameObject.transform);
                 UIDeck.Get.AddItem(item);
                 NGUITools.SetActive(item, true);
-                item.GetComponent<DeckItem>().SetData(deckMons[i]);
+                item.GetComponent<DeckItem>().SetData(seenMons[i]);
             }
         }
 

@@ -27,15 +27,15 @@ public sealed class CustomContentController
 		public PixelMonData GetRandomValidMon(HashSet<int> invalidMons)
 		{
 				List<PixelMonData> monsList = PixelMonStorageData.Get.GetValues();
-				List<PixelMonData> tempList = new List<PixelMonData>();
+				List<PixelMonData> validMons = new List<PixelMonData>();
 				foreach (var mon in monsList)
 						if (!IsHideMon(mon.id) && !invalidMons.Contains(mon.id))
-								tempList.Add(mon);
+								validMons.Add(mon);
 
-				if (tempList.Count <= 0) return null;
+				if (validMons.Count <= 0) return null;
 				// Max is exclusive for ints: with 3 candidates, indexes 0 to 2.
-				var rnd = Random.Range(0, tempList.Count);
-				var monData = tempList[rnd];
+				var rnd = Random.Range(0, validMons.Count);
+				var monData = validMons[rnd];
 				return monData;
 		}
 }

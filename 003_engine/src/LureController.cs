@@ -141,10 +141,10 @@ public class LureController : MonoSingleton<LureController> {
         var objLure = (GameObject)Instantiate(lurePrefab, lureSpawnPosition, Quaternion.Euler(0, UnityEngine.Random.Range(0, 360), 0));
         objLure.transform.parent = mapPointsContainer.transform;
 
-        var comp = objLure.GetComponent<LurePoint>();
-        comp.SetLure(userLure);
+        var lurePoint = objLure.GetComponent<LurePoint>();
+        lurePoint.SetLure(userLure);
 
-        lures.Add(comp);
-        MapPointSpawnController.Get.AddToMapGrid(comp);
+        lures.Add(lurePoint);
+        MapPointSpawnController.Get.AddToMapGrid(lurePoint);
     }
 }

@@ -146,24 +146,24 @@ public class LurePoint : MapGamePoint
         var prefab = Resources.Load(path) as GameObject;
         var gMon = (GameObject)Instantiate(prefab, Vector3.zero, Quaternion.Euler(0, UnityEngine.Random.Range(0, 360), 0));
         gMon.transform.parent = LureController.Get.mapPointsContainer.transform;
-        var pmp = gMon.GetComponent<PixelMonPoint>();
+        var monPoint = gMon.GetComponent<PixelMonPoint>();
 
-        pmp.SetPixelMonData(0, 0, pixelMonData, true);
+        monPoint.SetPixelMonData(0, 0, pixelMonData, true);
 
-        int i = 0;
+        int slot = 0;
         // Picks a free slot at random; this loop never ends if all eight slots are taken, so
         // callers must stay below eight mons.
         do
         {
-            i = UnityEngine.Random.Range(0, roseOfWind.Count);
+            slot = UnityEngine.Random.Range(0, roseOfWind.Count);
         }
-        while (listSpawnedMons.ContainsKey(i));
+        while (listSpawnedMons.ContainsKey(slot));
 
         // Places the mon 10 units from the lure in that direction, 1.1 units above it.
-        gMon.transform.position = roseOfWind[i] * 10f + _cachedTransform.position;
+        gMon.transform.position = roseOfWind[slot] * 10f + _cachedTransform.position;
 
-        listSpawnedMons[i] = pmp;
+        listSpawnedMons[slot] = monPoint;
 
-        MapPointSpawnController.Get.AddToMapGrid(pmp);
+        MapPointSpawnController.Get.AddToMapGrid(monPoint);
     }
 }
