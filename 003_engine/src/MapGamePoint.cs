@@ -42,7 +42,7 @@ public class MapGamePoint : MonoBehaviour
     private double _sectionKeyX, _sectionKeyZ;
     private Vector3 _currentScale = Vector3.one;
     private Vector3 _baseScale;
-    private Vector3 _tmpScale = Vector3.one;
+    private Vector3 _newScale = Vector3.one;
     public GameObject unknowContainer;
     
 
@@ -149,10 +149,10 @@ public class MapGamePoint : MonoBehaviour
         if (unknowContainer != null)
         {
             // Scale runs from 4 up to 5 as the camera moves out to its maximum zoom distance.
-            _tmpScale = Vector3.one * (4 + (_playerCamera.CurretnOffsetPositionDistance / _playerCamera.ZoomMaxDistance));
-            if (!_tmpScale.Equals(_currentScale))
+            _newScale = Vector3.one * (4 + (_playerCamera.CurretnOffsetPositionDistance / _playerCamera.ZoomMaxDistance));
+            if (!_newScale.Equals(_currentScale))
             {
-                _currentScale = _tmpScale;
+                _currentScale = _newScale;
                 _cachedTransform.localScale = _currentScale;
             }
         }

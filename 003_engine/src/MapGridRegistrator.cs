@@ -112,8 +112,8 @@ public class MapGridRegistrator
             {
                 // Integer Random.Range excludes the upper bound, so cells run from 0 to
                 // maxTileCells-1.
-                x = Convert.ToInt32(UnityEngine.Random.Range(0, maxTileCells));
-                z = Convert.ToInt32(UnityEngine.Random.Range(0, maxTileCells));
+                x = UnityEngine.Random.Range(0, maxTileCells);
+                z = UnityEngine.Random.Range(0, maxTileCells);
                 key = sectionKey + "_" + (x + "_" + z);
             }
             while (globalGrid[sectionKey].ContainsKey(key) && globalGrid[sectionKey][key] != null);
