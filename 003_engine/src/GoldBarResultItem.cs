@@ -30,8 +30,8 @@ public class GoldBarResultItem : MonoBehaviour {
             icon.mainTexture = iconTex;
             count.text = "+" + cnt;
         } else {
-            var mt = (MoneyType)(-artId);
-            switch(mt)
+            var moneyType = (MoneyType)(-artId);
+            switch(moneyType)
             {
                 
                 // NONE leaves both icon and label untouched, so the slot keeps whatever the prefab
