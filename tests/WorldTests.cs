@@ -59,8 +59,8 @@ namespace Tests
             new GameObject("MonContainer").tag = "MonContainer";
             Player = (GameObject)Object.Instantiate(UnityEngine.Resources.Load("Prefabs/Player/PlayerOnMap"));
             // As the map screen does once the scene is in.
-            MapPointSpawnController.Get.РаботайБлядь();
-            LureController.Get.РаботайБлядь();
+            MapPointSpawnController.Get.EnsureCreated();
+            LureController.Get.EnsureCreated();
             // The map's origin and tiles; without them, no point but the test's own.
             if (tiles)
                 new GameObject("MapWorld").AddComponent<ASMController>();

@@ -21,7 +21,7 @@ public class EnemyPoint : MonoBehaviour
 
     IEnumerator SetEnemyFakeData()
     {
-        PlayerFakeDataController.Get.РаботайБлядь();
+        PlayerFakeDataController.Get.EnsureCreated();
         yield return null;
 
         // The nick is requested with a length argument of 12.

@@ -46,11 +46,11 @@ public class MapGridRegistrator
         // first global one occurencies by mgp
         foreach (var tile in globalGrid)
         {
-            foreach (var gridZakortki in tile.Value)
+            foreach (var cell in tile.Value)
             {
-                if (gridZakortki.Value == mgp.transform)
+                if (cell.Value == mgp.transform)
                 {
-                    tile.Value.Remove(gridZakortki.Key);
+                    tile.Value.Remove(cell.Key);
                     break;
                 }
             }

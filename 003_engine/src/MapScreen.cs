@@ -156,11 +156,11 @@ public class MapScreen : BaseGameScreen
         
         ShowNeedWindow();
 
-        MonoSingleton<MapPointSpawnController>.Get.РаботайБлядь();
-        MonoSingleton<NotificationController>.Get.РаботайБлядь();
-        MonoSingleton<LureController>.Get.РаботайБлядь();
-        MonoSingleton<NoInternetWindowController>.Get.РаботайБлядь();
-        MonoSingleton<TileLoadIndicatorController>.Get.РаботайБлядь();
+        MonoSingleton<MapPointSpawnController>.Get.EnsureCreated();
+        MonoSingleton<NotificationController>.Get.EnsureCreated();
+        MonoSingleton<LureController>.Get.EnsureCreated();
+        MonoSingleton<NoInternetWindowController>.Get.EnsureCreated();
+        MonoSingleton<TileLoadIndicatorController>.Get.EnsureCreated();
 
         AppStateController.Get.SetState(AppStateController.States.IN_MAP);
         WindowController.Get.DispatchEvent(WindowController.GameEvent.IN_MAP);

@@ -91,7 +91,7 @@ public sealed class ProcessClassicRaceModeFight : ProcessBaseModeFight
             PhotonNetwork.room.visible = false;
         }
 
-        BonusMapController.Get.РаботайБлядь();
+        BonusMapController.Get.EnsureCreated();
     }
 
     /// <summary>

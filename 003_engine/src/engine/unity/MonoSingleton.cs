@@ -51,7 +51,7 @@ namespace engine.unity
         /// <summary>
         /// Does nothing: calling it through Get makes the instance exist.
         /// </summary>
-        public void РаботайБлядь()
+        public void EnsureCreated()
         {
         }
         #endregion
