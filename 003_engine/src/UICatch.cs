@@ -220,10 +220,10 @@ public class UICatch : UIAR
 
 		circleCanvas.planeDistance = CircleZPosition;
 
-		PokemonCatchCircle component = GreenCircle.GetComponent<PokemonCatchCircle>();
-		pokeball.Init(handler, component, catchField);
+		PokemonCatchCircle catchCircle = GreenCircle.GetComponent<PokemonCatchCircle>();
+		pokeball.Init(handler, catchCircle, catchField);
 
-		component.Init();
+		catchCircle.Init();
 		
 		missText.gameObject.SetActive(false);
 		catchTextOk.gameObject.SetActive(false);
@@ -359,26 +359,26 @@ public class UICatch : UIAR
 		// The colour steps match the chance bands. For example, a chance of 35 plus a bait of 10
 		// gives 45, which falls in the yellow band from 41 to 60.
 		int groundChance = ((int)(pixelMonData.catchChance)) + baitChance;
-		UnityEngine.UI.Image ggg = GreenCircleCT.GetComponent<UnityEngine.UI.Image>();
+		UnityEngine.UI.Image circleImage = GreenCircleCT.GetComponent<UnityEngine.UI.Image>();
 		if (groundChance <= 20)
 		{
-			ggg.color = new Color(1, 0, 0);
+			circleImage.color = new Color(1, 0, 0);
 		}
 		else if (groundChance <= 40)
 		{
-			ggg.color = new Color(1, 102/255f, 0);
+			circleImage.color = new Color(1, 102/255f, 0);
 		}
 		else if (groundChance <= 60)
 		{
-			ggg.color = new Color(252/255f, 1, 0);
+			circleImage.color = new Color(252/255f, 1, 0);
 		}
 		else if (groundChance <= 80)
 		{
-			ggg.color = new Color(153/255f, 1, 97/255f);
+			circleImage.color = new Color(153/255f, 1, 97/255f);
 		}
 		else
 		{
-			ggg.color = new Color(0, 235/255f, 28/255f);
+			circleImage.color = new Color(0, 235/255f, 28/255f);
 		}
 	}
 
@@ -436,20 +436,20 @@ public class UICatch : UIAR
 		//
 		//Расчитываем попадание
 		//
-		float distance = CameraHeight;
-		float distance2 = distance*(perspectiveCamera.aspect);
-		Vector3 field1 = new Vector3(-distance2*0.5f, distance*0.5f,CircleZPosition);
-		Vector3 field2 = new Vector3(distance2*0.5f, distance*0.5f, CircleZPosition);
-		Vector3 field3 = new Vector3(distance2*0.5f, -distance*0.5f, CircleZPosition);
+		float planeHeight = CameraHeight;
+		float planeWidth = planeHeight*(perspectiveCamera.aspect);
+		Vector3 planeTopLeft = new Vector3(-planeWidth*0.5f, planeHeight*0.5f,CircleZPosition);
+		Vector3 planeTopRight = new Vector3(planeWidth*0.5f, planeHeight*0.5f, CircleZPosition);
+		Vector3 planeBottomRight = new Vector3(planeWidth*0.5f, -planeHeight*0.5f, CircleZPosition);
 		//Переводим в координаты камеры
 		//чтобы посчитать
 		Vector3 PokemonPos = pokemonCatchField.fakeCamera.transform.InverseTransformPoint(PokemonGlobalPositionInMove);
 		//Попадает под плоскость нашего попадания
-		Vector3 pokemonDefaultPos = MathUtility.GetProjectionOnPlane(field1,field2,field3,PokemonPos);
+		Vector3 pokemonDefaultPos = MathUtility.GetProjectionOnPlane(planeTopLeft,planeTopRight,planeBottomRight,PokemonPos);
 		//Переводим координаты плоскости, в экранные координаты
-		float tan = TanCameraView*PokemonPos.z*2;
-		pokemonDefaultPos.x*=distance/tan;
-		pokemonDefaultPos.y*=distance/tan;
+		float viewHeight = TanCameraView*PokemonPos.z*2;
+		pokemonDefaultPos.x*=planeHeight/viewHeight;
+		pokemonDefaultPos.y*=planeHeight/viewHeight;
 		
 		float screenCoef = ScreenCoef;
 		float circelRadius = CircleRadius*screenCoef;
@@ -855,24 +855,24 @@ public class UICatch : UIAR
 
 	void LateUpdate()
 	{
-		float distance = CameraHeight;
-		float distance2 = distance*(perspectiveCamera.aspect);
-		Vector3 field1 = new Vector3(-distance2*0.5f, distance*0.5f, CircleZPosition);
-		Vector3 field2 = new Vector3(distance2*0.5f, distance*0.5f, CircleZPosition);
-		Vector3 field3 = new Vector3(distance2*0.5f, -distance*0.5f, CircleZPosition);
+		float planeHeight = CameraHeight;
+		float planeWidth = planeHeight*(perspectiveCamera.aspect);
+		Vector3 planeTopLeft = new Vector3(-planeWidth*0.5f, planeHeight*0.5f, CircleZPosition);
+		Vector3 planeTopRight = new Vector3(planeWidth*0.5f, planeHeight*0.5f, CircleZPosition);
+		Vector3 planeBottomRight = new Vector3(planeWidth*0.5f, -planeHeight*0.5f, CircleZPosition);
 		Vector3 PokemonPos = perspectiveCameraCT.InverseTransformPoint(PokemonGlobalPositionInMove);
-		Vector3 pokemonDefaultPos = MathUtility.GetProjectionOnPlane(field1,field2,field3,PokemonPos);
+		Vector3 pokemonDefaultPos = MathUtility.GetProjectionOnPlane(planeTopLeft,planeTopRight,planeBottomRight,PokemonPos);
 		Vector3 position;
 		Vector3 textPosition;
-		float tan = TanCameraView * PokemonPos.z*2;
-		pokemonDefaultPos *= distance/tan;
-		float circelDistance = ((circleCanvas.transform as RectTransform).sizeDelta.y);
+		float viewHeight = TanCameraView * PokemonPos.z*2;
+		pokemonDefaultPos *= planeHeight/viewHeight;
+		float canvasHeight = ((circleCanvas.transform as RectTransform).sizeDelta.y);
 
 		// Guards the division below against a zero-height canvas before layout has run.
-		if (circelDistance == 0) circelDistance = 1f;
-		pokemonDefaultPos*=circelDistance/distance;
+		if (canvasHeight == 0) canvasHeight = 1f;
+		pokemonDefaultPos*=canvasHeight/planeHeight;
 		pokemonDefaultPos.z = 0;
-		position = pokemonDefaultPos*UIRootHeight/circelDistance;
+		position = pokemonDefaultPos*UIRootHeight/canvasHeight;
 		textPosition = position;
 		// When the creature is at or in front of the ring plane, the rings and text are pushed far
 		// off screen instead of being drawn in a projected spot.
@@ -897,18 +897,18 @@ public class UICatch : UIAR
 		rotateStorage.z = 0;
 		perspectiveCameraCT.localEulerAngles = rotateStorage;
 
-		field1 = new Vector3(-distance2*0.5f, distance*0.5f, CircleZPosition);
-		field2 = new Vector3(distance2*0.5f, distance*0.5f, CircleZPosition);
-		field3 = new Vector3(distance2*0.5f, -distance*0.5f, CircleZPosition);
+		planeTopLeft = new Vector3(-planeWidth*0.5f, planeHeight*0.5f, CircleZPosition);
+		planeTopRight = new Vector3(planeWidth*0.5f, planeHeight*0.5f, CircleZPosition);
+		planeBottomRight = new Vector3(planeWidth*0.5f, -planeHeight*0.5f, CircleZPosition);
 		PokemonPos = perspectiveCameraCT.InverseTransformPoint(PokemonGlobalPositionInMove);
-		pokemonDefaultPos = MathUtility.GetProjectionOnPlane(field1,field2,field3,PokemonPos);
+		pokemonDefaultPos = MathUtility.GetProjectionOnPlane(planeTopLeft,planeTopRight,planeBottomRight,PokemonPos);
 		// Abs keeps the scale positive when the creature is behind the rotated camera, so the
 		// arrow still points the right way.
-		tan = Mathf.Abs(TanCameraView * PokemonPos.z*2);
-		pokemonDefaultPos *= distance/tan;
-		pokemonDefaultPos*=circelDistance/distance;
+		viewHeight = Mathf.Abs(TanCameraView * PokemonPos.z*2);
+		pokemonDefaultPos *= planeHeight/viewHeight;
+		pokemonDefaultPos*=canvasHeight/planeHeight;
 		pokemonDefaultPos.z = 0;
-		position = pokemonDefaultPos*UIRootHeight/circelDistance;
+		position = pokemonDefaultPos*UIRootHeight/canvasHeight;
 		float xArrow = position.x;
 		
 		rotateStorage = cameraEuler;
@@ -916,16 +916,16 @@ public class UICatch : UIAR
 		rotateStorage.z = 0;
 		perspectiveCameraCT.localEulerAngles = rotateStorage;
 		
-		field1 = new Vector3(-distance2*0.5f, distance*0.5f, CircleZPosition);
-		field2 = new Vector3(distance2*0.5f, distance*0.5f, CircleZPosition);
-		field3 = new Vector3(distance2*0.5f, -distance*0.5f, CircleZPosition);
+		planeTopLeft = new Vector3(-planeWidth*0.5f, planeHeight*0.5f, CircleZPosition);
+		planeTopRight = new Vector3(planeWidth*0.5f, planeHeight*0.5f, CircleZPosition);
+		planeBottomRight = new Vector3(planeWidth*0.5f, -planeHeight*0.5f, CircleZPosition);
 		PokemonPos = perspectiveCameraCT.InverseTransformPoint(PokemonGlobalPositionInMove);
-		pokemonDefaultPos = MathUtility.GetProjectionOnPlane(field1,field2,field3,PokemonPos);
-		tan = Mathf.Abs(TanCameraView * PokemonPos.z*2);
-		pokemonDefaultPos *= distance/tan;
-		pokemonDefaultPos*=circelDistance/distance;
+		pokemonDefaultPos = MathUtility.GetProjectionOnPlane(planeTopLeft,planeTopRight,planeBottomRight,PokemonPos);
+		viewHeight = Mathf.Abs(TanCameraView * PokemonPos.z*2);
+		pokemonDefaultPos *= planeHeight/viewHeight;
+		pokemonDefaultPos*=canvasHeight/planeHeight;
 		pokemonDefaultPos.z = 0;
-		position = pokemonDefaultPos*UIRootHeight/circelDistance;
+		position = pokemonDefaultPos*UIRootHeight/canvasHeight;
 		float yArrow = position.y;
 		
 		perspectiveCameraCT.localEulerAngles = cameraEuler;
@@ -934,7 +934,7 @@ public class UICatch : UIAR
 		SetDebugInfo(position.ToString(), 1);
 	}
 
-	public void SetDebugInfo (string s, int num)
+	public void SetDebugInfo (string text, int line)
 	{
 	}
 
@@ -1017,8 +1017,7 @@ public class UICatch : UIAR
 		appleAnim.gameObject.SetActive (false);
 		SetAppleButton (true);
 		handler.gameObject.SetActive(true);
-		Vector3 objectPosition = this.mainGameObject.transform.position;
-		pokemonCatchField.appleAnimation.transform.position = objectPosition;
+		pokemonCatchField.appleAnimation.transform.position = this.mainGameObject.transform.position;
 		pokemonCatchField.appleAnimation.SetActive(true);
 		Invoke ("HideSecondAppleAnimation", 3f);
 		missText.gameObject.SetActive (true);
