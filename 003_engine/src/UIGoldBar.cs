@@ -242,32 +242,32 @@ public class UIGoldBar : UIAR
     /// </summary>
     private void LateUpdate()
     {
-        float XStandUI = CameraHeight;
-        float YStandUI = XStandUI * perspectiveCamera.aspect;
+        float planeHeight = CameraHeight;
+        float planeWidth = planeHeight * perspectiveCamera.aspect;
 
         Vector3 targetPoint = MainObjectTransform.parent.TransformPoint(MainObjectTransform.localPosition + new Vector3(0, 0.2f, 1));
 
-        Vector3 A = new Vector3(-YStandUI / 2, XStandUI / 2, CircleZPosition);
-        Vector3 B = new Vector3(YStandUI / 2, XStandUI / 2, CircleZPosition);
-        Vector3 C = new Vector3(YStandUI / 2, -XStandUI / 2, CircleZPosition);
+        Vector3 planeTopLeft = new Vector3(-planeWidth / 2, planeHeight / 2, CircleZPosition);
+        Vector3 planeTopRight = new Vector3(planeWidth / 2, planeHeight / 2, CircleZPosition);
+        Vector3 planeBottomRight = new Vector3(planeWidth / 2, -planeHeight / 2, CircleZPosition);
         
         Vector3 loc = perspectiveCameraCT.InverseTransformPoint(targetPoint);
         
-        Vector3 projection = MathUtility.GetProjectionOnPlane(A, B, C, loc);
+        Vector3 projection = MathUtility.GetProjectionOnPlane(planeTopLeft, planeTopRight, planeBottomRight, loc);
 
         Vector3 projectionBeforeScale = projection;
 
-        float XStand = TanCameraView * loc.z * 2f;
-        projection *= XStandUI / XStand;
-        float popos = ((circleCanvas.transform as RectTransform).sizeDelta).y;
-        // Guards the later divisions by popos when the canvas has no height yet.
-        if (popos == 0)
-            popos = 1;
-        projection *= popos/ XStandUI;
+        float viewHeight = TanCameraView * loc.z * 2f;
+        projection *= planeHeight / viewHeight;
+        float canvasHeight = ((circleCanvas.transform as RectTransform).sizeDelta).y;
+        // Guards the later divisions by canvasHeight when the canvas has no height yet.
+        if (canvasHeight == 0)
+            canvasHeight = 1;
+        projection *= canvasHeight/ planeHeight;
 
         projection.z = 0;
 
-        Vector3 axisDelta2 = projection * (UIRootHeight / popos);
+        Vector3 uiPosition = projection * (UIRootHeight / canvasHeight);
         // A target at or in front of the circle plane, or more than 500 UI units off centre,
         // cannot be struck.
         if (loc.z <= CircleZPosition)
@@ -277,7 +277,7 @@ public class UIGoldBar : UIAR
         }
         else
         {
-            float magnitude = axisDelta2.magnitude;
+            float magnitude = uiPosition.magnitude;
             if (magnitude > 500)
             {
                 CrossObject.SetWhiteColor();
@@ -306,56 +306,56 @@ public class UIGoldBar : UIAR
         newRotate.z = 0;
         perspectiveCameraCT.localEulerAngles = newRotate;
 
-        A = new Vector3(-YStandUI / 2, XStandUI / 2, CircleZPosition);
-        B = new Vector3(YStandUI / 2, XStandUI / 2, CircleZPosition);
-        C = new Vector3(YStandUI / 2, -XStandUI / 2, CircleZPosition);
+        planeTopLeft = new Vector3(-planeWidth / 2, planeHeight / 2, CircleZPosition);
+        planeTopRight = new Vector3(planeWidth / 2, planeHeight / 2, CircleZPosition);
+        planeBottomRight = new Vector3(planeWidth / 2, -planeHeight / 2, CircleZPosition);
         
         loc = perspectiveCameraCT.InverseTransformPoint(targetPoint);
         
-        projection = MathUtility.GetProjectionOnPlane(A, B, C, loc);
+        projection = MathUtility.GetProjectionOnPlane(planeTopLeft, planeTopRight, planeBottomRight, loc);
         
-        XStand = Mathf.Abs(TanCameraView * loc.z * 2f);
-        projection *= XStandUI / XStand;
+        viewHeight = Mathf.Abs(TanCameraView * loc.z * 2f);
+        projection *= planeHeight / viewHeight;
         
-        projection *= popos/ XStandUI;
+        projection *= canvasHeight/ planeHeight;
 
         projection.z = 0;
 
-        axisDelta2 = projection * (UIRootHeight / popos);
+        uiPosition = projection * (UIRootHeight / canvasHeight);
 
-        float x = axisDelta2.x;
+        float x = uiPosition.x;
 
         newRotate = cameraRotation;
         newRotate.y = objectContainer.transform.localEulerAngles.y;
         newRotate.z = 0;
         perspectiveCameraCT.localEulerAngles = newRotate;
 
-        A = new Vector3(-YStandUI / 2, XStandUI / 2, CircleZPosition);
-        B = new Vector3(YStandUI / 2, XStandUI / 2, CircleZPosition);
-        C = new Vector3(YStandUI / 2, -XStandUI / 2, CircleZPosition);
+        planeTopLeft = new Vector3(-planeWidth / 2, planeHeight / 2, CircleZPosition);
+        planeTopRight = new Vector3(planeWidth / 2, planeHeight / 2, CircleZPosition);
+        planeBottomRight = new Vector3(planeWidth / 2, -planeHeight / 2, CircleZPosition);
         
         loc = perspectiveCameraCT.InverseTransformPoint(targetPoint);
         
-        projection = MathUtility.GetProjectionOnPlane(A, B, C, loc);
+        projection = MathUtility.GetProjectionOnPlane(planeTopLeft, planeTopRight, planeBottomRight, loc);
         
-        XStand = Mathf.Abs(TanCameraView * loc.z * 2f);
-        projection *= XStandUI / XStand;
+        viewHeight = Mathf.Abs(TanCameraView * loc.z * 2f);
+        projection *= planeHeight / viewHeight;
         
-        projection *= popos / XStandUI;
+        projection *= canvasHeight / planeHeight;
 
         projection.z = 0;
 
-        axisDelta2 = projection * (UIRootHeight / popos);
+        uiPosition = projection * (UIRootHeight / canvasHeight);
         
-        float y = axisDelta2.y;
+        float y = uiPosition.y;
         
         // The rotation must be restored after the two temporary rotations, or the camera would
         // stay tilted.
         perspectiveCameraCT.localEulerAngles = cameraRotation;
 
-        axisDelta2 = new Vector3(x, y, 0);
+        uiPosition = new Vector3(x, y, 0);
 
-        pixelmonArrowController.UpdateArrows(axisDelta2, true, forward);
+        pixelmonArrowController.UpdateArrows(uiPosition, true, forward);
     }
 
     public override void Update()
