@@ -207,9 +207,9 @@ public class UserController
     /// Takes a delta, not an absolute value, and clamps exp at 0. The level is checked before
     /// saving so the saved record holds the new level.
     /// </summary>
-    public void SetUserExp(int val)
+    public void SetUserExp(int delta)
     {
-        CurrentUser.user.exp += val;
+        CurrentUser.user.exp += delta;
 
         CurrentUser.user.exp = Math.Max(0, CurrentUser.user.exp);
 
@@ -228,24 +228,24 @@ public class UserController
     /// Takes a delta, and the balance is clamped at 0. The event carries the requested delta, not
     /// the amount actually applied.
     /// </summary>
-    public void SetUserMoney(MoneyType type, int val)
+    public void SetUserMoney(MoneyType type, int delta)
     {
-        CurrentUser.user.money[type] += val;
+        CurrentUser.user.money[type] += delta;
 
         CurrentUser.user.money[type] = Math.Max(0, CurrentUser.user.money[type]);
 
         Save();
 
-        EventData eData = new EventData((int)type, val);
+        EventData eData = new EventData((int)type, delta);
         Dispatch(EventType.USER_MONEY_CHANGED, eData);
     }
 
     /// <summary>
     /// Вызывет эвент USER_CHANGED
     /// </summary>
-    public void SetUserCups(int val)
+    public void SetUserCups(int delta)
     {
-        CurrentUser.user.cups += val;
+        CurrentUser.user.cups += delta;
         // Cups are kept between 0 and the league controller's maximum before the league is worked
         // out.
         CurrentUser.user.cups = UnityEngine.Mathf.Clamp(CurrentUser.user.cups, 0, LeagueController.Get.MaxCups);
@@ -258,10 +258,10 @@ public class UserController
     }
 
 
-    public void SetActiveAR(bool flag)
+    public void SetActiveAR(bool isActive)
     {
-        if (CurrentUser.settings.activeAR == flag) return;
-        CurrentUser.settings.activeAR = flag;
+        if (CurrentUser.settings.activeAR == isActive) return;
+        CurrentUser.settings.activeAR = isActive;
         Save();
     }
 
@@ -291,17 +291,17 @@ public class UserController
         Save();
     }
 
-    public void SetMusicOn(bool flag)
+    public void SetMusicOn(bool isOn)
     {
-        if (CurrentUser.settings.musicOn == flag) return;
-        CurrentUser.settings.musicOn = flag;
+        if (CurrentUser.settings.musicOn == isOn) return;
+        CurrentUser.settings.musicOn = isOn;
         Save();
     }
 
-    public void SetSoundOn(bool flag)
+    public void SetSoundOn(bool isOn)
     {
-        if (CurrentUser.settings.soundOn == flag) return;
-        CurrentUser.settings.soundOn = flag;
+        if (CurrentUser.settings.soundOn == isOn) return;
+        CurrentUser.settings.soundOn = isOn;
         Save();
     }
 
@@ -436,8 +436,8 @@ public class UserController
         foreach(UserSlotData userSlot in CurrentUser.slotStorage)
         {
             // Throws if a slot holds an artikul id the artikul controller cannot resolve.
-            ArtikulData ad = ArtikulController.Get.GetArtikul(userSlot.artikulid);
-            if (ad.artikulType == artikulType)
+            ArtikulData artikul = ArtikulController.Get.GetArtikul(userSlot.artikulid);
+            if (artikul.artikulType == artikulType)
             {
                 slots.Add(userSlot);
             }
@@ -455,7 +455,7 @@ public class UserController
     private void AddSlot(int artikulId, int userArtikulId, bool isActive=false)
     {
         if (artikulId == 0 || userArtikulId == 0) return;
-        UserController.EventData data = new EventData(artikulId);
+        EventData data = new EventData(artikulId);
 
         UserSlotData newSlot = new UserSlotData();
         newSlot.artikulid = artikulId;
@@ -472,7 +472,7 @@ public class UserController
     private void RemoveSlot(int artikulId, int userArtikulId)
     {
         if (artikulId == 0 || userArtikulId == 0) return;
-        UserController.EventData data = new EventData(artikulId);
+        EventData data = new EventData(artikulId);
 
         // Removes the first slot with this artikul id; if none exists, Remove(null) leaves the
         // list as it is.
@@ -569,10 +569,10 @@ public class UserController
 
         cacheUserSkillsNew.Clear();
 
-        NeedData message = null;
+        NeedData failedNeed = null;
         foreach (KeyValuePair<SkillId, SkillData> skill in user.skillStorage)
         {
-            if (!NeedsController.Get.CheckNeeds(skill.Value.needs, out message))
+            if (!NeedsController.Get.CheckNeeds(skill.Value.needs, out failedNeed))
             {
                 continue;
             }
@@ -720,17 +720,17 @@ public class UserController
     #region PixelmonsDeck
     public List<PixelMonData> GetSavedPixelmonDeck()
     {
-        List<PixelMonData> savedPixel = new List<PixelMonData>();
+        List<PixelMonData> savedDeck = new List<PixelMonData>();
         List<int> pixelMonsArtikulId = CurrentUser.settings.savedPixelmonDeck;
         if (pixelMonsArtikulId != null)
         {
             for (int i = 0; i < pixelMonsArtikulId.Count; i++)
             {
                 PixelMonData pixelMonsData = ArtikulController.Get.GetPixelMonDataByArtikulId(pixelMonsArtikulId[i]);
-                savedPixel.Add(pixelMonsData);
+                savedDeck.Add(pixelMonsData);
             }
         }
-        return savedPixel;
+        return savedDeck;
     }
     public void SavePixelmonDeck(List<int> savedPixelmonDeck, bool needDispatch = false)
     {
@@ -785,27 +785,27 @@ public class UserController
 
         // Falls back to the first owned skin when none is marked default. The value passed on is
         // the user-artikul Id, not the artikul id.
-        int targetArtikulId = userSkins[0].Id;
+        int targetUserArtikulId = userSkins[0].Id;
         for(int i = 0; i < userSkins.Count; ++i)
         {
             SkinData skinData = SkinStorageData.Get.GetObjectByKey(userSkins[i].artikulId);
             if (skinData != null && skinData.IsDefaultSkin)
             {
-                targetArtikulId = userSkins[i].Id;
+                targetUserArtikulId = userSkins[i].Id;
                 break;
             }
         }
-        SetActiveSkin(targetArtikulId);
+        SetActiveSkin(targetUserArtikulId);
     }
 
 
     public int GetCurrentActiveSkinId()
     {
-        List<UserSlotData> userDatas;
-        GetListUserSlotDataByArtikulType(out userDatas, ArtikulType.SKIN);
+        List<UserSlotData> skinSlots;
+        GetListUserSlotDataByArtikulType(out skinSlots, ArtikulType.SKIN);
 
-        if(userDatas.Count == 0) return 0;
-        return userDatas[0].artikulid;
+        if(skinSlots.Count == 0) return 0;
+        return skinSlots[0].artikulid;
     }
 
     /// <summary>
@@ -814,10 +814,10 @@ public class UserController
     /// </summary>
     public void SetActiveSkin(int userArtikulId)
     {
-        List<UserSlotData> userDatas;
-        GetListUserSlotDataByArtikulType(out userDatas, ArtikulType.SKIN);
+        List<UserSlotData> skinSlots;
+        GetListUserSlotDataByArtikulType(out skinSlots, ArtikulType.SKIN);
         
-        if(userDatas.Count == 0)
+        if(skinSlots.Count == 0)
         {
             SetUserArtikulInSlot(userArtikulId, true);
             Dispatch(EventType.USER_SKIN_CHANGED);
@@ -827,8 +827,7 @@ public class UserController
         UserArtikul ua = UserArtikulController.Get.GetUserArtikul(userArtikulId);
         if (ua == null || ua.amount == 0) return;
 
-        EventData data = new EventData(ua.artikulId);
-        UserSlotData userSlot = userDatas[0];
+        UserSlotData userSlot = skinSlots[0];
         userSlot.artikulid = ua.artikulId;
         userSlot.userArtikulid = ua.Id;
 
@@ -838,11 +837,11 @@ public class UserController
     }
     public SkinData GetActiveSkin()
     {
-        List<UserSlotData> userDatas;
-        GetListUserSlotDataByArtikulType(out userDatas, ArtikulType.SKIN);
-        if (userDatas.Count == 0) return null;
+        List<UserSlotData> skinSlots;
+        GetListUserSlotDataByArtikulType(out skinSlots, ArtikulType.SKIN);
+        if (skinSlots.Count == 0) return null;
 
-        return SkinStorageData.Get.GetObjectByKey(userDatas[0].artikulid);
+        return SkinStorageData.Get.GetObjectByKey(skinSlots[0].artikulid);
     }
     #endregion
 }
