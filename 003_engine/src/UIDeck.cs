@@ -82,20 +82,20 @@ public class UIDeck : BaseGameWindow
     {
         if (mTarget != null)
         {
-            var mTarg = ScreenController.Get.UiCamera.WorldToScreenPoint(mTarget.position);
+            var targetScreenPos = ScreenController.Get.UiCamera.WorldToScreenPoint(mTarget.position);
             // Speed is 1200 units per second scaled by frame time, so at 60 fps each frame shifts
             // about 20 units.
             var shift = 1200f * Time.deltaTime;
             // Below the bottom edge the list moves up, above the top edge it moves down; once the
             // target sits between them the auto-scroll stops by clearing mTarget.
-            if (mTarg.y < TargetYBottom)
+            if (targetScreenPos.y < TargetYBottom)
             {
                 scroll.MoveRelative(new Vector3(0, shift));
                 // Spring is disabled so the scroll view does not pull the list back while it is
                 // moved by hand.
                 scroll.DisableSpring();
             }
-            else if (mTarg.y > TargetYTop)
+            else if (targetScreenPos.y > TargetYTop)
             {
                 scroll.MoveRelative(new Vector3(0, -shift));
                 scroll.DisableSpring();
@@ -166,14 +166,13 @@ public class UIDeck : BaseGameWindow
         }
     }
 
-    public void ReplacePixelmon(PixelMonData pxmData1, PixelMonData pxmData2)
+    public void ReplacePixelmon(PixelMonData oldPxmData, PixelMonData newPxmData)
     {
-        List<PixelMonData> deck = new List<PixelMonData>();
-        deck = UserController.Get.GetSavedPixelmonDeck();
+        List<PixelMonData> deck = UserController.Get.GetSavedPixelmonDeck();
         // The new member is inserted at the old one's index before the old one is removed, so its
         // slot position is kept.
-        deck.Insert(deck.FindIndex(data => data == pxmData1), pxmData2);
-        deck.Remove(pxmData1);
+        deck.Insert(deck.FindIndex(data => data == oldPxmData), newPxmData);
+        deck.Remove(oldPxmData);
         var ids = new List<int>();
         for (var i = 0; i < deck.Count; i++)
         {
@@ -186,10 +185,10 @@ public class UIDeck : BaseGameWindow
     /// <summary>
     /// подвижка трансформ, ближе к экрану
     /// </summary>
-    /// <param name="transform1"></param>
-    public void ScrollTo(Transform transform1)
+    /// <param name="target"></param>
+    public void ScrollTo(Transform target)
     {
-        mTarget = transform1;
+        mTarget = target;
     }
 
     private void Init()
@@ -199,13 +198,13 @@ public class UIDeck : BaseGameWindow
         OkButton.normalSprite = "green_btn_bkg";
         
         //определение границ для движения объекта в колоде
-        float shift = ScreenController.Get.UiRoot.GetComponent<UIRoot>().activeHeight;
+        float rootHeight = ScreenController.Get.UiRoot.GetComponent<UIRoot>().activeHeight;
         // Converts UI root units to screen pixels; with activeHeight 1280 and a 1920 pixel screen
         // the ratio is 1.5.
-        float aspectRatio = Screen.height / shift;
+        float aspectRatio = Screen.height / rootHeight;
         // Top bound is 300 UI units below the top; with the numbers above it is (1280 - 300) * 1.5
         // = 1470 pixels.
-        TargetYTop = (shift - 300) * aspectRatio;
+        TargetYTop = (rootHeight - 300) * aspectRatio;
         // Bottom bound is 660 UI units from the screen bottom, 990 pixels in the same example.
         TargetYBottom = 660 * aspectRatio;
 
@@ -239,9 +238,9 @@ public class UIDeck : BaseGameWindow
     {
         moveItem.gameObject.SetActive(false);
         var widget = moveItem.GetComponent<UIWidget>();
-        var realAspectRatio = ScreenController.Get.IsWideScreen;
+        var isWideScreen = ScreenController.Get.IsWideScreen;
         // Wide screens use a different anchor offset for the item being moved.
-        widget.topAnchor.Set(0.0f, realAspectRatio ? -147 : -300);
-        widget.bottomAnchor.Set(0.0f, realAspectRatio ? -567 : -599);
+        widget.topAnchor.Set(0.0f, isWideScreen ? -147 : -300);
+        widget.bottomAnchor.Set(0.0f, isWideScreen ? -567 : -599);
     }
 }
