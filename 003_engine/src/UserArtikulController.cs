@@ -103,9 +103,9 @@ public class UserArtikulController
     /// <summary>
     /// Missing item or level 0 or below both read as level 1.
     /// </summary>
-    public int GetUserArtikulLevel(int id_) 
+    public int GetUserArtikulLevel(int artikulId) 
     {
-        return GetUserArtikulByArtikulId(id_) != null ? GetUserArtikulByArtikulId(id_).level > 0 ? GetUserArtikulByArtikulId(id_).level : 1 : 1;
+        return GetUserArtikulByArtikulId(artikulId) != null ? GetUserArtikulByArtikulId(artikulId).level > 0 ? GetUserArtikulByArtikulId(artikulId).level : 1 : 1;
     }
     
     public void AddUserArtikulByArtikulId(int atrikulId, int count)
@@ -128,16 +128,16 @@ public class UserArtikulController
         int realCount = 0;
         if (userArtikul != null)
         {
-			int n = userArtikul.amount + count;
+			int newAmount = userArtikul.amount + count;
             // maxCount 0 means no cap; the amount never drops below 0.
-            int max = artikul.maxCount == 0 ? n : artikul.maxCount;
-            n = Mathf.Clamp(n, 0, max);
+            int max = artikul.maxCount == 0 ? newAmount : artikul.maxCount;
+            newAmount = Mathf.Clamp(newAmount, 0, max);
 
             // Actual change after clamping, e.g. amount 8, count 5, max 10 gives 2.
-            realCount = n - userArtikul.amount;
+            realCount = newAmount - userArtikul.amount;
 
-            int nolHP = userArtikul.amount; // все таки проверяет, что оно становится 0, и тогда жпешка становится на 0
-            userArtikul.amount = n;
+            int oldAmount = userArtikul.amount; // все таки проверяет, что оно становится 0, и тогда жпешка становится на 0
+            userArtikul.amount = newAmount;
             userArtikul.used = false;
 
             if (artikul.artikulType == ArtikulType.INSTRUMENT_FOR_GAME)
@@ -155,9 +155,9 @@ public class UserArtikulController
                     // On removal the partly worn unit is kept and whole units are dropped.
                     // Durability 10, 3 units, hp 25: worn unit has 25 - 20 = 5, left with 1 unit
                     // hp becomes 0 + 5 = 5.
-                    if (nolHP != 0 && userArtikul.amount != 0)
+                    if (oldAmount != 0 && userArtikul.amount != 0)
                     {
-                        var curDurability = userArtikul.hp - (nolHP - 1) * instrumentForGame.durability;
+                        var curDurability = userArtikul.hp - (oldAmount - 1) * instrumentForGame.durability;
                         userArtikul.hp = (userArtikul.amount - 1) * instrumentForGame.durability + curDurability;
                     }
                     else
