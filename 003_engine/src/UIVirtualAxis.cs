@@ -50,7 +50,7 @@ public class UIVirtualAxis : MonoBehaviour
     {
         // Decrements the counter without changing this instance's id; a press held here ends, so
         // the other instances take presses again.
-        _storageIdAxis = Mathf.Max(0, _storageIdAxis = _storageIdAxis - 1);
+        _storageIdAxis = Mathf.Max(0, _storageIdAxis - 1);
         if (_currentIdActiveAxis == this._idAxis) _currentIdActiveAxis = 0;
         this._currentAxisState = AxisState.Up;
     }
