@@ -184,10 +184,10 @@ public class UITouchArea : MonoBehaviour
 	private void UpdateTouches()
 	{
 		// Touch handling only; the mouse path in UpdateMouse is never called from Update.
-		if(Input.touchCount <= 0f)
+		if(Input.touchCount <= 0)
 			return;
 		
-		if(updateOnlySingleTouche && Input.touchCount > 0f)
+		if(updateOnlySingleTouche && Input.touchCount > 0)
 		{
 			this.UpdateSingleTouch();
 			return;
@@ -356,10 +356,10 @@ public class UITouchArea : MonoBehaviour
 		// 200 px apart that each moved 10 px outward give 200 − 180 = 20.
 		float preDist = (touchID0.position - touchID0.deltaPosition - (touchID1.position - touchID1.deltaPosition)).magnitude;
 		
-		float magnitude = curDist - preDist;
+		float pinchDelta = curDist - preDist;
 		
 		// Raw pixel difference, not divided by screen width like the drag axes.
-		this.DeltaPinchAxis = magnitude;
+		this.DeltaPinchAxis = pinchDelta;
 
 		if(touchID0.phase == TouchPhase.Canceled || touchID0.phase == TouchPhase.Ended || touchID1.phase == TouchPhase.Canceled || touchID1.phase == TouchPhase.Ended)
 		    this.ResetAllState();
