@@ -37,9 +37,9 @@ public class PixelmonArrowController : MonoBehaviour
 
 	private int rightIndent = 244;
 
-	public void SetMonRadius(float x)
+	public void SetMonRadius(float radius)
 	{
-		MonRadius = x;
+		MonRadius = radius;
 	}
 
 	public void Init(int ti, int bi, int li, int ri)
@@ -79,104 +79,104 @@ public class PixelmonArrowController : MonoBehaviour
 		{
 			return;
 		}
-		Vector2 vector = new Vector2(_pokePos.x, _pokePos.y);
+		Vector2 pos = new Vector2(_pokePos.x, _pokePos.y);
 		// A target flagged off screen but still inside the grown rect is pushed 10% past its
 		// nearest edge so an arrow still shows. Vertical distances are scaled by width/height
 		// before comparing with horizontal ones.
-		if (outOfScreen && screenRect.Contains(vector))
+		if (outOfScreen && screenRect.Contains(pos))
 		{
-			float num = screenRect.xMin - vector.x;
-			float num2 = screenRect.xMax - vector.x;
-			float num3 = screenRect.yMax - vector.y;
-			float num4 = screenRect.yMin - vector.y;
-			float num5 = Mathf.Abs(num) * 1.1f;
-			float num6 = Mathf.Abs(num2) * 1.1f;
-			float num7 = Mathf.Abs(num3) * 1.1f;
-			float num8 = Mathf.Abs(num4) * 1.1f;
-			// Quadrant choice: num6 ≤ num5 means nearer the right edge, num7 ≤ num8 nearer the
-			// top.
-			if (num6 <= num5 && num7 <= num8)
+			float toLeft = screenRect.xMin - pos.x;
+			float toRight = screenRect.xMax - pos.x;
+			float toTop = screenRect.yMax - pos.y;
+			float toBottom = screenRect.yMin - pos.y;
+			float leftPush = Mathf.Abs(toLeft) * 1.1f;
+			float rightPush = Mathf.Abs(toRight) * 1.1f;
+			float topPush = Mathf.Abs(toTop) * 1.1f;
+			float bottomPush = Mathf.Abs(toBottom) * 1.1f;
+			// Quadrant choice: rightPush ≤ leftPush means nearer the right edge, topPush ≤ bottomPush
+			// nearer the top.
+			if (rightPush <= leftPush && topPush <= bottomPush)
 			{
-				num7 *= screenRect.width / screenRect.height;
-				if (num6 < num7)
+				topPush *= screenRect.width / screenRect.height;
+				if (rightPush < topPush)
 				{
-					vector.x += num6;
+					pos.x += rightPush;
 				}
 				else
 				{
-					vector.y += num7 * screenRect.height / screenRect.width;
+					pos.y += topPush * screenRect.height / screenRect.width;
 				}
 			}
-			else if (num5 <= num6 && num7 <= num8)
+			else if (leftPush <= rightPush && topPush <= bottomPush)
 			{
-				num7 *= screenRect.width / screenRect.height;
-				if (num5 < num7)
+				topPush *= screenRect.width / screenRect.height;
+				if (leftPush < topPush)
 				{
-					vector.x -= num5;
+					pos.x -= leftPush;
 				}
 				else
 				{
-					vector.y += num7 * screenRect.height / screenRect.width;
+					pos.y += topPush * screenRect.height / screenRect.width;
 				}
 			}
-			else if (num5 <= num6 && num8 <= num7)
+			else if (leftPush <= rightPush && bottomPush <= topPush)
 			{
-				num8 *= screenRect.width / screenRect.height;
-				if (num5 < num8)
+				bottomPush *= screenRect.width / screenRect.height;
+				if (leftPush < bottomPush)
 				{
-					vector.x -= num5;
+					pos.x -= leftPush;
 				}
 				else
 				{
-					vector.y -= num8 * screenRect.height / screenRect.width;
+					pos.y -= bottomPush * screenRect.height / screenRect.width;
 				}
 			}
-			else if (num6 <= num5 && num8 <= num7)
+			else if (rightPush <= leftPush && bottomPush <= topPush)
 			{
-				num8 *= screenRect.width / screenRect.height;
-				if (num6 < num8)
+				bottomPush *= screenRect.width / screenRect.height;
+				if (rightPush < bottomPush)
 				{
-					vector.x += num6;
+					pos.x += rightPush;
 				}
 				else
 				{
-					vector.y -= num8 * screenRect.height / screenRect.width;
+					pos.y -= bottomPush * screenRect.height / screenRect.width;
 				}
 			}
 		}
 		// A target inside the grown rect needs no arrow.
-		if (screenRect.Contains(vector))
+		if (screenRect.Contains(pos))
 		{
 			return;
 		}
 		// Beside the rect gives left or right, above or below gives up or down; a corner picks the
 		// side with the larger overhang.
-		if (vector.y >= screenRect.yMin && vector.y <= screenRect.yMax)
+		if (pos.y >= screenRect.yMin && pos.y <= screenRect.yMax)
 		{
-			if (vector.x > screenRect.xMax)
+			if (pos.x > screenRect.xMax)
 			{
 				right.gameObject.SetActive(value: true);
 			}
-			else if (vector.x < screenRect.xMin)
+			else if (pos.x < screenRect.xMin)
 			{
 				left.gameObject.SetActive(value: true);
 			}
 		}
-		else if (vector.x >= screenRect.xMin && vector.x <= screenRect.xMax)
+		else if (pos.x >= screenRect.xMin && pos.x <= screenRect.xMax)
 		{
-			if (vector.y > screenRect.yMax)
+			if (pos.y > screenRect.yMax)
 			{
 				up.gameObject.SetActive(value: true);
 			}
-			else if (vector.y < screenRect.yMin)
+			else if (pos.y < screenRect.yMin)
 			{
 				down.gameObject.SetActive(value: true);
 			}
 		}
-		else if (vector.y > screenRect.yMax && vector.x > screenRect.xMax)
+		else if (pos.y > screenRect.yMax && pos.x > screenRect.xMax)
 		{
-			Vector2 vector2 = vector - new Vector2(screenRect.xMax, screenRect.yMax);
-			if (vector2.x > vector2.y)
+			Vector2 overhang = pos - new Vector2(screenRect.xMax, screenRect.yMax);
+			if (overhang.x > overhang.y)
 			{
 				right.gameObject.SetActive(value: true);
 			}
@@ -185,12 +185,12 @@ public class PixelmonArrowController : MonoBehaviour
 				up.gameObject.SetActive(value: true);
 			}
 		}
-		else if (vector.y > screenRect.yMax && vector.x < screenRect.xMin)
+		else if (pos.y > screenRect.yMax && pos.x < screenRect.xMin)
 		{
-			Vector2 vector3 = vector - new Vector2(screenRect.xMin, screenRect.yMax);
-			vector3.x = Mathf.Abs(vector3.x);
-			vector3.y = Mathf.Abs(vector3.y);
-			if (vector3.x > vector3.y)
+			Vector2 overhang = pos - new Vector2(screenRect.xMin, screenRect.yMax);
+			overhang.x = Mathf.Abs(overhang.x);
+			overhang.y = Mathf.Abs(overhang.y);
+			if (overhang.x > overhang.y)
 			{
 				left.gameObject.SetActive(value: true);
 			}
@@ -199,12 +199,12 @@ public class PixelmonArrowController : MonoBehaviour
 				up.gameObject.SetActive(value: true);
 			}
 		}
-		else if (vector.y < screenRect.yMin && vector.x < screenRect.xMin)
+		else if (pos.y < screenRect.yMin && pos.x < screenRect.xMin)
 		{
-			Vector2 vector4 = vector - new Vector2(screenRect.xMin, screenRect.yMin);
-			vector4.x = Mathf.Abs(vector4.x);
-			vector4.y = Mathf.Abs(vector4.y);
-			if (vector4.x > vector4.y)
+			Vector2 overhang = pos - new Vector2(screenRect.xMin, screenRect.yMin);
+			overhang.x = Mathf.Abs(overhang.x);
+			overhang.y = Mathf.Abs(overhang.y);
+			if (overhang.x > overhang.y)
 			{
 				left.gameObject.SetActive(value: true);
 			}
@@ -213,12 +213,12 @@ public class PixelmonArrowController : MonoBehaviour
 				down.gameObject.SetActive(value: true);
 			}
 		}
-		else if (vector.y < screenRect.yMin && vector.x > screenRect.xMax)
+		else if (pos.y < screenRect.yMin && pos.x > screenRect.xMax)
 		{
-			Vector2 vector5 = vector - new Vector2(screenRect.xMax, screenRect.yMin);
-			vector5.x = Mathf.Abs(vector5.x);
-			vector5.y = Mathf.Abs(vector5.y);
-			if (vector5.x > vector5.y)
+			Vector2 overhang = pos - new Vector2(screenRect.xMax, screenRect.yMin);
+			overhang.x = Mathf.Abs(overhang.x);
+			overhang.y = Mathf.Abs(overhang.y);
+			if (overhang.x > overhang.y)
 			{
 				right.gameObject.SetActive(value: true);
 			}
@@ -230,19 +230,19 @@ public class PixelmonArrowController : MonoBehaviour
 		// HideAll ran first, so at most one arrow is active here.
 		if (right.gameObject.activeSelf)
 		{
-			SetRightArrowPosition(vector);
+			SetRightArrowPosition(pos);
 		}
 		else if (left.gameObject.activeSelf)
 		{
-			SetLeftArrowPosition(vector);
+			SetLeftArrowPosition(pos);
 		}
 		else if (up.gameObject.activeSelf)
 		{
-			SetUpArrowPosition(vector);
+			SetUpArrowPosition(pos);
 		}
 		else if (down.gameObject.activeSelf)
 		{
-			SetDownArrowPosition(vector);
+			SetDownArrowPosition(pos);
 		}
 	}
 
@@ -250,36 +250,36 @@ public class PixelmonArrowController : MonoBehaviour
 	{
 		// The arrow slides along the edge of possibleRect, kept half an arrow inside it. Sizes
 		// come from the left arrow.
-		float num = possibleRect.yMax - (float)(aHeight / 2);
-		float num2 = possibleRect.yMin + (float)(aHeight / 2);
+		float maxY = possibleRect.yMax - aHeight / 2;
+		float minY = possibleRect.yMin + aHeight / 2;
 		Vector3 localPosition = Vector3.zero;
-		localPosition.x = possibleRect.xMax - (float)(aWidth / 2);
+		localPosition.x = possibleRect.xMax - aWidth / 2;
 		localPosition.y = pokePos.y;
-		if (localPosition.y > num)
+		if (localPosition.y > maxY)
 		{
-			localPosition.y = num;
+			localPosition.y = maxY;
 		}
-		else if (localPosition.y < num2)
+		else if (localPosition.y < minY)
 		{
-			localPosition.y = num2;
+			localPosition.y = minY;
 		}
 		right.transform.localPosition = localPosition;
 	}
 
 	private void SetLeftArrowPosition(Vector2 pokePos)
 	{
-		float num = possibleRect.yMax - (float)(aHeight / 2);
-		float num2 = possibleRect.yMin + (float)(aHeight / 2);
+		float maxY = possibleRect.yMax - aHeight / 2;
+		float minY = possibleRect.yMin + aHeight / 2;
 		Vector3 localPosition = Vector3.zero;
-		localPosition.x = possibleRect.xMin + (float)(aWidth / 2);
+		localPosition.x = possibleRect.xMin + aWidth / 2;
 		localPosition.y = pokePos.y;
-		if (localPosition.y > num)
+		if (localPosition.y > maxY)
 		{
-			localPosition.y = num;
+			localPosition.y = maxY;
 		}
-		else if (localPosition.y < num2)
+		else if (localPosition.y < minY)
 		{
-			localPosition.y = num2;
+			localPosition.y = minY;
 		}
 		left.transform.localPosition = localPosition;
 	}
@@ -287,36 +287,36 @@ public class PixelmonArrowController : MonoBehaviour
 	private void SetUpArrowPosition(Vector2 pokePos)
 	{
 		// The left arrow's height is used along x and its width along y.
-		float num = possibleRect.xMax - (float)(aHeight / 2);
-		float num2 = possibleRect.xMin + (float)(aHeight / 2);
+		float maxX = possibleRect.xMax - aHeight / 2;
+		float minX = possibleRect.xMin + aHeight / 2;
 		Vector3 localPosition = Vector3.zero;
-		localPosition.y = possibleRect.yMax - (float)(aWidth / 2);
+		localPosition.y = possibleRect.yMax - aWidth / 2;
 		localPosition.x = pokePos.x;
-		if (localPosition.x > num)
+		if (localPosition.x > maxX)
 		{
-			localPosition.x = num;
+			localPosition.x = maxX;
 		}
-		else if (localPosition.x < num2)
+		else if (localPosition.x < minX)
 		{
-			localPosition.x = num2;
+			localPosition.x = minX;
 		}
 		up.transform.localPosition = localPosition;
 	}
 
 	private void SetDownArrowPosition(Vector2 pokePos)
 	{
-		float num = possibleRect.xMax - (float)(aHeight / 2);
-		float num2 = possibleRect.xMin + (float)(aHeight / 2);
+		float maxX = possibleRect.xMax - aHeight / 2;
+		float minX = possibleRect.xMin + aHeight / 2;
 		Vector3 localPosition = Vector3.zero;
-		localPosition.y = possibleRect.yMin + (float)(aWidth / 2);
+		localPosition.y = possibleRect.yMin + aWidth / 2;
 		localPosition.x = pokePos.x;
-		if (localPosition.x > num)
+		if (localPosition.x > maxX)
 		{
-			localPosition.x = num;
+			localPosition.x = maxX;
 		}
-		else if (localPosition.x < num2)
+		else if (localPosition.x < minX)
 		{
-			localPosition.x = num2;
+			localPosition.x = minX;
 		}
 		down.transform.localPosition = localPosition;
 	}
