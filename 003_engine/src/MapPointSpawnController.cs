@@ -91,14 +91,14 @@ public class MapPointSpawnController : MonoSingleton<MapPointSpawnController>
 	{
 		get
 		{
-			int tempNum = currentPointUpdateNum;
+			int updateNum = currentPointUpdateNum;
 			currentPointUpdateNum++;
 			if (currentPointUpdateNum == checkDistanceUpdateCount)
 			{
 				currentPointUpdateNum = 0;
 			}
 
-			return tempNum;
+			return updateNum;
 		}
 	}
 
@@ -312,10 +312,10 @@ public class MapPointSpawnController : MonoSingleton<MapPointSpawnController>
 		}
 		// Spawning runs as a coroutine, one point per second, so filling a tile does not stall a
 		// frame.
-		StartCoroutine(SpawnTrainerss(i, j));
+		StartCoroutine(SpawnTrainers(i, j));
 	}
 
-	private IEnumerator SpawnTrainerss(int i, int j)
+	private IEnumerator SpawnTrainers(int i, int j)
 	{
 		if (MapUnitsController.Get.MyPlayer == null)
 		{
@@ -335,23 +335,23 @@ public class MapPointSpawnController : MonoSingleton<MapPointSpawnController>
 
 		string sectionKey = i + "_" + j;
 		int bonusId = ISystemInfo.Get.IsLowDevice ? SettingsController.Get.SpawnTrainerSmallBonus : SettingsController.Get.SpawnTrainerBonus;
-		BonusResult monInSection = BonusController.Get.ProcessBonus(bonusId);
+		BonusResult bonusResult = BonusController.Get.ProcessBonus(bonusId);
 
 		List<int> candidates = new List<int>();
 
-		foreach (KeyValuePair<int, int> mon in monInSection.artikuls)
+		foreach (KeyValuePair<int, int> artikul in bonusResult.artikuls)
 		{
-			for (int m = 0; m < mon.Value; m++) //Count of specific pixelmon
+			for (int m = 0; m < artikul.Value; m++) //Count of specific trainer
 			{
-				candidates.Add(mon.Key);
+				candidates.Add(artikul.Key);
 			}
 		}
 
 		// The target is the number of distinct artikul ids, not the sum of their counts, while
 		// candidates holds one entry per unit. Five copies of one trainer give a target of 1.
-		trainerInSectionsRegistration[sectionKey] = monInSection.artikuls.Count;
+		trainerInSectionsRegistration[sectionKey] = bonusResult.artikuls.Count;
 
-		int count = monInSection.artikuls.Count;
+		int count = bonusResult.artikuls.Count;
 		int cands = 0;
 		// World position of this tile's origin corner, half a tile below index times tile size.
 		// With tile size 100 and i = 3 it is x = 250.
@@ -376,9 +376,9 @@ public class MapPointSpawnController : MonoSingleton<MapPointSpawnController>
 		}
 	}
 
-	private MapGamePoint SpawnTrainerByID(int id_, int i, int j, string sectionKey)
+	private MapGamePoint SpawnTrainerByID(int artikulId, int i, int j, string sectionKey)
 	{
-		TrainerData trainerData = ArtikulController.Get.GetTrainerDataByArtikulId(id_);
+		TrainerData trainerData = ArtikulController.Get.GetTrainerDataByArtikulId(artikulId);
 
 		string path = System.IO.Path.Combine(PrefabDefinitions.PathToTrainers, trainerData.prefabName);
 
@@ -453,21 +453,21 @@ public class MapPointSpawnController : MonoSingleton<MapPointSpawnController>
 		}
 		string sectionKey = i + "_" + j;
 		int bonusId = ISystemInfo.Get.IsLowDevice ? SettingsController.Get.SpawnGameSmallBonus : SettingsController.Get.SpawnGameBonus;
-		BonusResult monInSection = BonusController.Get.ProcessBonus(bonusId);
+		BonusResult bonusResult = BonusController.Get.ProcessBonus(bonusId);
 
 		List<int> candidates = new List<int>();
 
-		foreach (KeyValuePair<int, int> mon in monInSection.artikuls)
+		foreach (KeyValuePair<int, int> artikul in bonusResult.artikuls)
 		{
-			for (int m = 0; m < mon.Value; m++) //Count of specific pixelmon
+			for (int m = 0; m < artikul.Value; m++) //Count of specific game
 			{
-				candidates.Add(mon.Key);
+				candidates.Add(artikul.Key);
 			}
 		}
 
-		gameInSectionsRegistration[sectionKey] = monInSection.artikuls.Count;
+		gameInSectionsRegistration[sectionKey] = bonusResult.artikuls.Count;
 
-		int count = monInSection.artikuls.Count;
+		int count = bonusResult.artikuls.Count;
 		int cands = 0;
 		Vector3 sectionPos = new Vector3(i * tileSize - tileSize / 2, 1.05f, j * tileSize - tileSize / 2);
 
@@ -486,10 +486,10 @@ public class MapPointSpawnController : MonoSingleton<MapPointSpawnController>
 		}
 	}
 
-	private MapGamePoint SpawnGameByID(int id_, int i, int j, string sectionKey)
+	private MapGamePoint SpawnGameByID(int artikulId, int i, int j, string sectionKey)
 	{
-		Debug.Log(id_.ToString());
-		MiniGameData gameData = ArtikulController.Get.GetGameDataByArtikulId(id_);
+		Debug.Log(artikulId.ToString());
+		MiniGameData gameData = ArtikulController.Get.GetGameDataByArtikulId(artikulId);
 
 		string path = gameData.mapPrefab;
 
@@ -661,9 +661,9 @@ public class MapPointSpawnController : MonoSingleton<MapPointSpawnController>
 		return monInSection;
 	}
 
-	private MapGamePoint SpawnPixelMonByID(int id_, int i, int j, string sectionKey)
+	private MapGamePoint SpawnPixelMonByID(int artikulId, int i, int j, string sectionKey)
 	{
-		PixelMonData monData = ArtikulController.Get.GetPixelMonDataByArtikulId(id_);
+		PixelMonData monData = ArtikulController.Get.GetPixelMonDataByArtikulId(artikulId);
 		string path = System.IO.Path.Combine(PrefabDefinitions.PathToPixelMons, monData.prefabName);
 
 		GameObject obj = Resources.Load(path) as GameObject;
