@@ -56,12 +56,12 @@ public class PokemonCatchCircle : MonoBehaviour
 				// swing.
 				timeUpdate = TimeScale;
 			}
-			float num = 1f;
+			float scale = 1f;
 			if (down)
 			{
-				num = MaxScale - MinScale;
-				num *= timeUpdate / TimeScale;
-				num = MaxScale - num;
+				scale = MaxScale - MinScale;
+				scale *= timeUpdate / TimeScale;
+				scale = MaxScale - scale;
 				if (timeUpdate == TimeScale)
 				{
 					timeUpdate = 0f;
@@ -70,16 +70,16 @@ public class PokemonCatchCircle : MonoBehaviour
 			}
 			else
 			{
-				num = MaxScale - MinScale;
-				num *= timeUpdate / TimeScale;
-				num += MinScale;
+				scale = MaxScale - MinScale;
+				scale *= timeUpdate / TimeScale;
+				scale += MinScale;
 				if (timeUpdate == TimeScale)
 				{
 					timeUpdate = 0f;
 					down = true;
 				}
 			}
-			CachedTransform.localScale = startScale * num * UICatch.Get.RangeCoef;
+			CachedTransform.localScale = startScale * scale * UICatch.Get.RangeCoef;
 		}
 	}
 }

@@ -41,7 +41,7 @@ public class PokemonCatchField : MonoBehaviour
 	{
 		// Background scales with screen height against 1920; a 1080-pixel-tall screen gives
 		// 0.5625.
-		float d = (float)Screen.height / 1920f;
-		bkg.transform.localScale = Vector3.one * d;
+		float scale = Screen.height / 1920f;
+		bkg.transform.localScale = Vector3.one * scale;
 	}
 }

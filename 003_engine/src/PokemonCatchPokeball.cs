@@ -226,22 +226,22 @@ public class PokemonCatchPokeball : MonoBehaviour
 		// Distance along the flight segment to the ring plane, scaled by the z-fraction. With
 		// oldPos.z 1, curPos.z 3 and CircleZPosition 2, half the segment is taken, so oldPos lands
 		// on the ring plane.
-		float all = dir.magnitude * (UICatch.Get.CircleZPosition - oldPos.z) / dir.z;
-		dir = dir.normalized * all;
+		float toPlane = dir.magnitude * (UICatch.Get.CircleZPosition - oldPos.z) / dir.z;
+		dir = dir.normalized * toPlane;
 		oldPos = oldPos + dir;
 		Vector3 missPosition;
 		bool hit = UICatch.Get.CheckPokeballAim(oldPos, scoreRotate, out missPosition);
 		if (hit)
 		{
-			float confmagnit = UICatch.Get.CircleRadius * UICatch.Get.ScreenCoef * 1.4f;
+			float restRadius = UICatch.Get.CircleRadius * UICatch.Get.ScreenCoef * 1.4f;
 
 			Vector3 pokemonPos = CachedTransform.parent.InverseTransformPoint(UICatch.Get.PokemonGlobalPositionInMove);
 			Vector3 fakeLocalpos = CachedTransform.localPosition;
 			pokemonPos.z = fakeLocalpos.z;
-			// Solves for a point at distance confmagnit from the creature's centre at the ball's
-			// x. Abs keeps Sqrt defined when the ball is further than confmagnit sideways, so the
+			// Solves for a point at distance restRadius from the creature's centre at the ball's
+			// x. Abs keeps Sqrt defined when the ball is further than restRadius sideways, so the
 			// result is then no longer on that circle.
-			float under = confmagnit * confmagnit - (pokemonPos.x - fakeLocalpos.x) * (pokemonPos.x - fakeLocalpos.x);
+			float under = restRadius * restRadius - (pokemonPos.x - fakeLocalpos.x) * (pokemonPos.x - fakeLocalpos.x);
 			float y1 = pokemonPos.y - Mathf.Sqrt(Mathf.Abs(under));
 			float y2 = pokemonPos.y + Mathf.Sqrt(Mathf.Abs(under));
 			// The larger root is kept, so the ball always settles on the upper side of the
@@ -250,8 +250,8 @@ public class PokemonCatchPokeball : MonoBehaviour
 			Vector2 pokemonPos2D = new Vector2(pokemonPos.x, pokemonPos.y);
 			Vector2 fakeLocalpos2D = new Vector2(fakeLocalpos.x, fakeLocalpos.y);
 			fakeLocalpos2D -= pokemonPos2D;
-			// Reduces to Vector2.up * confmagnit, the straight-up reference for the tilt angle.
-			pokemonPos2D = pokemonPos2D + Vector2.up * confmagnit - pokemonPos2D;
+			// Reduces to Vector2.up * restRadius, the straight-up reference for the tilt angle.
+			pokemonPos2D = pokemonPos2D + Vector2.up * restRadius - pokemonPos2D;
 			float angle = Vector2.Angle(pokemonPos2D, fakeLocalpos2D);
 			// Vector2.Angle is unsigned. Comparing x against the up vector, whose x is 0, flips
 			// the sign for a rest point to the right, so the ball tilts toward the creature.
