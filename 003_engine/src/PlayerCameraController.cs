@@ -369,12 +369,12 @@ public class PlayerCameraController : MonoBehaviour
 
 	private void UpdateAlignCameraOnTarget()
 	{
-		var _needAlign = Quaternion.Euler(_needAlignCurrentRotation);
+		var needRotation = Quaternion.Euler(_needAlignCurrentRotation);
 		// Quaternion Lerp takes the short way round, which avoids the wrap-around problem of an
 		// angle Lerp.
-		var profitCamRotation = Quaternion.Lerp(Quaternion.Euler(_currentRotation), _needAlign, Time.smoothDeltaTime * 5.0f);
+		var profitCamRotation = Quaternion.Lerp(Quaternion.Euler(_currentRotation), needRotation, Time.smoothDeltaTime * 5.0f);
 		_currentRotation = profitCamRotation.eulerAngles;
-		var angle = Quaternion.Angle(_needAlign, profitCamRotation) ;
+		var angle = Quaternion.Angle(needRotation, profitCamRotation) ;
 
 		if (angle <= 1f)
 		{

@@ -62,16 +62,16 @@ public class PlayerContentController : MonoBehaviour
 
         // The same skin name is loaded from a separate folder while the double is active.
         var pathToSkin = _isAstralSkinsTexture ? ImageDefinitions.PathToSkinsAtsralDouble : ImageDefinitions.PathToSkins;
-        var TextureUserSkin = Resources.Load<Texture>(Path.Combine(pathToSkin, skin.skinName));
+        var skinTexture = Resources.Load<Texture>(Path.Combine(pathToSkin, skin.skinName));
 
-        if (TextureUserSkin == null)
+        if (skinTexture == null)
         {
             return;
         }
 
         // If the texture fails to load, both the hat and the texture stay as they were.
         PixelManHat.gameObject.SetActive(skin.useHat && !CustomContentController.Get.hideCap);
-        Utility.SetTextureRecursive(PixelMan, TextureUserSkin);
+        Utility.SetTextureRecursive(PixelMan, skinTexture);
     }
 
     #region AtsralDouble

@@ -13,12 +13,12 @@ public abstract class ProcessBaseModeFight
 {
     public StatisticsFight StatisticsFight = new StatisticsFight();
 
-    public ProcessBaseModeFight(MapData mapDtData)
+    public ProcessBaseModeFight(MapData mapData)
     {
         this.PlayerRespawnController = new PlayerRespawnController();
         this.BotRespawnController = new BotRespawnController();
 
-        this.Mapdata = mapDtData;
+        this.Mapdata = mapData;
     }
 
     public PlayerRespawnController PlayerRespawnController

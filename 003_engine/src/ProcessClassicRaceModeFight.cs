@@ -5,7 +5,7 @@ using ActionStreetMap.Core;
 
 public sealed class ProcessClassicRaceModeFight : ProcessBaseModeFight
 {
-    public ProcessClassicRaceModeFight(MapData mapDtData) : base(mapDtData)
+    public ProcessClassicRaceModeFight(MapData mapData) : base(mapData)
     {
 
     }

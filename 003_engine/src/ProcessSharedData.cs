@@ -57,14 +57,14 @@ public sealed class ProcessSharedData
 	public Action<MovingState> 	OnChangeMovingState = delegate(MovingState MovingState) {};
 	public Action 				OnAtsralDoubleComplete = delegate() {};
 
-	public ProcessSharedData(PlayerControlController contoller)
+	public ProcessSharedData(PlayerControlController controller)
 	{
        screenAspect    = engine.unity.ScreenController.Get.AspectRatio;
 	   // The centre is given in aspect-scaled pixels, matching the space the tap coordinates are
 	   // scaled into.
 	   centerScreen    = new Vector3(Screen.width * screenAspect * 0.5f, Screen.height * screenAspect * 0.5f);
        touchSensivity  = 0.9f / screenAspect;
-	   fpController = contoller;
+	   fpController = controller;
 	   PlayerTransformForGPS=fpController.CachedTransform;
 	}
 
