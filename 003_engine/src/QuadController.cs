@@ -44,9 +44,9 @@ public class QuadController : MonoBehaviour
         Vector3 firtsPos = new Vector3(index.x * quad.transform.localScale.x, 0, index.y * quad.transform.localScale.z);
         // y = -1 puts tiles just below the ground plane the units stand on.
         firtsPos.y = -1;
-        GameObject temp = Instantiate(quad, firtsPos, quad.transform.rotation) as GameObject;
-        temp.gameObject.SetActive(true);
-        quads[index] = temp;
+        GameObject tile = Instantiate(quad, firtsPos, quad.transform.rotation) as GameObject;
+        tile.gameObject.SetActive(true);
+        quads[index] = tile;
         updTime = 0;
         MapDayNightController.OnMapStart();
     }
@@ -94,15 +94,15 @@ public class QuadController : MonoBehaviour
         if (!quads.ContainsKey(indx))
         {
             Vector3 pos = new Vector3(indx.x * quad.transform.localScale.x, -1, indx.y * quad.transform.localScale.z);
-            GameObject temp = Instantiate(quad, pos, quad.transform.rotation) as GameObject;
-            temp.gameObject.SetActive(true);
-            quads[indx] = temp;
+            GameObject tile = Instantiate(quad, pos, quad.transform.rotation) as GameObject;
+            tile.gameObject.SetActive(true);
+            quads[indx] = tile;
             // Texture is fixed from the day time at creation; tiles already placed are not
             // retextured here.
             var newQaudText = (Utility.GetDayTime() == DayTime.Day)
                 ? MapDayNightController.quadDayTexture
                 : MapDayNightController.quadNightTexture;
-            var mesh = temp.GetComponent<MeshRenderer>();
+            var mesh = tile.GetComponent<MeshRenderer>();
             if (mesh != null)
             {
                 // Reading .material gives each tile its own material copy, so one tile's texture
@@ -117,13 +117,13 @@ public class QuadController : MonoBehaviour
         var playerX = _playerCacheTransform.position.x;
         var playerZ = _playerCacheTransform.position.z;
 
-        Vector2 right = new Vector2(Convert.ToInt32(playerX / quad.transform.localScale.x),
+        Vector2 playerIndex = new Vector2(Convert.ToInt32(playerX / quad.transform.localScale.x),
             Convert.ToInt32(playerZ / quad.transform.localScale.z));
 
         foreach(var q in quads.Keys)
         {
             // Manhattan distance in tiles from the player's tile; beyond 2 the tile goes.
-            if(Math.Abs(q.x - right.x) + Math.Abs(q.y - right.y) > 2)
+            if(Math.Abs(q.x - playerIndex.x) + Math.Abs(q.y - playerIndex.y) > 2)
             {
                 Destroy(quads[q]);
                 quads.Remove(q);

@@ -419,10 +419,10 @@ public class UIAR : MonoBehaviour {
         photoSprite.alpha = 0;
         photoSprite.gameObject.SetActive(true);
 
-        TweenAlpha[] taC = photoSprite.gameObject.GetComponents<TweenAlpha>();
-        for (int i = 0; i < taC.Length; i++) {
-            taC[i].enabled = true;
-            taC[i].ResetToBeginning();
+        TweenAlpha[] alphaTweens = photoSprite.gameObject.GetComponents<TweenAlpha>();
+        for (int i = 0; i < alphaTweens.Length; i++) {
+            alphaTweens[i].enabled = true;
+            alphaTweens[i].ResetToBeginning();
         }
     }
 
@@ -464,11 +464,11 @@ public class UIAR : MonoBehaviour {
     /// </summary>
     private IEnumerator MoveScreenShotCoroutine (string myDefaultLocation, string myScreenshotLocation) {
         yield return null;
-        int cnt = 0;
+        int tries = 0;
         bool fileExist = false;
         while(true) {
-            cnt++;
-            if(cnt > 30) {
+            tries++;
+            if(tries > 30) {
                 break;
             }
             if(File.Exists(myDefaultLocation)) {
