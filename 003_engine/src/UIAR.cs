@@ -19,7 +19,7 @@ public class UIAR : MonoBehaviour {
     /// Subclasses return true to keep the gyroscope driving the view when live AR is off; CameraOff
     /// then also leaves the gyroscope and camera rotation untouched.
     /// </summary>
-    public virtual bool shit_flag {
+    public virtual bool useGyroWithoutCamera {
         get {
             return false;
         }
@@ -204,7 +204,7 @@ public class UIAR : MonoBehaviour {
             // again.
             perspectiveCamera.enabled = false;
             StartCoroutine(InitCameraOnStart());
-        } else if (shit_flag) {
+        } else if (useGyroWithoutCamera) {
             GyroController.Get.active = true;
             GyroController.Get.Update();
 
@@ -351,7 +351,7 @@ public class UIAR : MonoBehaviour {
         ButtonCameraPhotoOff.SetActive(false);
         
         CameraCaptureUI.instance.StopCamera();
-        if (!shit_flag) {
+        if (!useGyroWithoutCamera) {
             GyroController.Get.active = false;
             perspectiveCameraCT.localEulerAngles = cameraStartRotation;
         }

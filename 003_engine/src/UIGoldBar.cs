@@ -27,7 +27,7 @@ public class UIGoldBar : UIAR
         get { return 1.5f; }
     }
 
-    public override bool shit_flag
+    public override bool useGyroWithoutCamera
     {
         get { return true; }
     }
