@@ -166,13 +166,13 @@ public class MapScreen : BaseGameScreen
         WindowController.Get.DispatchEvent(WindowController.GameEvent.IN_MAP);
     }
 
-    private void OnChangeProgressLoading(float _val)
+    private void OnChangeProgressLoading(float fraction)
     {
         float progressFrom = 90;
         float progressTo = 100;
         // This stage fills the 90–100 range of the progress bar. A fraction of 0.5 gives 90 + 10 *
         // 0.5 = 95.
-        float currentProgress = progressFrom + (progressTo - progressFrom)*_val;
+        float currentProgress = progressFrom + (progressTo - progressFrom)*fraction;
         // One cached args object is reused for every progress update.
         LoadingProgressEventArgs.CacheEvent.progress = currentProgress;
         LoadingProgressEventArgs.CacheEvent.message = "Loading Lobby";

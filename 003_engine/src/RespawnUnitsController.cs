@@ -27,15 +27,15 @@ public sealed class RespawnUnitsController : MonoSingleton<RespawnUnitsControlle
     /// </summary>
     private void InitRespawn()
     {
-        GameObject[] lisrRespawnSpawns = GameObject.FindGameObjectsWithTag(LayerDefinitions.RespawnPointTag);
-        if (lisrRespawnSpawns.Length == 0)
+        GameObject[] respawnPoints = GameObject.FindGameObjectsWithTag(LayerDefinitions.RespawnPointTag);
+        if (respawnPoints.Length == 0)
         {
             return;
         }
 
-        for (int i = 0; i < lisrRespawnSpawns.Length; i++)
+        for (int i = 0; i < respawnPoints.Length; i++)
         {
-            var comp = lisrRespawnSpawns[i].GetComponent<RespawnUnitsConfigurator>();
+            var comp = respawnPoints[i].GetComponent<RespawnUnitsConfigurator>();
             if (comp == null)
             {
                 continue;
@@ -44,13 +44,13 @@ public sealed class RespawnUnitsController : MonoSingleton<RespawnUnitsControlle
             switch (comp.RespawnType)
             {
                 case MapRespawnType.MY_COMMAND:
-                    this.ListMyCommandRespawn.Add(lisrRespawnSpawns[i].transform);
+                    this.ListMyCommandRespawn.Add(respawnPoints[i].transform);
                     break;
                 case MapRespawnType.ENEMY_COMMAND:
-                    this.ListEnemyCommandRespawn.Add(lisrRespawnSpawns[i].transform);
+                    this.ListEnemyCommandRespawn.Add(respawnPoints[i].transform);
                     break;
                 case MapRespawnType.ENEMY_AI:
-                    this.ListEnemyAIRespawn.Add(lisrRespawnSpawns[i].transform);
+                    this.ListEnemyAIRespawn.Add(respawnPoints[i].transform);
                     break;
             }
         }
@@ -106,9 +106,9 @@ public sealed class RespawnUnitsController : MonoSingleton<RespawnUnitsControlle
         Transform spawnTransform = this.ListEnemyAIRespawn[UnityEngine.Random.Range(0, this.ListEnemyAIRespawn.Count)];
         // Integer Random.Range excludes its max, so any index from 0 to Count-1 can come up.
         int idBot = FightController.Get.ProcessModeFight.Mapdata.botIDs[UnityEngine.Random.Range(0, FightController.Get.ProcessModeFight.Mapdata.botIDs.Count)];
-        NPCData ncpData = NPCDataStorageData.Get.Data[idBot];
+        NPCData npcData = NPCDataStorageData.Get.Data[idBot];
 
-        GameObject npcCar = PhotonNetwork.InstantiateSceneObject(Path.Combine(PrefabDefinitions.PathToBotCars, ncpData.prefabName),
+        GameObject npcCar = PhotonNetwork.InstantiateSceneObject(Path.Combine(PrefabDefinitions.PathToBotCars, npcData.prefabName),
            spawnTransform.position, spawnTransform.rotation, 0, null);
     }
     #endregion

@@ -196,11 +196,11 @@ public class TutorialView : MonoBehaviour
 		// Height estimate: 40 characters per line plus extra breaks. 95 chars with two "\n" gives
 		// 3 + 1 = 4 lines, 4 * 54 + 80 = 296.
 		var lines = Mathf.CeilToInt(label.text.Length / (Single)lineSymbols);
-		var r3 = Regex.Matches(label.text, "\n").Count;
-		var r4 = Regex.Matches(label.text, "\r\n").Count;
+		var lfBreaks = Regex.Matches(label.text, "\n").Count;
+		var crlfBreaks = Regex.Matches(label.text, "\r\n").Count;
 		// The first break is assumed to fall inside the estimated lines, hence the minus one;
 		// "\r\n" is also matched by "\n", so Max avoids counting it twice.
-		lines += Math.Max(0, Math.Max(r3, r4) - 1);
+		lines += Math.Max(0, Math.Max(lfBreaks, crlfBreaks) - 1);
 		labelContainer.height = lines * lineHeight + addHeight;
 		return this;
 	}
@@ -240,12 +240,12 @@ public class TutorialView : MonoBehaviour
 	{
 		if (_target != null && _worldTarget)
 		{
-			var res = _target.position;
+			var worldPos = _target.position;
 			// Both shift components are added to the world height; the arrow is only offset
 			// vertically in world space.
-			res.y += _shift.x;
-			res.y += _shift.y;
-			var screenPos = _playerCamera.WorldToScreenPoint(res);
+			worldPos.y += _shift.x;
+			worldPos.y += _shift.y;
+			var screenPos = _playerCamera.WorldToScreenPoint(worldPos);
 			screenPos.z = 0;
 			// Screen pixels are scaled into UI units and made relative to the screen centre,
 			// matching the view's local space.
