@@ -19,7 +19,7 @@ public class UIAR : MonoBehaviour {
     /// Subclasses return true to keep the gyroscope driving the view when live AR is off; CameraOff
     /// then also leaves the gyroscope and camera rotation untouched.
     /// </summary>
-    public virtual bool shit_flag {
+    public virtual bool useGyroWithoutCamera {
         get {
             return false;
         }
@@ -204,7 +204,7 @@ public class UIAR : MonoBehaviour {
             // again.
             perspectiveCamera.enabled = false;
             StartCoroutine(InitCameraOnStart());
-        } else if (shit_flag) {
+        } else if (useGyroWithoutCamera) {
             GyroController.Get.active = true;
             GyroController.Get.Update();
 
@@ -351,7 +351,7 @@ public class UIAR : MonoBehaviour {
         ButtonCameraPhotoOff.SetActive(false);
         
         CameraCaptureUI.instance.StopCamera();
-        if (!shit_flag) {
+        if (!useGyroWithoutCamera) {
             GyroController.Get.active = false;
             perspectiveCameraCT.localEulerAngles = cameraStartRotation;
         }
@@ -419,10 +419,10 @@ public class UIAR : MonoBehaviour {
         photoSprite.alpha = 0;
         photoSprite.gameObject.SetActive(true);
 
-        TweenAlpha[] taC = photoSprite.gameObject.GetComponents<TweenAlpha>();
-        for (int i = 0; i < taC.Length; i++) {
-            taC[i].enabled = true;
-            taC[i].ResetToBeginning();
+        TweenAlpha[] alphaTweens = photoSprite.gameObject.GetComponents<TweenAlpha>();
+        for (int i = 0; i < alphaTweens.Length; i++) {
+            alphaTweens[i].enabled = true;
+            alphaTweens[i].ResetToBeginning();
         }
     }
 
@@ -464,11 +464,11 @@ public class UIAR : MonoBehaviour {
     /// </summary>
     private IEnumerator MoveScreenShotCoroutine (string myDefaultLocation, string myScreenshotLocation) {
         yield return null;
-        int cnt = 0;
+        int tries = 0;
         bool fileExist = false;
         while(true) {
-            cnt++;
-            if(cnt > 30) {
+            tries++;
+            if(tries > 30) {
                 break;
             }
             if(File.Exists(myDefaultLocation)) {
