@@ -218,7 +218,7 @@ public class PixelMonData
     public int damage;
     public ElementType ElementType;
     public string iconName;
-    // Added in 003's data (fields 12 and 13, ProtobufSerializer.Added.cs).
+    // Added in 003's data (fields 12 and 13, ProtobufSerializer.OutsideModel.cs).
     public int escapeChance;
     public List<PixelmonLevelData> levels;
 }
@@ -407,7 +407,7 @@ public partial class UserStorageData : UserLocalStorageData<UserData> { }
 
 #region Records added in 003's data
 
-// Not in the generated model: ProtobufSerializer.Added.cs writes their bodies from these
+// Not in the generated model: ProtobufSerializer.OutsideModel.cs writes their bodies from these
 // attributes, through the same serializer.
 
 [ProtoContract]

@@ -901,7 +901,7 @@ namespace engine.data
 		}
 		/// <summary>
 		/// Maps a runtime type to its registered key in knownTypes, else to the key of an added
-		/// record (ProtobufSerializer.Added.cs). Other types give -1,
+		/// record (ProtobufSerializer.OutsideModel.cs). Other types give -1,
 		/// which callers must treat as "not handled here". The lookup matches the exact Type, so a
 		/// derived or unlisted type returns -1 even when a base type is registered.
 		/// </summary>

@@ -234,7 +234,7 @@ namespace engine.data
         case 91: Write((global::System.Collections.Generic.KeyValuePair<int, global::UserLureData>)value, dest); break;
         case 92: Write((global::System.Collections.Generic.KeyValuePair<int, global::UserData>)value, dest); break;
         case 93: Write((global::SkillId)value, dest); break;
-        // Keys past 93 are the added records (ProtobufSerializer.Added.cs).
+        // Keys past 93 are the added records (ProtobufSerializer.OutsideModel.cs).
         default: WriteAdded(value, dest); break;
     } }
     /// <summary>
@@ -350,7 +350,7 @@ namespace engine.data
         case 91: if(value != null) return Read((global::System.Collections.Generic.KeyValuePair<int, global::UserLureData>)value, source); else return Read(default(global::System.Collections.Generic.KeyValuePair<int, global::UserLureData>), source);
         case 92: if(value != null) return Read((global::System.Collections.Generic.KeyValuePair<int, global::UserData>)value, source); else return Read(default(global::System.Collections.Generic.KeyValuePair<int, global::UserData>), source);
         case 93: if(value != null) return Read((global::SkillId)value, source); else return Read(default(global::SkillId), source);
-        // Keys past 93 are the added records (ProtobufSerializer.Added.cs).
+        // Keys past 93 are the added records (ProtobufSerializer.OutsideModel.cs).
         default: return ReadAdded(key, value, source);
     } }
   }
