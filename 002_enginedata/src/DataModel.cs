@@ -218,7 +218,7 @@ public class PixelMonData
     public int damage;
     public ElementType ElementType;
     public string iconName;
-    // Added in 003's data (fields 12 and 13, ProtobufSerializer.OutsideModel.cs).
+    // Extension fields 12 and 13 (ProtobufSerializer.OutsideModel.cs).
     public int escapeChance;
     public List<PixelmonLevelData> levels;
 }
@@ -238,7 +238,7 @@ public class SettingsData
     public int FirstSpawnMonsBonusID;
     public int PixelmonsCnt;
     public int LureBonusForADS;
-    // Added in 003's data (fields 14 to 22).
+    // Extension fields 14 to 22.
     public int BankBonusForADS;
     public int ShopBonusForADS;
     public int ShopVersion;
@@ -284,7 +284,7 @@ public class User
     public Dictionary<MoneyType, int> money = new Dictionary<MoneyType, int>();
     public bool isPayment;
     public int cups;
-    // Added in 003's data (fields 9 and 10).
+    // Extension fields 9 and 10.
     public int league;
     public bool blocked;
 }
@@ -296,7 +296,7 @@ public class UserArtikul
     public int amount;
     public double cTime;
     public bool used;
-    // Added in 003's data (fields 6 to 8): durability pool or creature HP, new flag, level.
+    // Extension fields 6 to 8: durability pool or creature HP, new flag, level.
     public int hp;
     public bool isNew;
     public int level;
@@ -312,7 +312,7 @@ public class UserData
     public UserSettingsData settings = new UserSettingsData();
     public UserStatsData stats;
     public List<UserLureData> activeLureStorage;
-    // Added in 003's data (fields 8 and 9).
+    // Extension fields 8 and 9.
     public List<int> alreadySeenPixelmons;
     public UserTutorialData tutorial;
 
@@ -345,7 +345,7 @@ public class UserSettingsData
     public bool musicOn;
     public bool soundOn;
     public int screenshotCounter;
-    // Added in 003's data (fields 8 and 9).
+    // Extension fields 8 and 9.
     public int shopSeenVersion;
     public engine.unity.JoisticPosition joistickPosition;
 }
@@ -365,7 +365,7 @@ public class UserStatsData
     public int pokemonsCaught;
     public int trainersFight;
     public int metersWalked;
-    // Added in 003's data (fields 5 to 10).
+    // Extension fields 5 to 10.
     public int tryPokemonsCaught;
     public int pokemonTrained;
     public int fightsWin;
@@ -405,7 +405,7 @@ public partial class UserStorageData : UserLocalStorageData<UserData> { }
 
 #endregion
 
-#region Records added in 003's data
+#region Records outside the generated model
 
 // Not in the generated model: ProtobufSerializer.OutsideModel.cs writes their bodies from these
 // attributes, through the same serializer.

@@ -234,8 +234,8 @@ namespace engine.data
         case 91: Write((global::System.Collections.Generic.KeyValuePair<int, global::UserLureData>)value, dest); break;
         case 92: Write((global::System.Collections.Generic.KeyValuePair<int, global::UserData>)value, dest); break;
         case 93: Write((global::SkillId)value, dest); break;
-        // Keys past 93 are the added records (ProtobufSerializer.OutsideModel.cs).
-        default: WriteAdded(value, dest); break;
+        // Keys past 93 are the records outside this model (ProtobufSerializer.OutsideModel.cs).
+        default: WriteRuntimeRecord(value, dest); break;
     } }
     /// <summary>
     /// Reads from source into value, or into a fresh instance, using the routine for key, and
@@ -350,8 +350,8 @@ namespace engine.data
         case 91: if(value != null) return Read((global::System.Collections.Generic.KeyValuePair<int, global::UserLureData>)value, source); else return Read(default(global::System.Collections.Generic.KeyValuePair<int, global::UserLureData>), source);
         case 92: if(value != null) return Read((global::System.Collections.Generic.KeyValuePair<int, global::UserData>)value, source); else return Read(default(global::System.Collections.Generic.KeyValuePair<int, global::UserData>), source);
         case 93: if(value != null) return Read((global::SkillId)value, source); else return Read(default(global::SkillId), source);
-        // Keys past 93 are the added records (ProtobufSerializer.OutsideModel.cs).
-        default: return ReadAdded(key, value, source);
+        // Keys past 93 are the records outside this model (ProtobufSerializer.OutsideModel.cs).
+        default: return ReadRuntimeRecord(key, value, source);
     } }
   }
 }

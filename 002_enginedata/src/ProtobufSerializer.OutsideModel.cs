@@ -1,8 +1,8 @@
-// What 003's data added to this generated model: the members added to its records (new field
-// numbers past the generated ones) and the records it never knew, marked [ProtoContract] in
-// DataModel.cs. An added record (or a table entry KeyValuePair<K, record>) gets a key past 93; its
-// fields are written by a protobuf-net RuntimeTypeModel and copied one by one into this model's
-// stream, so it nests and reads like the generated records.
+// What lies outside this generated model: the extension fields of its records (field numbers past
+// the generated ones) and the records it does not know, marked [ProtoContract] in DataModel.cs.
+// Such a record (or a table entry KeyValuePair<K, record>) gets a key past 93; its fields are
+// written by a protobuf-net RuntimeTypeModel and copied one by one into this model's stream, so it
+// nests and reads like the generated records.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,50 +13,50 @@ namespace engine.data
 {
     public sealed partial class ProtobufSerializer
     {
-        #region Added records
+        #region Records outside the generated model
 
-        private const int AddedKeyBase = 1000;
-        private static readonly RuntimeTypeModel AddedModel = RuntimeTypeModel.Create();
-        private static readonly List<Type> AddedTypes = new List<Type>();
+        private const int RuntimeKeyBase = 1000;
+        private static readonly RuntimeTypeModel RuntimeModel = RuntimeTypeModel.Create();
+        private static readonly List<Type> RuntimeTypes = new List<Type>();
 
         /// <summary>
         /// The key of a [ProtoContract] record or of a KeyValuePair whose value is one, else -1.
         /// </summary>
-        private static int GetAddedKey(Type type)
+        private static int GetRuntimeKey(Type type)
         {
             Type record = type.IsGenericType && type.GetGenericTypeDefinition() == typeof(KeyValuePair<,>) ? type.GetGenericArguments()[1] : type;
             if (!Attribute.IsDefined(record, typeof(ProtoContractAttribute), false))
                 return -1;
-            lock (AddedTypes)
+            lock (RuntimeTypes)
             {
-                if (!AddedTypes.Contains(type))
-                    AddedTypes.Add(type);
-                return AddedKeyBase + AddedTypes.IndexOf(type);
+                if (!RuntimeTypes.Contains(type))
+                    RuntimeTypes.Add(type);
+                return RuntimeKeyBase + RuntimeTypes.IndexOf(type);
             }
         }
 
-        private static void WriteAdded(object value, ProtoWriter dest)
+        private static void WriteRuntimeRecord(object value, ProtoWriter dest)
         {
             using (var stream = new MemoryStream())
             {
-                AddedModel.Serialize(stream, value);
+                RuntimeModel.Serialize(stream, value);
                 stream.Position = 0;
-                using (var reader = ProtoReader.Create(stream, AddedModel, null))
+                using (var reader = ProtoReader.Create(stream, RuntimeModel, null))
                     CopyFields(reader, dest);
             }
         }
 
-        private static object ReadAdded(int key, object value, ProtoReader source)
+        private static object ReadRuntimeRecord(int key, object value, ProtoReader source)
         {
             using (var stream = new MemoryStream())
             {
-                using (var writer = ProtoWriter.Create(stream, AddedModel, null))
+                using (var writer = ProtoWriter.Create(stream, RuntimeModel, null))
                 {
                     CopyFields(source, writer);
                     writer.Close();
                 }
                 stream.Position = 0;
-                return AddedModel.Deserialize(stream, value, AddedTypes[key - AddedKeyBase]);
+                return RuntimeModel.Deserialize(stream, value, RuntimeTypes[key - RuntimeKeyBase]);
             }
         }
 
@@ -84,17 +84,17 @@ namespace engine.data
             if (value == null)
                 return;
             ProtoWriter.WriteFieldHeader(field, WireType.String, dest);
-            ProtoWriter.WriteObject(value, GetAddedKey(value.GetType()), dest);
+            ProtoWriter.WriteObject(value, GetRuntimeKey(value.GetType()), dest);
         }
 
         private static T ReadRecord<T>(ProtoReader source)
         {
-            return (T)ProtoReader.ReadObject(null, GetAddedKey(typeof(T)), source);
+            return (T)ProtoReader.ReadObject(null, GetRuntimeKey(typeof(T)), source);
         }
 
         #endregion
 
-        #region Members added to the generated records
+        #region Extension fields of the generated records
 
         private static void WriteInt(int field, int value, ProtoWriter dest)
         {
@@ -109,27 +109,27 @@ namespace engine.data
             WriteInt(field, value ? 1 : 0, dest);
         }
 
-        private static void WriteMore(global::User value, ProtoWriter dest)
+        private static void WriteExtensionFields(global::User value, ProtoWriter dest)
         {
             WriteInt(9, value.league, dest);
             WriteBool(10, value.blocked, dest);
         }
 
-        private static void ReadMore(global::User value, int field, ProtoReader source)
+        private static void ReadExtensionField(global::User value, int field, ProtoReader source)
         {
             if (field == 9) value.league = source.ReadInt32();
             else if (field == 10) value.blocked = source.ReadBoolean();
             else source.SkipField();
         }
 
-        private static void WriteMore(global::UserArtikul value, ProtoWriter dest)
+        private static void WriteExtensionFields(global::UserArtikul value, ProtoWriter dest)
         {
             WriteInt(6, value.hp, dest);
             WriteBool(7, value.isNew, dest);
             WriteInt(8, value.level, dest);
         }
 
-        private static void ReadMore(global::UserArtikul value, int field, ProtoReader source)
+        private static void ReadExtensionField(global::UserArtikul value, int field, ProtoReader source)
         {
             if (field == 6) value.hp = source.ReadInt32();
             else if (field == 7) value.isNew = source.ReadBoolean();
@@ -137,7 +137,7 @@ namespace engine.data
             else source.SkipField();
         }
 
-        private static void WriteMore(global::UserData value, ProtoWriter dest)
+        private static void WriteExtensionFields(global::UserData value, ProtoWriter dest)
         {
             if (value.alreadySeenPixelmons != null)
                 foreach (int id in value.alreadySeenPixelmons)
@@ -148,27 +148,27 @@ namespace engine.data
             WriteRecord(9, value.tutorial, dest);
         }
 
-        private static void ReadMore(global::UserData value, int field, ProtoReader source)
+        private static void ReadExtensionField(global::UserData value, int field, ProtoReader source)
         {
             if (field == 8) (value.alreadySeenPixelmons ?? (value.alreadySeenPixelmons = new List<int>())).Add(source.ReadInt32());
             else if (field == 9) value.tutorial = ReadRecord<global::UserTutorialData>(source);
             else source.SkipField();
         }
 
-        private static void WriteMore(global::UserSettingsData value, ProtoWriter dest)
+        private static void WriteExtensionFields(global::UserSettingsData value, ProtoWriter dest)
         {
             WriteInt(8, value.shopSeenVersion, dest);
             WriteInt(9, (int)value.joistickPosition, dest);
         }
 
-        private static void ReadMore(global::UserSettingsData value, int field, ProtoReader source)
+        private static void ReadExtensionField(global::UserSettingsData value, int field, ProtoReader source)
         {
             if (field == 8) value.shopSeenVersion = source.ReadInt32();
             else if (field == 9) value.joistickPosition = (engine.unity.JoisticPosition)source.ReadInt32();
             else source.SkipField();
         }
 
-        private static void WriteMore(global::UserStatsData value, ProtoWriter dest)
+        private static void WriteExtensionFields(global::UserStatsData value, ProtoWriter dest)
         {
             WriteInt(5, value.tryPokemonsCaught, dest);
             WriteInt(6, value.pokemonTrained, dest);
@@ -178,7 +178,7 @@ namespace engine.data
             WriteBool(10, value.firstDeckShow, dest);
         }
 
-        private static void ReadMore(global::UserStatsData value, int field, ProtoReader source)
+        private static void ReadExtensionField(global::UserStatsData value, int field, ProtoReader source)
         {
             switch (field)
             {
@@ -192,7 +192,7 @@ namespace engine.data
             }
         }
 
-        private static void WriteMore(global::PixelMonData value, ProtoWriter dest)
+        private static void WriteExtensionFields(global::PixelMonData value, ProtoWriter dest)
         {
             WriteInt(12, value.escapeChance, dest);
             if (value.levels != null)
@@ -200,14 +200,14 @@ namespace engine.data
                     WriteRecord(13, level, dest);
         }
 
-        private static void ReadMore(global::PixelMonData value, int field, ProtoReader source)
+        private static void ReadExtensionField(global::PixelMonData value, int field, ProtoReader source)
         {
             if (field == 12) value.escapeChance = source.ReadInt32();
             else if (field == 13) (value.levels ?? (value.levels = new List<global::PixelmonLevelData>())).Add(ReadRecord<global::PixelmonLevelData>(source));
             else source.SkipField();
         }
 
-        private static void WriteMore(global::SettingsData value, ProtoWriter dest)
+        private static void WriteExtensionFields(global::SettingsData value, ProtoWriter dest)
         {
             WriteInt(14, value.BankBonusForADS, dest);
             WriteInt(15, value.ShopBonusForADS, dest);
@@ -220,7 +220,7 @@ namespace engine.data
             WriteInt(22, value.OtherCatchPokemonByTypeBonusID, dest);
         }
 
-        private static void ReadMore(global::SettingsData value, int field, ProtoReader source)
+        private static void ReadExtensionField(global::SettingsData value, int field, ProtoReader source)
         {
             switch (field)
             {

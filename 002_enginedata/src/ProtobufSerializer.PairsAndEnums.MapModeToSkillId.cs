@@ -900,8 +900,8 @@ namespace engine.data
 			return result;
 		}
 		/// <summary>
-		/// Maps a runtime type to its registered key in knownTypes, else to the key of an added
-		/// record (ProtobufSerializer.OutsideModel.cs). Other types give -1,
+		/// Maps a runtime type to its registered key in knownTypes, else to the key of a record
+		/// outside this model (ProtobufSerializer.OutsideModel.cs). Other types give -1,
 		/// which callers must treat as "not handled here". The lookup matches the exact Type, so a
 		/// derived or unlisted type returns -1 even when a base type is registered.
 		/// </summary>
@@ -912,7 +912,7 @@ namespace engine.data
 			{
 				return result;
 			}
-			return GetAddedKey(type);
+			return GetRuntimeKey(type);
 		}
 		/// <summary>
 		/// Returning false means DateTime values are written without their Kind, so Local versus

@@ -456,7 +456,7 @@ namespace engine.data
             break;
         }
       }
-      WriteMore(value, dest);
+      WriteExtensionFields(value, dest);
       string iconName = value.iconName;
       // iconName is the last field, so returning early on null skips nothing else.
       if (iconName == null)
@@ -645,7 +645,7 @@ namespace engine.data
             ProtoReader.NoteObject(instance, source);
             value = instance;
           }
-          ReadMore(value, fieldNumber, source);
+          ReadExtensionField(value, fieldNumber, source);
         }
       }
       if (value == null)
@@ -858,7 +858,7 @@ namespace engine.data
       // above 15 needs two.
       ProtoWriter.WriteFieldHeader(13, WireType.Variant, dest);
       ProtoWriter.WriteInt32(lureBonusForAds, dest);
-      WriteMore(value, dest);
+      WriteExtensionFields(value, dest);
     }
   }
 }

@@ -46,7 +46,7 @@ namespace engine.data {
                                                                     }
                                                                     // Unknown field numbers are skipped and discarded,
                                                                     // so writing the object back drops them.
-                                                                    ReadMore(value, field, source);
+                                                                    ReadExtensionField(value, field, source);
                                                                 } else {
                                                                     if (value == null) {
                                                                         global:: SettingsData spins_data_SettingsData_271 = new  global::SettingsData();
@@ -590,7 +590,7 @@ namespace engine.data {
                 ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(cups, dest);
             }
-            WriteMore(value, dest);
+            WriteExtensionFields(value, dest);
         }
         /// <summary>
         /// Field numbers 1 to 8 match the User writer above, and all int fields are plain varints.
@@ -611,7 +611,7 @@ namespace engine.data {
                                                     ProtoReader.NoteObject(spins_data_User_211, source);
                                                     value = spins_data_User_211;
                                                 }
-                                                ReadMore(value, field, source);
+                                                ReadExtensionField(value, field, source);
                                             } else {
                                                 if (value == null) {
                                                     global:: User spins_data_User_209 = new  global::User();
@@ -739,7 +739,7 @@ namespace engine.data {
             bool used = value.used;
             ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
             ProtoWriter.WriteBoolean(used, dest);
-            WriteMore(value, dest);
+            WriteExtensionFields(value, dest);
         }
         /// <summary>
         /// Instances here are created without running a constructor. Any field absent from the
@@ -762,7 +762,7 @@ namespace engine.data {
                                         ProtoReader.NoteObject(spins_data_UserArtikul_162, source);
                                         value = spins_data_UserArtikul_162;
                                     }
-                                    ReadMore(value, field, source);
+                                    ReadExtensionField(value, field, source);
                                 } else {
                                     if (value == null) {
                                         global:: UserArtikul spins_data_UserArtikul_160 = (global:: UserArtikul)BclHelpers.GetUninitializedObject(typeof( global::UserArtikul ));

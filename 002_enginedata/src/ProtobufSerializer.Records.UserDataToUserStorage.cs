@@ -106,7 +106,7 @@ namespace engine.data
                     }
                 }
             }
-            WriteMore(obj, writer);
+            WriteExtensionFields(obj, writer);
         }
         /// <summary>
         /// Merges fields from the stream into obj, creating it on the first field if obj is null.
@@ -255,7 +255,7 @@ namespace engine.data
                             if (obj == null) { obj = (global::UserData)BclHelpers.GetUninitializedObject(typeof(global::UserData)); ProtoReader.NoteObject(obj, reader); }
                             // Unknown tags are skipped rather than rejected, so data written with
                             // extra fields still loads.
-                            ReadMore(obj, field, reader);
+                            ReadExtensionField(obj, field, reader);
                             continue;
                         }
                 }
@@ -492,7 +492,7 @@ namespace engine.data
                     ProtoWriter.WriteInt32(value, writer);
                 }
             }
-            WriteMore(obj, writer);
+            WriteExtensionFields(obj, writer);
         }
         /// <summary>
         /// Merges settings into obj; an empty message yields a constructor-initialized object.
@@ -586,7 +586,7 @@ namespace engine.data
                     default:
                         {
                             if (obj == null) { obj = new global::UserSettingsData(); ProtoReader.NoteObject(obj, reader); }
-                            ReadMore(obj, field, reader);
+                            ReadExtensionField(obj, field, reader);
                             continue;
                         }
                 }
@@ -724,7 +724,7 @@ namespace engine.data
                 ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(value, writer);
             }
-            WriteMore(obj, writer);
+            WriteExtensionFields(obj, writer);
         }
         /// <summary>
         /// Stats fields overwrite; they are never added to the target's current counts.
@@ -767,7 +767,7 @@ namespace engine.data
                     default:
                         {
                             if (obj == null) { obj = new global::UserStatsData(); ProtoReader.NoteObject(obj, reader); }
-                            ReadMore(obj, field, reader);
+                            ReadExtensionField(obj, field, reader);
                             continue;
                         }
                 }
