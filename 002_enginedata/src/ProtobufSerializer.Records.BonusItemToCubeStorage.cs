@@ -16,38 +16,38 @@ namespace engine.data {
 			// The instance is created lazily on the first field and registered with the reader
 			// before any value is stored in it. Every case repeats this check because any field
 			// may come first.
-			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();switch(num){case 0:tmp4 = global::BonusItemType.TYPE_NONE;break;case 1:tmp4 = global::BonusItemType.TYPE_ARTIKUL;break;case 2:tmp4 = global::BonusItemType.TYPE_MONEY;break;case 3:tmp4 = global::BonusItemType.TYPE_BONUS;break;case 4:tmp4 = global::BonusItemType.TYPE_SKILL;break;case 5:tmp4 = global::BonusItemType.TYPE_EXP;break;default:reader.ThrowEnumException(typeof(global::BonusItemType), num);break;}obj.type = tmp4;break;
+			if(obj == null){obj = new global::BonusItemData();ProtoReader.NoteObject(obj,reader);}num = reader.ReadInt32();switch(num){case 0:tmp4 = global::BonusItemType.TYPE_NONE;break;case 1:tmp4 = global::BonusItemType.TYPE_ARTIKUL;break;case 2:tmp4 = global::BonusItemType.TYPE_MONEY;break;case 3:tmp4 = global::BonusItemType.TYPE_BONUS;break;case 4:tmp4 = global::BonusItemType.TYPE_SKILL;break;case 5:tmp4 = global::BonusItemType.TYPE_EXP;break;default:reader.ThrowEnumException(typeof(global::BonusItemType), num);break;}obj.type = tmp4;break;
 			}case 2:{
-			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();obj.artikulId = num;break;
+			if(obj == null){obj = new global::BonusItemData();ProtoReader.NoteObject(obj,reader);}num = reader.ReadInt32();obj.artikulId = num;break;
 			}case 3:{
 			// Only wire values 0, 1 and 2 are accepted. Changing the order or numbering of
 			// MoneyType entries changes how stored data is read.
-			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();switch(num){case 0:tmp25 = global::MoneyType.MONEY_TYPE_NONE;break;case 1:tmp25 = global::MoneyType.MONEY_TYPE_COINS;break;case 2:tmp25 = global::MoneyType.MONEY_TYPE_GEMS;break;case 3:tmp25 = global::MoneyType.MONEY_TYPE_ESSENTIAL;break;default:reader.ThrowEnumException(typeof(global::MoneyType), num);break;}obj.moneyType = tmp25;break;
+			if(obj == null){obj = new global::BonusItemData();ProtoReader.NoteObject(obj,reader);}num = reader.ReadInt32();switch(num){case 0:tmp25 = global::MoneyType.MONEY_TYPE_NONE;break;case 1:tmp25 = global::MoneyType.MONEY_TYPE_COINS;break;case 2:tmp25 = global::MoneyType.MONEY_TYPE_GEMS;break;case 3:tmp25 = global::MoneyType.MONEY_TYPE_ESSENTIAL;break;default:reader.ThrowEnumException(typeof(global::MoneyType), num);break;}obj.moneyType = tmp25;break;
 			}case 4:{
-			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();obj.bonusId = num;break;
+			if(obj == null){obj = new global::BonusItemData();ProtoReader.NoteObject(obj,reader);}num = reader.ReadInt32();obj.bonusId = num;break;
 			}case 5:{
-			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();obj.skillId = num;break;
+			if(obj == null){obj = new global::BonusItemData();ProtoReader.NoteObject(obj,reader);}num = reader.ReadInt32();obj.skillId = num;break;
 			}case 6:{
-			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();obj.minAmount = num;break;
+			if(obj == null){obj = new global::BonusItemData();ProtoReader.NoteObject(obj,reader);}num = reader.ReadInt32();obj.minAmount = num;break;
 			}case 7:{
-			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();obj.maxAmount = num;break;
+			if(obj == null){obj = new global::BonusItemData();ProtoReader.NoteObject(obj,reader);}num = reader.ReadInt32();obj.maxAmount = num;break;
 			}case 8:{
-			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();obj.weight = num;break;
+			if(obj == null){obj = new global::BonusItemData();ProtoReader.NoteObject(obj,reader);}num = reader.ReadInt32();obj.weight = num;break;
 			}case 9:{
-			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();obj.prob = num;break;
+			if(obj == null){obj = new global::BonusItemData();ProtoReader.NoteObject(obj,reader);}num = reader.ReadInt32();obj.prob = num;break;
 			}case 10:{
 			// The list arrives as consecutive field-10 entries. Each one is read as a fresh
 			// NeedData from its own sub-message. Entries are appended to any existing list, and a
 			// new list is assigned back only when one had to be created.
-			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}global::System.Collections.Generic.List<global::NeedData> tmp30 = obj.needs;global::System.Collections.Generic.List<global::NeedData> oldValue27 = tmp30;if(tmp30 == null){tmp30 = new global::System.Collections.Generic.List<global::NeedData>();}num = reader.FieldNumber;do {global::System.Collections.Generic.List<global::NeedData> tmp = tmp30;ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(reader);global::NeedData tmp1 = global::engine.data.ProtobufSerializer.Read((global::NeedData) null, reader);ProtoReader.EndSubItem(token, reader);tmp.Add(tmp1);} while(reader.TryReadFieldHeader(num));if(object.ReferenceEquals(oldValue27, tmp30) == false){obj.needs = tmp30;}break;
+			if(obj == null){obj = new global::BonusItemData();ProtoReader.NoteObject(obj,reader);}global::System.Collections.Generic.List<global::NeedData> tmp30 = obj.needs;global::System.Collections.Generic.List<global::NeedData> oldValue27 = tmp30;if(tmp30 == null){tmp30 = new global::System.Collections.Generic.List<global::NeedData>();}num = reader.FieldNumber;do {global::System.Collections.Generic.List<global::NeedData> tmp = tmp30;ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(reader);global::NeedData tmp1 = global::engine.data.ProtobufSerializer.Read((global::NeedData) null, reader);ProtoReader.EndSubItem(token, reader);tmp.Add(tmp1);} while(reader.TryReadFieldHeader(num));if(object.ReferenceEquals(oldValue27, tmp30) == false){obj.needs = tmp30;}break;
 			}default:{
 			// Unknown field numbers are skipped, so data with extra fields still loads. Unknown
 			// enum numbers in known fields still throw.
-			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}reader.SkipField();break;
+			if(obj == null){obj = new global::BonusItemData();ProtoReader.NoteObject(obj,reader);}reader.SkipField();break;
 			}}
 			}
 			// With no fields at all, a new default instance is returned, never null.
-			if(obj == null){global::BonusItemData tmp=new global::BonusItemData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}return obj;
+			if(obj == null){obj = new global::BonusItemData();ProtoReader.NoteObject(obj,reader);}return obj;
 		}
 
 		private static void Write(global::BonusOnMapData obj, ProtoWriter writer){
@@ -71,20 +71,20 @@ namespace engine.data {
 			int fieldNumber;
 			while((fieldNumber = reader.ReadFieldHeader())>0){int num;
 			switch(fieldNumber){case 1:{
-			if(obj == null){global::BonusOnMapData tmp=new global::BonusOnMapData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();obj.id = num;break;
+			if(obj == null){obj = new global::BonusOnMapData();ProtoReader.NoteObject(obj,reader);}num = reader.ReadInt32();obj.id = num;break;
 			}case 2:{
 			// A null string from the reader never overwrites the member, so prefabName keeps its
 			// previous value in that case.
-			if(obj == null){global::BonusOnMapData tmp=new global::BonusOnMapData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}string tmp8 = reader.ReadString();if(tmp8 != null){obj.prefabName = tmp8;}break;
+			if(obj == null){obj = new global::BonusOnMapData();ProtoReader.NoteObject(obj,reader);}string tmp8 = reader.ReadString();if(tmp8 != null){obj.prefabName = tmp8;}break;
 			}case 3:{
-			if(obj == null){global::BonusOnMapData tmp=new global::BonusOnMapData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}float tmp16 = reader.ReadSingle();obj.lifeTime = tmp16;break;
+			if(obj == null){obj = new global::BonusOnMapData();ProtoReader.NoteObject(obj,reader);}float tmp16 = reader.ReadSingle();obj.lifeTime = tmp16;break;
 			}case 4:{
-			if(obj == null){global::BonusOnMapData tmp=new global::BonusOnMapData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();obj.artikulId = num;break;
+			if(obj == null){obj = new global::BonusOnMapData();ProtoReader.NoteObject(obj,reader);}num = reader.ReadInt32();obj.artikulId = num;break;
 			}default:{
-			if(obj == null){global::BonusOnMapData tmp=new global::BonusOnMapData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}reader.SkipField();break;
+			if(obj == null){obj = new global::BonusOnMapData();ProtoReader.NoteObject(obj,reader);}reader.SkipField();break;
 			}}
 			}
-			if(obj == null){global::BonusOnMapData tmp=new global::BonusOnMapData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}return obj;
+			if(obj == null){obj = new global::BonusOnMapData();ProtoReader.NoteObject(obj,reader);}return obj;
 		}
 
 		private static void Write(global::BonusOnMapStorageData obj, ProtoWriter writer){
@@ -103,12 +103,12 @@ namespace engine.data {
 			// Dictionary.Add throws on a duplicate key, so input that repeats a key fails the
 			// whole read. The entry decoder is handed a default pair as its starting value, which
 			// carries no data.
-			if(obj == null){global::BonusOnMapStorageData tmp=new global::BonusOnMapStorageData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}global::System.Collections.Generic.Dictionary<int, global::BonusOnMapData> tmp8 = obj.Data;global::System.Collections.Generic.Dictionary<int, global::BonusOnMapData> oldValue5 = tmp8;if(tmp8 == null){tmp8 = new global::System.Collections.Generic.Dictionary<int, global::BonusOnMapData>();}int num = reader.FieldNumber;do {global::System.Collections.Generic.Dictionary<int, global::BonusOnMapData> dict = tmp8;global::System.Collections.Generic.KeyValuePair<int, global::BonusOnMapData> item=new global::System.Collections.Generic.KeyValuePair<int, global::BonusOnMapData>();global::System.Collections.Generic.KeyValuePair<int, global::BonusOnMapData> remove = item;ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(reader);global::System.Collections.Generic.KeyValuePair<int, global::BonusOnMapData> tmp1 = global::engine.data.ProtobufSerializer.Read(remove, reader);ProtoReader.EndSubItem(token, reader);dict.Add(tmp1.Key, tmp1.Value);} while(reader.TryReadFieldHeader(num));if(object.ReferenceEquals(oldValue5, tmp8) == false){obj.Data = tmp8;}break;
+			if(obj == null){obj = new global::BonusOnMapStorageData();ProtoReader.NoteObject(obj,reader);}global::System.Collections.Generic.Dictionary<int, global::BonusOnMapData> tmp8 = obj.Data;global::System.Collections.Generic.Dictionary<int, global::BonusOnMapData> oldValue5 = tmp8;if(tmp8 == null){tmp8 = new global::System.Collections.Generic.Dictionary<int, global::BonusOnMapData>();}int num = reader.FieldNumber;do {global::System.Collections.Generic.Dictionary<int, global::BonusOnMapData> dict = tmp8;global::System.Collections.Generic.KeyValuePair<int, global::BonusOnMapData> item=new global::System.Collections.Generic.KeyValuePair<int, global::BonusOnMapData>();global::System.Collections.Generic.KeyValuePair<int, global::BonusOnMapData> remove = item;ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(reader);global::System.Collections.Generic.KeyValuePair<int, global::BonusOnMapData> tmp1 = global::engine.data.ProtobufSerializer.Read(remove, reader);ProtoReader.EndSubItem(token, reader);dict.Add(tmp1.Key, tmp1.Value);} while(reader.TryReadFieldHeader(num));if(object.ReferenceEquals(oldValue5, tmp8) == false){obj.Data = tmp8;}break;
 			}default:{
-			if(obj == null){global::BonusOnMapStorageData tmp=new global::BonusOnMapStorageData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}reader.SkipField();break;
+			if(obj == null){obj = new global::BonusOnMapStorageData();ProtoReader.NoteObject(obj,reader);}reader.SkipField();break;
 			}}
 			}
-			if(obj == null){global::BonusOnMapStorageData tmp=new global::BonusOnMapStorageData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}return obj;
+			if(obj == null){obj = new global::BonusOnMapStorageData();ProtoReader.NoteObject(obj,reader);}return obj;
 		}
 
 		private static void Write(global::BonusStorageData obj, ProtoWriter writer){
@@ -122,12 +122,12 @@ namespace engine.data {
 			while((fieldNumber = reader.ReadFieldHeader())>0){switch(fieldNumber){case 1:{
 			// This shares the storage reader's rules: entries merge into the existing dictionary,
 			// and a repeated key throws.
-			if(obj == null){global::BonusStorageData tmp=new global::BonusStorageData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}global::System.Collections.Generic.Dictionary<int, global::BonusData> tmp8 = obj.Data;global::System.Collections.Generic.Dictionary<int, global::BonusData> oldValue5 = tmp8;if(tmp8 == null){tmp8 = new global::System.Collections.Generic.Dictionary<int, global::BonusData>();}int num = reader.FieldNumber;do {global::System.Collections.Generic.Dictionary<int, global::BonusData> dict = tmp8;global::System.Collections.Generic.KeyValuePair<int, global::BonusData> item=new global::System.Collections.Generic.KeyValuePair<int, global::BonusData>();global::System.Collections.Generic.KeyValuePair<int, global::BonusData> remove = item;ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(reader);global::System.Collections.Generic.KeyValuePair<int, global::BonusData> tmp1 = global::engine.data.ProtobufSerializer.Read(remove, reader);ProtoReader.EndSubItem(token, reader);dict.Add(tmp1.Key, tmp1.Value);} while(reader.TryReadFieldHeader(num));if(object.ReferenceEquals(oldValue5, tmp8) == false){obj.Data = tmp8;}break;
+			if(obj == null){obj = new global::BonusStorageData();ProtoReader.NoteObject(obj,reader);}global::System.Collections.Generic.Dictionary<int, global::BonusData> tmp8 = obj.Data;global::System.Collections.Generic.Dictionary<int, global::BonusData> oldValue5 = tmp8;if(tmp8 == null){tmp8 = new global::System.Collections.Generic.Dictionary<int, global::BonusData>();}int num = reader.FieldNumber;do {global::System.Collections.Generic.Dictionary<int, global::BonusData> dict = tmp8;global::System.Collections.Generic.KeyValuePair<int, global::BonusData> item=new global::System.Collections.Generic.KeyValuePair<int, global::BonusData>();global::System.Collections.Generic.KeyValuePair<int, global::BonusData> remove = item;ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(reader);global::System.Collections.Generic.KeyValuePair<int, global::BonusData> tmp1 = global::engine.data.ProtobufSerializer.Read(remove, reader);ProtoReader.EndSubItem(token, reader);dict.Add(tmp1.Key, tmp1.Value);} while(reader.TryReadFieldHeader(num));if(object.ReferenceEquals(oldValue5, tmp8) == false){obj.Data = tmp8;}break;
 			}default:{
-			if(obj == null){global::BonusStorageData tmp=new global::BonusStorageData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}reader.SkipField();break;
+			if(obj == null){obj = new global::BonusStorageData();ProtoReader.NoteObject(obj,reader);}reader.SkipField();break;
 			}}
 			}
-			if(obj == null){global::BonusStorageData tmp=new global::BonusStorageData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}return obj;
+			if(obj == null){obj = new global::BonusStorageData();ProtoReader.NoteObject(obj,reader);}return obj;
 		}
 
 		private static void Write(global::ChestBuyStorageData obj, ProtoWriter writer){
@@ -140,12 +140,12 @@ namespace engine.data {
 			int fieldNumber;
 			while((fieldNumber = reader.ReadFieldHeader())>0){switch(fieldNumber){case 1:{
 			// A chest spawn table with a duplicate key fails the read through Dictionary.Add.
-			if(obj == null){global::ChestBuyStorageData tmp=new global::ChestBuyStorageData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}global::System.Collections.Generic.Dictionary<int, global::ChestSpawnData> tmp8 = obj.Data;global::System.Collections.Generic.Dictionary<int, global::ChestSpawnData> oldValue5 = tmp8;if(tmp8 == null){tmp8 = new global::System.Collections.Generic.Dictionary<int, global::ChestSpawnData>();}int num = reader.FieldNumber;do {global::System.Collections.Generic.Dictionary<int, global::ChestSpawnData> dict = tmp8;global::System.Collections.Generic.KeyValuePair<int, global::ChestSpawnData> item=new global::System.Collections.Generic.KeyValuePair<int, global::ChestSpawnData>();global::System.Collections.Generic.KeyValuePair<int, global::ChestSpawnData> remove = item;ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(reader);global::System.Collections.Generic.KeyValuePair<int, global::ChestSpawnData> tmp1 = global::engine.data.ProtobufSerializer.Read(remove, reader);ProtoReader.EndSubItem(token, reader);dict.Add(tmp1.Key, tmp1.Value);} while(reader.TryReadFieldHeader(num));if(object.ReferenceEquals(oldValue5, tmp8) == false){obj.Data = tmp8;}break;
+			if(obj == null){obj = new global::ChestBuyStorageData();ProtoReader.NoteObject(obj,reader);}global::System.Collections.Generic.Dictionary<int, global::ChestSpawnData> tmp8 = obj.Data;global::System.Collections.Generic.Dictionary<int, global::ChestSpawnData> oldValue5 = tmp8;if(tmp8 == null){tmp8 = new global::System.Collections.Generic.Dictionary<int, global::ChestSpawnData>();}int num = reader.FieldNumber;do {global::System.Collections.Generic.Dictionary<int, global::ChestSpawnData> dict = tmp8;global::System.Collections.Generic.KeyValuePair<int, global::ChestSpawnData> item=new global::System.Collections.Generic.KeyValuePair<int, global::ChestSpawnData>();global::System.Collections.Generic.KeyValuePair<int, global::ChestSpawnData> remove = item;ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(reader);global::System.Collections.Generic.KeyValuePair<int, global::ChestSpawnData> tmp1 = global::engine.data.ProtobufSerializer.Read(remove, reader);ProtoReader.EndSubItem(token, reader);dict.Add(tmp1.Key, tmp1.Value);} while(reader.TryReadFieldHeader(num));if(object.ReferenceEquals(oldValue5, tmp8) == false){obj.Data = tmp8;}break;
 			}default:{
-			if(obj == null){global::ChestBuyStorageData tmp=new global::ChestBuyStorageData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}reader.SkipField();break;
+			if(obj == null){obj = new global::ChestBuyStorageData();ProtoReader.NoteObject(obj,reader);}reader.SkipField();break;
 			}}
 			}
-			if(obj == null){global::ChestBuyStorageData tmp=new global::ChestBuyStorageData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}return obj;
+			if(obj == null){obj = new global::ChestBuyStorageData();ProtoReader.NoteObject(obj,reader);}return obj;
 		}
 
 		private static void Write(global::ChestOnMapData obj, ProtoWriter writer){
@@ -167,16 +167,16 @@ namespace engine.data {
 			int fieldNumber;
 			while((fieldNumber = reader.ReadFieldHeader())>0){int num;
 			switch(fieldNumber){case 1:{
-			if(obj == null){global::ChestOnMapData tmp=new global::ChestOnMapData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();obj.id = num;break;
+			if(obj == null){obj = new global::ChestOnMapData();ProtoReader.NoteObject(obj,reader);}num = reader.ReadInt32();obj.id = num;break;
 			}case 2:{
-			if(obj == null){global::ChestOnMapData tmp=new global::ChestOnMapData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}string tmp8 = reader.ReadString();if(tmp8 != null){obj.prefabName = tmp8;}break;
+			if(obj == null){obj = new global::ChestOnMapData();ProtoReader.NoteObject(obj,reader);}string tmp8 = reader.ReadString();if(tmp8 != null){obj.prefabName = tmp8;}break;
 			}case 3:{
-			if(obj == null){global::ChestOnMapData tmp=new global::ChestOnMapData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();obj.bonusId = num;break;
+			if(obj == null){obj = new global::ChestOnMapData();ProtoReader.NoteObject(obj,reader);}num = reader.ReadInt32();obj.bonusId = num;break;
 			}default:{
-			if(obj == null){global::ChestOnMapData tmp=new global::ChestOnMapData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}reader.SkipField();break;
+			if(obj == null){obj = new global::ChestOnMapData();ProtoReader.NoteObject(obj,reader);}reader.SkipField();break;
 			}}
 			}
-			if(obj == null){global::ChestOnMapData tmp=new global::ChestOnMapData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}return obj;
+			if(obj == null){obj = new global::ChestOnMapData();ProtoReader.NoteObject(obj,reader);}return obj;
 		}
 
 		private static void Write(global::ChestOnMapStorageData obj, ProtoWriter writer){
@@ -190,12 +190,12 @@ namespace engine.data {
 			while((fieldNumber = reader.ReadFieldHeader())>0){switch(fieldNumber){case 1:{
 			// Chest-on-map entries are added to the current dictionary. Data is replaced only when
 			// it started out null.
-			if(obj == null){global::ChestOnMapStorageData tmp=new global::ChestOnMapStorageData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}global::System.Collections.Generic.Dictionary<int, global::ChestOnMapData> tmp8 = obj.Data;global::System.Collections.Generic.Dictionary<int, global::ChestOnMapData> oldValue5 = tmp8;if(tmp8 == null){tmp8 = new global::System.Collections.Generic.Dictionary<int, global::ChestOnMapData>();}int num = reader.FieldNumber;do {global::System.Collections.Generic.Dictionary<int, global::ChestOnMapData> dict = tmp8;global::System.Collections.Generic.KeyValuePair<int, global::ChestOnMapData> item=new global::System.Collections.Generic.KeyValuePair<int, global::ChestOnMapData>();global::System.Collections.Generic.KeyValuePair<int, global::ChestOnMapData> remove = item;ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(reader);global::System.Collections.Generic.KeyValuePair<int, global::ChestOnMapData> tmp1 = global::engine.data.ProtobufSerializer.Read(remove, reader);ProtoReader.EndSubItem(token, reader);dict.Add(tmp1.Key, tmp1.Value);} while(reader.TryReadFieldHeader(num));if(object.ReferenceEquals(oldValue5, tmp8) == false){obj.Data = tmp8;}break;
+			if(obj == null){obj = new global::ChestOnMapStorageData();ProtoReader.NoteObject(obj,reader);}global::System.Collections.Generic.Dictionary<int, global::ChestOnMapData> tmp8 = obj.Data;global::System.Collections.Generic.Dictionary<int, global::ChestOnMapData> oldValue5 = tmp8;if(tmp8 == null){tmp8 = new global::System.Collections.Generic.Dictionary<int, global::ChestOnMapData>();}int num = reader.FieldNumber;do {global::System.Collections.Generic.Dictionary<int, global::ChestOnMapData> dict = tmp8;global::System.Collections.Generic.KeyValuePair<int, global::ChestOnMapData> item=new global::System.Collections.Generic.KeyValuePair<int, global::ChestOnMapData>();global::System.Collections.Generic.KeyValuePair<int, global::ChestOnMapData> remove = item;ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(reader);global::System.Collections.Generic.KeyValuePair<int, global::ChestOnMapData> tmp1 = global::engine.data.ProtobufSerializer.Read(remove, reader);ProtoReader.EndSubItem(token, reader);dict.Add(tmp1.Key, tmp1.Value);} while(reader.TryReadFieldHeader(num));if(object.ReferenceEquals(oldValue5, tmp8) == false){obj.Data = tmp8;}break;
 			}default:{
-			if(obj == null){global::ChestOnMapStorageData tmp=new global::ChestOnMapStorageData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}reader.SkipField();break;
+			if(obj == null){obj = new global::ChestOnMapStorageData();ProtoReader.NoteObject(obj,reader);}reader.SkipField();break;
 			}}
 			}
-			if(obj == null){global::ChestOnMapStorageData tmp=new global::ChestOnMapStorageData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}return obj;
+			if(obj == null){obj = new global::ChestOnMapStorageData();ProtoReader.NoteObject(obj,reader);}return obj;
 		}
 
 		private static void Write(global::ChestSpawnData obj, ProtoWriter writer){
@@ -213,14 +213,14 @@ namespace engine.data {
 			int fieldNumber;
 			while((fieldNumber = reader.ReadFieldHeader())>0){int num;
 			switch(fieldNumber){case 1:{
-			if(obj == null){global::ChestSpawnData tmp=new global::ChestSpawnData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();obj.chance = num;break;
+			if(obj == null){obj = new global::ChestSpawnData();ProtoReader.NoteObject(obj,reader);}num = reader.ReadInt32();obj.chance = num;break;
 			}case 2:{
-			if(obj == null){global::ChestSpawnData tmp=new global::ChestSpawnData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}num = reader.ReadInt32();obj.chestOnMapId = num;break;
+			if(obj == null){obj = new global::ChestSpawnData();ProtoReader.NoteObject(obj,reader);}num = reader.ReadInt32();obj.chestOnMapId = num;break;
 			}default:{
-			if(obj == null){global::ChestSpawnData tmp=new global::ChestSpawnData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}reader.SkipField();break;
+			if(obj == null){obj = new global::ChestSpawnData();ProtoReader.NoteObject(obj,reader);}reader.SkipField();break;
 			}}
 			}
-			if(obj == null){global::ChestSpawnData tmp=new global::ChestSpawnData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}return obj;
+			if(obj == null){obj = new global::ChestSpawnData();ProtoReader.NoteObject(obj,reader);}return obj;
 		}
 
 		private static void Write(global::ChestSpawnPoint obj, ProtoWriter writer){
@@ -241,13 +241,13 @@ namespace engine.data {
 			// The temporaries are declared per loop pass, and each case sets the one it needs
 			// before use.
 			while((fieldNumber = reader.ReadFieldHeader())>0){string tmp11;global::System.Collections.Generic.List<int> tmp12;int tmp21;switch(fieldNumber){case 1:{
-			if(obj == null){global::ChestSpawnPoint tmp=new global::ChestSpawnPoint();ProtoReader.NoteObject(tmp,reader);obj = tmp;}tmp11 = reader.ReadString();if(tmp11 != null){obj.prefab_name = tmp11;}break;
+			if(obj == null){obj = new global::ChestSpawnPoint();ProtoReader.NoteObject(obj,reader);}tmp11 = reader.ReadString();if(tmp11 != null){obj.prefab_name = tmp11;}break;
 			}case 2:{
 			// This accepts both list encodings. Unpacked input is a run of field-2 varints, read
 			// until the next header carries a different field number. Packed input is one
 			// length-prefixed block, read until it is used up. New ids are appended to any list
 			// already present, and the list is stored back only when it was created here.
-			if(obj == null){global::ChestSpawnPoint tmp=new global::ChestSpawnPoint();ProtoReader.NoteObject(tmp,reader);obj = tmp;}tmp12 = obj.chest_spawn_ids;global::System.Collections.Generic.List<int> oldValue13 = tmp12;if(tmp12 == null){tmp12 = new global::System.Collections.Generic.List<int>();}if(reader.WireType != WireType.String){int num = reader.FieldNumber;
+			if(obj == null){obj = new global::ChestSpawnPoint();ProtoReader.NoteObject(obj,reader);}tmp12 = obj.chest_spawn_ids;global::System.Collections.Generic.List<int> oldValue13 = tmp12;if(tmp12 == null){tmp12 = new global::System.Collections.Generic.List<int>();}if(reader.WireType != WireType.String){int num = reader.FieldNumber;
 			do {tmp12.Add(reader.ReadInt32());} while(reader.TryReadFieldHeader(num));
 			} else {ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(reader);
 			while(ProtoReader.HasSubValue(WireType.Variant, reader)) {tmp12.Add(reader.ReadInt32());
@@ -256,12 +256,12 @@ namespace engine.data {
 			}case 3:{
 			// delay is read as a plain varint. A value of 0 is never on the wire because the
 			// writer skips it.
-			if(obj == null){global::ChestSpawnPoint tmp=new global::ChestSpawnPoint();ProtoReader.NoteObject(tmp,reader);obj = tmp;}tmp21 = reader.ReadInt32();obj.delay = tmp21;break;
+			if(obj == null){obj = new global::ChestSpawnPoint();ProtoReader.NoteObject(obj,reader);}tmp21 = reader.ReadInt32();obj.delay = tmp21;break;
 			}default:{
-			if(obj == null){global::ChestSpawnPoint tmp=new global::ChestSpawnPoint();ProtoReader.NoteObject(tmp,reader);obj = tmp;}reader.SkipField();break;
+			if(obj == null){obj = new global::ChestSpawnPoint();ProtoReader.NoteObject(obj,reader);}reader.SkipField();break;
 			}}
 			}
-			if(obj == null){global::ChestSpawnPoint tmp=new global::ChestSpawnPoint();ProtoReader.NoteObject(tmp,reader);obj = tmp;}return obj;
+			if(obj == null){obj = new global::ChestSpawnPoint();ProtoReader.NoteObject(obj,reader);}return obj;
 		}
 
 		private static void Write(global::CubeData obj, ProtoWriter writer){
@@ -278,14 +278,14 @@ namespace engine.data {
 		private static global::CubeData Read(global::CubeData obj, ProtoReader reader){
 			int fieldNumber;
 			while((fieldNumber = reader.ReadFieldHeader())>0){switch(fieldNumber){case 1:{
-			if(obj == null){global::CubeData tmp=new global::CubeData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}int num = reader.ReadInt32();obj.id = num;break;
+			if(obj == null){obj = new global::CubeData();ProtoReader.NoteObject(obj,reader);}int num = reader.ReadInt32();obj.id = num;break;
 			}case 2:{
-			if(obj == null){global::CubeData tmp=new global::CubeData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}string tmp8 = reader.ReadString();if(tmp8 != null){obj.prefabName = tmp8;}break;
+			if(obj == null){obj = new global::CubeData();ProtoReader.NoteObject(obj,reader);}string tmp8 = reader.ReadString();if(tmp8 != null){obj.prefabName = tmp8;}break;
 			}default:{
-			if(obj == null){global::CubeData tmp=new global::CubeData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}reader.SkipField();break;
+			if(obj == null){obj = new global::CubeData();ProtoReader.NoteObject(obj,reader);}reader.SkipField();break;
 			}}
 			}
-			if(obj == null){global::CubeData tmp=new global::CubeData();ProtoReader.NoteObject(tmp,reader);obj = tmp;}return obj;
+			if(obj == null){obj = new global::CubeData();ProtoReader.NoteObject(obj,reader);}return obj;
 		}
 
 		private static void Write(global::CubeStorageData obj, ProtoWriter writer){

@@ -22,10 +22,9 @@ namespace engine.data
         {
           if (obj == null)
           {
-            CubeStorageData instance = new CubeStorageData();
+            obj = new CubeStorageData();
             // Registers the new instance with the reader before any field fills it.
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            ProtoReader.NoteObject(obj, source);
           }
           // An existing dictionary is kept and entries are added to it, so reading into an object
           // that already holds data merges rather than replaces.
@@ -59,9 +58,8 @@ namespace engine.data
         {
           if (obj == null)
           {
-            CubeStorageData instance = new CubeStorageData();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new CubeStorageData();
+            ProtoReader.NoteObject(obj, source);
           }
           source.SkipField();
         }
@@ -69,9 +67,8 @@ namespace engine.data
       // Reached when the message held no field at all.
       if (obj == null)
       {
-        CubeStorageData instance = new CubeStorageData();
-        ProtoReader.NoteObject((object) instance, source);
-        obj = instance;
+        obj = new CubeStorageData();
+        ProtoReader.NoteObject(obj, source);
       }
       return obj;
     }
@@ -85,8 +82,8 @@ namespace engine.data
     {
       // Only the exact type is accepted. A subtype throws instead of having its extra members
       // silently dropped.
-      if (((object) obj).GetType() != typeof (CupSettingsData))
-        TypeModel.ThrowUnexpectedSubtype(typeof (CupSettingsData), ((object) obj).GetType());
+      if (obj.GetType() != typeof (CupSettingsData))
+        TypeModel.ThrowUnexpectedSubtype(typeof (CupSettingsData), obj.GetType());
       int num1 = obj.MaxCnt;
       ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
       ProtoWriter.WriteInt32(num1, dest);
@@ -130,9 +127,8 @@ namespace engine.data
         {
           if (obj == null)
           {
-            CupSettingsData instance = new CupSettingsData();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new CupSettingsData();
+            ProtoReader.NoteObject(obj, source);
           }
           body = source.ReadInt32();
           obj.MaxCnt = body;
@@ -141,9 +137,8 @@ namespace engine.data
         {
           if (obj == null)
           {
-            CupSettingsData instance = new CupSettingsData();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new CupSettingsData();
+            ProtoReader.NoteObject(obj, source);
           }
           body = source.ReadInt32();
           obj.ButtonWinMin = body;
@@ -152,9 +147,8 @@ namespace engine.data
         {
           if (obj == null)
           {
-            CupSettingsData instance = new CupSettingsData();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new CupSettingsData();
+            ProtoReader.NoteObject(obj, source);
           }
           body = source.ReadInt32();
           obj.ButtonWinMax = body;
@@ -163,9 +157,8 @@ namespace engine.data
         {
           if (obj == null)
           {
-            CupSettingsData instance = new CupSettingsData();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new CupSettingsData();
+            ProtoReader.NoteObject(obj, source);
           }
           body = source.ReadInt32();
           obj.MapWinMin = body;
@@ -174,9 +167,8 @@ namespace engine.data
         {
           if (obj == null)
           {
-            CupSettingsData instance = new CupSettingsData();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new CupSettingsData();
+            ProtoReader.NoteObject(obj, source);
           }
           body = source.ReadInt32();
           obj.MapWinMax = body;
@@ -185,9 +177,8 @@ namespace engine.data
         {
           if (obj == null)
           {
-            CupSettingsData instance = new CupSettingsData();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new CupSettingsData();
+            ProtoReader.NoteObject(obj, source);
           }
           body = source.ReadInt32();
           obj.ButtonLoseMin = body;
@@ -196,9 +187,8 @@ namespace engine.data
         {
           if (obj == null)
           {
-            CupSettingsData instance = new CupSettingsData();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new CupSettingsData();
+            ProtoReader.NoteObject(obj, source);
           }
           body = source.ReadInt32();
           obj.ButtonLoseMax = body;
@@ -207,9 +197,8 @@ namespace engine.data
         {
           if (obj == null)
           {
-            CupSettingsData instance = new CupSettingsData();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new CupSettingsData();
+            ProtoReader.NoteObject(obj, source);
           }
           body = source.ReadInt32();
           obj.MapLoseMin = body;
@@ -218,9 +207,8 @@ namespace engine.data
         {
           if (obj == null)
           {
-            CupSettingsData instance = new CupSettingsData();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new CupSettingsData();
+            ProtoReader.NoteObject(obj, source);
           }
           body = source.ReadInt32();
           obj.MapLoseMax = body;
@@ -229,18 +217,16 @@ namespace engine.data
         {
           if (obj == null)
           {
-            CupSettingsData instance = new CupSettingsData();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new CupSettingsData();
+            ProtoReader.NoteObject(obj, source);
           }
           source.SkipField();
         }
       }
       if (obj == null)
       {
-        CupSettingsData instance = new CupSettingsData();
-        ProtoReader.NoteObject((object) instance, source);
-        obj = instance;
+        obj = new CupSettingsData();
+        ProtoReader.NoteObject(obj, source);
       }
       return obj;
     }
@@ -262,7 +248,7 @@ namespace engine.data
         KeyValuePair<int, CupSettingsData> keyValuePair = keyValuePair1;
         ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
         // The pair is a value type, so no instance is passed to the sub-item.
-        SubItemToken local_3 = ProtoWriter.StartSubItem((object) null, dest);
+        SubItemToken local_3 = ProtoWriter.StartSubItem(null, dest);
         ProtobufSerializer.Write(keyValuePair, dest);
         ProtoWriter.EndSubItem(local_3, dest);
       }
@@ -283,9 +269,8 @@ namespace engine.data
         {
           if (obj == null)
           {
-            CupSettingsStorageData instance = new CupSettingsStorageData();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new CupSettingsStorageData();
+            ProtoReader.NoteObject(obj, source);
           }
           // Entries are appended to a dictionary the object may already hold.
           Dictionary<int, CupSettingsData> dictionary = obj.Data;
@@ -310,18 +295,16 @@ namespace engine.data
         {
           if (obj == null)
           {
-            CupSettingsStorageData instance = new CupSettingsStorageData();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new CupSettingsStorageData();
+            ProtoReader.NoteObject(obj, source);
           }
           source.SkipField();
         }
       }
       if (obj == null)
       {
-        CupSettingsStorageData instance = new CupSettingsStorageData();
-        ProtoReader.NoteObject((object) instance, source);
-        obj = instance;
+        obj = new CupSettingsStorageData();
+        ProtoReader.NoteObject(obj, source);
       }
       return obj;
     }
@@ -340,7 +323,7 @@ namespace engine.data
       {
         DataSchemeFileInfo info = dataSchemeFileInfo;
         ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
-        SubItemToken local_3 = ProtoWriter.StartSubItem((object) info, dest);
+        SubItemToken local_3 = ProtoWriter.StartSubItem(info, dest);
         ProtobufSerializer.Write(info, dest);
         ProtoWriter.EndSubItem(local_3, dest);
       }
@@ -355,9 +338,8 @@ namespace engine.data
         {
           if (obj == null)
           {
-            DataScheme instance = new DataScheme();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new DataScheme();
+            ProtoReader.NoteObject(obj, source);
           }
           List<DataSchemeFileInfo> list = obj.dataInfo;
           List<DataSchemeFileInfo> obj1 = list;
@@ -384,18 +366,16 @@ namespace engine.data
         {
           if (obj == null)
           {
-            DataScheme instance = new DataScheme();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new DataScheme();
+            ProtoReader.NoteObject(obj, source);
           }
           source.SkipField();
         }
       }
       if (obj == null)
       {
-        DataScheme instance = new DataScheme();
-        ProtoReader.NoteObject((object) instance, source);
-        obj = instance;
+        obj = new DataScheme();
+        ProtoReader.NoteObject(obj, source);
       }
       return obj;
     }
@@ -431,9 +411,8 @@ namespace engine.data
         {
           if (obj == null)
           {
-            DataSchemeFileInfo instance = new DataSchemeFileInfo();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new DataSchemeFileInfo();
+            ProtoReader.NoteObject(obj, source);
           }
           // A null string leaves the current type unchanged.
           string str2 = source.ReadString();
@@ -444,9 +423,8 @@ namespace engine.data
         {
           if (obj == null)
           {
-            DataSchemeFileInfo instance = new DataSchemeFileInfo();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new DataSchemeFileInfo();
+            ProtoReader.NoteObject(obj, source);
           }
           // Read as unsigned, matching WriteUInt32 above, so the full uint range survives a round
           // trip.
@@ -457,9 +435,8 @@ namespace engine.data
         {
           if (obj == null)
           {
-            DataSchemeFileInfo instance = new DataSchemeFileInfo();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new DataSchemeFileInfo();
+            ProtoReader.NoteObject(obj, source);
           }
           string str2 = source.ReadString();
           // A null string leaves the current hash_sum unchanged.
@@ -470,18 +447,16 @@ namespace engine.data
         {
           if (obj == null)
           {
-            DataSchemeFileInfo instance = new DataSchemeFileInfo();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new DataSchemeFileInfo();
+            ProtoReader.NoteObject(obj, source);
           }
           source.SkipField();
         }
       }
       if (obj == null)
       {
-        DataSchemeFileInfo instance = new DataSchemeFileInfo();
-        ProtoReader.NoteObject((object) instance, source);
-        obj = instance;
+        obj = new DataSchemeFileInfo();
+        ProtoReader.NoteObject(obj, source);
       }
       return obj;
     }
@@ -492,8 +467,8 @@ namespace engine.data
     /// </summary>
     private static void Write(DictionaryProtoData obj, ProtoWriter dest)
     {
-      if (((object) obj).GetType() != typeof (DictionaryProtoData))
-        TypeModel.ThrowUnexpectedSubtype(typeof (DictionaryProtoData), ((object) obj).GetType());
+      if (obj.GetType() != typeof (DictionaryProtoData))
+        TypeModel.ThrowUnexpectedSubtype(typeof (DictionaryProtoData), obj.GetType());
       Dictionary<string, SimpleTypeWrapObjectProtobuf> data = obj.data;
       if (data == null)
         return;
@@ -502,7 +477,7 @@ namespace engine.data
       {
         KeyValuePair<string, SimpleTypeWrapObjectProtobuf> keyValuePair = keyValuePair1;
         ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
-        SubItemToken local_3 = ProtoWriter.StartSubItem((object) null, dest);
+        SubItemToken local_3 = ProtoWriter.StartSubItem(null, dest);
         ProtobufSerializer.Write(keyValuePair, dest);
         ProtoWriter.EndSubItem(local_3, dest);
       }
@@ -517,9 +492,8 @@ namespace engine.data
         {
           if (obj == null)
           {
-            DictionaryProtoData instance = new DictionaryProtoData();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new DictionaryProtoData();
+            ProtoReader.NoteObject(obj, source);
           }
           // Entries are added to an existing dictionary. A key that is already present throws from
           // ICollection.Add.
@@ -545,18 +519,16 @@ namespace engine.data
         {
           if (obj == null)
           {
-            DictionaryProtoData instance = new DictionaryProtoData();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new DictionaryProtoData();
+            ProtoReader.NoteObject(obj, source);
           }
           source.SkipField();
         }
       }
       if (obj == null)
       {
-        DictionaryProtoData instance = new DictionaryProtoData();
-        ProtoReader.NoteObject((object) instance, source);
-        obj = instance;
+        obj = new DictionaryProtoData();
+        ProtoReader.NoteObject(obj, source);
       }
       return obj;
     }
@@ -623,9 +595,8 @@ namespace engine.data
         {
           if (obj == null)
           {
-            SimpleTypeWrapObjectProtobuf instance = new SimpleTypeWrapObjectProtobuf();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new SimpleTypeWrapObjectProtobuf();
+            ProtoReader.NoteObject(obj, source);
           }
           bool flag = source.ReadBoolean();
           obj.BoolValue = flag;
@@ -634,9 +605,8 @@ namespace engine.data
         {
           if (obj == null)
           {
-            SimpleTypeWrapObjectProtobuf instance = new SimpleTypeWrapObjectProtobuf();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new SimpleTypeWrapObjectProtobuf();
+            ProtoReader.NoteObject(obj, source);
           }
           int num1 = source.ReadInt32();
           obj.IntValue = num1;
@@ -645,9 +615,8 @@ namespace engine.data
         {
           if (obj == null)
           {
-            SimpleTypeWrapObjectProtobuf instance = new SimpleTypeWrapObjectProtobuf();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new SimpleTypeWrapObjectProtobuf();
+            ProtoReader.NoteObject(obj, source);
           }
           float single = source.ReadSingle();
           obj.FloatValue = single;
@@ -656,9 +625,8 @@ namespace engine.data
         {
           if (obj == null)
           {
-            SimpleTypeWrapObjectProtobuf instance = new SimpleTypeWrapObjectProtobuf();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new SimpleTypeWrapObjectProtobuf();
+            ProtoReader.NoteObject(obj, source);
           }
           double num1 = source.ReadDouble();
           obj.DoubleValue = num1;
@@ -667,9 +635,8 @@ namespace engine.data
         {
           if (obj == null)
           {
-            SimpleTypeWrapObjectProtobuf instance = new SimpleTypeWrapObjectProtobuf();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new SimpleTypeWrapObjectProtobuf();
+            ProtoReader.NoteObject(obj, source);
           }
           long num1 = source.ReadInt64();
           obj.LongValue = num1;
@@ -678,9 +645,8 @@ namespace engine.data
         {
           if (obj == null)
           {
-            SimpleTypeWrapObjectProtobuf instance = new SimpleTypeWrapObjectProtobuf();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new SimpleTypeWrapObjectProtobuf();
+            ProtoReader.NoteObject(obj, source);
           }
           // A null string leaves StringValue unchanged.
           string str = source.ReadString();
@@ -691,18 +657,16 @@ namespace engine.data
         {
           if (obj == null)
           {
-            SimpleTypeWrapObjectProtobuf instance = new SimpleTypeWrapObjectProtobuf();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new SimpleTypeWrapObjectProtobuf();
+            ProtoReader.NoteObject(obj, source);
           }
           source.SkipField();
         }
       }
       if (obj == null)
       {
-        SimpleTypeWrapObjectProtobuf instance = new SimpleTypeWrapObjectProtobuf();
-        ProtoReader.NoteObject((object) instance, source);
-        obj = instance;
+        obj = new SimpleTypeWrapObjectProtobuf();
+        ProtoReader.NoteObject(obj, source);
       }
       return obj;
     }
@@ -713,8 +677,8 @@ namespace engine.data
     /// </summary>
     private static void Write(GroupChestSpawnPoint obj, ProtoWriter dest)
     {
-      if (((object) obj).GetType() != typeof (GroupChestSpawnPoint))
-        TypeModel.ThrowUnexpectedSubtype(typeof (GroupChestSpawnPoint), ((object) obj).GetType());
+      if (obj.GetType() != typeof (GroupChestSpawnPoint))
+        TypeModel.ThrowUnexpectedSubtype(typeof (GroupChestSpawnPoint), obj.GetType());
       int minChestCount = obj.min_chest_count;
       if (minChestCount != 0)
       {
@@ -736,7 +700,7 @@ namespace engine.data
         {
           ChestSpawnPoint item = chestSpawnPoint;
           ProtoWriter.WriteFieldHeader(3, WireType.String, dest);
-          SubItemToken local_3 = ProtoWriter.StartSubItem((object) item, dest);
+          SubItemToken local_3 = ProtoWriter.StartSubItem(item, dest);
           ProtobufSerializer.Write(item, dest);
           ProtoWriter.EndSubItem(local_3, dest);
         }
@@ -761,9 +725,8 @@ namespace engine.data
         {
           if (obj == null)
           {
-            GroupChestSpawnPoint instance = new GroupChestSpawnPoint();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new GroupChestSpawnPoint();
+            ProtoReader.NoteObject(obj, source);
           }
           num1 = source.ReadInt32();
           obj.min_chest_count = num1;
@@ -772,9 +735,8 @@ namespace engine.data
         {
           if (obj == null)
           {
-            GroupChestSpawnPoint instance = new GroupChestSpawnPoint();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new GroupChestSpawnPoint();
+            ProtoReader.NoteObject(obj, source);
           }
           num1 = source.ReadInt32();
           obj.max_chest_count = num1;
@@ -783,9 +745,8 @@ namespace engine.data
         {
           if (obj == null)
           {
-            GroupChestSpawnPoint instance = new GroupChestSpawnPoint();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new GroupChestSpawnPoint();
+            ProtoReader.NoteObject(obj, source);
           }
           // Spawn points are appended to any list the object already holds, so reading into a
           // filled object makes it longer.
@@ -811,9 +772,8 @@ namespace engine.data
         {
           if (obj == null)
           {
-            GroupChestSpawnPoint instance = new GroupChestSpawnPoint();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new GroupChestSpawnPoint();
+            ProtoReader.NoteObject(obj, source);
           }
           string str = source.ReadString();
           if (str != null)
@@ -823,18 +783,16 @@ namespace engine.data
         {
           if (obj == null)
           {
-            GroupChestSpawnPoint instance = new GroupChestSpawnPoint();
-            ProtoReader.NoteObject((object) instance, source);
-            obj = instance;
+            obj = new GroupChestSpawnPoint();
+            ProtoReader.NoteObject(obj, source);
           }
           source.SkipField();
         }
       }
       if (obj == null)
       {
-        GroupChestSpawnPoint instance = new GroupChestSpawnPoint();
-        ProtoReader.NoteObject((object) instance, source);
-        obj = instance;
+        obj = new GroupChestSpawnPoint();
+        ProtoReader.NoteObject(obj, source);
       }
       return obj;
     }
@@ -845,8 +803,8 @@ namespace engine.data
     /// </summary>
     private static void Write(KitData obj, ProtoWriter dest)
     {
-      if (((object) obj).GetType() != typeof (KitData))
-        TypeModel.ThrowUnexpectedSubtype(typeof (KitData), ((object) obj).GetType());
+      if (obj.GetType() != typeof (KitData))
+        TypeModel.ThrowUnexpectedSubtype(typeof (KitData), obj.GetType());
       int id = obj.id;
       if (id != 0)
       {
@@ -872,7 +830,7 @@ namespace engine.data
           if (obj2 != MoneyType.MONEY_TYPE_COINS)
           {
             if (obj2 != MoneyType.MONEY_TYPE_GEMS)
-              ProtoWriter.ThrowEnumException(dest, (object) obj2);
+              ProtoWriter.ThrowEnumException(dest, obj2);
             ProtoWriter.WriteInt32(2, dest);
           }
           else

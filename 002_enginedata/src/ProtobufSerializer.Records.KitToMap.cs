@@ -30,18 +30,16 @@ namespace engine.data
 					// registers it with the reader before any field is assigned.
 					if (instance == null)
 					{
-						KitData kitData = new KitData();
-						ProtoReader.NoteObject(kitData, source);
-						instance = kitData;
+						instance = new KitData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.id = source.ReadInt32();
 					continue;
 				case 2:
 					if (instance == null)
 					{
-						KitData kitData2 = new KitData();
-						ProtoReader.NoteObject(kitData2, source);
-						instance = kitData2;
+						instance = new KitData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.bonusId = source.ReadInt32();
 					continue;
@@ -49,9 +47,8 @@ namespace engine.data
 				{
 					if (instance == null)
 					{
-						KitData kitData3 = new KitData();
-						ProtoReader.NoteObject(kitData3, source);
-						instance = kitData3;
+						instance = new KitData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					int num2 = source.ReadInt32();
 					// Only the values 0, 1 and 2 are accepted. For example, a stored 3 throws, so
@@ -73,27 +70,24 @@ namespace engine.data
 				case 4:
 					if (instance == null)
 					{
-						KitData kitData4 = new KitData();
-						ProtoReader.NoteObject(kitData4, source);
-						instance = kitData4;
+						instance = new KitData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.moneyCount = source.ReadInt32();
 					continue;
 				case 5:
 					if (instance == null)
 					{
-						KitData kitData5 = new KitData();
-						ProtoReader.NoteObject(kitData5, source);
-						instance = kitData5;
+						instance = new KitData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.order = source.ReadInt32();
 					continue;
 				case 6:
 					if (instance == null)
 					{
-						KitData kitData6 = new KitData();
-						ProtoReader.NoteObject(kitData6, source);
-						instance = kitData6;
+						instance = new KitData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.isPremium = source.ReadBoolean();
 					continue;
@@ -102,9 +96,8 @@ namespace engine.data
 				// loads. The instance is still created, so the result is never null.
 				if (instance == null)
 				{
-					KitData kitData7 = new KitData();
-					ProtoReader.NoteObject(kitData7, source);
-					instance = kitData7;
+					instance = new KitData();
+					ProtoReader.NoteObject(instance, source);
 				}
 				source.SkipField();
 			}
@@ -112,9 +105,8 @@ namespace engine.data
 			// with default values.
 			if (instance == null)
 			{
-				KitData kitData8 = new KitData();
-				ProtoReader.NoteObject(kitData8, source);
-				instance = kitData8;
+				instance = new KitData();
+				ProtoReader.NoteObject(instance, source);
 			}
 			return instance;
 		}
@@ -171,9 +163,8 @@ namespace engine.data
 				{
 					if (instance == null)
 					{
-						KitStorageData kitStorageData = new KitStorageData();
-						ProtoReader.NoteObject(kitStorageData, source);
-						instance = kitStorageData;
+						instance = new KitStorageData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					Dictionary<int, KitData> dictionary = instance.Data;
 					Dictionary<int, KitData> dictionary2 = dictionary;
@@ -207,17 +198,15 @@ namespace engine.data
 				}
 				if (instance == null)
 				{
-					KitStorageData kitStorageData2 = new KitStorageData();
-					ProtoReader.NoteObject(kitStorageData2, source);
-					instance = kitStorageData2;
+					instance = new KitStorageData();
+					ProtoReader.NoteObject(instance, source);
 				}
 				source.SkipField();
 			}
 			if (instance == null)
 			{
-				KitStorageData kitStorageData3 = new KitStorageData();
-				ProtoReader.NoteObject(kitStorageData3, source);
-				instance = kitStorageData3;
+				instance = new KitStorageData();
+				ProtoReader.NoteObject(instance, source);
 			}
 			return instance;
 		}
@@ -279,53 +268,47 @@ namespace engine.data
 				case 1:
 					if (instance == null)
 					{
-						LevelData levelData = new LevelData();
-						ProtoReader.NoteObject(levelData, source);
-						instance = levelData;
+						instance = new LevelData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.level = source.ReadInt32();
 					continue;
 				case 2:
 					if (instance == null)
 					{
-						LevelData levelData2 = new LevelData();
-						ProtoReader.NoteObject(levelData2, source);
-						instance = levelData2;
+						instance = new LevelData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.expToNextLevel = source.ReadInt32();
 					continue;
 				case 3:
 					if (instance == null)
 					{
-						LevelData levelData3 = new LevelData();
-						ProtoReader.NoteObject(levelData3, source);
-						instance = levelData3;
+						instance = new LevelData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.HPonLevel = source.ReadSingle();
 					continue;
 				case 4:
 					if (instance == null)
 					{
-						LevelData levelData4 = new LevelData();
-						ProtoReader.NoteObject(levelData4, source);
-						instance = levelData4;
+						instance = new LevelData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.isCapLevel = source.ReadBoolean();
 					continue;
 				}
 				if (instance == null)
 				{
-					LevelData levelData5 = new LevelData();
-					ProtoReader.NoteObject(levelData5, source);
-					instance = levelData5;
+					instance = new LevelData();
+					ProtoReader.NoteObject(instance, source);
 				}
 				source.SkipField();
 			}
 			if (instance == null)
 			{
-				LevelData levelData6 = new LevelData();
-				ProtoReader.NoteObject(levelData6, source);
-				instance = levelData6;
+				instance = new LevelData();
+				ProtoReader.NoteObject(instance, source);
 			}
 			return instance;
 		}
@@ -376,9 +359,8 @@ namespace engine.data
 				{
 					if (instance == null)
 					{
-						LevelStorageData levelStorageData = new LevelStorageData();
-						ProtoReader.NoteObject(levelStorageData, source);
-						instance = levelStorageData;
+						instance = new LevelStorageData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					Dictionary<int, LevelData> dictionary = instance.Data;
 					Dictionary<int, LevelData> dictionary2 = dictionary;
@@ -406,17 +388,15 @@ namespace engine.data
 				}
 				if (instance == null)
 				{
-					LevelStorageData levelStorageData2 = new LevelStorageData();
-					ProtoReader.NoteObject(levelStorageData2, source);
-					instance = levelStorageData2;
+					instance = new LevelStorageData();
+					ProtoReader.NoteObject(instance, source);
 				}
 				source.SkipField();
 			}
 			if (instance == null)
 			{
-				LevelStorageData levelStorageData3 = new LevelStorageData();
-				ProtoReader.NoteObject(levelStorageData3, source);
-				instance = levelStorageData3;
+				instance = new LevelStorageData();
+				ProtoReader.NoteObject(instance, source);
 			}
 			return instance;
 		}
@@ -468,9 +448,8 @@ namespace engine.data
 				{
 					if (instance == null)
 					{
-						LocalizationData localizationData = new LocalizationData();
-						ProtoReader.NoteObject(localizationData, source);
-						instance = localizationData;
+						instance = new LocalizationData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					Dictionary<string, string> dictionary = instance.termData;
 					Dictionary<string, string> dictionary2 = dictionary;
@@ -502,17 +481,15 @@ namespace engine.data
 				}
 				if (instance == null)
 				{
-					LocalizationData localizationData2 = new LocalizationData();
-					ProtoReader.NoteObject(localizationData2, source);
-					instance = localizationData2;
+					instance = new LocalizationData();
+					ProtoReader.NoteObject(instance, source);
 				}
 				source.SkipField();
 			}
 			if (instance == null)
 			{
-				LocalizationData localizationData3 = new LocalizationData();
-				ProtoReader.NoteObject(localizationData3, source);
-				instance = localizationData3;
+				instance = new LocalizationData();
+				ProtoReader.NoteObject(instance, source);
 			}
 			return instance;
 		}
@@ -564,9 +541,8 @@ namespace engine.data
 				{
 					if (instance == null)
 					{
-						LocalizationStorageData localizationStorageData = new LocalizationStorageData();
-						ProtoReader.NoteObject(localizationStorageData, source);
-						instance = localizationStorageData;
+						instance = new LocalizationStorageData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					Dictionary<string, LocalizationData> dictionary = instance.Data;
 					Dictionary<string, LocalizationData> dictionary2 = dictionary;
@@ -594,17 +570,15 @@ namespace engine.data
 				}
 				if (instance == null)
 				{
-					LocalizationStorageData localizationStorageData2 = new LocalizationStorageData();
-					ProtoReader.NoteObject(localizationStorageData2, source);
-					instance = localizationStorageData2;
+					instance = new LocalizationStorageData();
+					ProtoReader.NoteObject(instance, source);
 				}
 				source.SkipField();
 			}
 			if (instance == null)
 			{
-				LocalizationStorageData localizationStorageData3 = new LocalizationStorageData();
-				ProtoReader.NoteObject(localizationStorageData3, source);
-				instance = localizationStorageData3;
+				instance = new LocalizationStorageData();
+				ProtoReader.NoteObject(instance, source);
 			}
 			return instance;
 		}
@@ -686,9 +660,8 @@ namespace engine.data
 				case 1:
 					if (instance == null)
 					{
-						LureData lureData = new LureData();
-						ProtoReader.NoteObject(lureData, source);
-						instance = lureData;
+						instance = new LureData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.id = source.ReadInt32();
 					continue;
@@ -696,9 +669,8 @@ namespace engine.data
 				{
 					if (instance == null)
 					{
-						LureData lureData2 = new LureData();
-						ProtoReader.NoteObject(lureData2, source);
-						instance = lureData2;
+						instance = new LureData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					string text3 = source.ReadString();
 					// The null check keeps an existing title if the reader yields no string.
@@ -711,27 +683,24 @@ namespace engine.data
 				case 3:
 					if (instance == null)
 					{
-						LureData lureData3 = new LureData();
-						ProtoReader.NoteObject(lureData3, source);
-						instance = lureData3;
+						instance = new LureData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.lureBonusId = source.ReadInt32();
 					continue;
 				case 4:
 					if (instance == null)
 					{
-						LureData lureData4 = new LureData();
-						ProtoReader.NoteObject(lureData4, source);
-						instance = lureData4;
+						instance = new LureData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.lifeTime = source.ReadInt32();
 					continue;
 				case 5:
 					if (instance == null)
 					{
-						LureData lureData5 = new LureData();
-						ProtoReader.NoteObject(lureData5, source);
-						instance = lureData5;
+						instance = new LureData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.lureRemoveDistance = source.ReadInt32();
 					continue;
@@ -739,9 +708,8 @@ namespace engine.data
 				{
 					if (instance == null)
 					{
-						LureData lureData6 = new LureData();
-						ProtoReader.NoteObject(lureData6, source);
-						instance = lureData6;
+						instance = new LureData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					string text2 = source.ReadString();
 					if (text2 != null)
@@ -753,44 +721,39 @@ namespace engine.data
 				case 7:
 					if (instance == null)
 					{
-						LureData lureData7 = new LureData();
-						ProtoReader.NoteObject(lureData7, source);
-						instance = lureData7;
+						instance = new LureData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.minCoolDown = source.ReadInt32();
 					continue;
 				case 8:
 					if (instance == null)
 					{
-						LureData lureData8 = new LureData();
-						ProtoReader.NoteObject(lureData8, source);
-						instance = lureData8;
+						instance = new LureData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.maxCoolDown = source.ReadInt32();
 					continue;
 				case 9:
 					if (instance == null)
 					{
-						LureData lureData9 = new LureData();
-						ProtoReader.NoteObject(lureData9, source);
-						instance = lureData9;
+						instance = new LureData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.maxMonAtLure = source.ReadInt32();
 					continue;
 				}
 				if (instance == null)
 				{
-					LureData lureData10 = new LureData();
-					ProtoReader.NoteObject(lureData10, source);
-					instance = lureData10;
+					instance = new LureData();
+					ProtoReader.NoteObject(instance, source);
 				}
 				source.SkipField();
 			}
 			if (instance == null)
 			{
-				LureData lureData11 = new LureData();
-				ProtoReader.NoteObject(lureData11, source);
-				instance = lureData11;
+				instance = new LureData();
+				ProtoReader.NoteObject(instance, source);
 			}
 			return instance;
 		}
@@ -838,9 +801,8 @@ namespace engine.data
 				{
 					if (instance == null)
 					{
-						LureStorageData lureStorageData = new LureStorageData();
-						ProtoReader.NoteObject(lureStorageData, source);
-						instance = lureStorageData;
+						instance = new LureStorageData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					Dictionary<int, LureData> dictionary = instance.Data;
 					Dictionary<int, LureData> dictionary2 = dictionary;
@@ -868,17 +830,15 @@ namespace engine.data
 				}
 				if (instance == null)
 				{
-					LureStorageData lureStorageData2 = new LureStorageData();
-					ProtoReader.NoteObject(lureStorageData2, source);
-					instance = lureStorageData2;
+					instance = new LureStorageData();
+					ProtoReader.NoteObject(instance, source);
 				}
 				source.SkipField();
 			}
 			if (instance == null)
 			{
-				LureStorageData lureStorageData3 = new LureStorageData();
-				ProtoReader.NoteObject(lureStorageData3, source);
-				instance = lureStorageData3;
+				instance = new LureStorageData();
+				ProtoReader.NoteObject(instance, source);
 			}
 			return instance;
 		}

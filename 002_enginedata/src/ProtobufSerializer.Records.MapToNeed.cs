@@ -27,7 +27,7 @@ namespace engine.data
                             if (obj == null)
                             {
                                 obj = new global::MapData();
-                                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
                             }
 
                             obj.id = source.ReadInt32();
@@ -39,7 +39,7 @@ namespace engine.data
                             if (obj == null)
                             {
                                 obj = new global::MapData();
-                                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
                             }
 
                             obj.mapDataSettingID = source.ReadInt32();
@@ -51,7 +51,7 @@ namespace engine.data
                             if (obj == null)
                             {
                                 obj = new global::MapData();
-                                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
                             }
 
                             obj.modeDataSettingID = source.ReadInt32();
@@ -63,7 +63,7 @@ namespace engine.data
                             if (obj == null)
                             {
                                 obj = new global::MapData();
-                                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
                             }
 
                             int rawMode;
@@ -88,7 +88,7 @@ namespace engine.data
                             if (obj == null)
                             {
                                 obj = new global::MapData();
-                                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
                             }
 
                             // The existing list is reused, so values are appended after any
@@ -132,7 +132,7 @@ namespace engine.data
                             // newList ends up null when the existing list was filled in place. The
                             // property is assigned only when a new list was created above, for
                             // example when rewardIDs started out null.
-                            newList = ((object)newList == (object)list ? null : list);
+                            newList = (newList == list ? null : list);
                             if (newList != null)
                             {
                                 obj.rewardIDs = newList;
@@ -146,7 +146,7 @@ namespace engine.data
                             if (obj == null)
                             {
                                 obj = new global::MapData();
-                                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
                             }
 
                             // botIDs follows the same rules as rewardIDs: it is appended to, and
@@ -179,7 +179,7 @@ namespace engine.data
                                 global::ProtoBuf.ProtoReader.EndSubItem(token, source);
                             }
 
-                            newList = ((object)newList == (object)list ? null : list);
+                            newList = (newList == list ? null : list);
                             if (newList != null)
                             {
                                 obj.botIDs = newList;
@@ -193,7 +193,7 @@ namespace engine.data
                             if (obj == null)
                             {
                                 obj = new global::MapData();
-                                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
                             }
 
                             System.Collections.Generic.List<global::GroupChestSpawnPoint> list = obj.groupsChestSpawnPoint;
@@ -221,7 +221,7 @@ namespace engine.data
                                 list.Add(item);
                             }
                             while (source.TryReadFieldHeader(field));
-                            newList = ((object)newList == (object)list ? null : list);
+                            newList = (newList == list ? null : list);
                             if (newList != null)
                             {
                                 obj.groupsChestSpawnPoint = newList;
@@ -235,7 +235,7 @@ namespace engine.data
                             if (obj == null)
                             {
                                 obj = new global::MapData();
-                                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
                             }
 
                             obj.limitNPCs = source.ReadInt32();
@@ -247,7 +247,7 @@ namespace engine.data
                             if (obj == null)
                             {
                                 obj = new global::MapData();
-                                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
                             }
 
                             // Unknown field numbers are skipped and their data dropped. Streams
@@ -264,7 +264,7 @@ namespace engine.data
             if (obj == null)
             {
                 obj = new global::MapData();
-                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
             }
 
             return obj;
@@ -278,9 +278,9 @@ namespace engine.data
         {
             // Only the exact type is accepted. A subclass instance throws through
             // ThrowUnexpectedSubtype instead of being written without its extra members.
-            if (((object)obj).GetType() != typeof(global::MapRewardData))
+            if (obj.GetType() != typeof(global::MapRewardData))
             {
-                global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::MapRewardData), ((object)obj).GetType());
+                global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::MapRewardData), obj.GetType());
             }
 
             float value;
@@ -327,7 +327,7 @@ namespace engine.data
                             if (obj == null)
                             {
                                 obj = new global::MapRewardData();
-                                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
                             }
 
                             obj.finishRaceTime = source.ReadSingle();
@@ -339,7 +339,7 @@ namespace engine.data
                             if (obj == null)
                             {
                                 obj = new global::MapRewardData();
-                                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
                             }
 
                             obj.bonusId = source.ReadInt32();
@@ -351,7 +351,7 @@ namespace engine.data
                             if (obj == null)
                             {
                                 obj = new global::MapRewardData();
-                                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
                             }
 
                             obj.extraBonusId = source.ReadInt32();
@@ -363,7 +363,7 @@ namespace engine.data
                             if (obj == null)
                             {
                                 obj = new global::MapRewardData();
-                                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
                             }
 
                             source.SkipField();
@@ -375,7 +375,7 @@ namespace engine.data
             if (obj == null)
             {
                 obj = new global::MapRewardData();
-                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
             }
 
             return obj;
@@ -425,7 +425,7 @@ namespace engine.data
                             if (obj == null)
                             {
                                 obj = new global::MapRewardStorageData();
-                                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
                             }
 
                             System.Collections.Generic.Dictionary<int, global::MapRewardData> dictionary = obj.Data;
@@ -454,7 +454,7 @@ namespace engine.data
                             while (source.TryReadFieldHeader(field));
                             // Data is assigned only when the dictionary was created here. An
                             // existing one was filled in place.
-                            newDictionary = ((object)newDictionary == (object)dictionary ? null : dictionary);
+                            newDictionary = (newDictionary == dictionary ? null : dictionary);
                             if (newDictionary != null)
                             {
                                 obj.Data = newDictionary;
@@ -468,7 +468,7 @@ namespace engine.data
                             if (obj == null)
                             {
                                 obj = new global::MapRewardStorageData();
-                                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
                             }
 
                             source.SkipField();
@@ -482,7 +482,7 @@ namespace engine.data
             if (obj == null)
             {
                 obj = new global::MapRewardStorageData();
-                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
             }
 
             return obj;
@@ -493,9 +493,9 @@ namespace engine.data
         /// </summary>
         private static void Write(global::MapSettingsData obj, global::ProtoBuf.ProtoWriter dest)
         {
-            if (((object)obj).GetType() != typeof(global::MapSettingsData))
+            if (obj.GetType() != typeof(global::MapSettingsData))
             {
-                global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::MapSettingsData), ((object)obj).GetType());
+                global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::MapSettingsData), obj.GetType());
             }
 
             string value;
@@ -534,7 +534,7 @@ namespace engine.data
                             if (obj == null)
                             {
                                 obj = new global::MapSettingsData();
-                                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
                             }
 
                             string value;
@@ -553,7 +553,7 @@ namespace engine.data
                             if (obj == null)
                             {
                                 obj = new global::MapSettingsData();
-                                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
                             }
 
                             string sceneName;
@@ -570,7 +570,7 @@ namespace engine.data
                             if (obj == null)
                             {
                                 obj = new global::MapSettingsData();
-                                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
                             }
 
                             source.SkipField();
@@ -582,7 +582,7 @@ namespace engine.data
             if (obj == null)
             {
                 obj = new global::MapSettingsData();
-                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
             }
 
             return obj;
@@ -625,7 +625,7 @@ namespace engine.data
                             if (obj == null)
                             {
                                 obj = new global::MapSettingsStorageData();
-                                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
                             }
 
                             System.Collections.Generic.Dictionary<int, global::MapSettingsData> dictionary = obj.Data;
@@ -648,7 +648,7 @@ namespace engine.data
                                 ((global::System.Collections.Generic.ICollection<global::System.Collections.Generic.KeyValuePair<int, global::MapSettingsData>>)dictionary).Add(pair);
                             }
                             while (source.TryReadFieldHeader(field));
-                            newDictionary = ((object)newDictionary == (object)dictionary ? null : dictionary);
+                            newDictionary = (newDictionary == dictionary ? null : dictionary);
                             if (newDictionary != null)
                             {
                                 obj.Data = newDictionary;
@@ -662,7 +662,7 @@ namespace engine.data
                             if (obj == null)
                             {
                                 obj = new global::MapSettingsStorageData();
-                                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
                             }
 
                             source.SkipField();
@@ -674,7 +674,7 @@ namespace engine.data
             if (obj == null)
             {
                 obj = new global::MapSettingsStorageData();
-                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
             }
 
             return obj;
@@ -717,7 +717,7 @@ namespace engine.data
                             if (obj == null)
                             {
                                 obj = new global::MapStorageData();
-                                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
                             }
 
                             System.Collections.Generic.Dictionary<int, global::MapData> dictionary = obj.Data;
@@ -738,7 +738,7 @@ namespace engine.data
                                 ((global::System.Collections.Generic.ICollection<global::System.Collections.Generic.KeyValuePair<int, global::MapData>>)dictionary).Add(pair);
                             }
                             while (source.TryReadFieldHeader(field));
-                            newDictionary = ((object)newDictionary == (object)dictionary ? null : dictionary);
+                            newDictionary = (newDictionary == dictionary ? null : dictionary);
                             if (newDictionary != null)
                             {
                                 obj.Data = newDictionary;
@@ -752,7 +752,7 @@ namespace engine.data
                             if (obj == null)
                             {
                                 obj = new global::MapStorageData();
-                                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
                             }
 
                             source.SkipField();
@@ -764,7 +764,7 @@ namespace engine.data
             if (obj == null)
             {
                 obj = new global::MapStorageData();
-                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
             }
 
             return obj;
@@ -775,9 +775,9 @@ namespace engine.data
         /// </summary>
         private static void Write(global::ModeSettingsData obj, global::ProtoBuf.ProtoWriter dest)
         {
-            if (((object)obj).GetType() != typeof(global::ModeSettingsData))
+            if (obj.GetType() != typeof(global::ModeSettingsData))
             {
-                global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::ModeSettingsData), ((object)obj).GetType());
+                global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::ModeSettingsData), obj.GetType());
             }
 
             int value;
@@ -820,7 +820,7 @@ namespace engine.data
                             if (obj == null)
                             {
                                 obj = new global::ModeSettingsData();
-                                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
                             }
 
                             obj.limitTime = source.ReadInt32();
@@ -832,7 +832,7 @@ namespace engine.data
                             if (obj == null)
                             {
                                 obj = new global::ModeSettingsData();
-                                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
                             }
 
                             obj.limitStartTime = source.ReadInt32();
@@ -844,7 +844,7 @@ namespace engine.data
                             if (obj == null)
                             {
                                 obj = new global::ModeSettingsData();
-                                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
                             }
 
                             obj.limitPlayers = source.ReadInt32();
@@ -856,7 +856,7 @@ namespace engine.data
                             if (obj == null)
                             {
                                 obj = new global::ModeSettingsData();
-                                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
                             }
 
                             source.SkipField();
@@ -868,7 +868,7 @@ namespace engine.data
             if (obj == null)
             {
                 obj = new global::ModeSettingsData();
-                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
             }
 
             return obj;
@@ -910,7 +910,7 @@ namespace engine.data
                             if (obj == null)
                             {
                                 obj = new global::ModeSettingsStorageData();
-                                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
                             }
 
                             System.Collections.Generic.Dictionary<int, global::ModeSettingsData> dictionary = obj.Data;
@@ -931,7 +931,7 @@ namespace engine.data
                                 ((global::System.Collections.Generic.ICollection<global::System.Collections.Generic.KeyValuePair<int, global::ModeSettingsData>>)dictionary).Add(pair);
                             }
                             while (source.TryReadFieldHeader(field));
-                            newDictionary = ((object)newDictionary == (object)dictionary ? null : dictionary);
+                            newDictionary = (newDictionary == dictionary ? null : dictionary);
                             if (newDictionary != null)
                             {
                                 obj.Data = newDictionary;
@@ -945,7 +945,7 @@ namespace engine.data
                             if (obj == null)
                             {
                                 obj = new global::ModeSettingsStorageData();
-                                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
                             }
 
                             source.SkipField();
@@ -957,7 +957,7 @@ namespace engine.data
             if (obj == null)
             {
                 obj = new global::ModeSettingsStorageData();
-                global::ProtoBuf.ProtoReader.NoteObject((object)obj, source);
+                global::ProtoBuf.ProtoReader.NoteObject(obj, source);
             }
 
             return obj;

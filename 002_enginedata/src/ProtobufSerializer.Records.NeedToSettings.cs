@@ -27,9 +27,8 @@ namespace engine.data
             // The instance is created lazily on the first field and registered with NoteObject
             // before any member is set. This lets the reader's object tracking see it. The same
             // pattern repeats in every branch below.
-            NeedData instance = new NeedData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NeedData();
+            ProtoReader.NoteObject(value, source);
           }
           // Wire values are mapped explicitly rather than cast. Any value outside 0..7 throws
           // instead of producing an undefined NeedTypes.
@@ -70,9 +69,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            NeedData instance = new NeedData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NeedData();
+            ProtoReader.NoteObject(value, source);
           }
           int num = source.ReadInt32();
           value.levelMin = num;
@@ -81,9 +79,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            NeedData instance = new NeedData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NeedData();
+            ProtoReader.NoteObject(value, source);
           }
           int num = source.ReadInt32();
           value.levelMax = num;
@@ -92,9 +89,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            NeedData instance = new NeedData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NeedData();
+            ProtoReader.NoteObject(value, source);
           }
           // Doubles arrive as 64-bit Fixed64 values; fields 4 to 7 all use this encoding.
           value.fromDateTime = source.ReadDouble();
@@ -103,9 +99,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            NeedData instance = new NeedData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NeedData();
+            ProtoReader.NoteObject(value, source);
           }
           value.toDateTime = source.ReadDouble();
         }
@@ -113,9 +108,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            NeedData instance = new NeedData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NeedData();
+            ProtoReader.NoteObject(value, source);
           }
           value.fromRegTime = source.ReadDouble();
         }
@@ -123,9 +117,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            NeedData instance = new NeedData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NeedData();
+            ProtoReader.NoteObject(value, source);
           }
           value.toRegTime = source.ReadDouble();
         }
@@ -133,9 +126,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            NeedData instance = new NeedData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NeedData();
+            ProtoReader.NoteObject(value, source);
           }
           value.payFlag = source.ReadBoolean();
         }
@@ -143,9 +135,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            NeedData instance = new NeedData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NeedData();
+            ProtoReader.NoteObject(value, source);
           }
           value.artikulId = source.ReadInt32();
         }
@@ -153,9 +144,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            NeedData instance = new NeedData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NeedData();
+            ProtoReader.NoteObject(value, source);
           }
           value.count = source.ReadInt32();
         }
@@ -163,9 +153,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            NeedData instance = new NeedData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NeedData();
+            ProtoReader.NoteObject(value, source);
           }
           source.SkipField();
         }
@@ -173,9 +162,8 @@ namespace engine.data
       // With no fields at all, this still returns a registered empty NeedData, never null.
       if (value == null)
       {
-        NeedData instance = new NeedData();
-        ProtoReader.NoteObject(instance, source);
-        value = instance;
+        value = new NeedData();
+        ProtoReader.NoteObject(value, source);
       }
       return value;
     }
@@ -217,9 +205,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            NPCData instance = new NPCData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NPCData();
+            ProtoReader.NoteObject(value, source);
           }
           int num = source.ReadInt32();
           value.id = num;
@@ -228,9 +215,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            NPCData instance = new NPCData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NPCData();
+            ProtoReader.NoteObject(value, source);
           }
           // A null result leaves any existing prefabName untouched instead of clearing it.
           string str = source.ReadString();
@@ -241,18 +227,16 @@ namespace engine.data
         {
           if (value == null)
           {
-            NPCData instance = new NPCData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NPCData();
+            ProtoReader.NoteObject(value, source);
           }
           source.SkipField();
         }
       }
       if (value == null)
       {
-        NPCData instance = new NPCData();
-        ProtoReader.NoteObject(instance, source);
-        value = instance;
+        value = new NPCData();
+        ProtoReader.NoteObject(value, source);
       }
       return value;
     }
@@ -294,9 +278,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            NPCDataStorageData instance = new NPCDataStorageData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NPCDataStorageData();
+            ProtoReader.NoteObject(value, source);
           }
           Dictionary<int, NPCData> dictionary1 = value.Data;
           Dictionary<int, NPCData> dictionary2 = dictionary1;
@@ -330,18 +313,16 @@ namespace engine.data
         {
           if (value == null)
           {
-            NPCDataStorageData instance = new NPCDataStorageData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NPCDataStorageData();
+            ProtoReader.NoteObject(value, source);
           }
           source.SkipField();
         }
       }
       if (value == null)
       {
-        NPCDataStorageData instance = new NPCDataStorageData();
-        ProtoReader.NoteObject(instance, source);
-        value = instance;
+        value = new NPCDataStorageData();
+        ProtoReader.NoteObject(value, source);
       }
       return value;
     }
@@ -481,9 +462,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            PixelMonData instance = new PixelMonData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PixelMonData();
+            ProtoReader.NoteObject(value, source);
           }
           int num = source.ReadInt32();
           value.id = num;
@@ -492,9 +472,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            PixelMonData instance = new PixelMonData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PixelMonData();
+            ProtoReader.NoteObject(value, source);
           }
           string str = source.ReadString();
           if (str != null)
@@ -504,9 +483,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            PixelMonData instance = new PixelMonData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PixelMonData();
+            ProtoReader.NoteObject(value, source);
           }
           string str = source.ReadString();
           if (str != null)
@@ -516,9 +494,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            PixelMonData instance = new PixelMonData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PixelMonData();
+            ProtoReader.NoteObject(value, source);
           }
           value.catchChance = source.ReadSingle();
         }
@@ -526,9 +503,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            PixelMonData instance = new PixelMonData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PixelMonData();
+            ProtoReader.NoteObject(value, source);
           }
           value.runAwayChance = source.ReadSingle();
         }
@@ -536,9 +512,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            PixelMonData instance = new PixelMonData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PixelMonData();
+            ProtoReader.NoteObject(value, source);
           }
           value.lifeTimeOnMap = source.ReadSingle();
         }
@@ -546,9 +521,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            PixelMonData instance = new PixelMonData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PixelMonData();
+            ProtoReader.NoteObject(value, source);
           }
           // Only 0..3 are accepted. Anything else throws, so unknown rarities cannot load
           // silently.
@@ -577,9 +551,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            PixelMonData instance = new PixelMonData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PixelMonData();
+            ProtoReader.NoteObject(value, source);
           }
           int num = source.ReadInt32();
           value.hp = num;
@@ -588,9 +561,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            PixelMonData instance = new PixelMonData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PixelMonData();
+            ProtoReader.NoteObject(value, source);
           }
           int num = source.ReadInt32();
           value.damage = num;
@@ -599,9 +571,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            PixelMonData instance = new PixelMonData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PixelMonData();
+            ProtoReader.NoteObject(value, source);
           }
           // Only 0..3 are accepted. Anything else throws ElementType's enum exception.
           int rawElement = source.ReadInt32();
@@ -629,9 +600,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            PixelMonData instance = new PixelMonData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PixelMonData();
+            ProtoReader.NoteObject(value, source);
           }
           string str = source.ReadString();
           if (str != null)
@@ -641,18 +611,16 @@ namespace engine.data
         {
           if (value == null)
           {
-            PixelMonData instance = new PixelMonData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PixelMonData();
+            ProtoReader.NoteObject(value, source);
           }
           ReadExtensionField(value, fieldNumber, source);
         }
       }
       if (value == null)
       {
-        PixelMonData instance = new PixelMonData();
-        ProtoReader.NoteObject(instance, source);
-        value = instance;
+        value = new PixelMonData();
+        ProtoReader.NoteObject(value, source);
       }
       return value;
     }
@@ -689,9 +657,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            PixelMonStorageData instance = new PixelMonStorageData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PixelMonStorageData();
+            ProtoReader.NoteObject(value, source);
           }
           Dictionary<int, PixelMonData> dictionary1 = value.Data;
           Dictionary<int, PixelMonData> dictionary2 = dictionary1;
@@ -717,18 +684,16 @@ namespace engine.data
         {
           if (value == null)
           {
-            PixelMonStorageData instance = new PixelMonStorageData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PixelMonStorageData();
+            ProtoReader.NoteObject(value, source);
           }
           source.SkipField();
         }
       }
       if (value == null)
       {
-        PixelMonStorageData instance = new PixelMonStorageData();
-        ProtoReader.NoteObject(instance, source);
-        value = instance;
+        value = new PixelMonStorageData();
+        ProtoReader.NoteObject(value, source);
       }
       return value;
     }
@@ -763,9 +728,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            PlayerParamsSettingsStorageData instance = new PlayerParamsSettingsStorageData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PlayerParamsSettingsStorageData();
+            ProtoReader.NoteObject(value, source);
           }
           Dictionary<int, SettingsData> dictionary1 = value.Data;
           Dictionary<int, SettingsData> dictionary2 = dictionary1;
@@ -791,18 +755,16 @@ namespace engine.data
         {
           if (value == null)
           {
-            PlayerParamsSettingsStorageData instance = new PlayerParamsSettingsStorageData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PlayerParamsSettingsStorageData();
+            ProtoReader.NoteObject(value, source);
           }
           source.SkipField();
         }
       }
       if (value == null)
       {
-        PlayerParamsSettingsStorageData instance = new PlayerParamsSettingsStorageData();
-        ProtoReader.NoteObject(instance, source);
-        value = instance;
+        value = new PlayerParamsSettingsStorageData();
+        ProtoReader.NoteObject(value, source);
       }
       return value;
     }

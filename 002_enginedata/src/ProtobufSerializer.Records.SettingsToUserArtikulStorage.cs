@@ -37,21 +37,19 @@ namespace engine.data {
                                                                     // instance held. Any field may come first, which is
                                                                     // why this null check repeats in every branch.
                                                                     if (value == null) {
-                                                                        global:: SettingsData spins_data_SettingsData_273 = new  global::SettingsData();
+                                                                        value = new  global::SettingsData();
                                                                         // The new instance is registered with the reader
                                                                         // before any of its fields are read, for the
                                                                         // reader's object tracking.
-                                                                        ProtoReader.NoteObject(spins_data_SettingsData_273, source);
-                                                                        value = spins_data_SettingsData_273;
+                                                                        ProtoReader.NoteObject(value, source);
                                                                     }
                                                                     // Unknown field numbers are skipped and discarded,
                                                                     // so writing the object back drops them.
                                                                     ReadExtensionField(value, field, source);
                                                                 } else {
                                                                     if (value == null) {
-                                                                        global:: SettingsData spins_data_SettingsData_271 = new  global::SettingsData();
-                                                                        ProtoReader.NoteObject(spins_data_SettingsData_271, source);
-                                                                        value = spins_data_SettingsData_271;
+                                                                        value = new  global::SettingsData();
+                                                                        ProtoReader.NoteObject(value, source);
                                                                     }
                                                                     // No zigzag hint is given here, so all thirteen int
                                                                     // fields decode as plain varints. Negative values
@@ -61,108 +59,96 @@ namespace engine.data {
                                                                 }
                                                             } else {
                                                                 if (value == null) {
-                                                                    global:: SettingsData spins_data_SettingsData_269 = new  global::SettingsData();
-                                                                    ProtoReader.NoteObject(spins_data_SettingsData_269, source);
-                                                                    value = spins_data_SettingsData_269;
+                                                                    value = new  global::SettingsData();
+                                                                    ProtoReader.NoteObject(value, source);
                                                                 }
                                                                 int pixelmonsCnt = source.ReadInt32();
                                                                 value.PixelmonsCnt = pixelmonsCnt;
                                                             }
                                                         } else {
                                                             if (value == null) {
-                                                                global:: SettingsData spins_data_SettingsData_267 = new  global::SettingsData();
-                                                                ProtoReader.NoteObject(spins_data_SettingsData_267, source);
-                                                                value = spins_data_SettingsData_267;
+                                                                value = new  global::SettingsData();
+                                                                ProtoReader.NoteObject(value, source);
                                                             }
                                                             int firstSpawnMonsBonusID = source.ReadInt32();
                                                             value.FirstSpawnMonsBonusID = firstSpawnMonsBonusID;
                                                         }
                                                     } else {
                                                         if (value == null) {
-                                                            global:: SettingsData spins_data_SettingsData_265 = new  global::SettingsData();
-                                                            ProtoReader.NoteObject(spins_data_SettingsData_265, source);
-                                                            value = spins_data_SettingsData_265;
+                                                            value = new  global::SettingsData();
+                                                            ProtoReader.NoteObject(value, source);
                                                         }
                                                         int spawnMonsTrashBonusID = source.ReadInt32();
                                                         value.SpawnMonsTrashBonusID = spawnMonsTrashBonusID;
                                                     }
                                                 } else {
                                                     if (value == null) {
-                                                        global:: SettingsData spins_data_SettingsData_263 = new  global::SettingsData();
-                                                        ProtoReader.NoteObject(spins_data_SettingsData_263, source);
-                                                        value = spins_data_SettingsData_263;
+                                                        value = new  global::SettingsData();
+                                                        ProtoReader.NoteObject(value, source);
                                                     }
                                                     int cubesCntForAdPoint = source.ReadInt32();
                                                     value.CubesCntForAdPoint = cubesCntForAdPoint;
                                                 }
                                             } else {
                                                 if (value == null) {
-                                                    global:: SettingsData spins_data_SettingsData_261 = new  global::SettingsData();
-                                                    ProtoReader.NoteObject(spins_data_SettingsData_261, source);
-                                                    value = spins_data_SettingsData_261;
+                                                    value = new  global::SettingsData();
+                                                    ProtoReader.NoteObject(value, source);
                                                 }
                                                 int trainerSmallBonusID = source.ReadInt32();
                                                 value.TrainerSmallBonusID = trainerSmallBonusID;
                                             }
                                         } else {
                                             if (value == null) {
-                                                global:: SettingsData spins_data_SettingsData_259 = new  global::SettingsData();
-                                                ProtoReader.NoteObject(spins_data_SettingsData_259, source);
-                                                value = spins_data_SettingsData_259;
+                                                value = new  global::SettingsData();
+                                                ProtoReader.NoteObject(value, source);
                                             }
                                             int spawnMonsSmallBonusID = source.ReadInt32();
                                             value.SpawnMonsSmallBonusID = spawnMonsSmallBonusID;
                                         }
                                     } else {
                                         if (value == null) {
-                                            global:: SettingsData spins_data_SettingsData_257 = new  global::SettingsData();
-                                            ProtoReader.NoteObject(spins_data_SettingsData_257, source);
-                                            value = spins_data_SettingsData_257;
+                                            value = new  global::SettingsData();
+                                            ProtoReader.NoteObject(value, source);
                                         }
                                         int fightBonusID = source.ReadInt32();
                                         value.FightBonusID = fightBonusID;
                                     }
                                 } else {
                                     if (value == null) {
-                                        global:: SettingsData spins_data_SettingsData_255 = new  global::SettingsData();
-                                        ProtoReader.NoteObject(spins_data_SettingsData_255, source);
-                                        value = spins_data_SettingsData_255;
+                                        value = new  global::SettingsData();
+                                        ProtoReader.NoteObject(value, source);
                                     }
                                     int trainerBonusID = source.ReadInt32();
                                     value.TrainerBonusID = trainerBonusID;
                                 }
                             } else {
                                 if (value == null) {
-                                    global:: SettingsData spins_data_SettingsData_253 = new  global::SettingsData();
-                                    ProtoReader.NoteObject(spins_data_SettingsData_253, source);
-                                    value = spins_data_SettingsData_253;
+                                    value = new  global::SettingsData();
+                                    ProtoReader.NoteObject(value, source);
                                 }
                                 int botPixelMonBonusID = source.ReadInt32();
                                 value.BotPixelMonBonusID = botPixelMonBonusID;
                             }
                         } else {
                             if (value == null) {
-                                global:: SettingsData spins_data_SettingsData_251 = new  global::SettingsData();
-                                ProtoReader.NoteObject(spins_data_SettingsData_251, source);
-                                value = spins_data_SettingsData_251;
+                                value = new  global::SettingsData();
+                                ProtoReader.NoteObject(value, source);
                             }
                             int cubesCntForAds = source.ReadInt32();
                             value.CubesCntForAds = cubesCntForAds;
                         }
                     } else {
                         if (value == null) {
-                            global:: SettingsData spins_data_SettingsData_249 = new  global::SettingsData();
-                            ProtoReader.NoteObject(spins_data_SettingsData_249, source);
-                            value = spins_data_SettingsData_249;
+                            value = new  global::SettingsData();
+                            ProtoReader.NoteObject(value, source);
                         }
                         int spawnMonsBonusID = source.ReadInt32();
                         value.SpawnMonsBonusID = spawnMonsBonusID;
                     }
                 } else {
                     if (value == null) {
-                        global:: SettingsData spins_data_SettingsData_247 = new  global::SettingsData();
-                        ProtoReader.NoteObject(spins_data_SettingsData_247, source);
-                        value = spins_data_SettingsData_247;
+                        value = new  global::SettingsData();
+                        ProtoReader.NoteObject(value, source);
                     }
                     int startBonusID = source.ReadInt32();
                     value.StartBonusID = startBonusID;
@@ -171,9 +157,8 @@ namespace engine.data {
             // An empty message still yields a new default instance, so this method never returns
             // null.
             if (value == null) {
-                global:: SettingsData spins_data_SettingsData_246 = new  global::SettingsData();
-                ProtoReader.NoteObject(spins_data_SettingsData_246, source);
-                value = spins_data_SettingsData_246;
+                value = new  global::SettingsData();
+                ProtoReader.NoteObject(value, source);
             }
             return value;
         }
@@ -251,16 +236,14 @@ namespace engine.data {
                                     if (field != 6) {
                                         if (field != 7) {
                                             if (value == null) {
-                                                global:: SkillData spins_data_SkillData_642 = new  global::SkillData();
-                                                ProtoReader.NoteObject(spins_data_SkillData_642, source);
-                                                value = spins_data_SkillData_642;
+                                                value = new  global::SkillData();
+                                                ProtoReader.NoteObject(value, source);
                                             }
                                             source.SkipField();
                                         } else {
                                             if (value == null) {
-                                                global:: SkillData spins_data_SkillData_640 = new  global::SkillData();
-                                                ProtoReader.NoteObject(spins_data_SkillData_640, source);
-                                                value = spins_data_SkillData_640;
+                                                value = new  global::SkillData();
+                                                ProtoReader.NoteObject(value, source);
                                             }
                                             string str_title = source.ReadString();
                                             if ((str_title != null)) {
@@ -269,9 +252,8 @@ namespace engine.data {
                                         }
                                     } else {
                                         if (value == null) {
-                                            global:: SkillData spins_data_SkillData_638 = new  global::SkillData();
-                                            ProtoReader.NoteObject(spins_data_SkillData_638, source);
-                                            value = spins_data_SkillData_638;
+                                            value = new  global::SkillData();
+                                            ProtoReader.NoteObject(value, source);
                                         }
                                         // An existing list on the object is appended to, not
                                         // replaced, so merging into a populated SkillData keeps
@@ -306,9 +288,8 @@ namespace engine.data {
                                     }
                                 } else {
                                     if (value == null) {
-                                        global:: SkillData spins_data_SkillData_636 = new  global::SkillData();
-                                        ProtoReader.NoteObject(spins_data_SkillData_636, source);
-                                        value = spins_data_SkillData_636;
+                                        value = new  global::SkillData();
+                                        ProtoReader.NoteObject(value, source);
                                     }
                                     string str_strVal = source.ReadString();
                                     if ((str_strVal != null)) {
@@ -317,27 +298,24 @@ namespace engine.data {
                                 }
                             } else {
                                 if (value == null) {
-                                    global:: SkillData spins_data_SkillData_634 = new  global::SkillData();
-                                    ProtoReader.NoteObject(spins_data_SkillData_634, source);
-                                    value = spins_data_SkillData_634;
+                                    value = new  global::SkillData();
+                                    ProtoReader.NoteObject(value, source);
                                 }
                                 float floatValMult = source.ReadSingle();
                                 value.floatValMult = floatValMult;
                             }
                         } else {
                             if (value == null) {
-                                global:: SkillData spins_data_SkillData_632 = new  global::SkillData();
-                                ProtoReader.NoteObject(spins_data_SkillData_632, source);
-                                value = spins_data_SkillData_632;
+                                value = new  global::SkillData();
+                                ProtoReader.NoteObject(value, source);
                             }
                             float floatValSum = source.ReadSingle();
                             value.floatValSum = floatValSum;
                         }
                     } else {
                         if (value == null) {
-                            global:: SkillData spins_data_SkillData_630 = new  global::SkillData();
-                            ProtoReader.NoteObject(spins_data_SkillData_630, source);
-                            value = spins_data_SkillData_630;
+                            value = new  global::SkillData();
+                            ProtoReader.NoteObject(value, source);
                         }
                         // The hint switches this read from a plain varint to a zigzag decode,
                         // which matches the SignedVariant write of field 2. Without it, a stored
@@ -349,9 +327,8 @@ namespace engine.data {
                     }
                 } else {
                     if (value == null) {
-                        global:: SkillData spins_data_SkillData_628 = new  global::SkillData();
-                        ProtoReader.NoteObject(spins_data_SkillData_628, source);
-                        value = spins_data_SkillData_628;
+                        value = new  global::SkillData();
+                        ProtoReader.NoteObject(value, source);
                     }
                     // This is the same zigzag hint for field 1. It must come before ReadInt32 and
                     // must agree with the wire type the writer uses for intValSum.
@@ -361,9 +338,8 @@ namespace engine.data {
                 }
             }
             if (value == null) {
-                global:: SkillData spins_data_SkillData_627 = new  global::SkillData();
-                ProtoReader.NoteObject(spins_data_SkillData_627, source);
-                value = spins_data_SkillData_627;
+                value = new  global::SkillData();
+                ProtoReader.NoteObject(value, source);
             }
             return value;
         }
@@ -405,25 +381,22 @@ namespace engine.data {
                         if (field != 3) {
                             if (field != 4) {
                                 if (value == null) {
-                                    global:: TrainerData spins_data_TrainerData_136 = new  global::TrainerData();
-                                    ProtoReader.NoteObject(spins_data_TrainerData_136, source);
-                                    value = spins_data_TrainerData_136;
+                                    value = new  global::TrainerData();
+                                    ProtoReader.NoteObject(value, source);
                                 }
                                 source.SkipField();
                             } else {
                                 if (value == null) {
-                                    global:: TrainerData spins_data_TrainerData_134 = new  global::TrainerData();
-                                    ProtoReader.NoteObject(spins_data_TrainerData_134, source);
-                                    value = spins_data_TrainerData_134;
+                                    value = new  global::TrainerData();
+                                    ProtoReader.NoteObject(value, source);
                                 }
                                 float lifeTimeOnMap = source.ReadSingle();
                                 value.lifeTimeOnMap = lifeTimeOnMap;
                             }
                         } else {
                             if (value == null) {
-                                global:: TrainerData spins_data_TrainerData_132 = new  global::TrainerData();
-                                ProtoReader.NoteObject(spins_data_TrainerData_132, source);
-                                value = spins_data_TrainerData_132;
+                                value = new  global::TrainerData();
+                                ProtoReader.NoteObject(value, source);
                             }
                             string str_title = source.ReadString();
                             if ((str_title != null)) {
@@ -432,9 +405,8 @@ namespace engine.data {
                         }
                     } else {
                         if (value == null) {
-                            global:: TrainerData spins_data_TrainerData_130 = new  global::TrainerData();
-                            ProtoReader.NoteObject(spins_data_TrainerData_130, source);
-                            value = spins_data_TrainerData_130;
+                            value = new  global::TrainerData();
+                            ProtoReader.NoteObject(value, source);
                         }
                         string str_prefabName = source.ReadString();
                         if ((str_prefabName != null)) {
@@ -443,18 +415,16 @@ namespace engine.data {
                     }
                 } else {
                     if (value == null) {
-                        global:: TrainerData spins_data_TrainerData_128 = new  global::TrainerData();
-                        ProtoReader.NoteObject(spins_data_TrainerData_128, source);
-                        value = spins_data_TrainerData_128;
+                        value = new  global::TrainerData();
+                        ProtoReader.NoteObject(value, source);
                     }
                     int id = source.ReadInt32();
                     value.id = id;
                 }
             }
             if (value == null) {
-                global:: TrainerData spins_data_TrainerData_127 = new  global::TrainerData();
-                ProtoReader.NoteObject(spins_data_TrainerData_127, source);
-                value = spins_data_TrainerData_127;
+                value = new  global::TrainerData();
+                ProtoReader.NoteObject(value, source);
             }
             return value;
         }
@@ -489,16 +459,14 @@ namespace engine.data {
             while ((field = source.ReadFieldHeader()) > 0) {
                 if (field != 1) {
                     if (value == null) {
-                        global:: TraineStorageData spins_data_TraineStorageData_151 = new  global::TraineStorageData();
-                        ProtoReader.NoteObject(spins_data_TraineStorageData_151, source);
-                        value = spins_data_TraineStorageData_151;
+                        value = new  global::TraineStorageData();
+                        ProtoReader.NoteObject(value, source);
                     }
                     source.SkipField();
                 } else {
                     if (value == null) {
-                        global:: TraineStorageData spins_data_TraineStorageData_150 = new  global::TraineStorageData();
-                        ProtoReader.NoteObject(spins_data_TraineStorageData_150, source);
-                        value = spins_data_TraineStorageData_150;
+                        value = new  global::TraineStorageData();
+                        ProtoReader.NoteObject(value, source);
                     }
                     Dictionary<int, global::TrainerData> Data = value.Data;
                     Dictionary<int, global::TrainerData> old_Data_2 = Data;
@@ -529,9 +497,8 @@ namespace engine.data {
                 }
             }
             if (value == null) {
-                global:: TraineStorageData spins_data_TraineStorageData_148 = new  global::TraineStorageData();
-                ProtoReader.NoteObject(spins_data_TraineStorageData_148, source);
-                value = spins_data_TraineStorageData_148;
+                value = new  global::TraineStorageData();
+                ProtoReader.NoteObject(value, source);
             }
             return value;
         }
@@ -607,34 +574,30 @@ namespace engine.data {
                                         if (field != 7) {
                                             if (field != 8) {
                                                 if (value == null) {
-                                                    global:: User spins_data_User_211 = new  global::User();
-                                                    ProtoReader.NoteObject(spins_data_User_211, source);
-                                                    value = spins_data_User_211;
+                                                    value = new  global::User();
+                                                    ProtoReader.NoteObject(value, source);
                                                 }
                                                 ReadExtensionField(value, field, source);
                                             } else {
                                                 if (value == null) {
-                                                    global:: User spins_data_User_209 = new  global::User();
-                                                    ProtoReader.NoteObject(spins_data_User_209, source);
-                                                    value = spins_data_User_209;
+                                                    value = new  global::User();
+                                                    ProtoReader.NoteObject(value, source);
                                                 }
                                                 int cups = source.ReadInt32();
                                                 value.cups = cups;
                                             }
                                         } else {
                                             if (value == null) {
-                                                global:: User spins_data_User_207 = new  global::User();
-                                                ProtoReader.NoteObject(spins_data_User_207, source);
-                                                value = spins_data_User_207;
+                                                value = new  global::User();
+                                                ProtoReader.NoteObject(value, source);
                                             }
                                             bool isPayment = source.ReadBoolean();
                                             value.isPayment = isPayment;
                                         }
                                     } else {
                                         if (value == null) {
-                                            global:: User spins_data_User_205 = new  global::User();
-                                            ProtoReader.NoteObject(spins_data_User_205, source);
-                                            value = spins_data_User_205;
+                                            value = new  global::User();
+                                            ProtoReader.NoteObject(value, source);
                                         }
                                         // Entries are added to an existing money dictionary. If
                                         // that dictionary already holds a MoneyType that the
@@ -665,45 +628,40 @@ namespace engine.data {
                                     }
                                 } else {
                                     if (value == null) {
-                                        global:: User spins_data_User_203 = new  global::User();
-                                        ProtoReader.NoteObject(spins_data_User_203, source);
-                                        value = spins_data_User_203;
+                                        value = new  global::User();
+                                        ProtoReader.NoteObject(value, source);
                                     }
                                     float expPersent = source.ReadSingle();
                                     value.expPersent = expPersent;
                                 }
                             } else {
                                 if (value == null) {
-                                    global:: User spins_data_User_201 = new  global::User();
-                                    ProtoReader.NoteObject(spins_data_User_201, source);
-                                    value = spins_data_User_201;
+                                    value = new  global::User();
+                                    ProtoReader.NoteObject(value, source);
                                 }
                                 int exp = source.ReadInt32();
                                 value.exp = exp;
                             }
                         } else {
                             if (value == null) {
-                                global:: User spins_data_User_199 = new  global::User();
-                                ProtoReader.NoteObject(spins_data_User_199, source);
-                                value = spins_data_User_199;
+                                value = new  global::User();
+                                ProtoReader.NoteObject(value, source);
                             }
                             int level = source.ReadInt32();
                             value.level = level;
                         }
                     } else {
                         if (value == null) {
-                            global:: User spins_data_User_197 = new  global::User();
-                            ProtoReader.NoteObject(spins_data_User_197, source);
-                            value = spins_data_User_197;
+                            value = new  global::User();
+                            ProtoReader.NoteObject(value, source);
                         }
                         double timeRegistered = source.ReadDouble();
                         value.timeRegistered = timeRegistered;
                     }
                 } else {
                     if (value == null) {
-                        global:: User spins_data_User_195 = new  global::User();
-                        ProtoReader.NoteObject(spins_data_User_195, source);
-                        value = spins_data_User_195;
+                        value = new  global::User();
+                        ProtoReader.NoteObject(value, source);
                     }
                     string str_nick = source.ReadString();
                     if ((str_nick != null)) {
@@ -712,9 +670,8 @@ namespace engine.data {
                 }
             }
             if (value == null) {
-                global:: User spins_data_User_194 = new  global::User();
-                ProtoReader.NoteObject(spins_data_User_194, source);
-                value = spins_data_User_194;
+                value = new  global::User();
+                ProtoReader.NoteObject(value, source);
             }
             return value;
         }
@@ -758,61 +715,54 @@ namespace engine.data {
                                         // GetUninitializedObject skips constructors and field
                                         // initializers. Nothing set up by either has happened for
                                         // objects made in this method.
-                                        global:: UserArtikul spins_data_UserArtikul_162 = (global:: UserArtikul)BclHelpers.GetUninitializedObject(typeof( global::UserArtikul ));
-                                        ProtoReader.NoteObject(spins_data_UserArtikul_162, source);
-                                        value = spins_data_UserArtikul_162;
+                                        value = (global:: UserArtikul)BclHelpers.GetUninitializedObject(typeof( global::UserArtikul ));
+                                        ProtoReader.NoteObject(value, source);
                                     }
                                     ReadExtensionField(value, field, source);
                                 } else {
                                     if (value == null) {
-                                        global:: UserArtikul spins_data_UserArtikul_160 = (global:: UserArtikul)BclHelpers.GetUninitializedObject(typeof( global::UserArtikul ));
-                                        ProtoReader.NoteObject(spins_data_UserArtikul_160, source);
-                                        value = spins_data_UserArtikul_160;
+                                        value = (global:: UserArtikul)BclHelpers.GetUninitializedObject(typeof( global::UserArtikul ));
+                                        ProtoReader.NoteObject(value, source);
                                     }
                                     bool used = source.ReadBoolean();
                                     value.used = used;
                                 }
                             } else {
                                 if (value == null) {
-                                    global:: UserArtikul spins_data_UserArtikul_158 = (global:: UserArtikul)BclHelpers.GetUninitializedObject(typeof( global::UserArtikul ));
-                                    ProtoReader.NoteObject(spins_data_UserArtikul_158, source);
-                                    value = spins_data_UserArtikul_158;
+                                    value = (global:: UserArtikul)BclHelpers.GetUninitializedObject(typeof( global::UserArtikul ));
+                                    ProtoReader.NoteObject(value, source);
                                 }
                                 double cTime = source.ReadDouble();
                                 value.cTime = cTime;
                             }
                         } else {
                             if (value == null) {
-                                global:: UserArtikul spins_data_UserArtikul_156 = (global:: UserArtikul)BclHelpers.GetUninitializedObject(typeof( global::UserArtikul ));
-                                ProtoReader.NoteObject(spins_data_UserArtikul_156, source);
-                                value = spins_data_UserArtikul_156;
+                                value = (global:: UserArtikul)BclHelpers.GetUninitializedObject(typeof( global::UserArtikul ));
+                                ProtoReader.NoteObject(value, source);
                             }
                             int amount = source.ReadInt32();
                             value.amount = amount;
                         }
                     } else {
                         if (value == null) {
-                            global:: UserArtikul spins_data_UserArtikul_154 = (global:: UserArtikul)BclHelpers.GetUninitializedObject(typeof( global::UserArtikul ));
-                            ProtoReader.NoteObject(spins_data_UserArtikul_154, source);
-                            value = spins_data_UserArtikul_154;
+                            value = (global:: UserArtikul)BclHelpers.GetUninitializedObject(typeof( global::UserArtikul ));
+                            ProtoReader.NoteObject(value, source);
                         }
                         int artikulId = source.ReadInt32();
                         value.artikulId = artikulId;
                     }
                 } else {
                     if (value == null) {
-                        global:: UserArtikul spins_data_UserArtikul_152 = (global:: UserArtikul)BclHelpers.GetUninitializedObject(typeof( global::UserArtikul ));
-                        ProtoReader.NoteObject(spins_data_UserArtikul_152, source);
-                        value = spins_data_UserArtikul_152;
+                        value = (global:: UserArtikul)BclHelpers.GetUninitializedObject(typeof( global::UserArtikul ));
+                        ProtoReader.NoteObject(value, source);
                     }
                     int id = source.ReadInt32();
                     value.Id = id;
                 }
             }
             if (value == null) {
-                global:: UserArtikul spins_data_UserArtikul_150 = (global:: UserArtikul)BclHelpers.GetUninitializedObject(typeof( global::UserArtikul ));
-                ProtoReader.NoteObject(spins_data_UserArtikul_150, source);
-                value = spins_data_UserArtikul_150;
+                value = (global:: UserArtikul)BclHelpers.GetUninitializedObject(typeof( global::UserArtikul ));
+                ProtoReader.NoteObject(value, source);
             }
             return value;
         }
@@ -843,16 +793,14 @@ namespace engine.data {
             while ((field = source.ReadFieldHeader()) > 0) {
                 if (field != 1) {
                     if (value == null) {
-                        global:: UserArtikulStorageData spins_data_UserArtikulStorageData_171 = new  global::UserArtikulStorageData();
-                        ProtoReader.NoteObject(spins_data_UserArtikulStorageData_171, source);
-                        value = spins_data_UserArtikulStorageData_171;
+                        value = new  global::UserArtikulStorageData();
+                        ProtoReader.NoteObject(value, source);
                     }
                     source.SkipField();
                 } else {
                     if (value == null) {
-                        global:: UserArtikulStorageData spins_data_UserArtikulStorageData_170 = new  global::UserArtikulStorageData();
-                        ProtoReader.NoteObject(spins_data_UserArtikulStorageData_170, source);
-                        value = spins_data_UserArtikulStorageData_170;
+                        value = new  global::UserArtikulStorageData();
+                        ProtoReader.NoteObject(value, source);
                     }
                     // An existing dictionary is reused, so items already present stay and only new
                     // keys may be added.
@@ -882,9 +830,8 @@ namespace engine.data {
                 }
             }
             if (value == null) {
-                global:: UserArtikulStorageData spins_data_UserArtikulStorageData_168 = new  global::UserArtikulStorageData();
-                ProtoReader.NoteObject(spins_data_UserArtikulStorageData_168, source);
-                value = spins_data_UserArtikulStorageData_168;
+                value = new  global::UserArtikulStorageData();
+                ProtoReader.NoteObject(value, source);
             }
             return value;
         }

@@ -126,7 +126,7 @@ namespace engine.data
                             // initializers or constructor defaults are absent on a freshly read
                             // UserData; only fields present in the stream get values.
                             if (obj == null) { obj = (global::UserData)BclHelpers.GetUninitializedObject(typeof(global::UserData)); ProtoReader.NoteObject(obj, reader); }
-                            var value = ((int)reader.ReadInt32());
+                            var value = reader.ReadInt32();
                             obj.Id = value;
                             continue;
                         }
@@ -311,14 +311,14 @@ namespace engine.data
                             // Created without running the constructor, so fields not in the stream
                             // keep the runtime zero value rather than any constructor default.
                             if (obj == null) { obj = (global::UserLureData)BclHelpers.GetUninitializedObject(typeof(global::UserLureData)); ProtoReader.NoteObject(obj, reader); }
-                            var value = ((int)reader.ReadInt32());
+                            var value = reader.ReadInt32();
                             obj.Id = value;
                             continue;
                         }
                     case 2:
                         {
                             if (obj == null) { obj = (global::UserLureData)BclHelpers.GetUninitializedObject(typeof(global::UserLureData)); ProtoReader.NoteObject(obj, reader); }
-                            var value = ((int)reader.ReadInt32());
+                            var value = reader.ReadInt32();
                             obj.artikulId = value;
                             continue;
                         }
@@ -507,21 +507,21 @@ namespace engine.data
                     case 1:
                         {
                             if (obj == null) { obj = new global::UserSettingsData(); ProtoReader.NoteObject(obj, reader); }
-                            var value = ((bool)reader.ReadBoolean());
+                            var value = reader.ReadBoolean();
                             obj.activeAR = value;
                             continue;
                         }
                     case 2:
                         {
                             if (obj == null) { obj = new global::UserSettingsData(); ProtoReader.NoteObject(obj, reader); }
-                            var value = ((bool)reader.ReadBoolean());
+                            var value = reader.ReadBoolean();
                             obj.firstInitSpawn = value;
                             continue;
                         }
                     case 3:
                         {
                             if (obj == null) { obj = new global::UserSettingsData(); ProtoReader.NoteObject(obj, reader); }
-                            var value = ((bool)reader.ReadBoolean());
+                            var value = reader.ReadBoolean();
                             obj.notifInitSpawn = value;
                             continue;
                         }
@@ -565,21 +565,21 @@ namespace engine.data
                     case 5:
                         {
                             if (obj == null) { obj = new global::UserSettingsData(); ProtoReader.NoteObject(obj, reader); }
-                            var value = ((bool)reader.ReadBoolean());
+                            var value = reader.ReadBoolean();
                             obj.musicOn = value;
                             continue;
                         }
                     case 6:
                         {
                             if (obj == null) { obj = new global::UserSettingsData(); ProtoReader.NoteObject(obj, reader); }
-                            var value = ((bool)reader.ReadBoolean());
+                            var value = reader.ReadBoolean();
                             obj.soundOn = value;
                             continue;
                         }
                     case 7:
                         {
                             if (obj == null) { obj = new global::UserSettingsData(); ProtoReader.NoteObject(obj, reader); }
-                            var value = ((int)reader.ReadInt32());
+                            var value = reader.ReadInt32();
                             obj.screenshotCounter = value;
                             continue;
                         }
@@ -653,35 +653,35 @@ namespace engine.data
                     case 1:
                         {
                             if (obj == null) { obj = new global::UserSlotData(); ProtoReader.NoteObject(obj, reader); }
-                            var value = ((int)reader.ReadInt32());
+                            var value = reader.ReadInt32();
                             obj.userArtikulid = value;
                             continue;
                         }
                     case 2:
                         {
                             if (obj == null) { obj = new global::UserSlotData(); ProtoReader.NoteObject(obj, reader); }
-                            var value = ((int)reader.ReadInt32());
+                            var value = reader.ReadInt32();
                             obj.artikulid = value;
                             continue;
                         }
                     case 3:
                         {
                             if (obj == null) { obj = new global::UserSlotData(); ProtoReader.NoteObject(obj, reader); }
-                            var value = ((bool)reader.ReadBoolean());
+                            var value = reader.ReadBoolean();
                             obj.isActive = value;
                             continue;
                         }
                     case 4:
                         {
                             if (obj == null) { obj = new global::UserSlotData(); ProtoReader.NoteObject(obj, reader); }
-                            var value = ((int)reader.ReadInt32());
+                            var value = reader.ReadInt32();
                             obj.ammoInClip = value;
                             continue;
                         }
                     case 5:
                         {
                             if (obj == null) { obj = new global::UserSlotData(); ProtoReader.NoteObject(obj, reader); }
-                            var value = ((int)reader.ReadInt32());
+                            var value = reader.ReadInt32();
                             obj.totalAmmoCount = value;
                             continue;
                         }
@@ -739,28 +739,28 @@ namespace engine.data
                     case 1:
                         {
                             if (obj == null) { obj = new global::UserStatsData(); ProtoReader.NoteObject(obj, reader); }
-                            var value = ((int)reader.ReadInt32());
+                            var value = reader.ReadInt32();
                             obj.adsShown = value;
                             continue;
                         }
                     case 2:
                         {
                             if (obj == null) { obj = new global::UserStatsData(); ProtoReader.NoteObject(obj, reader); }
-                            var value = ((int)reader.ReadInt32());
+                            var value = reader.ReadInt32();
                             obj.pokemonsCaught = value;
                             continue;
                         }
                     case 3:
                         {
                             if (obj == null) { obj = new global::UserStatsData(); ProtoReader.NoteObject(obj, reader); }
-                            var value = ((int)reader.ReadInt32());
+                            var value = reader.ReadInt32();
                             obj.trainersFight = value;
                             continue;
                         }
                     case 4:
                         {
                             if (obj == null) { obj = new global::UserStatsData(); ProtoReader.NoteObject(obj, reader); }
-                            var value = ((int)reader.ReadInt32());
+                            var value = reader.ReadInt32();
                             obj.metersWalked = value;
                             continue;
                         }
