@@ -8,7 +8,7 @@ namespace engine.data {
 			// Both enum temporaries start at their defaults only because the compiler cannot tell
 			// that ThrowEnumException never returns. An unknown number throws before either value
 			// is assigned to the object.
-			global::BonusItemType tmp4 = default(global::BonusItemType);global::MoneyType tmp25 = default(global::MoneyType);int fieldNumber;
+			global::BonusItemType itemType = default(global::BonusItemType);global::MoneyType moneyType = default(global::MoneyType);int fieldNumber;
 			while((fieldNumber = reader.ReadFieldHeader())>0){int num;
 			// Field 1 maps the wire numbers 0 to 5 onto BonusItemType by position. Any other
 			// number throws rather than being stored as an undefined enum value.
@@ -16,13 +16,13 @@ namespace engine.data {
 			// The instance is created lazily on the first field and registered with the reader
 			// before any value is stored in it. Every case repeats this check because any field
 			// may come first.
-			if(obj == null){obj = new global::BonusItemData();ProtoReader.NoteObject(obj,reader);}num = reader.ReadInt32();switch(num){case 0:tmp4 = global::BonusItemType.TYPE_NONE;break;case 1:tmp4 = global::BonusItemType.TYPE_ARTIKUL;break;case 2:tmp4 = global::BonusItemType.TYPE_MONEY;break;case 3:tmp4 = global::BonusItemType.TYPE_BONUS;break;case 4:tmp4 = global::BonusItemType.TYPE_SKILL;break;case 5:tmp4 = global::BonusItemType.TYPE_EXP;break;default:reader.ThrowEnumException(typeof(global::BonusItemType), num);break;}obj.type = tmp4;break;
+			if(obj == null){obj = new global::BonusItemData();ProtoReader.NoteObject(obj,reader);}num = reader.ReadInt32();switch(num){case 0:itemType = global::BonusItemType.TYPE_NONE;break;case 1:itemType = global::BonusItemType.TYPE_ARTIKUL;break;case 2:itemType = global::BonusItemType.TYPE_MONEY;break;case 3:itemType = global::BonusItemType.TYPE_BONUS;break;case 4:itemType = global::BonusItemType.TYPE_SKILL;break;case 5:itemType = global::BonusItemType.TYPE_EXP;break;default:reader.ThrowEnumException(typeof(global::BonusItemType), num);break;}obj.type = itemType;break;
 			}case 2:{
 			if(obj == null){obj = new global::BonusItemData();ProtoReader.NoteObject(obj,reader);}num = reader.ReadInt32();obj.artikulId = num;break;
 			}case 3:{
 			// Only wire values 0, 1 and 2 are accepted. Changing the order or numbering of
 			// MoneyType entries changes how stored data is read.
-			if(obj == null){obj = new global::BonusItemData();ProtoReader.NoteObject(obj,reader);}num = reader.ReadInt32();switch(num){case 0:tmp25 = global::MoneyType.MONEY_TYPE_NONE;break;case 1:tmp25 = global::MoneyType.MONEY_TYPE_COINS;break;case 2:tmp25 = global::MoneyType.MONEY_TYPE_GEMS;break;case 3:tmp25 = global::MoneyType.MONEY_TYPE_ESSENTIAL;break;default:reader.ThrowEnumException(typeof(global::MoneyType), num);break;}obj.moneyType = tmp25;break;
+			if(obj == null){obj = new global::BonusItemData();ProtoReader.NoteObject(obj,reader);}num = reader.ReadInt32();switch(num){case 0:moneyType = global::MoneyType.MONEY_TYPE_NONE;break;case 1:moneyType = global::MoneyType.MONEY_TYPE_COINS;break;case 2:moneyType = global::MoneyType.MONEY_TYPE_GEMS;break;case 3:moneyType = global::MoneyType.MONEY_TYPE_ESSENTIAL;break;default:reader.ThrowEnumException(typeof(global::MoneyType), num);break;}obj.moneyType = moneyType;break;
 			}case 4:{
 			if(obj == null){obj = new global::BonusItemData();ProtoReader.NoteObject(obj,reader);}num = reader.ReadInt32();obj.bonusId = num;break;
 			}case 5:{
@@ -39,7 +39,7 @@ namespace engine.data {
 			// The list arrives as consecutive field-10 entries. Each one is read as a fresh
 			// NeedData from its own sub-message. Entries are appended to any existing list, and a
 			// new list is assigned back only when one had to be created.
-			if(obj == null){obj = new global::BonusItemData();ProtoReader.NoteObject(obj,reader);}global::System.Collections.Generic.List<global::NeedData> tmp30 = obj.needs;global::System.Collections.Generic.List<global::NeedData> oldValue27 = tmp30;if(tmp30 == null){tmp30 = new global::System.Collections.Generic.List<global::NeedData>();}num = reader.FieldNumber;do {global::System.Collections.Generic.List<global::NeedData> tmp = tmp30;ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(reader);global::NeedData tmp1 = global::engine.data.ProtobufSerializer.Read((global::NeedData) null, reader);ProtoReader.EndSubItem(token, reader);tmp.Add(tmp1);} while(reader.TryReadFieldHeader(num));if(object.ReferenceEquals(oldValue27, tmp30) == false){obj.needs = tmp30;}break;
+			if(obj == null){obj = new global::BonusItemData();ProtoReader.NoteObject(obj,reader);}global::System.Collections.Generic.List<global::NeedData> needs = obj.needs;global::System.Collections.Generic.List<global::NeedData> oldNeeds = needs;if(needs == null){needs = new global::System.Collections.Generic.List<global::NeedData>();}num = reader.FieldNumber;do {global::System.Collections.Generic.List<global::NeedData> list = needs;ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(reader);global::NeedData need = global::engine.data.ProtobufSerializer.Read((global::NeedData) null, reader);ProtoReader.EndSubItem(token, reader);list.Add(need);} while(reader.TryReadFieldHeader(num));if(object.ReferenceEquals(oldNeeds, needs) == false){obj.needs = needs;}break;
 			}default:{
 			// Unknown field numbers are skipped, so data with extra fields still loads. Unknown
 			// enum numbers in known fields still throw.
@@ -53,15 +53,15 @@ namespace engine.data {
 		private static void Write(global::BonusOnMapData obj, ProtoWriter writer){
 			// Only the exact type is written, and a subclass throws. The format carries no subtype
 			// marker, so subclass data could not be restored on read.
-			if(object.ReferenceEquals(obj.GetType(), typeof(global::BonusOnMapData)) == false){ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::BonusOnMapData), obj.GetType());}int num = obj.id;
+			if(object.ReferenceEquals(obj.GetType(), typeof(global::BonusOnMapData)) == false){ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::BonusOnMapData), obj.GetType());}int id = obj.id;
 			// Fields equal to their default (0, null, 0f) are not written at all. On read the
 			// member is left untouched and keeps whatever value the constructor gave it.
-			if(num != default(int)){ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);ProtoWriter.WriteInt32(num, writer);}string tmp = obj.prefabName;
-			if(tmp != null){ProtoWriter.WriteFieldHeader(2, WireType.String, writer);ProtoWriter.WriteString(tmp, writer);}float tmp8 = obj.lifeTime;
+			if(id != default(int)){ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);ProtoWriter.WriteInt32(id, writer);}string prefabName = obj.prefabName;
+			if(prefabName != null){ProtoWriter.WriteFieldHeader(2, WireType.String, writer);ProtoWriter.WriteString(prefabName, writer);}float lifeTime = obj.lifeTime;
 			// Because 0f equals -0f, a negative zero lifetime is dropped. NaN is not equal to 0f,
 			// so it is written. Fixed32 means four bytes regardless of value, for example 1.5f.
-			if(tmp8 != default(float)){ProtoWriter.WriteFieldHeader(3, WireType.Fixed32, writer);ProtoWriter.WriteSingle(tmp8, writer);}int num30 = obj.artikulId;
-			if(num30 != default(int)){ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);ProtoWriter.WriteInt32(num30, writer);}
+			if(lifeTime != default(float)){ProtoWriter.WriteFieldHeader(3, WireType.Fixed32, writer);ProtoWriter.WriteSingle(lifeTime, writer);}int artikulId = obj.artikulId;
+			if(artikulId != default(int)){ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);ProtoWriter.WriteInt32(artikulId, writer);}
 		}
 
 		/// <summary>
@@ -75,9 +75,9 @@ namespace engine.data {
 			}case 2:{
 			// A null string from the reader never overwrites the member, so prefabName keeps its
 			// previous value in that case.
-			if(obj == null){obj = new global::BonusOnMapData();ProtoReader.NoteObject(obj,reader);}string tmp8 = reader.ReadString();if(tmp8 != null){obj.prefabName = tmp8;}break;
+			if(obj == null){obj = new global::BonusOnMapData();ProtoReader.NoteObject(obj,reader);}string prefabName = reader.ReadString();if(prefabName != null){obj.prefabName = prefabName;}break;
 			}case 3:{
-			if(obj == null){obj = new global::BonusOnMapData();ProtoReader.NoteObject(obj,reader);}float tmp16 = reader.ReadSingle();obj.lifeTime = tmp16;break;
+			if(obj == null){obj = new global::BonusOnMapData();ProtoReader.NoteObject(obj,reader);}float lifeTime = reader.ReadSingle();obj.lifeTime = lifeTime;break;
 			}case 4:{
 			if(obj == null){obj = new global::BonusOnMapData();ProtoReader.NoteObject(obj,reader);}num = reader.ReadInt32();obj.artikulId = num;break;
 			}default:{
@@ -103,7 +103,7 @@ namespace engine.data {
 			// Dictionary.Add throws on a duplicate key, so input that repeats a key fails the
 			// whole read. The entry decoder is handed a default pair as its starting value, which
 			// carries no data.
-			if(obj == null){obj = new global::BonusOnMapStorageData();ProtoReader.NoteObject(obj,reader);}global::System.Collections.Generic.Dictionary<int, global::BonusOnMapData> tmp8 = obj.Data;global::System.Collections.Generic.Dictionary<int, global::BonusOnMapData> oldValue5 = tmp8;if(tmp8 == null){tmp8 = new global::System.Collections.Generic.Dictionary<int, global::BonusOnMapData>();}int num = reader.FieldNumber;do {global::System.Collections.Generic.Dictionary<int, global::BonusOnMapData> dict = tmp8;global::System.Collections.Generic.KeyValuePair<int, global::BonusOnMapData> item=new global::System.Collections.Generic.KeyValuePair<int, global::BonusOnMapData>();global::System.Collections.Generic.KeyValuePair<int, global::BonusOnMapData> remove = item;ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(reader);global::System.Collections.Generic.KeyValuePair<int, global::BonusOnMapData> tmp1 = global::engine.data.ProtobufSerializer.Read(remove, reader);ProtoReader.EndSubItem(token, reader);dict.Add(tmp1.Key, tmp1.Value);} while(reader.TryReadFieldHeader(num));if(object.ReferenceEquals(oldValue5, tmp8) == false){obj.Data = tmp8;}break;
+			if(obj == null){obj = new global::BonusOnMapStorageData();ProtoReader.NoteObject(obj,reader);}global::System.Collections.Generic.Dictionary<int, global::BonusOnMapData> data = obj.Data;global::System.Collections.Generic.Dictionary<int, global::BonusOnMapData> oldData = data;if(data == null){data = new global::System.Collections.Generic.Dictionary<int, global::BonusOnMapData>();}int num = reader.FieldNumber;do {global::System.Collections.Generic.Dictionary<int, global::BonusOnMapData> dict = data;global::System.Collections.Generic.KeyValuePair<int, global::BonusOnMapData> item=new global::System.Collections.Generic.KeyValuePair<int, global::BonusOnMapData>();ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(reader);global::System.Collections.Generic.KeyValuePair<int, global::BonusOnMapData> entry = global::engine.data.ProtobufSerializer.Read(item, reader);ProtoReader.EndSubItem(token, reader);dict.Add(entry.Key, entry.Value);} while(reader.TryReadFieldHeader(num));if(object.ReferenceEquals(oldData, data) == false){obj.Data = data;}break;
 			}default:{
 			if(obj == null){obj = new global::BonusOnMapStorageData();ProtoReader.NoteObject(obj,reader);}reader.SkipField();break;
 			}}
@@ -122,7 +122,7 @@ namespace engine.data {
 			while((fieldNumber = reader.ReadFieldHeader())>0){switch(fieldNumber){case 1:{
 			// This shares the storage reader's rules: entries merge into the existing dictionary,
 			// and a repeated key throws.
-			if(obj == null){obj = new global::BonusStorageData();ProtoReader.NoteObject(obj,reader);}global::System.Collections.Generic.Dictionary<int, global::BonusData> tmp8 = obj.Data;global::System.Collections.Generic.Dictionary<int, global::BonusData> oldValue5 = tmp8;if(tmp8 == null){tmp8 = new global::System.Collections.Generic.Dictionary<int, global::BonusData>();}int num = reader.FieldNumber;do {global::System.Collections.Generic.Dictionary<int, global::BonusData> dict = tmp8;global::System.Collections.Generic.KeyValuePair<int, global::BonusData> item=new global::System.Collections.Generic.KeyValuePair<int, global::BonusData>();global::System.Collections.Generic.KeyValuePair<int, global::BonusData> remove = item;ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(reader);global::System.Collections.Generic.KeyValuePair<int, global::BonusData> tmp1 = global::engine.data.ProtobufSerializer.Read(remove, reader);ProtoReader.EndSubItem(token, reader);dict.Add(tmp1.Key, tmp1.Value);} while(reader.TryReadFieldHeader(num));if(object.ReferenceEquals(oldValue5, tmp8) == false){obj.Data = tmp8;}break;
+			if(obj == null){obj = new global::BonusStorageData();ProtoReader.NoteObject(obj,reader);}global::System.Collections.Generic.Dictionary<int, global::BonusData> data = obj.Data;global::System.Collections.Generic.Dictionary<int, global::BonusData> oldData = data;if(data == null){data = new global::System.Collections.Generic.Dictionary<int, global::BonusData>();}int num = reader.FieldNumber;do {global::System.Collections.Generic.Dictionary<int, global::BonusData> dict = data;global::System.Collections.Generic.KeyValuePair<int, global::BonusData> item=new global::System.Collections.Generic.KeyValuePair<int, global::BonusData>();ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(reader);global::System.Collections.Generic.KeyValuePair<int, global::BonusData> entry = global::engine.data.ProtobufSerializer.Read(item, reader);ProtoReader.EndSubItem(token, reader);dict.Add(entry.Key, entry.Value);} while(reader.TryReadFieldHeader(num));if(object.ReferenceEquals(oldData, data) == false){obj.Data = data;}break;
 			}default:{
 			if(obj == null){obj = new global::BonusStorageData();ProtoReader.NoteObject(obj,reader);}reader.SkipField();break;
 			}}
@@ -140,7 +140,7 @@ namespace engine.data {
 			int fieldNumber;
 			while((fieldNumber = reader.ReadFieldHeader())>0){switch(fieldNumber){case 1:{
 			// A chest spawn table with a duplicate key fails the read through Dictionary.Add.
-			if(obj == null){obj = new global::ChestBuyStorageData();ProtoReader.NoteObject(obj,reader);}global::System.Collections.Generic.Dictionary<int, global::ChestSpawnData> tmp8 = obj.Data;global::System.Collections.Generic.Dictionary<int, global::ChestSpawnData> oldValue5 = tmp8;if(tmp8 == null){tmp8 = new global::System.Collections.Generic.Dictionary<int, global::ChestSpawnData>();}int num = reader.FieldNumber;do {global::System.Collections.Generic.Dictionary<int, global::ChestSpawnData> dict = tmp8;global::System.Collections.Generic.KeyValuePair<int, global::ChestSpawnData> item=new global::System.Collections.Generic.KeyValuePair<int, global::ChestSpawnData>();global::System.Collections.Generic.KeyValuePair<int, global::ChestSpawnData> remove = item;ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(reader);global::System.Collections.Generic.KeyValuePair<int, global::ChestSpawnData> tmp1 = global::engine.data.ProtobufSerializer.Read(remove, reader);ProtoReader.EndSubItem(token, reader);dict.Add(tmp1.Key, tmp1.Value);} while(reader.TryReadFieldHeader(num));if(object.ReferenceEquals(oldValue5, tmp8) == false){obj.Data = tmp8;}break;
+			if(obj == null){obj = new global::ChestBuyStorageData();ProtoReader.NoteObject(obj,reader);}global::System.Collections.Generic.Dictionary<int, global::ChestSpawnData> data = obj.Data;global::System.Collections.Generic.Dictionary<int, global::ChestSpawnData> oldData = data;if(data == null){data = new global::System.Collections.Generic.Dictionary<int, global::ChestSpawnData>();}int num = reader.FieldNumber;do {global::System.Collections.Generic.Dictionary<int, global::ChestSpawnData> dict = data;global::System.Collections.Generic.KeyValuePair<int, global::ChestSpawnData> item=new global::System.Collections.Generic.KeyValuePair<int, global::ChestSpawnData>();ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(reader);global::System.Collections.Generic.KeyValuePair<int, global::ChestSpawnData> entry = global::engine.data.ProtobufSerializer.Read(item, reader);ProtoReader.EndSubItem(token, reader);dict.Add(entry.Key, entry.Value);} while(reader.TryReadFieldHeader(num));if(object.ReferenceEquals(oldData, data) == false){obj.Data = data;}break;
 			}default:{
 			if(obj == null){obj = new global::ChestBuyStorageData();ProtoReader.NoteObject(obj,reader);}reader.SkipField();break;
 			}}
@@ -151,12 +151,12 @@ namespace engine.data {
 		private static void Write(global::ChestOnMapData obj, ProtoWriter writer){
 			// This has the same exact-type rule as the other writers. A subclass of ChestOnMapData
 			// throws instead of being written without its extra data.
-			if(object.ReferenceEquals(obj.GetType(), typeof(global::ChestOnMapData)) == false){ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::ChestOnMapData), obj.GetType());}int num = obj.id;
-			if(num != default(int)){ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);ProtoWriter.WriteInt32(num, writer);}string tmp = obj.prefabName;
+			if(object.ReferenceEquals(obj.GetType(), typeof(global::ChestOnMapData)) == false){ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::ChestOnMapData), obj.GetType());}int id = obj.id;
+			if(id != default(int)){ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);ProtoWriter.WriteInt32(id, writer);}string prefabName = obj.prefabName;
 			// A bonusId of 0 is omitted, so after reading it holds the constructor's value rather
 			// than an explicit 0.
-			if(tmp != null){ProtoWriter.WriteFieldHeader(2, WireType.String, writer);ProtoWriter.WriteString(tmp, writer);}int num10 = obj.bonusId;
-			if(num10 != default(int)){ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);ProtoWriter.WriteInt32(num10, writer);}
+			if(prefabName != null){ProtoWriter.WriteFieldHeader(2, WireType.String, writer);ProtoWriter.WriteString(prefabName, writer);}int bonusId = obj.bonusId;
+			if(bonusId != default(int)){ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);ProtoWriter.WriteInt32(bonusId, writer);}
 		}
 
 		/// <summary>
@@ -169,7 +169,7 @@ namespace engine.data {
 			switch(fieldNumber){case 1:{
 			if(obj == null){obj = new global::ChestOnMapData();ProtoReader.NoteObject(obj,reader);}num = reader.ReadInt32();obj.id = num;break;
 			}case 2:{
-			if(obj == null){obj = new global::ChestOnMapData();ProtoReader.NoteObject(obj,reader);}string tmp8 = reader.ReadString();if(tmp8 != null){obj.prefabName = tmp8;}break;
+			if(obj == null){obj = new global::ChestOnMapData();ProtoReader.NoteObject(obj,reader);}string prefabName = reader.ReadString();if(prefabName != null){obj.prefabName = prefabName;}break;
 			}case 3:{
 			if(obj == null){obj = new global::ChestOnMapData();ProtoReader.NoteObject(obj,reader);}num = reader.ReadInt32();obj.bonusId = num;break;
 			}default:{
@@ -190,7 +190,7 @@ namespace engine.data {
 			while((fieldNumber = reader.ReadFieldHeader())>0){switch(fieldNumber){case 1:{
 			// Chest-on-map entries are added to the current dictionary. Data is replaced only when
 			// it started out null.
-			if(obj == null){obj = new global::ChestOnMapStorageData();ProtoReader.NoteObject(obj,reader);}global::System.Collections.Generic.Dictionary<int, global::ChestOnMapData> tmp8 = obj.Data;global::System.Collections.Generic.Dictionary<int, global::ChestOnMapData> oldValue5 = tmp8;if(tmp8 == null){tmp8 = new global::System.Collections.Generic.Dictionary<int, global::ChestOnMapData>();}int num = reader.FieldNumber;do {global::System.Collections.Generic.Dictionary<int, global::ChestOnMapData> dict = tmp8;global::System.Collections.Generic.KeyValuePair<int, global::ChestOnMapData> item=new global::System.Collections.Generic.KeyValuePair<int, global::ChestOnMapData>();global::System.Collections.Generic.KeyValuePair<int, global::ChestOnMapData> remove = item;ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(reader);global::System.Collections.Generic.KeyValuePair<int, global::ChestOnMapData> tmp1 = global::engine.data.ProtobufSerializer.Read(remove, reader);ProtoReader.EndSubItem(token, reader);dict.Add(tmp1.Key, tmp1.Value);} while(reader.TryReadFieldHeader(num));if(object.ReferenceEquals(oldValue5, tmp8) == false){obj.Data = tmp8;}break;
+			if(obj == null){obj = new global::ChestOnMapStorageData();ProtoReader.NoteObject(obj,reader);}global::System.Collections.Generic.Dictionary<int, global::ChestOnMapData> data = obj.Data;global::System.Collections.Generic.Dictionary<int, global::ChestOnMapData> oldData = data;if(data == null){data = new global::System.Collections.Generic.Dictionary<int, global::ChestOnMapData>();}int num = reader.FieldNumber;do {global::System.Collections.Generic.Dictionary<int, global::ChestOnMapData> dict = data;global::System.Collections.Generic.KeyValuePair<int, global::ChestOnMapData> item=new global::System.Collections.Generic.KeyValuePair<int, global::ChestOnMapData>();ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(reader);global::System.Collections.Generic.KeyValuePair<int, global::ChestOnMapData> entry = global::engine.data.ProtobufSerializer.Read(item, reader);ProtoReader.EndSubItem(token, reader);dict.Add(entry.Key, entry.Value);} while(reader.TryReadFieldHeader(num));if(object.ReferenceEquals(oldData, data) == false){obj.Data = data;}break;
 			}default:{
 			if(obj == null){obj = new global::ChestOnMapStorageData();ProtoReader.NoteObject(obj,reader);}reader.SkipField();break;
 			}}
@@ -201,9 +201,9 @@ namespace engine.data {
 		private static void Write(global::ChestSpawnData obj, ProtoWriter writer){
 			// ChestSpawnData must be exactly this type. A chance of 0 is not written, and the
 			// reader leaves the member unchanged when field 1 is absent.
-			if(object.ReferenceEquals(obj.GetType(), typeof(global::ChestSpawnData)) == false){ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::ChestSpawnData), obj.GetType());}int num = obj.chance;
-			if(num != default(int)){ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);ProtoWriter.WriteInt32(num, writer);}int num10 = obj.chestOnMapId;
-			if(num10 != default(int)){ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);ProtoWriter.WriteInt32(num10, writer);}
+			if(object.ReferenceEquals(obj.GetType(), typeof(global::ChestSpawnData)) == false){ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::ChestSpawnData), obj.GetType());}int chance = obj.chance;
+			if(chance != default(int)){ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);ProtoWriter.WriteInt32(chance, writer);}int chestOnMapId = obj.chestOnMapId;
+			if(chestOnMapId != default(int)){ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);ProtoWriter.WriteInt32(chestOnMapId, writer);}
 		}
 
 		/// <summary>
@@ -226,37 +226,37 @@ namespace engine.data {
 		private static void Write(global::ChestSpawnPoint obj, ProtoWriter writer){
 			// prefab_name is written only when non-null. The id list and delay follow as fields 2
 			// and 3.
-			if(object.ReferenceEquals(obj.GetType(), typeof(global::ChestSpawnPoint)) == false){ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::ChestSpawnPoint), obj.GetType());}string tmp = obj.prefab_name;
-			if(tmp != null){ProtoWriter.WriteFieldHeader(1, WireType.String, writer);ProtoWriter.WriteString(tmp, writer);}global::System.Collections.Generic.List<int> value = obj.chest_spawn_ids;
+			if(object.ReferenceEquals(obj.GetType(), typeof(global::ChestSpawnPoint)) == false){ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::ChestSpawnPoint), obj.GetType());}string prefabName = obj.prefab_name;
+			if(prefabName != null){ProtoWriter.WriteFieldHeader(1, WireType.String, writer);ProtoWriter.WriteString(prefabName, writer);}global::System.Collections.Generic.List<int> value = obj.chest_spawn_ids;
 			if(value != null){global::System.Collections.Generic.List<int> list = value;
 			// Every id is written as its own field-2 varint, and zeros are kept, unlike the scalar
 			// fields. For example, ids [3, 0, 7] produce three entries, and reading them back
 			// gives [3, 0, 7].
-			foreach (int item in list) {ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);ProtoWriter.WriteInt32(item, writer);}}int num42 = obj.delay;
-			if(num42 != default(int)){ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);ProtoWriter.WriteInt32(num42, writer);}
+			foreach (int item in list) {ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);ProtoWriter.WriteInt32(item, writer);}}int delay = obj.delay;
+			if(delay != default(int)){ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);ProtoWriter.WriteInt32(delay, writer);}
 		}
 
 		private static global::ChestSpawnPoint Read(global::ChestSpawnPoint obj, ProtoReader reader){
 			int fieldNumber;
 			// The temporaries are declared per loop pass, and each case sets the one it needs
 			// before use.
-			while((fieldNumber = reader.ReadFieldHeader())>0){string tmp11;global::System.Collections.Generic.List<int> tmp12;int tmp21;switch(fieldNumber){case 1:{
-			if(obj == null){obj = new global::ChestSpawnPoint();ProtoReader.NoteObject(obj,reader);}tmp11 = reader.ReadString();if(tmp11 != null){obj.prefab_name = tmp11;}break;
+			while((fieldNumber = reader.ReadFieldHeader())>0){string prefabName;global::System.Collections.Generic.List<int> ids;int delay;switch(fieldNumber){case 1:{
+			if(obj == null){obj = new global::ChestSpawnPoint();ProtoReader.NoteObject(obj,reader);}prefabName = reader.ReadString();if(prefabName != null){obj.prefab_name = prefabName;}break;
 			}case 2:{
 			// This accepts both list encodings. Unpacked input is a run of field-2 varints, read
 			// until the next header carries a different field number. Packed input is one
 			// length-prefixed block, read until it is used up. New ids are appended to any list
 			// already present, and the list is stored back only when it was created here.
-			if(obj == null){obj = new global::ChestSpawnPoint();ProtoReader.NoteObject(obj,reader);}tmp12 = obj.chest_spawn_ids;global::System.Collections.Generic.List<int> oldValue13 = tmp12;if(tmp12 == null){tmp12 = new global::System.Collections.Generic.List<int>();}if(reader.WireType != WireType.String){int num = reader.FieldNumber;
-			do {tmp12.Add(reader.ReadInt32());} while(reader.TryReadFieldHeader(num));
+			if(obj == null){obj = new global::ChestSpawnPoint();ProtoReader.NoteObject(obj,reader);}ids = obj.chest_spawn_ids;global::System.Collections.Generic.List<int> oldIds = ids;if(ids == null){ids = new global::System.Collections.Generic.List<int>();}if(reader.WireType != WireType.String){int num = reader.FieldNumber;
+			do {ids.Add(reader.ReadInt32());} while(reader.TryReadFieldHeader(num));
 			} else {ProtoBuf.SubItemToken token = ProtoReader.StartSubItem(reader);
-			while(ProtoReader.HasSubValue(WireType.Variant, reader)) {tmp12.Add(reader.ReadInt32());
+			while(ProtoReader.HasSubValue(WireType.Variant, reader)) {ids.Add(reader.ReadInt32());
 			}ProtoReader.EndSubItem(token, reader);
-			}if(object.ReferenceEquals(oldValue13, tmp12) == false){obj.chest_spawn_ids = tmp12;}break;
+			}if(object.ReferenceEquals(oldIds, ids) == false){obj.chest_spawn_ids = ids;}break;
 			}case 3:{
 			// delay is read as a plain varint. A value of 0 is never on the wire because the
 			// writer skips it.
-			if(obj == null){obj = new global::ChestSpawnPoint();ProtoReader.NoteObject(obj,reader);}tmp21 = reader.ReadInt32();obj.delay = tmp21;break;
+			if(obj == null){obj = new global::ChestSpawnPoint();ProtoReader.NoteObject(obj,reader);}delay = reader.ReadInt32();obj.delay = delay;break;
 			}default:{
 			if(obj == null){obj = new global::ChestSpawnPoint();ProtoReader.NoteObject(obj,reader);}reader.SkipField();break;
 			}}
@@ -267,9 +267,9 @@ namespace engine.data {
 		private static void Write(global::CubeData obj, ProtoWriter writer){
 			// CubeData must be exactly this type. An id of 0 and a null prefabName are both left
 			// out.
-			if(object.ReferenceEquals(obj.GetType(), typeof(global::CubeData)) == false){ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::CubeData), obj.GetType());}int num = obj.id;
-			if(num != default(int)){ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);ProtoWriter.WriteInt32(num, writer);}string tmp = obj.prefabName;
-			if(tmp != null){ProtoWriter.WriteFieldHeader(2, WireType.String, writer);ProtoWriter.WriteString(tmp, writer);}
+			if(object.ReferenceEquals(obj.GetType(), typeof(global::CubeData)) == false){ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::CubeData), obj.GetType());}int id = obj.id;
+			if(id != default(int)){ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);ProtoWriter.WriteInt32(id, writer);}string prefabName = obj.prefabName;
+			if(prefabName != null){ProtoWriter.WriteFieldHeader(2, WireType.String, writer);ProtoWriter.WriteString(prefabName, writer);}
 		}
 
 		/// <summary>
@@ -280,7 +280,7 @@ namespace engine.data {
 			while((fieldNumber = reader.ReadFieldHeader())>0){switch(fieldNumber){case 1:{
 			if(obj == null){obj = new global::CubeData();ProtoReader.NoteObject(obj,reader);}int num = reader.ReadInt32();obj.id = num;break;
 			}case 2:{
-			if(obj == null){obj = new global::CubeData();ProtoReader.NoteObject(obj,reader);}string tmp8 = reader.ReadString();if(tmp8 != null){obj.prefabName = tmp8;}break;
+			if(obj == null){obj = new global::CubeData();ProtoReader.NoteObject(obj,reader);}string prefabName = reader.ReadString();if(prefabName != null){obj.prefabName = prefabName;}break;
 			}default:{
 			if(obj == null){obj = new global::CubeData();ProtoReader.NoteObject(obj,reader);}reader.SkipField();break;
 			}}
