@@ -10,7 +10,6 @@ namespace engine.data
         /// </summary>
         static void Write(global::AppodealNetworkData obj, global::ProtoBuf.ProtoWriter writer)
         {
-            var typedObj = obj;
             // Only the exact type is accepted. A derived instance throws instead of being written
             // without its extra members.
             if (obj.GetType() != typeof(global::AppodealNetworkData))
@@ -18,7 +17,7 @@ namespace engine.data
                 global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::AppodealNetworkData), obj.GetType());
             }
             {
-                var value = typedObj.id;
+                var value = obj.id;
                 if (value != default)
                 {
                     // Field 1 is written as a varint, so id 150 gives 08 96 01. A negative id is
@@ -28,7 +27,7 @@ namespace engine.data
                 }
             }
             {
-                var value = typedObj.tag;
+                var value = obj.tag;
                 if (value != null)
                 {
                     // This is length-delimited. An empty tag is still written (12 00) and reads
@@ -39,7 +38,7 @@ namespace engine.data
                 }
             }
             {
-                var value = typedObj.isDisabled;
+                var value = obj.isDisabled;
                 // Only true is stored; false is the absent case.
                 if (value == true)
                 {
@@ -139,9 +138,9 @@ namespace engine.data
                         // The pair is a struct, so no instance is passed. The token must go back
                         // to EndSubItem, which closes the length-delimited block; the nested write
                         // has to finish before that call.
-                        var tok17 = global::ProtoBuf.ProtoWriter.StartSubItem(null, writer);
+                        var token = global::ProtoBuf.ProtoWriter.StartSubItem(null, writer);
                         Write(kv, writer);
-                        global::ProtoBuf.ProtoWriter.EndSubItem(tok17, writer);
+                        global::ProtoBuf.ProtoWriter.EndSubItem(token, writer);
                     }
                 }
             }
@@ -172,19 +171,19 @@ namespace engine.data
                         // because TryReadFieldHeader only moves on when the next header has the
                         // same number. If other fields sit between entries, this case runs again
                         // and appends to the same dictionary.
-                        int newFieldNum19 = reader.FieldNumber;
+                        int fieldNumber = reader.FieldNumber;
                         do
                         {
                             var typedValue = value;
-                            var tok20 = global::ProtoBuf.ProtoReader.StartSubItem(reader);
+                            var token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
                             // Each entry is read inside its own length-limited sub-message. The
                             // pair is then added through ICollection, which on a Dictionary acts
                             // like Add: a key already present, from earlier data or from a
                             // repeated entry, throws ArgumentException and the read fails.
-                            var tmp21 = Read(default(global::System.Collections.Generic.KeyValuePair<int, global::AppodealNetworkData>), reader);
-                            global::ProtoBuf.ProtoReader.EndSubItem(tok20, reader);
-                            ((global::System.Collections.Generic.ICollection<global::System.Collections.Generic.KeyValuePair<int, global::AppodealNetworkData>>)typedValue).Add(tmp21);
-                        } while (reader.TryReadFieldHeader(newFieldNum19));
+                            var entry = Read(default(global::System.Collections.Generic.KeyValuePair<int, global::AppodealNetworkData>), reader);
+                            global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
+                            ((global::System.Collections.Generic.ICollection<global::System.Collections.Generic.KeyValuePair<int, global::AppodealNetworkData>>)typedValue).Add(entry);
+                        } while (reader.TryReadFieldHeader(fieldNumber));
                         // dict ends up null when the entries went into the dictionary the object
                         // already held, and holds the new dictionary only when one had to be
                         // created. So Data is assigned once, for a fresh dictionary, and an
@@ -221,13 +220,12 @@ namespace engine.data
         }
         static void Write(global::ArtikulData obj, global::ProtoBuf.ProtoWriter writer)
         {
-            var typedObj = obj;
             if (obj.GetType() != typeof(global::ArtikulData))
             {
                 global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::ArtikulData), obj.GetType());
             }
             {
-                var value = typedObj.id;
+                var value = obj.id;
                 if (value != default)
                 {
                     global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
@@ -235,7 +233,7 @@ namespace engine.data
                 }
             }
             {
-                var value = typedObj.artikulType;
+                var value = obj.artikulType;
                 // The enum's default value is not written. A record whose type is that default
                 // carries no field 2 and keeps the default when read back.
                 if (value != default)
@@ -270,7 +268,7 @@ namespace engine.data
                 }
             }
             {
-                var value = typedObj.title;
+                var value = obj.title;
                 if (value != null)
                 {
                     global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.String, writer);
@@ -278,7 +276,7 @@ namespace engine.data
                 }
             }
             {
-                var value = typedObj.description;
+                var value = obj.description;
                 if (value != null)
                 {
                     global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.String, writer);
@@ -286,7 +284,7 @@ namespace engine.data
                 }
             }
             {
-                var value = typedObj.maxCount;
+                var value = obj.maxCount;
                 if (value != default)
                 {
                     global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, writer);
@@ -296,7 +294,7 @@ namespace engine.data
             {
                 // Each NeedData goes out as a separate field-6 sub-message, in list order. A null
                 // or empty list writes nothing, and the reader then leaves needs unassigned.
-                var value = typedObj.needs;
+                var value = obj.needs;
                 if (value != null)
                 {
                     var list = value;
@@ -307,30 +305,30 @@ namespace engine.data
                         global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.String, writer);
                         // The item itself is passed so the writer can check it for recursion while
                         // its sub-message is open.
-                        var tok16 = global::ProtoBuf.ProtoWriter.StartSubItem(item, writer);
+                        var token = global::ProtoBuf.ProtoWriter.StartSubItem(item, writer);
                         Write(item, writer);
-                        global::ProtoBuf.ProtoWriter.EndSubItem(tok16, writer);
+                        global::ProtoBuf.ProtoWriter.EndSubItem(token, writer);
                     }
                 }
             }
             {
                 // Skills use the same one-sub-message-per-entry layout as the storage
                 // dictionaries, under field 7.
-                var value = typedObj.skills;
+                var value = obj.skills;
                 if (value != null)
                 {
                     var dictionary = value;
                     foreach (var kv in dictionary)
                     {
                         global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.String, writer);
-                        var tok17 = global::ProtoBuf.ProtoWriter.StartSubItem(null, writer);
+                        var token = global::ProtoBuf.ProtoWriter.StartSubItem(null, writer);
                         Write(kv, writer);
-                        global::ProtoBuf.ProtoWriter.EndSubItem(tok17, writer);
+                        global::ProtoBuf.ProtoWriter.EndSubItem(token, writer);
                     }
                 }
             }
             {
-                var value = typedObj.imagePath;
+                var value = obj.imagePath;
                 if (value != null)
                 {
                     global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.String, writer);
@@ -362,35 +360,35 @@ namespace engine.data
                             global::ProtoBuf.ProtoReader.NoteObject(obj = new global::ArtikulData(), reader);
                         }
                         var value = reader.ReadInt32();
-                        // newV starts at the default but is only kept for 0 to 4. Any other value
-                        // throws before the assignment below.
-                        global::ArtikulType newV = default;
+                        // artikulType starts at the default but is only kept for 0 to 6. Any other
+                        // value throws before the assignment below.
+                        global::ArtikulType artikulType = default;
                         // This is the inverse of the mapping in Write. Any number outside 0 to 6
                         // throws, so an undefined ArtikulType is never produced.
                         switch (value)
                         {
                             case 0:
-                                newV = global::ArtikulType.PIXELMON;
+                                artikulType = global::ArtikulType.PIXELMON;
                                 break;
                             case 1:
-                                newV = global::ArtikulType.KITS;
+                                artikulType = global::ArtikulType.KITS;
                                 break;
                             case 2:
-                                newV = global::ArtikulType.BONUS_ON_MAP;
+                                artikulType = global::ArtikulType.BONUS_ON_MAP;
                                 break;
                             case 3:
-                                newV = global::ArtikulType.CONSUMABLES;
+                                artikulType = global::ArtikulType.CONSUMABLES;
                                 break;
                             case 4:
-                                newV = global::ArtikulType.TRAINER;
+                                artikulType = global::ArtikulType.TRAINER;
                                 break;
-                            case 5: newV = global::ArtikulType.SKIN; break;
-                            case 6: newV = global::ArtikulType.INSTRUMENT_FOR_GAME; break;
+                            case 5: artikulType = global::ArtikulType.SKIN; break;
+                            case 6: artikulType = global::ArtikulType.INSTRUMENT_FOR_GAME; break;
                             default:
                                 reader.ThrowEnumException(typeof(global::ArtikulType), value);
                                 break;
                         }
-                        obj.artikulType = newV;
+                        obj.artikulType = artikulType;
                         break;
                     }
                     case 3:
@@ -445,15 +443,15 @@ namespace engine.data
                             value = new global::System.Collections.Generic.List<global::NeedData>();
                         }
 
-                        int newFieldNum20 = reader.FieldNumber;
+                        int fieldNumber = reader.FieldNumber;
                         do
                         {
                             var typedValue = value;
-                            var tok21 = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-                            var tmp22 = Read((global::NeedData)null, reader);
-                            global::ProtoBuf.ProtoReader.EndSubItem(tok21, reader);
-                            typedValue.Add(tmp22);
-                        } while (reader.TryReadFieldHeader(newFieldNum20));
+                            var token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
+                            var need = Read((global::NeedData)null, reader);
+                            global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
+                            typedValue.Add(need);
+                        } while (reader.TryReadFieldHeader(fieldNumber));
                         // list is null when the existing list was filled in place. The property is
                         // therefore assigned only when a new list had to be created.
                         list = value == list ? null : value;
@@ -481,15 +479,15 @@ namespace engine.data
                             value = new global::System.Collections.Generic.Dictionary<global::SkillId, global::SkillData>();
                         }
 
-                        int newFieldNum23 = reader.FieldNumber;
+                        int fieldNumber = reader.FieldNumber;
                         do
                         {
                             var typedValue = value;
-                            var tok24 = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-                            var tmp25 = Read(default(global::System.Collections.Generic.KeyValuePair<global::SkillId, global::SkillData>), reader);
-                            global::ProtoBuf.ProtoReader.EndSubItem(tok24, reader);
-                            ((global::System.Collections.Generic.ICollection<global::System.Collections.Generic.KeyValuePair<global::SkillId, global::SkillData>>)typedValue).Add(tmp25);
-                        } while (reader.TryReadFieldHeader(newFieldNum23));
+                            var token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
+                            var entry = Read(default(global::System.Collections.Generic.KeyValuePair<global::SkillId, global::SkillData>), reader);
+                            global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
+                            ((global::System.Collections.Generic.ICollection<global::System.Collections.Generic.KeyValuePair<global::SkillId, global::SkillData>>)typedValue).Add(entry);
+                        } while (reader.TryReadFieldHeader(fieldNumber));
                         dict = value == dict ? null : value;
 
                         {
@@ -549,9 +547,9 @@ namespace engine.data
                     foreach (var kv in dictionary)
                     {
                         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, writer);
-                        var tok17 = global::ProtoBuf.ProtoWriter.StartSubItem(null, writer);
+                        var token = global::ProtoBuf.ProtoWriter.StartSubItem(null, writer);
                         Write(kv, writer);
-                        global::ProtoBuf.ProtoWriter.EndSubItem(tok17, writer);
+                        global::ProtoBuf.ProtoWriter.EndSubItem(token, writer);
                     }
                 }
             }
@@ -578,15 +576,15 @@ namespace engine.data
                             value = new global::System.Collections.Generic.Dictionary<int, global::ArtikulData>();
                         }
 
-                        int newFieldNum19 = reader.FieldNumber;
+                        int fieldNumber = reader.FieldNumber;
                         do
                         {
                             var typedValue = value;
-                            var tok20 = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-                            var tmp21 = Read(default(global::System.Collections.Generic.KeyValuePair<int, global::ArtikulData>), reader);
-                            global::ProtoBuf.ProtoReader.EndSubItem(tok20, reader);
-                            ((global::System.Collections.Generic.ICollection<global::System.Collections.Generic.KeyValuePair<int, global::ArtikulData>>)typedValue).Add(tmp21);
-                        } while (reader.TryReadFieldHeader(newFieldNum19));
+                            var token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
+                            var entry = Read(default(global::System.Collections.Generic.KeyValuePair<int, global::ArtikulData>), reader);
+                            global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
+                            ((global::System.Collections.Generic.ICollection<global::System.Collections.Generic.KeyValuePair<int, global::ArtikulData>>)typedValue).Add(entry);
+                        } while (reader.TryReadFieldHeader(fieldNumber));
                         dict = value == dict ? null : value;
 
                         {
@@ -655,9 +653,9 @@ namespace engine.data
                     foreach (var item in list)
                     {
                         global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.String, writer);
-                        var tok18 = global::ProtoBuf.ProtoWriter.StartSubItem(item, writer);
+                        var token = global::ProtoBuf.ProtoWriter.StartSubItem(item, writer);
                         Write(item, writer);
-                        global::ProtoBuf.ProtoWriter.EndSubItem(tok18, writer);
+                        global::ProtoBuf.ProtoWriter.EndSubItem(token, writer);
                     }
                 }
             }
@@ -671,9 +669,9 @@ namespace engine.data
                         // items uses field 6 in this type, while ArtikulData uses field 6 for
                         // needs. Field numbers only have meaning within their own type.
                         global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.String, writer);
-                        var tok19 = global::ProtoBuf.ProtoWriter.StartSubItem(item, writer);
+                        var token = global::ProtoBuf.ProtoWriter.StartSubItem(item, writer);
                         Write(item, writer);
-                        global::ProtoBuf.ProtoWriter.EndSubItem(tok19, writer);
+                        global::ProtoBuf.ProtoWriter.EndSubItem(token, writer);
                     }
                 }
             }
@@ -748,15 +746,15 @@ namespace engine.data
                             value = new global::System.Collections.Generic.List<global::NeedData>();
                         }
 
-                        int newFieldNum20 = reader.FieldNumber;
+                        int fieldNumber = reader.FieldNumber;
                         do
                         {
                             var typedValue = value;
-                            var tok21 = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-                            var tmp22 = Read((global::NeedData)null, reader);
-                            global::ProtoBuf.ProtoReader.EndSubItem(tok21, reader);
-                            typedValue.Add(tmp22);
-                        } while (reader.TryReadFieldHeader(newFieldNum20));
+                            var token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
+                            var need = Read((global::NeedData)null, reader);
+                            global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
+                            typedValue.Add(need);
+                        } while (reader.TryReadFieldHeader(fieldNumber));
                         list = value == list ? null : value;
 
                         {
@@ -780,15 +778,15 @@ namespace engine.data
                             value = new global::System.Collections.Generic.List<global::BonusItemData>();
                         }
 
-                        int newFieldNum23 = reader.FieldNumber;
+                        int fieldNumber = reader.FieldNumber;
                         do
                         {
                             var typedValue = value;
-                            var tok24 = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-                            var tmp25 = Read((global::BonusItemData)null, reader);
-                            global::ProtoBuf.ProtoReader.EndSubItem(tok24, reader);
-                            typedValue.Add(tmp25);
-                        } while (reader.TryReadFieldHeader(newFieldNum23));
+                            var token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
+                            var item = Read((global::BonusItemData)null, reader);
+                            global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
+                            typedValue.Add(item);
+                        } while (reader.TryReadFieldHeader(fieldNumber));
                         list = value == list ? null : value;
 
                         {
@@ -922,9 +920,9 @@ namespace engine.data
                     {
                         // The header for field 10 is still one byte: (10 << 3) | 2 = 0x52.
                         global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.String, writer);
-                        var tok26 = global::ProtoBuf.ProtoWriter.StartSubItem(item, writer);
+                        var token = global::ProtoBuf.ProtoWriter.StartSubItem(item, writer);
                         Write(item, writer);
-                        global::ProtoBuf.ProtoWriter.EndSubItem(tok26, writer);
+                        global::ProtoBuf.ProtoWriter.EndSubItem(token, writer);
                     }
                 }
             }
