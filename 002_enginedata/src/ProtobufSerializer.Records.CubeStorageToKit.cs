@@ -29,7 +29,7 @@ namespace engine.data
           // An existing dictionary is kept and entries are added to it, so reading into an object
           // that already holds data merges rather than replaces.
           Dictionary<int, CubeData> dictionary = obj.Data;
-          Dictionary<int, CubeData> obj1 = dictionary;
+          Dictionary<int, CubeData> oldDictionary = dictionary;
           if (dictionary == null)
             dictionary = new Dictionary<int, CubeData>();
           // Map entries arrive as repeated field-1 sub-items. The do/while takes every consecutive
@@ -38,20 +38,19 @@ namespace engine.data
           int fieldNumber = source.FieldNumber;
           do
           {
-            Dictionary<int, CubeData> local_4 = dictionary;
-            KeyValuePair<int, CubeData> local_5 = new KeyValuePair<int, CubeData>();
-            SubItemToken local_6 = ProtoReader.StartSubItem(source);
+            KeyValuePair<int, CubeData> pair = new KeyValuePair<int, CubeData>();
+            SubItemToken token = ProtoReader.StartSubItem(source);
             // Each pair is read into a fresh default pair and added through ICollection.Add. That
             // throws when the key is already present, whether it came from earlier in the stream
             // or from the dictionary the object already held.
-            KeyValuePair<int, CubeData> keyValuePair = ProtobufSerializer.Read(local_5, source);
-            ProtoReader.EndSubItem(local_6, source);
-            ((ICollection<KeyValuePair<int, CubeData>>) local_4).Add(keyValuePair);
+            KeyValuePair<int, CubeData> keyValuePair = ProtobufSerializer.Read(pair, source);
+            ProtoReader.EndSubItem(token, source);
+            ((ICollection<KeyValuePair<int, CubeData>>) dictionary).Add(keyValuePair);
           }
           while (source.TryReadFieldHeader(fieldNumber));
           // Assigns back only when a new dictionary was created; an existing one has already been
           // filled in place.
-          if (obj1 != dictionary)
+          if (oldDictionary != dictionary)
             obj.Data = dictionary;
         }
         else
@@ -84,33 +83,33 @@ namespace engine.data
       // silently dropped.
       if (obj.GetType() != typeof (CupSettingsData))
         TypeModel.ThrowUnexpectedSubtype(typeof (CupSettingsData), obj.GetType());
-      int num1 = obj.MaxCnt;
+      int maxCnt = obj.MaxCnt;
       ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-      ProtoWriter.WriteInt32(num1, dest);
-      int num2 = obj.ButtonWinMin;
+      ProtoWriter.WriteInt32(maxCnt, dest);
+      int buttonWinMin = obj.ButtonWinMin;
       ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
-      ProtoWriter.WriteInt32(num2, dest);
-      int num3 = obj.ButtonWinMax;
+      ProtoWriter.WriteInt32(buttonWinMin, dest);
+      int buttonWinMax = obj.ButtonWinMax;
       ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
-      ProtoWriter.WriteInt32(num3, dest);
-      int num4 = obj.MapWinMin;
+      ProtoWriter.WriteInt32(buttonWinMax, dest);
+      int mapWinMin = obj.MapWinMin;
       ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
-      ProtoWriter.WriteInt32(num4, dest);
-      int num5 = obj.MapWinMax;
+      ProtoWriter.WriteInt32(mapWinMin, dest);
+      int mapWinMax = obj.MapWinMax;
       ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
-      ProtoWriter.WriteInt32(num5, dest);
-      int num6 = obj.ButtonLoseMin;
+      ProtoWriter.WriteInt32(mapWinMax, dest);
+      int buttonLoseMin = obj.ButtonLoseMin;
       ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
-      ProtoWriter.WriteInt32(num6, dest);
-      int num7 = obj.ButtonLoseMax;
+      ProtoWriter.WriteInt32(buttonLoseMin, dest);
+      int buttonLoseMax = obj.ButtonLoseMax;
       ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
-      ProtoWriter.WriteInt32(num7, dest);
-      int num8 = obj.MapLoseMin;
+      ProtoWriter.WriteInt32(buttonLoseMax, dest);
+      int mapLoseMin = obj.MapLoseMin;
       ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
-      ProtoWriter.WriteInt32(num8, dest);
-      int num9 = obj.MapLoseMax;
+      ProtoWriter.WriteInt32(mapLoseMin, dest);
+      int mapLoseMax = obj.MapLoseMax;
       ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
-      ProtoWriter.WriteInt32(num9, dest);
+      ProtoWriter.WriteInt32(mapLoseMax, dest);
     }
 
     /// <summary>
@@ -122,7 +121,7 @@ namespace engine.data
       int num;
       while ((num = source.ReadFieldHeader()) > 0)
       {
-        int body;
+        int value;
         if (num == 1)
         {
           if (obj == null)
@@ -130,8 +129,8 @@ namespace engine.data
             obj = new CupSettingsData();
             ProtoReader.NoteObject(obj, source);
           }
-          body = source.ReadInt32();
-          obj.MaxCnt = body;
+          value = source.ReadInt32();
+          obj.MaxCnt = value;
         }
         else if (num == 2)
         {
@@ -140,8 +139,8 @@ namespace engine.data
             obj = new CupSettingsData();
             ProtoReader.NoteObject(obj, source);
           }
-          body = source.ReadInt32();
-          obj.ButtonWinMin = body;
+          value = source.ReadInt32();
+          obj.ButtonWinMin = value;
         }
         else if (num == 3)
         {
@@ -150,8 +149,8 @@ namespace engine.data
             obj = new CupSettingsData();
             ProtoReader.NoteObject(obj, source);
           }
-          body = source.ReadInt32();
-          obj.ButtonWinMax = body;
+          value = source.ReadInt32();
+          obj.ButtonWinMax = value;
         }
         else if (num == 4)
         {
@@ -160,8 +159,8 @@ namespace engine.data
             obj = new CupSettingsData();
             ProtoReader.NoteObject(obj, source);
           }
-          body = source.ReadInt32();
-          obj.MapWinMin = body;
+          value = source.ReadInt32();
+          obj.MapWinMin = value;
         }
         else if (num == 5)
         {
@@ -170,8 +169,8 @@ namespace engine.data
             obj = new CupSettingsData();
             ProtoReader.NoteObject(obj, source);
           }
-          body = source.ReadInt32();
-          obj.MapWinMax = body;
+          value = source.ReadInt32();
+          obj.MapWinMax = value;
         }
         else if (num == 6)
         {
@@ -180,8 +179,8 @@ namespace engine.data
             obj = new CupSettingsData();
             ProtoReader.NoteObject(obj, source);
           }
-          body = source.ReadInt32();
-          obj.ButtonLoseMin = body;
+          value = source.ReadInt32();
+          obj.ButtonLoseMin = value;
         }
         else if (num == 7)
         {
@@ -190,8 +189,8 @@ namespace engine.data
             obj = new CupSettingsData();
             ProtoReader.NoteObject(obj, source);
           }
-          body = source.ReadInt32();
-          obj.ButtonLoseMax = body;
+          value = source.ReadInt32();
+          obj.ButtonLoseMax = value;
         }
         else if (num == 8)
         {
@@ -200,8 +199,8 @@ namespace engine.data
             obj = new CupSettingsData();
             ProtoReader.NoteObject(obj, source);
           }
-          body = source.ReadInt32();
-          obj.MapLoseMin = body;
+          value = source.ReadInt32();
+          obj.MapLoseMin = value;
         }
         else if (num == 9)
         {
@@ -210,8 +209,8 @@ namespace engine.data
             obj = new CupSettingsData();
             ProtoReader.NoteObject(obj, source);
           }
-          body = source.ReadInt32();
-          obj.MapLoseMax = body;
+          value = source.ReadInt32();
+          obj.MapLoseMax = value;
         }
         else
         {
@@ -243,14 +242,13 @@ namespace engine.data
       Dictionary<int, CupSettingsData> dictionary = data;
       // Dictionary enumeration order is not defined, so equal contents may produce entries in a
       // different byte order.
-      foreach (KeyValuePair<int, CupSettingsData> keyValuePair1 in dictionary)
+      foreach (KeyValuePair<int, CupSettingsData> keyValuePair in dictionary)
       {
-        KeyValuePair<int, CupSettingsData> keyValuePair = keyValuePair1;
         ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
         // The pair is a value type, so no instance is passed to the sub-item.
-        SubItemToken local_3 = ProtoWriter.StartSubItem(null, dest);
+        SubItemToken token = ProtoWriter.StartSubItem(null, dest);
         ProtobufSerializer.Write(keyValuePair, dest);
-        ProtoWriter.EndSubItem(local_3, dest);
+        ProtoWriter.EndSubItem(token, dest);
       }
     }
 
@@ -274,21 +272,20 @@ namespace engine.data
           }
           // Entries are appended to a dictionary the object may already hold.
           Dictionary<int, CupSettingsData> dictionary = obj.Data;
-          Dictionary<int, CupSettingsData> obj1 = dictionary;
+          Dictionary<int, CupSettingsData> oldDictionary = dictionary;
           if (dictionary == null)
             dictionary = new Dictionary<int, CupSettingsData>();
           int fieldNumber = source.FieldNumber;
           do
           {
-            Dictionary<int, CupSettingsData> local_4 = dictionary;
-            KeyValuePair<int, CupSettingsData> local_5 = new KeyValuePair<int, CupSettingsData>();
-            SubItemToken local_6 = ProtoReader.StartSubItem(source);
-            KeyValuePair<int, CupSettingsData> keyValuePair = ProtobufSerializer.Read(local_5, source);
-            ProtoReader.EndSubItem(local_6, source);
-            ((ICollection<KeyValuePair<int, CupSettingsData>>) local_4).Add(keyValuePair);
+            KeyValuePair<int, CupSettingsData> pair = new KeyValuePair<int, CupSettingsData>();
+            SubItemToken token = ProtoReader.StartSubItem(source);
+            KeyValuePair<int, CupSettingsData> keyValuePair = ProtobufSerializer.Read(pair, source);
+            ProtoReader.EndSubItem(token, source);
+            ((ICollection<KeyValuePair<int, CupSettingsData>>) dictionary).Add(keyValuePair);
           }
           while (source.TryReadFieldHeader(fieldNumber));
-          if (obj1 != dictionary)
+          if (oldDictionary != dictionary)
             obj.Data = dictionary;
         }
         else
@@ -319,13 +316,12 @@ namespace engine.data
       if (dataInfo == null)
         return;
       List<DataSchemeFileInfo> list = dataInfo;
-      foreach (DataSchemeFileInfo dataSchemeFileInfo in list)
+      foreach (DataSchemeFileInfo info in list)
       {
-        DataSchemeFileInfo info = dataSchemeFileInfo;
         ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
-        SubItemToken local_3 = ProtoWriter.StartSubItem(info, dest);
+        SubItemToken token = ProtoWriter.StartSubItem(info, dest);
         ProtobufSerializer.Write(info, dest);
-        ProtoWriter.EndSubItem(local_3, dest);
+        ProtoWriter.EndSubItem(token, dest);
       }
     }
 
@@ -342,7 +338,7 @@ namespace engine.data
             ProtoReader.NoteObject(obj, source);
           }
           List<DataSchemeFileInfo> list = obj.dataInfo;
-          List<DataSchemeFileInfo> obj1 = list;
+          List<DataSchemeFileInfo> oldList = list;
           if (list == null)
             list = new List<DataSchemeFileInfo>();
           // Consecutive field-1 entries are read in one pass. Their order in the stream becomes
@@ -350,16 +346,15 @@ namespace engine.data
           int fieldNumber = source.FieldNumber;
           do
           {
-            List<DataSchemeFileInfo> local_4 = list;
-            SubItemToken local_5 = ProtoReader.StartSubItem(source);
+            SubItemToken token = ProtoReader.StartSubItem(source);
             // Passing null makes every entry a new DataSchemeFileInfo instead of reusing one.
             DataSchemeFileInfo schemeFileInfo = ProtobufSerializer.Read((DataSchemeFileInfo) null, source);
-            ProtoReader.EndSubItem(local_5, source);
-            local_4.Add(schemeFileInfo);
+            ProtoReader.EndSubItem(token, source);
+            list.Add(schemeFileInfo);
           }
           while (source.TryReadFieldHeader(fieldNumber));
           // Assigns back only when a new list was created.
-          if (obj1 != list)
+          if (oldList != list)
             obj.dataInfo = list;
         }
         else
@@ -415,9 +410,9 @@ namespace engine.data
             ProtoReader.NoteObject(obj, source);
           }
           // A null string leaves the current type unchanged.
-          string str2 = source.ReadString();
-          if (str2 != null)
-            obj.type = str2;
+          string type = source.ReadString();
+          if (type != null)
+            obj.type = type;
         }
         else if (num == 2)
         {
@@ -428,8 +423,8 @@ namespace engine.data
           }
           // Read as unsigned, matching WriteUInt32 above, so the full uint range survives a round
           // trip.
-          uint num1 = source.ReadUInt32();
-          obj.mtime = num1;
+          uint mtime = source.ReadUInt32();
+          obj.mtime = mtime;
         }
         else if (num == 3)
         {
@@ -438,10 +433,10 @@ namespace engine.data
             obj = new DataSchemeFileInfo();
             ProtoReader.NoteObject(obj, source);
           }
-          string str2 = source.ReadString();
+          string hashSum = source.ReadString();
           // A null string leaves the current hash_sum unchanged.
-          if (str2 != null)
-            obj.hash_sum = str2;
+          if (hashSum != null)
+            obj.hash_sum = hashSum;
         }
         else
         {
@@ -473,13 +468,12 @@ namespace engine.data
       if (data == null)
         return;
       Dictionary<string, SimpleTypeWrapObjectProtobuf> dictionary = data;
-      foreach (KeyValuePair<string, SimpleTypeWrapObjectProtobuf> keyValuePair1 in dictionary)
+      foreach (KeyValuePair<string, SimpleTypeWrapObjectProtobuf> keyValuePair in dictionary)
       {
-        KeyValuePair<string, SimpleTypeWrapObjectProtobuf> keyValuePair = keyValuePair1;
         ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
-        SubItemToken local_3 = ProtoWriter.StartSubItem(null, dest);
+        SubItemToken token = ProtoWriter.StartSubItem(null, dest);
         ProtobufSerializer.Write(keyValuePair, dest);
-        ProtoWriter.EndSubItem(local_3, dest);
+        ProtoWriter.EndSubItem(token, dest);
       }
     }
 
@@ -498,21 +492,20 @@ namespace engine.data
           // Entries are added to an existing dictionary. A key that is already present throws from
           // ICollection.Add.
           Dictionary<string, SimpleTypeWrapObjectProtobuf> dictionary = obj.data;
-          Dictionary<string, SimpleTypeWrapObjectProtobuf> obj1 = dictionary;
+          Dictionary<string, SimpleTypeWrapObjectProtobuf> oldDictionary = dictionary;
           if (dictionary == null)
             dictionary = new Dictionary<string, SimpleTypeWrapObjectProtobuf>();
           int fieldNumber = source.FieldNumber;
           do
           {
-            Dictionary<string, SimpleTypeWrapObjectProtobuf> local_4 = dictionary;
-            KeyValuePair<string, SimpleTypeWrapObjectProtobuf> local_5 = new KeyValuePair<string, SimpleTypeWrapObjectProtobuf>();
-            SubItemToken local_6 = ProtoReader.StartSubItem(source);
-            KeyValuePair<string, SimpleTypeWrapObjectProtobuf> keyValuePair = ProtobufSerializer.Read(local_5, source);
-            ProtoReader.EndSubItem(local_6, source);
-            ((ICollection<KeyValuePair<string, SimpleTypeWrapObjectProtobuf>>) local_4).Add(keyValuePair);
+            KeyValuePair<string, SimpleTypeWrapObjectProtobuf> pair = new KeyValuePair<string, SimpleTypeWrapObjectProtobuf>();
+            SubItemToken token = ProtoReader.StartSubItem(source);
+            KeyValuePair<string, SimpleTypeWrapObjectProtobuf> keyValuePair = ProtobufSerializer.Read(pair, source);
+            ProtoReader.EndSubItem(token, source);
+            ((ICollection<KeyValuePair<string, SimpleTypeWrapObjectProtobuf>>) dictionary).Add(keyValuePair);
           }
           while (source.TryReadFieldHeader(fieldNumber));
-          if (obj1 != dictionary)
+          if (oldDictionary != dictionary)
             obj.data = dictionary;
         }
         else
@@ -598,8 +591,8 @@ namespace engine.data
             obj = new SimpleTypeWrapObjectProtobuf();
             ProtoReader.NoteObject(obj, source);
           }
-          bool flag = source.ReadBoolean();
-          obj.BoolValue = flag;
+          bool boolValue = source.ReadBoolean();
+          obj.BoolValue = boolValue;
         }
         else if (num == 2)
         {
@@ -608,8 +601,8 @@ namespace engine.data
             obj = new SimpleTypeWrapObjectProtobuf();
             ProtoReader.NoteObject(obj, source);
           }
-          int num1 = source.ReadInt32();
-          obj.IntValue = num1;
+          int intValue = source.ReadInt32();
+          obj.IntValue = intValue;
         }
         else if (num == 3)
         {
@@ -618,8 +611,8 @@ namespace engine.data
             obj = new SimpleTypeWrapObjectProtobuf();
             ProtoReader.NoteObject(obj, source);
           }
-          float single = source.ReadSingle();
-          obj.FloatValue = single;
+          float floatValue = source.ReadSingle();
+          obj.FloatValue = floatValue;
         }
         else if (num == 4)
         {
@@ -628,8 +621,8 @@ namespace engine.data
             obj = new SimpleTypeWrapObjectProtobuf();
             ProtoReader.NoteObject(obj, source);
           }
-          double num1 = source.ReadDouble();
-          obj.DoubleValue = num1;
+          double doubleValue = source.ReadDouble();
+          obj.DoubleValue = doubleValue;
         }
         else if (num == 5)
         {
@@ -638,8 +631,8 @@ namespace engine.data
             obj = new SimpleTypeWrapObjectProtobuf();
             ProtoReader.NoteObject(obj, source);
           }
-          long num1 = source.ReadInt64();
-          obj.LongValue = num1;
+          long longValue = source.ReadInt64();
+          obj.LongValue = longValue;
         }
         else if (num == 6)
         {
@@ -649,9 +642,9 @@ namespace engine.data
             ProtoReader.NoteObject(obj, source);
           }
           // A null string leaves StringValue unchanged.
-          string str = source.ReadString();
-          if (str != null)
-            obj.StringValue = str;
+          string stringValue = source.ReadString();
+          if (stringValue != null)
+            obj.StringValue = stringValue;
         }
         else
         {
@@ -696,13 +689,12 @@ namespace engine.data
       if (listSpawnPoint != null)
       {
         List<ChestSpawnPoint> list = listSpawnPoint;
-        foreach (ChestSpawnPoint chestSpawnPoint in list)
+        foreach (ChestSpawnPoint item in list)
         {
-          ChestSpawnPoint item = chestSpawnPoint;
           ProtoWriter.WriteFieldHeader(3, WireType.String, dest);
-          SubItemToken local_3 = ProtoWriter.StartSubItem(item, dest);
+          SubItemToken token = ProtoWriter.StartSubItem(item, dest);
           ProtobufSerializer.Write(item, dest);
-          ProtoWriter.EndSubItem(local_3, dest);
+          ProtoWriter.EndSubItem(token, dest);
         }
       }
       string groupTag = obj.group_tag;
@@ -720,7 +712,7 @@ namespace engine.data
       int num;
       while ((num = source.ReadFieldHeader()) > 0)
       {
-        int num1;
+        int chestCount;
         if (num == 1)
         {
           if (obj == null)
@@ -728,8 +720,8 @@ namespace engine.data
             obj = new GroupChestSpawnPoint();
             ProtoReader.NoteObject(obj, source);
           }
-          num1 = source.ReadInt32();
-          obj.min_chest_count = num1;
+          chestCount = source.ReadInt32();
+          obj.min_chest_count = chestCount;
         }
         else if (num == 2)
         {
@@ -738,8 +730,8 @@ namespace engine.data
             obj = new GroupChestSpawnPoint();
             ProtoReader.NoteObject(obj, source);
           }
-          num1 = source.ReadInt32();
-          obj.max_chest_count = num1;
+          chestCount = source.ReadInt32();
+          obj.max_chest_count = chestCount;
         }
         else if (num == 3)
         {
@@ -751,21 +743,20 @@ namespace engine.data
           // Spawn points are appended to any list the object already holds, so reading into a
           // filled object makes it longer.
           List<ChestSpawnPoint> list = obj.list_spawn_point;
-          List<ChestSpawnPoint> obj1 = list;
+          List<ChestSpawnPoint> oldList = list;
           if (list == null)
             list = new List<ChestSpawnPoint>();
           int fieldNumber = source.FieldNumber;
           do
           {
-            List<ChestSpawnPoint> local_4 = list;
-            SubItemToken local_5 = ProtoReader.StartSubItem(source);
+            SubItemToken token = ProtoReader.StartSubItem(source);
             // Passing null makes every entry a new ChestSpawnPoint.
             ChestSpawnPoint chestSpawnPoint = ProtobufSerializer.Read((ChestSpawnPoint) null, source);
-            ProtoReader.EndSubItem(local_5, source);
-            local_4.Add(chestSpawnPoint);
+            ProtoReader.EndSubItem(token, source);
+            list.Add(chestSpawnPoint);
           }
           while (source.TryReadFieldHeader(fieldNumber));
-          if (obj1 != list)
+          if (oldList != list)
             obj.list_spawn_point = list;
         }
         else if (num == 4)
@@ -775,9 +766,9 @@ namespace engine.data
             obj = new GroupChestSpawnPoint();
             ProtoReader.NoteObject(obj, source);
           }
-          string str = source.ReadString();
-          if (str != null)
-            obj.group_tag = str;
+          string groupTag = source.ReadString();
+          if (groupTag != null)
+            obj.group_tag = groupTag;
         }
         else
         {
@@ -824,13 +815,12 @@ namespace engine.data
       if (moneyType != MoneyType.MONEY_TYPE_NONE)
       {
         ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
-        MoneyType obj2 = moneyType;
-        if (obj2 != MoneyType.MONEY_TYPE_NONE)
+        if (moneyType != MoneyType.MONEY_TYPE_NONE)
         {
-          if (obj2 != MoneyType.MONEY_TYPE_COINS)
+          if (moneyType != MoneyType.MONEY_TYPE_COINS)
           {
-            if (obj2 != MoneyType.MONEY_TYPE_GEMS)
-              ProtoWriter.ThrowEnumException(dest, obj2);
+            if (moneyType != MoneyType.MONEY_TYPE_GEMS)
+              ProtoWriter.ThrowEnumException(dest, moneyType);
             ProtoWriter.WriteInt32(2, dest);
           }
           else
