@@ -13,7 +13,7 @@ namespace engine.data
 		/// </summary>
 		private static KitData Read(KitData instance, ProtoReader source)
 		{
-			MoneyType val = default(MoneyType);
+			MoneyType moneyType = default(MoneyType);
 			while (true)
 			{
 				int num = source.ReadFieldHeader();
@@ -50,21 +50,21 @@ namespace engine.data
 						instance = new KitData();
 						ProtoReader.NoteObject(instance, source);
 					}
-					int num2 = source.ReadInt32();
+					int value = source.ReadInt32();
 					// Only the values 0, 1 and 2 are accepted. For example, a stored 3 throws, so
 					// adding a MoneyType member also means adding its value here.
-					switch (num2)
+					switch (value)
 					{
 					case 0:
 					case 1:
 					case 2:
-						val = (MoneyType)num2;
+						moneyType = (MoneyType)value;
 						break;
 					default:
-						source.ThrowEnumException(typeof(MoneyType), num2);
+						source.ThrowEnumException(typeof(MoneyType), value);
 						break;
 					}
-					instance.moneyType = val;
+					instance.moneyType = moneyType;
 					continue;
 				}
 				case 4:
@@ -133,9 +133,9 @@ namespace engine.data
 					ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
 					// The entry is a KeyValuePair struct, so no object is passed for identity
 					// tracking.
-					SubItemToken val = ProtoWriter.StartSubItem(null, dest);
+					SubItemToken token = ProtoWriter.StartSubItem(null, dest);
 					Write(current, dest);
-					ProtoWriter.EndSubItem(val, dest);
+					ProtoWriter.EndSubItem(token, dest);
 				}
 			}
 			finally
@@ -167,7 +167,7 @@ namespace engine.data
 						ProtoReader.NoteObject(instance, source);
 					}
 					Dictionary<int, KitData> dictionary = instance.Data;
-					Dictionary<int, KitData> dictionary2 = dictionary;
+					Dictionary<int, KitData> newDictionary = dictionary;
 					if (dictionary == null)
 					{
 						dictionary = new Dictionary<int, KitData>();
@@ -177,10 +177,10 @@ namespace engine.data
 					// of field 1 enters this case again and keeps adding to the same dictionary.
 					do
 					{
-						KeyValuePair<int, KitData> instance2 = default(KeyValuePair<int, KitData>);
-						SubItemToken val = ProtoReader.StartSubItem(source);
-						KeyValuePair<int, KitData> item = Read(instance2, source);
-						ProtoReader.EndSubItem(val, source);
+						KeyValuePair<int, KitData> pair = default(KeyValuePair<int, KitData>);
+						SubItemToken token = ProtoReader.StartSubItem(source);
+						KeyValuePair<int, KitData> item = Read(pair, source);
+						ProtoReader.EndSubItem(token, source);
 						// Add throws on a repeated key. For example, two entries with key 5 fail
 						// the whole read.
 						dictionary.Add(item.Key, item.Value);
@@ -188,10 +188,10 @@ namespace engine.data
 					while (source.TryReadFieldHeader(fieldNumber));
 					// Data is assigned only when a new dictionary was created here. An existing
 					// dictionary was filled in place.
-					dictionary2 = ((dictionary2 == dictionary) ? null : dictionary);
-					if (dictionary2 != null)
+					newDictionary = ((newDictionary == dictionary) ? null : dictionary);
+					if (newDictionary != null)
 					{
-						instance.Data = dictionary2;
+						instance.Data = newDictionary;
 					}
 					continue;
 				}
@@ -219,34 +219,34 @@ namespace engine.data
 			{
 				TypeModel.ThrowUnexpectedSubtype(typeof(LevelData), instance.GetType());
 			}
-			int num = instance.level;
+			int value = instance.level;
 			// Zero values are left out. On read, the field keeps whatever the new instance starts
 			// with.
-			if (num != 0)
+			if (value != 0)
 			{
 				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-				ProtoWriter.WriteInt32(num, dest);
+				ProtoWriter.WriteInt32(value, dest);
 			}
-			num = instance.expToNextLevel;
-			if (num != 0)
+			value = instance.expToNextLevel;
+			if (value != 0)
 			{
 				ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
-				ProtoWriter.WriteInt32(num, dest);
+				ProtoWriter.WriteInt32(value, dest);
 			}
-			float num2 = instance.HPonLevel;
+			float hpOnLevel = instance.HPonLevel;
 			// -0f compares equal to 0f and is not written. NaN compares unequal and is written.
-			if (num2 != 0f)
+			if (hpOnLevel != 0f)
 			{
 				// A float always takes 4 bytes on the wire, whatever its value.
 				ProtoWriter.WriteFieldHeader(3, WireType.Fixed32, dest);
-				ProtoWriter.WriteSingle(num2, dest);
+				ProtoWriter.WriteSingle(hpOnLevel, dest);
 			}
-			bool flag = instance.isCapLevel;
+			bool isCapLevel = instance.isCapLevel;
 			// False is not written, so only capped levels carry field 4.
-			if (flag)
+			if (isCapLevel)
 			{
 				ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
-				ProtoWriter.WriteBoolean(flag, dest);
+				ProtoWriter.WriteBoolean(isCapLevel, dest);
 			}
 		}
 
@@ -330,9 +330,9 @@ namespace engine.data
 				{
 					KeyValuePair<int, LevelData> current = enumerator.Current;
 					ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
-					SubItemToken val = ProtoWriter.StartSubItem(null, dest);
+					SubItemToken token = ProtoWriter.StartSubItem(null, dest);
 					Write(current, dest);
-					ProtoWriter.EndSubItem(val, dest);
+					ProtoWriter.EndSubItem(token, dest);
 				}
 			}
 			finally
@@ -363,7 +363,7 @@ namespace engine.data
 						ProtoReader.NoteObject(instance, source);
 					}
 					Dictionary<int, LevelData> dictionary = instance.Data;
-					Dictionary<int, LevelData> dictionary2 = dictionary;
+					Dictionary<int, LevelData> newDictionary = dictionary;
 					if (dictionary == null)
 					{
 						dictionary = new Dictionary<int, LevelData>();
@@ -371,17 +371,17 @@ namespace engine.data
 					int fieldNumber = source.FieldNumber;
 					do
 					{
-						KeyValuePair<int, LevelData> instance2 = default(KeyValuePair<int, LevelData>);
-						SubItemToken val = ProtoReader.StartSubItem(source);
-						KeyValuePair<int, LevelData> item = Read(instance2, source);
-						ProtoReader.EndSubItem(val, source);
+						KeyValuePair<int, LevelData> pair = default(KeyValuePair<int, LevelData>);
+						SubItemToken token = ProtoReader.StartSubItem(source);
+						KeyValuePair<int, LevelData> item = Read(pair, source);
+						ProtoReader.EndSubItem(token, source);
 						dictionary.Add(item.Key, item.Value);
 					}
 					while (source.TryReadFieldHeader(fieldNumber));
-					dictionary2 = ((dictionary2 == dictionary) ? null : dictionary);
-					if (dictionary2 != null)
+					newDictionary = ((newDictionary == dictionary) ? null : dictionary);
+					if (newDictionary != null)
 					{
-						instance.Data = dictionary2;
+						instance.Data = newDictionary;
 					}
 					continue;
 				}
@@ -422,9 +422,9 @@ namespace engine.data
 				{
 					KeyValuePair<string, string> current = enumerator.Current;
 					ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
-					SubItemToken val = ProtoWriter.StartSubItem(null, dest);
+					SubItemToken token = ProtoWriter.StartSubItem(null, dest);
 					Write(current, dest);
-					ProtoWriter.EndSubItem(val, dest);
+					ProtoWriter.EndSubItem(token, dest);
 				}
 			}
 			finally
@@ -452,7 +452,7 @@ namespace engine.data
 						ProtoReader.NoteObject(instance, source);
 					}
 					Dictionary<string, string> dictionary = instance.termData;
-					Dictionary<string, string> dictionary2 = dictionary;
+					Dictionary<string, string> newDictionary = dictionary;
 					if (dictionary == null)
 					{
 						dictionary = new Dictionary<string, string>();
@@ -460,10 +460,10 @@ namespace engine.data
 					int fieldNumber = source.FieldNumber;
 					do
 					{
-						KeyValuePair<string, string> instance2 = default(KeyValuePair<string, string>);
-						SubItemToken val = ProtoReader.StartSubItem(source);
-						KeyValuePair<string, string> item = Read(instance2, source);
-						ProtoReader.EndSubItem(val, source);
+						KeyValuePair<string, string> pair = default(KeyValuePair<string, string>);
+						SubItemToken token = ProtoReader.StartSubItem(source);
+						KeyValuePair<string, string> item = Read(pair, source);
+						ProtoReader.EndSubItem(token, source);
 						// A repeated term key throws and stops the read, so each term may appear
 						// only once per table.
 						dictionary.Add(item.Key, item.Value);
@@ -471,10 +471,10 @@ namespace engine.data
 					while (source.TryReadFieldHeader(fieldNumber));
 					// A table that already existed is filled in place, so terms already in it stay
 					// unless a repeated key throws.
-					dictionary2 = ((dictionary2 == dictionary) ? null : dictionary);
-					if (dictionary2 != null)
+					newDictionary = ((newDictionary == dictionary) ? null : dictionary);
+					if (newDictionary != null)
 					{
-						instance.termData = dictionary2;
+						instance.termData = newDictionary;
 					}
 					continue;
 				}
@@ -512,9 +512,9 @@ namespace engine.data
 				{
 					KeyValuePair<string, LocalizationData> current = enumerator.Current;
 					ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
-					SubItemToken val = ProtoWriter.StartSubItem(null, dest);
+					SubItemToken token = ProtoWriter.StartSubItem(null, dest);
 					Write(current, dest);
-					ProtoWriter.EndSubItem(val, dest);
+					ProtoWriter.EndSubItem(token, dest);
 				}
 			}
 			finally
@@ -545,7 +545,7 @@ namespace engine.data
 						ProtoReader.NoteObject(instance, source);
 					}
 					Dictionary<string, LocalizationData> dictionary = instance.Data;
-					Dictionary<string, LocalizationData> dictionary2 = dictionary;
+					Dictionary<string, LocalizationData> newDictionary = dictionary;
 					if (dictionary == null)
 					{
 						dictionary = new Dictionary<string, LocalizationData>();
@@ -553,17 +553,17 @@ namespace engine.data
 					int fieldNumber = source.FieldNumber;
 					do
 					{
-						KeyValuePair<string, LocalizationData> instance2 = default(KeyValuePair<string, LocalizationData>);
-						SubItemToken val = ProtoReader.StartSubItem(source);
-						KeyValuePair<string, LocalizationData> item = Read(instance2, source);
-						ProtoReader.EndSubItem(val, source);
+						KeyValuePair<string, LocalizationData> pair = default(KeyValuePair<string, LocalizationData>);
+						SubItemToken token = ProtoReader.StartSubItem(source);
+						KeyValuePair<string, LocalizationData> item = Read(pair, source);
+						ProtoReader.EndSubItem(token, source);
 						dictionary.Add(item.Key, item.Value);
 					}
 					while (source.TryReadFieldHeader(fieldNumber));
-					dictionary2 = ((dictionary2 == dictionary) ? null : dictionary);
-					if (dictionary2 != null)
+					newDictionary = ((newDictionary == dictionary) ? null : dictionary);
+					if (newDictionary != null)
 					{
-						instance.Data = dictionary2;
+						instance.Data = newDictionary;
 					}
 					continue;
 				}
@@ -589,11 +589,11 @@ namespace engine.data
 			{
 				TypeModel.ThrowUnexpectedSubtype(typeof(LureData), instance.GetType());
 			}
-			int num = instance.id;
-			if (num != 0)
+			int value = instance.id;
+			if (value != 0)
 			{
 				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-				ProtoWriter.WriteInt32(num, dest);
+				ProtoWriter.WriteInt32(value, dest);
 			}
 			string title = instance.title;
 			// Only null is left out. An empty string is still written, as a zero-length field.
@@ -602,23 +602,23 @@ namespace engine.data
 				ProtoWriter.WriteFieldHeader(2, WireType.String, dest);
 				ProtoWriter.WriteString(title, dest);
 			}
-			num = instance.lureBonusId;
-			if (num != 0)
+			value = instance.lureBonusId;
+			if (value != 0)
 			{
 				ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
-				ProtoWriter.WriteInt32(num, dest);
+				ProtoWriter.WriteInt32(value, dest);
 			}
-			num = instance.lifeTime;
-			if (num != 0)
+			value = instance.lifeTime;
+			if (value != 0)
 			{
 				ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
-				ProtoWriter.WriteInt32(num, dest);
+				ProtoWriter.WriteInt32(value, dest);
 			}
-			num = instance.lureRemoveDistance;
-			if (num != 0)
+			value = instance.lureRemoveDistance;
+			if (value != 0)
 			{
 				ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
-				ProtoWriter.WriteInt32(num, dest);
+				ProtoWriter.WriteInt32(value, dest);
 			}
 			string prefabName = instance.prefabName;
 			if (prefabName != null)
@@ -626,23 +626,23 @@ namespace engine.data
 				ProtoWriter.WriteFieldHeader(6, WireType.String, dest);
 				ProtoWriter.WriteString(prefabName, dest);
 			}
-			num = instance.minCoolDown;
-			if (num != 0)
+			value = instance.minCoolDown;
+			if (value != 0)
 			{
 				ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
-				ProtoWriter.WriteInt32(num, dest);
+				ProtoWriter.WriteInt32(value, dest);
 			}
-			num = instance.maxCoolDown;
-			if (num != 0)
+			value = instance.maxCoolDown;
+			if (value != 0)
 			{
 				ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
-				ProtoWriter.WriteInt32(num, dest);
+				ProtoWriter.WriteInt32(value, dest);
 			}
-			num = instance.maxMonAtLure;
-			if (num != 0)
+			value = instance.maxMonAtLure;
+			if (value != 0)
 			{
 				ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
-				ProtoWriter.WriteInt32(num, dest);
+				ProtoWriter.WriteInt32(value, dest);
 			}
 		}
 
@@ -672,11 +672,11 @@ namespace engine.data
 						instance = new LureData();
 						ProtoReader.NoteObject(instance, source);
 					}
-					string text3 = source.ReadString();
+					string title = source.ReadString();
 					// The null check keeps an existing title if the reader yields no string.
-					if (text3 != null)
+					if (title != null)
 					{
-						instance.title = text3;
+						instance.title = title;
 					}
 					continue;
 				}
@@ -711,10 +711,10 @@ namespace engine.data
 						instance = new LureData();
 						ProtoReader.NoteObject(instance, source);
 					}
-					string text2 = source.ReadString();
-					if (text2 != null)
+					string prefabName = source.ReadString();
+					if (prefabName != null)
 					{
-						instance.prefabName = text2;
+						instance.prefabName = prefabName;
 					}
 					continue;
 				}
@@ -772,9 +772,9 @@ namespace engine.data
 				{
 					KeyValuePair<int, LureData> current = enumerator.Current;
 					ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
-					SubItemToken val = ProtoWriter.StartSubItem(null, dest);
+					SubItemToken token = ProtoWriter.StartSubItem(null, dest);
 					Write(current, dest);
-					ProtoWriter.EndSubItem(val, dest);
+					ProtoWriter.EndSubItem(token, dest);
 				}
 			}
 			finally
@@ -805,7 +805,7 @@ namespace engine.data
 						ProtoReader.NoteObject(instance, source);
 					}
 					Dictionary<int, LureData> dictionary = instance.Data;
-					Dictionary<int, LureData> dictionary2 = dictionary;
+					Dictionary<int, LureData> newDictionary = dictionary;
 					if (dictionary == null)
 					{
 						dictionary = new Dictionary<int, LureData>();
@@ -813,17 +813,17 @@ namespace engine.data
 					int fieldNumber = source.FieldNumber;
 					do
 					{
-						KeyValuePair<int, LureData> instance2 = default(KeyValuePair<int, LureData>);
-						SubItemToken val = ProtoReader.StartSubItem(source);
-						KeyValuePair<int, LureData> item = Read(instance2, source);
-						ProtoReader.EndSubItem(val, source);
+						KeyValuePair<int, LureData> pair = default(KeyValuePair<int, LureData>);
+						SubItemToken token = ProtoReader.StartSubItem(source);
+						KeyValuePair<int, LureData> item = Read(pair, source);
+						ProtoReader.EndSubItem(token, source);
 						dictionary.Add(item.Key, item.Value);
 					}
 					while (source.TryReadFieldHeader(fieldNumber));
-					dictionary2 = ((dictionary2 == dictionary) ? null : dictionary);
-					if (dictionary2 != null)
+					newDictionary = ((newDictionary == dictionary) ? null : dictionary);
+					if (newDictionary != null)
 					{
-						instance.Data = dictionary2;
+						instance.Data = newDictionary;
 					}
 					continue;
 				}
@@ -852,85 +852,82 @@ namespace engine.data
 			{
 				TypeModel.ThrowUnexpectedSubtype(typeof(MapData), instance.GetType());
 			}
-			int num = instance.id;
-			if (num != 0)
+			int value = instance.id;
+			if (value != 0)
 			{
 				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-				ProtoWriter.WriteInt32(num, dest);
+				ProtoWriter.WriteInt32(value, dest);
 			}
-			num = instance.mapDataSettingID;
-			if (num != 0)
+			value = instance.mapDataSettingID;
+			if (value != 0)
 			{
 				ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
-				ProtoWriter.WriteInt32(num, dest);
+				ProtoWriter.WriteInt32(value, dest);
 			}
-			num = instance.modeDataSettingID;
-			if (num != 0)
+			value = instance.modeDataSettingID;
+			if (value != 0)
 			{
 				ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
-				ProtoWriter.WriteInt32(num, dest);
+				ProtoWriter.WriteInt32(value, dest);
 			}
 			MapData.ModeType modeType = instance.modeType;
-			MapData.ModeType modeType2;
 			// Zero is left out of the output.
 			if (modeType != 0)
 			{
 				ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
-				modeType2 = modeType;
-				if (modeType2 == 0)
+				if (modeType == 0)
 				{
 					ProtoWriter.WriteInt32(0, dest);
 				}
 				else
 				{
-					ProtoWriter.ThrowEnumException(dest, modeType2);
+					ProtoWriter.ThrowEnumException(dest, modeType);
 				}
 			}
-			List<int> obj = instance.rewardIDs;
+			List<int> rewardIDs = instance.rewardIDs;
 			List<int> list;
 			// Each id gets its own field-5 header, unpacked. For example, three ids produce three
 			// field-5 entries. A null list and an empty list both write nothing.
-			if (obj != null)
+			if (rewardIDs != null)
 			{
-				list = obj;
-				foreach (int item in list)
+				list = rewardIDs;
+				foreach (int rewardId in list)
 				{
 					ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
-					ProtoWriter.WriteInt32(item, dest);
+					ProtoWriter.WriteInt32(rewardId, dest);
 				}
 			}
 			// Bot ids use the same unpacked layout under field 6.
-			List<int> obj2 = instance.botIDs;
-			if (obj2 != null)
+			List<int> botIDs = instance.botIDs;
+			if (botIDs != null)
 			{
-				list = obj2;
-				foreach (int item2 in list)
+				list = botIDs;
+				foreach (int botId in list)
 				{
 					ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
-					ProtoWriter.WriteInt32(item2, dest);
+					ProtoWriter.WriteInt32(botId, dest);
 				}
 			}
-			List<GroupChestSpawnPoint> obj3 = instance.groupsChestSpawnPoint;
-			if (obj3 != null)
+			List<GroupChestSpawnPoint> groups = instance.groupsChestSpawnPoint;
+			if (groups != null)
 			{
-				List<GroupChestSpawnPoint> list2 = obj3;
-				foreach (GroupChestSpawnPoint item3 in list2)
+				foreach (GroupChestSpawnPoint spawnGroup in groups)
 				{
 					ProtoWriter.WriteFieldHeader(7, WireType.String, dest);
 					// The item is passed so the writer can detect a spawn group that ends up
 					// containing itself.
-					SubItemToken val = ProtoWriter.StartSubItem(item3, dest);
-					Write(item3, dest);
-					ProtoWriter.EndSubItem(val, dest);
+					SubItemToken token = ProtoWriter.StartSubItem(spawnGroup, dest);
+					Write(spawnGroup, dest);
+					ProtoWriter.EndSubItem(token, dest);
 				}
 			}
 			// limitNPCs follows the lists in the output, but the reader identifies it only by
 			// field number 8.
-			num = instance.limitNPCs;
-			if (num != 0)
+			value = instance.limitNPCs;
+			if (value != 0)
 			{
 				ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
-				ProtoWriter.WriteInt32(num, dest);
+				ProtoWriter.WriteInt32(value, dest);
 			}
 		}
 	}
