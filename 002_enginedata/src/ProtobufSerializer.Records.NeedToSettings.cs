@@ -72,8 +72,8 @@ namespace engine.data
             value = new NeedData();
             ProtoReader.NoteObject(value, source);
           }
-          int num = source.ReadInt32();
-          value.levelMin = num;
+          int levelMin = source.ReadInt32();
+          value.levelMin = levelMin;
         }
         else if (fieldNumber == 3)
         {
@@ -82,8 +82,8 @@ namespace engine.data
             value = new NeedData();
             ProtoReader.NoteObject(value, source);
           }
-          int num = source.ReadInt32();
-          value.levelMax = num;
+          int levelMax = source.ReadInt32();
+          value.levelMax = levelMax;
         }
         else if (fieldNumber == 4)
         {
@@ -208,8 +208,8 @@ namespace engine.data
             value = new NPCData();
             ProtoReader.NoteObject(value, source);
           }
-          int num = source.ReadInt32();
-          value.id = num;
+          int id = source.ReadInt32();
+          value.id = id;
         }
         else if (fieldNumber == 2)
         {
@@ -219,9 +219,9 @@ namespace engine.data
             ProtoReader.NoteObject(value, source);
           }
           // A null result leaves any existing prefabName untouched instead of clearing it.
-          string str = source.ReadString();
-          if (str != null)
-            value.prefabName = str;
+          string prefabName = source.ReadString();
+          if (prefabName != null)
+            value.prefabName = prefabName;
         }
         else
         {
@@ -281,33 +281,31 @@ namespace engine.data
             value = new NPCDataStorageData();
             ProtoReader.NoteObject(value, source);
           }
-          Dictionary<int, NPCData> dictionary1 = value.Data;
-          Dictionary<int, NPCData> dictionary2 = dictionary1;
-          // dictionary2 keeps the original reference, so the code can later tell whether a new
+          Dictionary<int, NPCData> dictionary = value.Data;
+          Dictionary<int, NPCData> oldDictionary = dictionary;
+          // oldDictionary keeps the original reference, so the code can later tell whether a new
           // dictionary was made.
-          if (dictionary1 == null)
-            dictionary1 = new Dictionary<int, NPCData>();
+          if (dictionary == null)
+            dictionary = new Dictionary<int, NPCData>();
           // Consecutive field-1 entries are drained in this inner loop. A later, non-adjacent
           // field 1 re-enters here and adds to the same dictionary.
-          int num = source.FieldNumber;
+          int field = source.FieldNumber;
           do
           {
-            Dictionary<int, NPCData> dictionary3 = dictionary1;
-            KeyValuePair<int, NPCData> keyValuePair = new KeyValuePair<int, NPCData>();
-            KeyValuePair<int, NPCData> instance = keyValuePair;
+            KeyValuePair<int, NPCData> empty = new KeyValuePair<int, NPCData>();
             SubItemToken token = ProtoReader.StartSubItem(source);
-            KeyValuePair<int, NPCData> pair = Read(instance, source);
+            KeyValuePair<int, NPCData> pair = Read(empty, source);
             ProtoReader.EndSubItem(token, source);
             // Dictionary.Add throws ArgumentException on a repeated key, whether the repeat comes
             // from the stream or from an entry already in Data.
-            dictionary3.Add(pair.Key, pair.Value);
+            dictionary.Add(pair.Key, pair.Value);
           }
-          while (source.TryReadFieldHeader(num));
+          while (source.TryReadFieldHeader(field));
           // Assigns back only when a new dictionary was created. An existing one was filled in
           // place and keeps its reference.
-          Dictionary<int, NPCData> dictionary4 = dictionary2 == dictionary1 ? null : dictionary1;
-          if (dictionary4 != null)
-            value.Data = dictionary4;
+          Dictionary<int, NPCData> newDictionary = oldDictionary == dictionary ? null : dictionary;
+          if (newDictionary != null)
+            value.Data = newDictionary;
         }
         else
         {
@@ -465,8 +463,8 @@ namespace engine.data
             value = new PixelMonData();
             ProtoReader.NoteObject(value, source);
           }
-          int num = source.ReadInt32();
-          value.id = num;
+          int id = source.ReadInt32();
+          value.id = id;
         }
         else if (fieldNumber == 2)
         {
@@ -475,9 +473,9 @@ namespace engine.data
             value = new PixelMonData();
             ProtoReader.NoteObject(value, source);
           }
-          string str = source.ReadString();
-          if (str != null)
-            value.prefabName = str;
+          string prefabName = source.ReadString();
+          if (prefabName != null)
+            value.prefabName = prefabName;
         }
         else if (fieldNumber == 3)
         {
@@ -486,9 +484,9 @@ namespace engine.data
             value = new PixelMonData();
             ProtoReader.NoteObject(value, source);
           }
-          string str = source.ReadString();
-          if (str != null)
-            value.title = str;
+          string title = source.ReadString();
+          if (title != null)
+            value.title = title;
         }
         else if (fieldNumber == 4)
         {
@@ -554,8 +552,8 @@ namespace engine.data
             value = new PixelMonData();
             ProtoReader.NoteObject(value, source);
           }
-          int num = source.ReadInt32();
-          value.hp = num;
+          int hp = source.ReadInt32();
+          value.hp = hp;
         }
         else if (fieldNumber == 9)
         {
@@ -564,8 +562,8 @@ namespace engine.data
             value = new PixelMonData();
             ProtoReader.NoteObject(value, source);
           }
-          int num = source.ReadInt32();
-          value.damage = num;
+          int damage = source.ReadInt32();
+          value.damage = damage;
         }
         else if (fieldNumber == 10)
         {
@@ -603,9 +601,9 @@ namespace engine.data
             value = new PixelMonData();
             ProtoReader.NoteObject(value, source);
           }
-          string str = source.ReadString();
-          if (str != null)
-            value.iconName = str;
+          string iconName = source.ReadString();
+          if (iconName != null)
+            value.iconName = iconName;
         }
         else
         {
@@ -660,25 +658,23 @@ namespace engine.data
             value = new PixelMonStorageData();
             ProtoReader.NoteObject(value, source);
           }
-          Dictionary<int, PixelMonData> dictionary1 = value.Data;
-          Dictionary<int, PixelMonData> dictionary2 = dictionary1;
-          if (dictionary1 == null)
-            dictionary1 = new Dictionary<int, PixelMonData>();
-          int num = source.FieldNumber;
+          Dictionary<int, PixelMonData> dictionary = value.Data;
+          Dictionary<int, PixelMonData> oldDictionary = dictionary;
+          if (dictionary == null)
+            dictionary = new Dictionary<int, PixelMonData>();
+          int field = source.FieldNumber;
           do
           {
-            Dictionary<int, PixelMonData> dictionary3 = dictionary1;
-            KeyValuePair<int, PixelMonData> keyValuePair = new KeyValuePair<int, PixelMonData>();
-            KeyValuePair<int, PixelMonData> instance = keyValuePair;
+            KeyValuePair<int, PixelMonData> empty = new KeyValuePair<int, PixelMonData>();
             SubItemToken token = ProtoReader.StartSubItem(source);
-            KeyValuePair<int, PixelMonData> pair = Read(instance, source);
+            KeyValuePair<int, PixelMonData> pair = Read(empty, source);
             ProtoReader.EndSubItem(token, source);
-            dictionary3.Add(pair.Key, pair.Value);
+            dictionary.Add(pair.Key, pair.Value);
           }
-          while (source.TryReadFieldHeader(num));
-          Dictionary<int, PixelMonData> dictionary4 = dictionary2 == dictionary1 ? null : dictionary1;
-          if (dictionary4 != null)
-            value.Data = dictionary4;
+          while (source.TryReadFieldHeader(field));
+          Dictionary<int, PixelMonData> newDictionary = oldDictionary == dictionary ? null : dictionary;
+          if (newDictionary != null)
+            value.Data = newDictionary;
         }
         else
         {
@@ -731,25 +727,23 @@ namespace engine.data
             value = new PlayerParamsSettingsStorageData();
             ProtoReader.NoteObject(value, source);
           }
-          Dictionary<int, SettingsData> dictionary1 = value.Data;
-          Dictionary<int, SettingsData> dictionary2 = dictionary1;
-          if (dictionary1 == null)
-            dictionary1 = new Dictionary<int, SettingsData>();
-          int num = source.FieldNumber;
+          Dictionary<int, SettingsData> dictionary = value.Data;
+          Dictionary<int, SettingsData> oldDictionary = dictionary;
+          if (dictionary == null)
+            dictionary = new Dictionary<int, SettingsData>();
+          int field = source.FieldNumber;
           do
           {
-            Dictionary<int, SettingsData> dictionary3 = dictionary1;
-            KeyValuePair<int, SettingsData> keyValuePair = new KeyValuePair<int, SettingsData>();
-            KeyValuePair<int, SettingsData> instance = keyValuePair;
+            KeyValuePair<int, SettingsData> empty = new KeyValuePair<int, SettingsData>();
             SubItemToken token = ProtoReader.StartSubItem(source);
-            KeyValuePair<int, SettingsData> pair = Read(instance, source);
+            KeyValuePair<int, SettingsData> pair = Read(empty, source);
             ProtoReader.EndSubItem(token, source);
-            dictionary3.Add(pair.Key, pair.Value);
+            dictionary.Add(pair.Key, pair.Value);
           }
-          while (source.TryReadFieldHeader(num));
-          Dictionary<int, SettingsData> dictionary4 = dictionary2 == dictionary1 ? null : dictionary1;
-          if (dictionary4 != null)
-            value.Data = dictionary4;
+          while (source.TryReadFieldHeader(field));
+          Dictionary<int, SettingsData> newDictionary = oldDictionary == dictionary ? null : dictionary;
+          if (newDictionary != null)
+            value.Data = newDictionary;
         }
         else
         {
@@ -788,30 +782,30 @@ namespace engine.data
       int cubesCntForAds = value.CubesCntForAds;
       ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
       ProtoWriter.WriteInt32(cubesCntForAds, dest);
-      int pixelMonBonusId = value.BotPixelMonBonusID;
+      int botPixelMonBonusId = value.BotPixelMonBonusID;
       ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
-      ProtoWriter.WriteInt32(pixelMonBonusId, dest);
+      ProtoWriter.WriteInt32(botPixelMonBonusId, dest);
       int trainerBonusId = value.TrainerBonusID;
       ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
       ProtoWriter.WriteInt32(trainerBonusId, dest);
       int fightBonusId = value.FightBonusID;
       ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
       ProtoWriter.WriteInt32(fightBonusId, dest);
-      int monsSmallBonusId = value.SpawnMonsSmallBonusID;
+      int spawnMonsSmallBonusId = value.SpawnMonsSmallBonusID;
       ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
-      ProtoWriter.WriteInt32(monsSmallBonusId, dest);
+      ProtoWriter.WriteInt32(spawnMonsSmallBonusId, dest);
       int trainerSmallBonusId = value.TrainerSmallBonusID;
       ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
       ProtoWriter.WriteInt32(trainerSmallBonusId, dest);
       int cubesCntForAdPoint = value.CubesCntForAdPoint;
       ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
       ProtoWriter.WriteInt32(cubesCntForAdPoint, dest);
-      int monsTrashBonusId = value.SpawnMonsTrashBonusID;
+      int spawnMonsTrashBonusId = value.SpawnMonsTrashBonusID;
       ProtoWriter.WriteFieldHeader(10, WireType.Variant, dest);
-      ProtoWriter.WriteInt32(monsTrashBonusId, dest);
-      int monsBonusId = value.FirstSpawnMonsBonusID;
+      ProtoWriter.WriteInt32(spawnMonsTrashBonusId, dest);
+      int firstSpawnMonsBonusId = value.FirstSpawnMonsBonusID;
       ProtoWriter.WriteFieldHeader(11, WireType.Variant, dest);
-      ProtoWriter.WriteInt32(monsBonusId, dest);
+      ProtoWriter.WriteInt32(firstSpawnMonsBonusId, dest);
       int pixelmonsCnt = value.PixelmonsCnt;
       ProtoWriter.WriteFieldHeader(12, WireType.Variant, dest);
       ProtoWriter.WriteInt32(pixelmonsCnt, dest);
