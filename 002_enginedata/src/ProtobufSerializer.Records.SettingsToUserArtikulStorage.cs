@@ -203,16 +203,16 @@ namespace engine.data {
             // an empty list both write nothing, so on read needs stays as the target instance
             // already had it.
             if ((needs != null)) {
-                List<global::NeedData>.Enumerator enm_needs = needs.GetEnumerator();
-                while (enm_needs.MoveNext()) {
-                    global::NeedData obj_enm_needs = enm_needs.Current;
+                List<global::NeedData>.Enumerator enumerator = needs.GetEnumerator();
+                while (enumerator.MoveNext()) {
+                    global::NeedData need = enumerator.Current;
                     ProtoWriter.WriteFieldHeader(6, WireType.String, dest);
                     // StartSubItem reserves the length prefix, and EndSubItem fills it in once the
                     // element's bytes are known. The field 6 header written above is (6 << 3) | 2
                     // = 0x32.
-                    SubItemToken needs_st = ProtoWriter.StartSubItem(obj_enm_needs, dest);
-                    ProtobufSerializer.Write(obj_enm_needs, dest);
-                    ProtoWriter.EndSubItem(needs_st, dest);
+                    SubItemToken token = ProtoWriter.StartSubItem(need, dest);
+                    ProtobufSerializer.Write(need, dest);
+                    ProtoWriter.EndSubItem(token, dest);
                 }
             }
             string title = value.title;
@@ -245,9 +245,9 @@ namespace engine.data {
                                                 value = new  global::SkillData();
                                                 ProtoReader.NoteObject(value, source);
                                             }
-                                            string str_title = source.ReadString();
-                                            if ((str_title != null)) {
-                                                value.title = str_title;
+                                            string title = source.ReadString();
+                                            if ((title != null)) {
+                                                value.title = title;
                                             }
                                         }
                                     } else {
@@ -259,7 +259,7 @@ namespace engine.data {
                                         // replaced, so merging into a populated SkillData keeps
                                         // its earlier needs.
                                         List<global::NeedData> needs = value.needs;
-                                        List<global::NeedData> old_needs_6 = needs;
+                                        List<global::NeedData> oldNeeds = needs;
                                         if ((needs == null)) {
                                             needs = new List<global::NeedData>();
                                         }
@@ -270,18 +270,17 @@ namespace engine.data {
                                         // non-adjacent field 6 re-enters this branch and appends
                                         // to the same list.
                                         do {
-                                            List<global::NeedData> list_needs = needs;
-                                            SubItemToken token_needs = ProtoReader.StartSubItem(source);
+                                            SubItemToken token = ProtoReader.StartSubItem(source);
                                             // Passing null makes each element a fresh NeedData
                                             // rather than merging into an existing one.
-                                            global::NeedData object_needs = ProtobufSerializer.Read(( global::NeedData )null, source);
-                                            ProtoReader.EndSubItem(token_needs, source);
-                                            list_needs.Add(object_needs);
+                                            global::NeedData need = ProtobufSerializer.Read(( global::NeedData )null, source);
+                                            ProtoReader.EndSubItem(token, source);
+                                            needs.Add(need);
                                         } while (source.TryReadFieldHeader(needsField));
                                         // The property is assigned only when a new list was
                                         // created. An existing list has already been filled in
                                         // place.
-                                        needs = ((old_needs_6 != needs) ? needs : null);
+                                        needs = ((oldNeeds != needs) ? needs : null);
                                         if ((needs != null)) {
                                             value.needs = needs;
                                         }
@@ -291,9 +290,9 @@ namespace engine.data {
                                         value = new  global::SkillData();
                                         ProtoReader.NoteObject(value, source);
                                     }
-                                    string str_strVal = source.ReadString();
-                                    if ((str_strVal != null)) {
-                                        value.strVal = str_strVal;
+                                    string strVal = source.ReadString();
+                                    if ((strVal != null)) {
+                                        value.strVal = strVal;
                                     }
                                 }
                             } else {
@@ -398,9 +397,9 @@ namespace engine.data {
                                 value = new  global::TrainerData();
                                 ProtoReader.NoteObject(value, source);
                             }
-                            string str_title = source.ReadString();
-                            if ((str_title != null)) {
-                                value.title = str_title;
+                            string title = source.ReadString();
+                            if ((title != null)) {
+                                value.title = title;
                             }
                         }
                     } else {
@@ -408,9 +407,9 @@ namespace engine.data {
                             value = new  global::TrainerData();
                             ProtoReader.NoteObject(value, source);
                         }
-                        string str_prefabName = source.ReadString();
-                        if ((str_prefabName != null)) {
-                            value.prefabName = str_prefabName;
+                        string prefabName = source.ReadString();
+                        if ((prefabName != null)) {
+                            value.prefabName = prefabName;
                         }
                     }
                 } else {
@@ -438,15 +437,15 @@ namespace engine.data {
             if ((Data != null)) {
                 // Using the struct enumerator directly avoids the boxing that enumerating through
                 // an interface would cause.
-                Dictionary<int, global::TrainerData>.Enumerator enm_Data = Data.GetEnumerator();
-                while (enm_Data.MoveNext()) {
-                    KeyValuePair<int, global::TrainerData> obj_enm_Data = enm_Data.Current;
+                Dictionary<int, global::TrainerData>.Enumerator enumerator = Data.GetEnumerator();
+                while (enumerator.MoveNext()) {
+                    KeyValuePair<int, global::TrainerData> entry = enumerator.Current;
                     ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
                     // KeyValuePair is a struct with no object identity, so null is passed as the
                     // sub-item instance.
-                    SubItemToken st_enm_Data = ProtoWriter.StartSubItem(null, dest);
-                    ProtobufSerializer.Write(obj_enm_Data, dest);
-                    ProtoWriter.EndSubItem(st_enm_Data, dest);
+                    SubItemToken token = ProtoWriter.StartSubItem(null, dest);
+                    ProtobufSerializer.Write(entry, dest);
+                    ProtoWriter.EndSubItem(token, dest);
                 }
             }
         }
@@ -469,7 +468,7 @@ namespace engine.data {
                         ProtoReader.NoteObject(value, source);
                     }
                     Dictionary<int, global::TrainerData> Data = value.Data;
-                    Dictionary<int, global::TrainerData> old_Data_2 = Data;
+                    Dictionary<int, global::TrainerData> oldData = Data;
                     if ((Data == null)) {
                         Data = new Dictionary<int, global::TrainerData>();
                     }
@@ -478,19 +477,17 @@ namespace engine.data {
                     // present. A stream that repeats a key fails instead of overwriting, and so
                     // does one whose key already exists in a dictionary being merged into.
                     do {
-                        Dictionary<int, global::TrainerData> dict_Data = Data;
-                        KeyValuePair<int, global::TrainerData> pair_Data = default(KeyValuePair<int, global::TrainerData>);
-                        KeyValuePair<int, global::TrainerData> pair = pair_Data;
-                        SubItemToken token_Data = ProtoReader.StartSubItem(source);
+                        KeyValuePair<int, global::TrainerData> pair = default(KeyValuePair<int, global::TrainerData>);
+                        SubItemToken token = ProtoReader.StartSubItem(source);
                         // Each entry starts from a default pair, and the pair overload reads its
                         // key and value from the sub-message.
-                        KeyValuePair<int, global::TrainerData> obj_Data = ProtobufSerializer.Read(pair, source);
-                        ProtoReader.EndSubItem(token_Data, source);
-                        ((ICollection<KeyValuePair<int, global::TrainerData>>)dict_Data).Add(obj_Data);
+                        KeyValuePair<int, global::TrainerData> entry = ProtobufSerializer.Read(pair, source);
+                        ProtoReader.EndSubItem(token, source);
+                        ((ICollection<KeyValuePair<int, global::TrainerData>>)Data).Add(entry);
                     } while (source.TryReadFieldHeader(dataField));
                     // The property is assigned only when a new dictionary was created here. An
                     // existing one has already been filled in place.
-                    Data = ((old_Data_2 != Data) ? Data : null);
+                    Data = ((oldData != Data) ? Data : null);
                     if ((Data != null)) {
                         value.Data = Data;
                     }
@@ -534,15 +531,15 @@ namespace engine.data {
             }
             Dictionary<global::MoneyType, int> money = value.money;
             if ((money != null)) {
-                Dictionary<global::MoneyType, int>.Enumerator enm_money = money.GetEnumerator();
-                while (enm_money.MoveNext()) {
-                    KeyValuePair<global::MoneyType, int> obj_enm_money = enm_money.Current;
+                Dictionary<global::MoneyType, int>.Enumerator enumerator = money.GetEnumerator();
+                while (enumerator.MoveNext()) {
+                    KeyValuePair<global::MoneyType, int> entry = enumerator.Current;
                     // Each currency entry becomes its own field 6 sub-message. An empty or null
                     // money dictionary writes nothing.
                     ProtoWriter.WriteFieldHeader(6, WireType.String, dest);
-                    SubItemToken st_enm_money = ProtoWriter.StartSubItem(null, dest);
-                    ProtobufSerializer.Write(obj_enm_money, dest);
-                    ProtoWriter.EndSubItem(st_enm_money, dest);
+                    SubItemToken token = ProtoWriter.StartSubItem(null, dest);
+                    ProtobufSerializer.Write(entry, dest);
+                    ProtoWriter.EndSubItem(token, dest);
                 }
             }
             bool isPayment = value.isPayment;
@@ -603,7 +600,7 @@ namespace engine.data {
                                         // that dictionary already holds a MoneyType that the
                                         // stream also carries, the Add below throws.
                                         Dictionary<global::MoneyType, int> money = value.money;
-                                        Dictionary<global::MoneyType, int> old_money_5 = money;
+                                        Dictionary<global::MoneyType, int> oldMoney = money;
                                         if ((money == null)) {
                                             money = new Dictionary<global::MoneyType, int>();
                                         }
@@ -611,17 +608,15 @@ namespace engine.data {
                                         // entries are taken in this pass.
                                         int moneyField = source.FieldNumber;
                                         do {
-                                            Dictionary<global::MoneyType, int> dict_money = money;
-                                            KeyValuePair<global::MoneyType, int> pair_money = default(KeyValuePair<global::MoneyType, int>);
-                                            KeyValuePair<global::MoneyType, int> pair = pair_money;
-                                            SubItemToken token_money = ProtoReader.StartSubItem(source);
-                                            KeyValuePair<global::MoneyType, int> obj_money = ProtobufSerializer.Read(pair, source);
-                                            ProtoReader.EndSubItem(token_money, source);
-                                            ((ICollection<KeyValuePair<global::MoneyType, int>>)dict_money).Add(obj_money);
+                                            KeyValuePair<global::MoneyType, int> pair = default(KeyValuePair<global::MoneyType, int>);
+                                            SubItemToken token = ProtoReader.StartSubItem(source);
+                                            KeyValuePair<global::MoneyType, int> entry = ProtobufSerializer.Read(pair, source);
+                                            ProtoReader.EndSubItem(token, source);
+                                            ((ICollection<KeyValuePair<global::MoneyType, int>>)money).Add(entry);
                                         } while (source.TryReadFieldHeader(moneyField));
                                         // The property is assigned only when a new dictionary was
                                         // created here.
-                                        money = ((old_money_5 != money) ? money : null);
+                                        money = ((oldMoney != money) ? money : null);
                                         if ((money != null)) {
                                             value.money = money;
                                         }
@@ -663,9 +658,9 @@ namespace engine.data {
                         value = new  global::User();
                         ProtoReader.NoteObject(value, source);
                     }
-                    string str_nick = source.ReadString();
-                    if ((str_nick != null)) {
-                        value.nick = str_nick;
+                    string nick = source.ReadString();
+                    if ((nick != null)) {
+                        value.nick = nick;
                     }
                 }
             }
@@ -773,14 +768,14 @@ namespace engine.data {
         private static void Write(global:: UserArtikulStorageData value, ProtoWriter dest) {
             Dictionary<int, global::UserArtikul> Data = value.Data;
             if ((Data != null)) {
-                Dictionary<int, global::UserArtikul>.Enumerator enm_Data = Data.GetEnumerator();
-                while (enm_Data.MoveNext()) {
-                    KeyValuePair<int, global::UserArtikul> obj_enm_Data = enm_Data.Current;
+                Dictionary<int, global::UserArtikul>.Enumerator enumerator = Data.GetEnumerator();
+                while (enumerator.MoveNext()) {
+                    KeyValuePair<int, global::UserArtikul> entry = enumerator.Current;
                     ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
                     // KeyValuePair is a struct, so null is passed as the sub-item instance.
-                    SubItemToken st_enm_Data = ProtoWriter.StartSubItem(null, dest);
-                    ProtobufSerializer.Write(obj_enm_Data, dest);
-                    ProtoWriter.EndSubItem(st_enm_Data, dest);
+                    SubItemToken token = ProtoWriter.StartSubItem(null, dest);
+                    ProtobufSerializer.Write(entry, dest);
+                    ProtoWriter.EndSubItem(token, dest);
                 }
             }
         }
@@ -805,7 +800,7 @@ namespace engine.data {
                     // An existing dictionary is reused, so items already present stay and only new
                     // keys may be added.
                     Dictionary<int, global::UserArtikul> Data = value.Data;
-                    Dictionary<int, global::UserArtikul> old_Data_2 = Data;
+                    Dictionary<int, global::UserArtikul> oldData = Data;
                     if ((Data == null)) {
                         Data = new Dictionary<int, global::UserArtikul>();
                     }
@@ -813,17 +808,15 @@ namespace engine.data {
                     // Adjacent field 1 entries are read in one pass. A later, non-adjacent field 1
                     // comes back through the outer loop and adds to the same dictionary.
                     do {
-                        Dictionary<int, global::UserArtikul> dict_Data = Data;
-                        KeyValuePair<int, global::UserArtikul> pair_Data = default(KeyValuePair<int, global::UserArtikul>);
-                        KeyValuePair<int, global::UserArtikul> pair = pair_Data;
-                        SubItemToken token_Data = ProtoReader.StartSubItem(source);
-                        KeyValuePair<int, global::UserArtikul> obj_Data = ProtobufSerializer.Read(pair, source);
-                        ProtoReader.EndSubItem(token_Data, source);
-                        ((ICollection<KeyValuePair<int, global::UserArtikul>>)dict_Data).Add(obj_Data);
+                        KeyValuePair<int, global::UserArtikul> pair = default(KeyValuePair<int, global::UserArtikul>);
+                        SubItemToken token = ProtoReader.StartSubItem(source);
+                        KeyValuePair<int, global::UserArtikul> entry = ProtobufSerializer.Read(pair, source);
+                        ProtoReader.EndSubItem(token, source);
+                        ((ICollection<KeyValuePair<int, global::UserArtikul>>)Data).Add(entry);
                     } while (source.TryReadFieldHeader(dataField));
                     // The property is assigned only when the dictionary was created here. An
                     // existing one has already been filled in place.
-                    Data = ((old_Data_2 != Data) ? Data : null);
+                    Data = ((oldData != Data) ? Data : null);
                     if ((Data != null)) {
                         value.Data = Data;
                     }
