@@ -150,7 +150,7 @@ namespace engine.data
                         {
                             if (obj == null) { obj = (global::UserData)BclHelpers.GetUninitializedObject(typeof(global::UserData)); ProtoReader.NoteObject(obj, reader); }
                             var items = obj.skillStorage;
-                            var set = items;
+                            var oldItems = items;
                             if (items == null)
                             items = new Dictionary<global::SkillId, global::SkillData>();
                             {
@@ -160,47 +160,45 @@ namespace engine.data
                                 field = reader.FieldNumber;
                                 do
                                 {
-                                var collection = items;
                                 var token = ProtoReader.StartSubItem(reader);
                                 KeyValuePair<global::SkillId, global::SkillData> newItem;
                                 // Each dictionary entry is its own length-delimited sub-message
                                 // holding key and value, read by the KeyValuePair overload.
-                                newItem = ((KeyValuePair<global::SkillId, global::SkillData>)(Read(default (KeyValuePair<global::SkillId, global::SkillData>), reader)));
+                                newItem = Read(default (KeyValuePair<global::SkillId, global::SkillData>), reader);
                                 ProtoReader.EndSubItem(token, reader);
-                                ((ICollection<KeyValuePair<global::SkillId, global::SkillData>>)collection).Add(newItem);
+                                ((ICollection<KeyValuePair<global::SkillId, global::SkillData>>)items).Add(newItem);
                                 }
                                 while (reader.TryReadFieldHeader(field));
                             }
                             // Reading merges: entries are added to the existing dictionary, and a
                             // new one is assigned only when the field was null.
-                            if (set != items) obj.skillStorage = items;
+                            if (oldItems != items) obj.skillStorage = items;
                             continue;
                         }
                     case 4:
                         {
                             if (obj == null) { obj = (global::UserData)BclHelpers.GetUninitializedObject(typeof(global::UserData)); ProtoReader.NoteObject(obj, reader); }
                             var items = obj.slotStorage;
-                            var set = items;
+                            var oldItems = items;
                             if (items == null)
                             items = new List<global::UserSlotData>();
                             {
                                 field = reader.FieldNumber;
                                 do
                                 {
-                                var collection = items;
                                 var token = ProtoReader.StartSubItem(reader);
                                 global::UserSlotData newItem;
                                 // Each slot is read into a fresh object, so slot data never merges
                                 // into existing list elements.
                                 newItem = Read(default (global::UserSlotData), reader);
                                 ProtoReader.EndSubItem(token, reader);
-                                collection.Add(newItem);
+                                items.Add(newItem);
                                 }
                                 while (reader.TryReadFieldHeader(field));
                             }
                             // Slot entries append to any list already present, so reading twice
                             // into the same object doubles the slots.
-                            if (set != items) obj.slotStorage = items;
+                            if (oldItems != items) obj.slotStorage = items;
                             continue;
                         }
                     case 5:
@@ -229,25 +227,24 @@ namespace engine.data
                         {
                             if (obj == null) { obj = (global::UserData)BclHelpers.GetUninitializedObject(typeof(global::UserData)); ProtoReader.NoteObject(obj, reader); }
                             var items = obj.activeLureStorage;
-                            var set = items;
+                            var oldItems = items;
                             if (items == null)
                             items = new List<global::UserLureData>();
                             {
                                 field = reader.FieldNumber;
                                 do
                                 {
-                                var collection = items;
                                 var token = ProtoReader.StartSubItem(reader);
                                 global::UserLureData newItem;
                                 newItem = Read(default (global::UserLureData), reader);
                                 ProtoReader.EndSubItem(token, reader);
-                                collection.Add(newItem);
+                                items.Add(newItem);
                                 }
                                 while (reader.TryReadFieldHeader(field));
                             }
                             // Lure entries append to any list already present, so repeated reads
                             // into one object accumulate duplicates.
-                            if (set != items) obj.activeLureStorage = items;
+                            if (oldItems != items) obj.activeLureStorage = items;
                             continue;
                         }
                     default:
@@ -393,23 +390,22 @@ namespace engine.data
                             // constructor, so its own defaults apply before fields are merged in.
                             if (obj == null) { obj = new global::UserLureStorageData(); ProtoReader.NoteObject(obj, reader); }
                             var items = obj.Data;
-                            var set = items;
+                            var oldItems = items;
                             if (items == null)
                             items = new Dictionary<int, global::UserLureData>();
                             {
                                 field = reader.FieldNumber;
                                 do
                                 {
-                                var collection = items;
                                 var token = ProtoReader.StartSubItem(reader);
                                 KeyValuePair<int, global::UserLureData> newItem;
-                                newItem = ((KeyValuePair<int, global::UserLureData>)(Read(default (KeyValuePair<int, global::UserLureData>), reader)));
+                                newItem = Read(default (KeyValuePair<int, global::UserLureData>), reader);
                                 ProtoReader.EndSubItem(token, reader);
-                                ((ICollection<KeyValuePair<int, global::UserLureData>>)collection).Add(newItem);
+                                ((ICollection<KeyValuePair<int, global::UserLureData>>)items).Add(newItem);
                                 }
                                 while (reader.TryReadFieldHeader(field));
                             }
-                            if (set != items) obj.Data = items;
+                            if (oldItems != items) obj.Data = items;
                             continue;
                         }
                     default:
@@ -529,7 +525,7 @@ namespace engine.data
                         {
                             if (obj == null) { obj = new global::UserSettingsData(); ProtoReader.NoteObject(obj, reader); }
                             var items = obj.savedPixelmonDeck;
-                            var set = items;
+                            var oldItems = items;
                             if (items == null)
                             items = new List<int>();
                                 // Repeated int fields may arrive packed (one length-delimited
@@ -542,7 +538,7 @@ namespace engine.data
                                 // Drains varints until the packed block's length is used up, so an
                                 // empty block adds nothing and leaves the list as it was.
                                 while (ProtoReader.HasSubValue(WireType.Variant, reader))
-                                items.Add(global::System.Convert.ToInt32(reader.ReadInt32()));
+                                items.Add(reader.ReadInt32());
                                 ProtoReader.EndSubItem(token, reader);
                             }
                             else
@@ -553,13 +549,13 @@ namespace engine.data
                                 field = reader.FieldNumber;
                                 do
                                 {
-                                    items.Add(global::System.Convert.ToInt32(reader.ReadInt32()));
+                                    items.Add(reader.ReadInt32());
                                 }
                                 while (reader.TryReadFieldHeader(field));
                             }
                             // Assigns the list back only when a new one had to be created, so an
                             // existing list is appended to rather than replaced.
-                            if (set != items) obj.savedPixelmonDeck = items;
+                            if (oldItems != items) obj.savedPixelmonDeck = items;
                             continue;
                         }
                     case 5:
@@ -814,23 +810,22 @@ namespace engine.data
                             // A null Data gets a fresh dictionary that is assigned back below; a
                             // non-null one is filled in place.
                             var items = obj.Data;
-                            var set = items;
+                            var oldItems = items;
                             if (items == null)
                             items = new Dictionary<int, global::UserData>();
                             {
                                 field = reader.FieldNumber;
                                 do
                                 {
-                                var collection = items;
                                 var token = ProtoReader.StartSubItem(reader);
                                 KeyValuePair<int, global::UserData> newItem;
-                                newItem = ((KeyValuePair<int, global::UserData>)(Read(default (KeyValuePair<int, global::UserData>), reader)));
+                                newItem = Read(default (KeyValuePair<int, global::UserData>), reader);
                                 ProtoReader.EndSubItem(token, reader);
-                                ((ICollection<KeyValuePair<int, global::UserData>>)collection).Add(newItem);
+                                ((ICollection<KeyValuePair<int, global::UserData>>)items).Add(newItem);
                                 }
                                 while (reader.TryReadFieldHeader(field));
                             }
-                            if (set != items) obj.Data = items;
+                            if (oldItems != items) obj.Data = items;
                             continue;
                         }
                     default:
