@@ -101,21 +101,21 @@ default: ProtoWriter.ThrowEnumException(dest, obj); break;
 /// </summary>
 private static global::ArtikulType Read(global::ArtikulType obj, ProtoReader source)
 {
-global::ArtikulType field = default(global::ArtikulType);
+global::ArtikulType result = default(global::ArtikulType);
 int num = source.ReadInt32();
 switch (num)
 {
-case 0: field = global::ArtikulType.PIXELMON; break;
-case 1: field = global::ArtikulType.KITS; break;
-case 2: field = global::ArtikulType.BONUS_ON_MAP; break;
-case 3: field = global::ArtikulType.CONSUMABLES; break;
-case 4: field = global::ArtikulType.TRAINER; break;
-case 5: field = global::ArtikulType.SKIN; break;
-case 6: field = global::ArtikulType.INSTRUMENT_FOR_GAME; break;
+case 0: result = global::ArtikulType.PIXELMON; break;
+case 1: result = global::ArtikulType.KITS; break;
+case 2: result = global::ArtikulType.BONUS_ON_MAP; break;
+case 3: result = global::ArtikulType.CONSUMABLES; break;
+case 4: result = global::ArtikulType.TRAINER; break;
+case 5: result = global::ArtikulType.SKIN; break;
+case 6: result = global::ArtikulType.INSTRUMENT_FOR_GAME; break;
 default: source.ThrowEnumException(typeof(global::ArtikulType), num); break;
 }
 
-return field;
+return result;
 }
 
 /// <summary>
@@ -268,20 +268,20 @@ default: ProtoWriter.ThrowEnumException(dest, obj); break;
 /// </summary>
 private static global::BonusItemType Read(global::BonusItemType obj, ProtoReader source)
 {
-global::BonusItemType field = default(global::BonusItemType);
+global::BonusItemType result = default(global::BonusItemType);
 int num = source.ReadInt32();
 switch (num)
 {
-case 0: field = global::BonusItemType.TYPE_NONE; break;
-case 1: field = global::BonusItemType.TYPE_ARTIKUL; break;
-case 2: field = global::BonusItemType.TYPE_MONEY; break;
-case 3: field = global::BonusItemType.TYPE_BONUS; break;
-case 4: field = global::BonusItemType.TYPE_SKILL; break;
-case 5: field = global::BonusItemType.TYPE_EXP; break;
+case 0: result = global::BonusItemType.TYPE_NONE; break;
+case 1: result = global::BonusItemType.TYPE_ARTIKUL; break;
+case 2: result = global::BonusItemType.TYPE_MONEY; break;
+case 3: result = global::BonusItemType.TYPE_BONUS; break;
+case 4: result = global::BonusItemType.TYPE_SKILL; break;
+case 5: result = global::BonusItemType.TYPE_EXP; break;
 default: source.ThrowEnumException(typeof(global::BonusItemType), num); break;
 }
 
-return field;
+return result;
 }
 
 /// <summary>
@@ -306,18 +306,18 @@ default: ProtoWriter.ThrowEnumException(dest, obj); break;
 /// </summary>
 private static global::MoneyType Read(global::MoneyType obj, ProtoReader source)
 {
-global::MoneyType field = default(global::MoneyType);
+global::MoneyType result = default(global::MoneyType);
 int num = source.ReadInt32();
 switch (num)
 {
-case 0: field = global::MoneyType.MONEY_TYPE_NONE; break;
-case 1: field = global::MoneyType.MONEY_TYPE_COINS; break;
-case 2: field = global::MoneyType.MONEY_TYPE_GEMS; break;
-case 3: field = global::MoneyType.MONEY_TYPE_ESSENTIAL; break;
+case 0: result = global::MoneyType.MONEY_TYPE_NONE; break;
+case 1: result = global::MoneyType.MONEY_TYPE_COINS; break;
+case 2: result = global::MoneyType.MONEY_TYPE_GEMS; break;
+case 3: result = global::MoneyType.MONEY_TYPE_ESSENTIAL; break;
 default: source.ThrowEnumException(typeof(global::MoneyType), num); break;
 }
 
-return field;
+return result;
 }
 
 private static void Write(System.Collections.Generic.KeyValuePair<System.Int32, global::BonusOnMapData> obj, ProtoWriter dest)
@@ -630,9 +630,9 @@ while ((field = source.ReadFieldHeader()) > 0)
 	{
 case 1:
 	 {
-string value = source.ReadString();
+string readKey = source.ReadString();
 // ReadString is checked for null so that a missing result never replaces a key already set.
-if (value != null) key = value;
+if (readKey != null) key = readKey;
 	}
 	break;
 case 2:
@@ -641,12 +641,12 @@ case 2:
 // of replacing it.
 global::engine.data.SimpleTypeWrapObjectProtobuf fieldValue = (currentValue == null ? new global::engine.data.SimpleTypeWrapObjectProtobuf() : currentValue);
 SubItemToken token = ProtoReader.StartSubItem(source);
-global::engine.data.SimpleTypeWrapObjectProtobuf value2;
+global::engine.data.SimpleTypeWrapObjectProtobuf value;
 {
-	value2 = Read(fieldValue, source);
+	value = Read(fieldValue, source);
 }
 ProtoReader.EndSubItem(token, source);
-if (value2 != null) currentValue = value2;
+if (value != null) currentValue = value;
 	}
 	break;default:
 	source.SkipField(); break;
@@ -784,14 +784,14 @@ while ((field = source.ReadFieldHeader()) > 0)
 	{
 case 1:
 	 {
-string value2 = source.ReadString();
-if (value2 != null) key = value2;
+string readKey = source.ReadString();
+if (readKey != null) key = readKey;
 	}
 	break;
 case 2:
 	 {
-string value3 = source.ReadString();
-if (value3 != null) value = value3;
+string readValue = source.ReadString();
+if (readValue != null) value = readValue;
 	}
 	break;default:
 	source.SkipField(); break;
@@ -839,20 +839,20 @@ while ((field = source.ReadFieldHeader()) > 0)
 	{
 case 1:
 	 {
-string value = source.ReadString();
-if (value != null) key = value;
+string readKey = source.ReadString();
+if (readKey != null) key = readKey;
 	}
 	break;
 case 2:
 	 {
 global::LocalizationData fieldValue = (currentValue == null ? new global::LocalizationData() : currentValue);
 SubItemToken token = ProtoReader.StartSubItem(source);
-global::LocalizationData value2;
+global::LocalizationData value;
 {
-	value2 = Read(fieldValue, source);
+	value = Read(fieldValue, source);
 }
 ProtoReader.EndSubItem(token, source);
-if (value2 != null) currentValue = value2;
+if (value != null) currentValue = value;
 	}
 	break;default:
 	source.SkipField(); break;

@@ -14,7 +14,7 @@ namespace engine.data
 			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			switch (value)
 			{
-			case (global::MapData.ModeType)0:
+			case global::MapData.ModeType.CLASSIC_RACE:
 				global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
 				return;
 			default:
@@ -34,7 +34,7 @@ namespace engine.data
 			switch (num)
 			{
 			case 0:
-				result = (global::MapData.ModeType)0;
+				result = global::MapData.ModeType.CLASSIC_RACE;
 				break;
 			default:
 				reader.ThrowEnumException(typeof(global::MapData.ModeType), num);
@@ -93,15 +93,15 @@ namespace engine.data
 						// existing object instead of always building a new one.
 						global::MapRewardData value = mapRewardData;
 						global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-						global::MapRewardData mapRewardData2 = ProtobufSerializer.Read(value, reader);
+						global::MapRewardData readMapRewardData = ProtobufSerializer.Read(value, reader);
 						// EndSubItem must pair with the StartSubItem token. It returns the reader
 						// to the parent entry's bounds, so the loop's next header belongs to this
 						// entry and not to the nested message.
 						global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
 						// A null result leaves the earlier value in place rather than clearing it.
-						if (mapRewardData2 != null)
+						if (readMapRewardData != null)
 						{
-							mapRewardData = mapRewardData2;
+							mapRewardData = readMapRewardData;
 						}
 					}
 				}
@@ -146,11 +146,11 @@ namespace engine.data
 					{
 						global::MapSettingsData value = mapSettingsData;
 						global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-						global::MapSettingsData mapSettingsData2 = ProtobufSerializer.Read(value, reader);
+						global::MapSettingsData readMapSettingsData = ProtobufSerializer.Read(value, reader);
 						global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
-						if (mapSettingsData2 != null)
+						if (readMapSettingsData != null)
 						{
-							mapSettingsData = mapSettingsData2;
+							mapSettingsData = readMapSettingsData;
 						}
 					}
 				}
@@ -193,11 +193,11 @@ namespace engine.data
 					{
 						global::MapData value = mapData;
 						global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-						global::MapData mapData2 = ProtobufSerializer.Read(value, reader);
+						global::MapData readMapData = ProtobufSerializer.Read(value, reader);
 						global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
-						if (mapData2 != null)
+						if (readMapData != null)
 						{
-							mapData = mapData2;
+							mapData = readMapData;
 						}
 					}
 				}
@@ -240,11 +240,11 @@ namespace engine.data
 					{
 						global::ModeSettingsData value = modeSettingsData;
 						global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-						global::ModeSettingsData modeSettingsData2 = ProtobufSerializer.Read(value, reader);
+						global::ModeSettingsData readModeSettingsData = ProtobufSerializer.Read(value, reader);
 						global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
-						if (modeSettingsData2 != null)
+						if (readModeSettingsData != null)
 						{
-							modeSettingsData = modeSettingsData2;
+							modeSettingsData = readModeSettingsData;
 						}
 					}
 				}
@@ -265,28 +265,28 @@ namespace engine.data
 			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			switch (value)
 			{
-			case (global::NeedTypes)0:
+			case global::NeedTypes.LEVEL:
 				global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
 				return;
-			case (global::NeedTypes)1:
+			case global::NeedTypes.SKILL:
 				global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
 				return;
-			case (global::NeedTypes)2:
+			case global::NeedTypes.ARTIKUL:
 				global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
 				return;
-			case (global::NeedTypes)3:
+			case global::NeedTypes.DATA:
 				global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
 				return;
-			case (global::NeedTypes)4:
+			case global::NeedTypes.PAYMENT_USER:
 				global::ProtoBuf.ProtoWriter.WriteInt32(4, writer);
 				return;
-			case (global::NeedTypes)5:
+			case global::NeedTypes.DATA_REGISTRATION:
 				global::ProtoBuf.ProtoWriter.WriteInt32(5, writer);
 				return;
-			case (global::NeedTypes)6:
+			case global::NeedTypes.TIER:
 				global::ProtoBuf.ProtoWriter.WriteInt32(6, writer);
 				return;
-			case (global::NeedTypes)7:
+			case global::NeedTypes.BLOCK_ARTIKUL:
 				global::ProtoBuf.ProtoWriter.WriteInt32(7, writer);
 				return;
 			default:
@@ -305,28 +305,28 @@ namespace engine.data
 			switch (num)
 			{
 			case 0:
-				result = (global::NeedTypes)0;
+				result = global::NeedTypes.LEVEL;
 				break;
 			case 1:
-				result = (global::NeedTypes)1;
+				result = global::NeedTypes.SKILL;
 				break;
 			case 2:
-				result = (global::NeedTypes)2;
+				result = global::NeedTypes.ARTIKUL;
 				break;
 			case 3:
-				result = (global::NeedTypes)3;
+				result = global::NeedTypes.DATA;
 				break;
 			case 4:
-				result = (global::NeedTypes)4;
+				result = global::NeedTypes.PAYMENT_USER;
 				break;
 			case 5:
-				result = (global::NeedTypes)5;
+				result = global::NeedTypes.DATA_REGISTRATION;
 				break;
 			case 6:
-				result = (global::NeedTypes)6;
+				result = global::NeedTypes.TIER;
 				break;
 			case 7:
-				result = (global::NeedTypes)7;
+				result = global::NeedTypes.BLOCK_ARTIKUL;
 				break;
 			default:
 				reader.ThrowEnumException(typeof(global::NeedTypes), num);
@@ -366,11 +366,11 @@ namespace engine.data
 					{
 						global::NPCData value = nPCData;
 						global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-						global::NPCData nPCData2 = ProtobufSerializer.Read(value, reader);
+						global::NPCData readNPCData = ProtobufSerializer.Read(value, reader);
 						global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
-						if (nPCData2 != null)
+						if (readNPCData != null)
 						{
-							nPCData = nPCData2;
+							nPCData = readNPCData;
 						}
 					}
 				}
@@ -389,16 +389,16 @@ namespace engine.data
 			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			switch (value)
 			{
-			case (global::RarityType)0:
+			case global::RarityType.COMMON:
 				global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
 				return;
-			case (global::RarityType)1:
+			case global::RarityType.RARE:
 				global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
 				return;
-			case (global::RarityType)2:
+			case global::RarityType.EPIC:
 				global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
 				return;
-			case (global::RarityType)3:
+			case global::RarityType.LEGENDARY:
 				global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
 				return;
 			default:
@@ -417,16 +417,16 @@ namespace engine.data
 			switch (num)
 			{
 			case 0:
-				result = (global::RarityType)0;
+				result = global::RarityType.COMMON;
 				break;
 			case 1:
-				result = (global::RarityType)1;
+				result = global::RarityType.RARE;
 				break;
 			case 2:
-				result = (global::RarityType)2;
+				result = global::RarityType.EPIC;
 				break;
 			case 3:
-				result = (global::RarityType)3;
+				result = global::RarityType.LEGENDARY;
 				break;
 			default:
 				reader.ThrowEnumException(typeof(global::RarityType), num);
@@ -442,16 +442,16 @@ namespace engine.data
 			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			switch (value)
 			{
-			case (global::ElementType)0:
+			case global::ElementType.COMMON:
 				global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
 				return;
-			case (global::ElementType)1:
+			case global::ElementType.STORM:
 				global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
 				return;
-			case (global::ElementType)2:
+			case global::ElementType.NATURE:
 				global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
 				return;
-			case (global::ElementType)3:
+			case global::ElementType.FIRE:
 				global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
 				return;
 			default:
@@ -469,16 +469,16 @@ namespace engine.data
 			switch (num)
 			{
 			case 0:
-				result = (global::ElementType)0;
+				result = global::ElementType.COMMON;
 				break;
 			case 1:
-				result = (global::ElementType)1;
+				result = global::ElementType.STORM;
 				break;
 			case 2:
-				result = (global::ElementType)2;
+				result = global::ElementType.NATURE;
 				break;
 			case 3:
-				result = (global::ElementType)3;
+				result = global::ElementType.FIRE;
 				break;
 			default:
 				reader.ThrowEnumException(typeof(global::ElementType), num);
@@ -518,11 +518,11 @@ namespace engine.data
 					{
 						global::PixelMonData value = pixelMonData;
 						global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-						global::PixelMonData pixelMonData2 = ProtobufSerializer.Read(value, reader);
+						global::PixelMonData readPixelMonData = ProtobufSerializer.Read(value, reader);
 						global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
-						if (pixelMonData2 != null)
+						if (readPixelMonData != null)
 						{
-							pixelMonData = pixelMonData2;
+							pixelMonData = readPixelMonData;
 						}
 					}
 				}
@@ -565,11 +565,11 @@ namespace engine.data
 					{
 						global::SettingsData value = settingsData;
 						global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-						global::SettingsData settingsData2 = ProtobufSerializer.Read(value, reader);
+						global::SettingsData readSettingsData = ProtobufSerializer.Read(value, reader);
 						global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
-						if (settingsData2 != null)
+						if (readSettingsData != null)
 						{
-							settingsData = settingsData2;
+							settingsData = readSettingsData;
 						}
 					}
 				}
@@ -612,11 +612,11 @@ namespace engine.data
 					{
 						global::TrainerData value = trainerData;
 						global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-						global::TrainerData trainerData2 = ProtobufSerializer.Read(value, reader);
+						global::TrainerData readTrainerData = ProtobufSerializer.Read(value, reader);
 						global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
-						if (trainerData2 != null)
+						if (readTrainerData != null)
 						{
-							trainerData = trainerData2;
+							trainerData = readTrainerData;
 						}
 					}
 				}
@@ -637,18 +637,18 @@ namespace engine.data
 			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			switch (key)
 			{
-			case (global::MoneyType)0:
+			case global::MoneyType.MONEY_TYPE_NONE:
 				global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
 				// Here the switch uses break rather than return, because field 2 still has to
 				// follow the key.
 				break;
-			case (global::MoneyType)1:
+			case global::MoneyType.MONEY_TYPE_COINS:
 				global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
 				break;
-			case (global::MoneyType)2:
+			case global::MoneyType.MONEY_TYPE_GEMS:
 				global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
 				break;
-			case (global::MoneyType)3:
+			case global::MoneyType.MONEY_TYPE_ESSENTIAL:
 				global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
 				break;
 			default:
@@ -687,24 +687,24 @@ namespace engine.data
 				{
 					// Negative ints are stored by protobuf as 10-byte varints. ReadInt32 restores
 					// them, so a negative number also falls through to the exception.
-					int num2 = reader.ReadInt32();
+					int rawKey = reader.ReadInt32();
 					global::MoneyType moneyType = default(global::MoneyType);
-					switch (num2)
+					switch (rawKey)
 					{
 					case 0:
-						moneyType = (global::MoneyType)0;
+						moneyType = global::MoneyType.MONEY_TYPE_NONE;
 						break;
 					case 1:
-						moneyType = (global::MoneyType)1;
+						moneyType = global::MoneyType.MONEY_TYPE_COINS;
 						break;
 					case 2:
-						moneyType = (global::MoneyType)2;
+						moneyType = global::MoneyType.MONEY_TYPE_GEMS;
 						break;
 					case 3:
-						moneyType = (global::MoneyType)3;
+						moneyType = global::MoneyType.MONEY_TYPE_ESSENTIAL;
 						break;
 					default:
-						reader.ThrowEnumException(typeof(global::MoneyType), num2);
+						reader.ThrowEnumException(typeof(global::MoneyType), rawKey);
 						break;
 					}
 					key = moneyType;
@@ -744,11 +744,11 @@ namespace engine.data
 					{
 						global::UserArtikul value = userArtikul;
 						global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-						global::UserArtikul userArtikul2 = ProtobufSerializer.Read(value, reader);
+						global::UserArtikul readUserArtikul = ProtobufSerializer.Read(value, reader);
 						global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
-						if (userArtikul2 != null)
+						if (readUserArtikul != null)
 						{
-							userArtikul = userArtikul2;
+							userArtikul = readUserArtikul;
 						}
 					}
 				}
@@ -791,11 +791,11 @@ namespace engine.data
 					{
 						global::UserLureData value = userLureData;
 						global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-						global::UserLureData userLureData2 = ProtobufSerializer.Read(value, reader);
+						global::UserLureData readUserLureData = ProtobufSerializer.Read(value, reader);
 						global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
-						if (userLureData2 != null)
+						if (readUserLureData != null)
 						{
-							userLureData = userLureData2;
+							userLureData = readUserLureData;
 						}
 					}
 				}
@@ -838,11 +838,11 @@ namespace engine.data
 					{
 						global::UserData value = userData;
 						global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-						global::UserData userData2 = ProtobufSerializer.Read(value, reader);
+						global::UserData readUserData = ProtobufSerializer.Read(value, reader);
 						global::ProtoBuf.ProtoReader.EndSubItem(token, reader);
-						if (userData2 != null)
+						if (readUserData != null)
 						{
-							userData = userData2;
+							userData = readUserData;
 						}
 					}
 				}
@@ -861,13 +861,13 @@ namespace engine.data
 			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			switch (value)
 			{
-			case (global::SkillId)0:
+			case global::SkillId.SKILL_NONE:
 				global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
 				return;
-			case (global::SkillId)1:
+			case global::SkillId.SKILL_MON_VISIBLE_RADIUS:
 				global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
 				return;
-			case (global::SkillId)2:
+			case global::SkillId.SKILL_MON_INTERACTIVE_RADIUS:
 				global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
 				return;
 			default:
@@ -885,13 +885,13 @@ namespace engine.data
 			switch (num)
 			{
 			case 0:
-				result = (global::SkillId)0;
+				result = global::SkillId.SKILL_NONE;
 				break;
 			case 1:
-				result = (global::SkillId)1;
+				result = global::SkillId.SKILL_MON_VISIBLE_RADIUS;
 				break;
 			case 2:
-				result = (global::SkillId)2;
+				result = global::SkillId.SKILL_MON_INTERACTIVE_RADIUS;
 				break;
 			default:
 				reader.ThrowEnumException(typeof(global::SkillId), num);
