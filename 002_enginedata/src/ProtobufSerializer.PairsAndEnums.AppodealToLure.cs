@@ -97,7 +97,7 @@ default: ProtoWriter.ThrowEnumException(dest, obj); break;
 
 /// <summary>
 /// The incoming argument is ignored; only the number in the stream decides the result. A number
-/// outside 0 to 4 throws, so data with a newer member cannot be read by this mapping.
+/// outside 0 to 6 throws, so data with a newer member cannot be read by this mapping.
 /// </summary>
 private static global::ArtikulType Read(global::ArtikulType obj, ProtoReader source)
 {
@@ -172,7 +172,7 @@ case 1: key_local = global::SkillId.SKILL_MON_VISIBLE_RADIUS; break;
 case 2: key_local = global::SkillId.SKILL_MON_INTERACTIVE_RADIUS; break;
 case 3: key_local = global::SkillId.SKILL_RADAR_SCALE; break;
 case 4: key_local = global::SkillId.SKILL_RADAR_RADIUS; break;
-// A stored number outside 0 to 2 throws here, aborting the whole read instead of guessing a skill.
+// A stored number outside 0 to 4 throws here, aborting the whole read instead of guessing a skill.
 default: source.ThrowEnumException(typeof(global::SkillId), num); break;
 }
 key = key_local;
@@ -244,7 +244,7 @@ return obj;
 }
 
 /// <summary>
-/// Six chest kinds are stored as 0 through 5, in declaration order here. Adding a kind means
+/// Six item types are stored as 0 through 5, in declaration order here. Adding a type means
 /// extending this switch and the matching Read with the same number.
 /// </summary>
 private static void Write(global::BonusItemType obj, ProtoWriter dest)
@@ -263,8 +263,8 @@ default: ProtoWriter.ThrowEnumException(dest, obj); break;
 }
 
 /// <summary>
-/// The inverse of the writer above; for example stored 3 yields chest_4. Any number outside 0 to 5
-/// throws.
+/// The inverse of the writer above; for example stored 3 yields TYPE_BONUS. Any number outside 0
+/// to 5 throws.
 /// </summary>
 private static global::BonusItemType Read(global::BonusItemType obj, ProtoReader source)
 {
@@ -285,7 +285,7 @@ return result;
 }
 
 /// <summary>
-/// Stored as 0, 1 and 2 in the order shown; these numbers are what the save files hold, so they
+/// Stored as 0 to 3 in the order shown; these numbers are what the save files hold, so they
 /// must not be renumbered.
 /// </summary>
 private static void Write(global::MoneyType obj, ProtoWriter dest)
@@ -302,7 +302,7 @@ default: ProtoWriter.ThrowEnumException(dest, obj); break;
 }
 
 /// <summary>
-/// Stored 2 reads back as POINTS; anything outside 0 to 2 throws.
+/// Stored 2 reads back as MONEY_TYPE_GEMS; anything outside 0 to 3 throws.
 /// </summary>
 private static global::MoneyType Read(global::MoneyType obj, ProtoReader source)
 {

@@ -240,8 +240,8 @@ namespace engine.data
                 {
                     global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
                     // Wire numbers are fixed here and do not come from the enum's own numeric
-                    // values: Gold is always 0 and Food always 4. A new ArtikulType member needs a
-                    // matching case here and in Read, otherwise writing it throws.
+                    // values: PIXELMON is always 0 and TRAINER always 4. A new ArtikulType member
+                    // needs a matching case here and in Read, otherwise writing it throws.
                     switch (value)
                     {
                         case global::ArtikulType.PIXELMON:
@@ -827,7 +827,7 @@ namespace engine.data
             {
                 var value = obj.type;
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
-                // Stored records hold these numbers, from Artikul 0 to NpcQuest 5. Changing the
+                // Stored records hold these numbers, from TYPE_NONE 0 to TYPE_EXP 5. Changing the
                 // number of a case changes the meaning of data already saved.
                 switch (value)
                 {
@@ -862,8 +862,8 @@ namespace engine.data
             {
                 var value = obj.moneyType;
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
-                // MoneyType is stored as Gold 0, Cash 1 and Experience 2, whatever the enum's own
-                // values are.
+                // MoneyType is stored as NONE 0, COINS 1, GEMS 2 and ESSENTIAL 3, whatever the
+                // enum's own values are.
                 switch (value)
                 {
                     case global::MoneyType.MONEY_TYPE_NONE:

@@ -20,7 +20,7 @@ namespace engine.data {
 			}case 2:{
 			if(obj == null){obj = new global::BonusItemData();ProtoReader.NoteObject(obj,reader);}num = reader.ReadInt32();obj.artikulId = num;break;
 			}case 3:{
-			// Only wire values 0, 1 and 2 are accepted. Changing the order or numbering of
+			// Only wire values 0 to 3 are accepted. Changing the order or numbering of
 			// MoneyType entries changes how stored data is read.
 			if(obj == null){obj = new global::BonusItemData();ProtoReader.NoteObject(obj,reader);}num = reader.ReadInt32();switch(num){case 0:moneyType = global::MoneyType.MONEY_TYPE_NONE;break;case 1:moneyType = global::MoneyType.MONEY_TYPE_COINS;break;case 2:moneyType = global::MoneyType.MONEY_TYPE_GEMS;break;case 3:moneyType = global::MoneyType.MONEY_TYPE_ESSENTIAL;break;default:reader.ThrowEnumException(typeof(global::MoneyType), num);break;}obj.moneyType = moneyType;break;
 			}case 4:{

@@ -809,7 +809,7 @@ namespace engine.data
         ProtoWriter.WriteInt32(bonusId, dest);
       }
       MoneyType moneyType = obj.moneyType;
-      // The enum goes on the wire as fixed numbers, NONE as 0, SOFT as 1 and HARD as 2. These are
+      // The enum goes on the wire as fixed numbers, NONE as 0, COINS as 1 and GEMS as 2. These are
       // set here rather than taken from the enum's own values, so reordering the enum does not
       // change stored data. Any other value throws.
       if (moneyType != MoneyType.MONEY_TYPE_NONE)

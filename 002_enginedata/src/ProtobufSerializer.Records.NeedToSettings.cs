@@ -326,7 +326,7 @@ namespace engine.data
     }
 
     /// <summary>
-    /// Writes eleven fields. Zero numbers, zero floats, null strings and the None enum values are
+    /// Writes eleven fields. Zero numbers, zero floats, null strings and the COMMON enum values are
     /// left out.
     /// </summary>
     private static void Write(PixelMonData value, ProtoWriter dest)
@@ -372,7 +372,7 @@ namespace engine.data
         ProtoWriter.WriteSingle(lifeTimeOnMap, dest);
       }
       RarityType rarityType = value.rarityType;
-      // None is filtered out here, so the None case inside the switch is never reached from this
+      // COMMON is filtered out here, so the COMMON case inside the switch is never reached from this
       // method.
       if (rarityType != RarityType.COMMON)
       {
