@@ -37,21 +37,19 @@ namespace engine.data {
                                                                     // instance held. Any field may come first, which is
                                                                     // why this null check repeats in every branch.
                                                                     if (value == null) {
-                                                                        global:: SettingsData spins_data_SettingsData_273 = new  global::SettingsData();
+                                                                        value = new  global::SettingsData();
                                                                         // The new instance is registered with the reader
                                                                         // before any of its fields are read, for the
                                                                         // reader's object tracking.
-                                                                        ProtoReader.NoteObject(spins_data_SettingsData_273, source);
-                                                                        value = spins_data_SettingsData_273;
+                                                                        ProtoReader.NoteObject(value, source);
                                                                     }
                                                                     // Unknown field numbers are skipped and discarded,
                                                                     // so writing the object back drops them.
-                                                                    ReadMore(value, field, source);
+                                                                    ReadExtensionField(value, field, source);
                                                                 } else {
                                                                     if (value == null) {
-                                                                        global:: SettingsData spins_data_SettingsData_271 = new  global::SettingsData();
-                                                                        ProtoReader.NoteObject(spins_data_SettingsData_271, source);
-                                                                        value = spins_data_SettingsData_271;
+                                                                        value = new  global::SettingsData();
+                                                                        ProtoReader.NoteObject(value, source);
                                                                     }
                                                                     // No zigzag hint is given here, so all thirteen int
                                                                     // fields decode as plain varints. Negative values
@@ -61,108 +59,96 @@ namespace engine.data {
                                                                 }
                                                             } else {
                                                                 if (value == null) {
-                                                                    global:: SettingsData spins_data_SettingsData_269 = new  global::SettingsData();
-                                                                    ProtoReader.NoteObject(spins_data_SettingsData_269, source);
-                                                                    value = spins_data_SettingsData_269;
+                                                                    value = new  global::SettingsData();
+                                                                    ProtoReader.NoteObject(value, source);
                                                                 }
                                                                 int pixelmonsCnt = source.ReadInt32();
                                                                 value.PixelmonsCnt = pixelmonsCnt;
                                                             }
                                                         } else {
                                                             if (value == null) {
-                                                                global:: SettingsData spins_data_SettingsData_267 = new  global::SettingsData();
-                                                                ProtoReader.NoteObject(spins_data_SettingsData_267, source);
-                                                                value = spins_data_SettingsData_267;
+                                                                value = new  global::SettingsData();
+                                                                ProtoReader.NoteObject(value, source);
                                                             }
                                                             int firstSpawnMonsBonusID = source.ReadInt32();
                                                             value.FirstSpawnMonsBonusID = firstSpawnMonsBonusID;
                                                         }
                                                     } else {
                                                         if (value == null) {
-                                                            global:: SettingsData spins_data_SettingsData_265 = new  global::SettingsData();
-                                                            ProtoReader.NoteObject(spins_data_SettingsData_265, source);
-                                                            value = spins_data_SettingsData_265;
+                                                            value = new  global::SettingsData();
+                                                            ProtoReader.NoteObject(value, source);
                                                         }
                                                         int spawnMonsTrashBonusID = source.ReadInt32();
                                                         value.SpawnMonsTrashBonusID = spawnMonsTrashBonusID;
                                                     }
                                                 } else {
                                                     if (value == null) {
-                                                        global:: SettingsData spins_data_SettingsData_263 = new  global::SettingsData();
-                                                        ProtoReader.NoteObject(spins_data_SettingsData_263, source);
-                                                        value = spins_data_SettingsData_263;
+                                                        value = new  global::SettingsData();
+                                                        ProtoReader.NoteObject(value, source);
                                                     }
                                                     int cubesCntForAdPoint = source.ReadInt32();
                                                     value.CubesCntForAdPoint = cubesCntForAdPoint;
                                                 }
                                             } else {
                                                 if (value == null) {
-                                                    global:: SettingsData spins_data_SettingsData_261 = new  global::SettingsData();
-                                                    ProtoReader.NoteObject(spins_data_SettingsData_261, source);
-                                                    value = spins_data_SettingsData_261;
+                                                    value = new  global::SettingsData();
+                                                    ProtoReader.NoteObject(value, source);
                                                 }
                                                 int trainerSmallBonusID = source.ReadInt32();
                                                 value.TrainerSmallBonusID = trainerSmallBonusID;
                                             }
                                         } else {
                                             if (value == null) {
-                                                global:: SettingsData spins_data_SettingsData_259 = new  global::SettingsData();
-                                                ProtoReader.NoteObject(spins_data_SettingsData_259, source);
-                                                value = spins_data_SettingsData_259;
+                                                value = new  global::SettingsData();
+                                                ProtoReader.NoteObject(value, source);
                                             }
                                             int spawnMonsSmallBonusID = source.ReadInt32();
                                             value.SpawnMonsSmallBonusID = spawnMonsSmallBonusID;
                                         }
                                     } else {
                                         if (value == null) {
-                                            global:: SettingsData spins_data_SettingsData_257 = new  global::SettingsData();
-                                            ProtoReader.NoteObject(spins_data_SettingsData_257, source);
-                                            value = spins_data_SettingsData_257;
+                                            value = new  global::SettingsData();
+                                            ProtoReader.NoteObject(value, source);
                                         }
                                         int fightBonusID = source.ReadInt32();
                                         value.FightBonusID = fightBonusID;
                                     }
                                 } else {
                                     if (value == null) {
-                                        global:: SettingsData spins_data_SettingsData_255 = new  global::SettingsData();
-                                        ProtoReader.NoteObject(spins_data_SettingsData_255, source);
-                                        value = spins_data_SettingsData_255;
+                                        value = new  global::SettingsData();
+                                        ProtoReader.NoteObject(value, source);
                                     }
                                     int trainerBonusID = source.ReadInt32();
                                     value.TrainerBonusID = trainerBonusID;
                                 }
                             } else {
                                 if (value == null) {
-                                    global:: SettingsData spins_data_SettingsData_253 = new  global::SettingsData();
-                                    ProtoReader.NoteObject(spins_data_SettingsData_253, source);
-                                    value = spins_data_SettingsData_253;
+                                    value = new  global::SettingsData();
+                                    ProtoReader.NoteObject(value, source);
                                 }
                                 int botPixelMonBonusID = source.ReadInt32();
                                 value.BotPixelMonBonusID = botPixelMonBonusID;
                             }
                         } else {
                             if (value == null) {
-                                global:: SettingsData spins_data_SettingsData_251 = new  global::SettingsData();
-                                ProtoReader.NoteObject(spins_data_SettingsData_251, source);
-                                value = spins_data_SettingsData_251;
+                                value = new  global::SettingsData();
+                                ProtoReader.NoteObject(value, source);
                             }
                             int cubesCntForAds = source.ReadInt32();
                             value.CubesCntForAds = cubesCntForAds;
                         }
                     } else {
                         if (value == null) {
-                            global:: SettingsData spins_data_SettingsData_249 = new  global::SettingsData();
-                            ProtoReader.NoteObject(spins_data_SettingsData_249, source);
-                            value = spins_data_SettingsData_249;
+                            value = new  global::SettingsData();
+                            ProtoReader.NoteObject(value, source);
                         }
                         int spawnMonsBonusID = source.ReadInt32();
                         value.SpawnMonsBonusID = spawnMonsBonusID;
                     }
                 } else {
                     if (value == null) {
-                        global:: SettingsData spins_data_SettingsData_247 = new  global::SettingsData();
-                        ProtoReader.NoteObject(spins_data_SettingsData_247, source);
-                        value = spins_data_SettingsData_247;
+                        value = new  global::SettingsData();
+                        ProtoReader.NoteObject(value, source);
                     }
                     int startBonusID = source.ReadInt32();
                     value.StartBonusID = startBonusID;
@@ -171,9 +157,8 @@ namespace engine.data {
             // An empty message still yields a new default instance, so this method never returns
             // null.
             if (value == null) {
-                global:: SettingsData spins_data_SettingsData_246 = new  global::SettingsData();
-                ProtoReader.NoteObject(spins_data_SettingsData_246, source);
-                value = spins_data_SettingsData_246;
+                value = new  global::SettingsData();
+                ProtoReader.NoteObject(value, source);
             }
             return value;
         }
@@ -218,16 +203,16 @@ namespace engine.data {
             // an empty list both write nothing, so on read needs stays as the target instance
             // already had it.
             if ((needs != null)) {
-                List<global::NeedData>.Enumerator enm_needs = needs.GetEnumerator();
-                while (enm_needs.MoveNext()) {
-                    global::NeedData obj_enm_needs = enm_needs.Current;
+                List<global::NeedData>.Enumerator enumerator = needs.GetEnumerator();
+                while (enumerator.MoveNext()) {
+                    global::NeedData need = enumerator.Current;
                     ProtoWriter.WriteFieldHeader(6, WireType.String, dest);
                     // StartSubItem reserves the length prefix, and EndSubItem fills it in once the
                     // element's bytes are known. The field 6 header written above is (6 << 3) | 2
                     // = 0x32.
-                    SubItemToken needs_st = ProtoWriter.StartSubItem(obj_enm_needs, dest);
-                    ProtobufSerializer.Write(obj_enm_needs, dest);
-                    ProtoWriter.EndSubItem(needs_st, dest);
+                    SubItemToken token = ProtoWriter.StartSubItem(need, dest);
+                    ProtobufSerializer.Write(need, dest);
+                    ProtoWriter.EndSubItem(token, dest);
                 }
             }
             string title = value.title;
@@ -251,33 +236,30 @@ namespace engine.data {
                                     if (field != 6) {
                                         if (field != 7) {
                                             if (value == null) {
-                                                global:: SkillData spins_data_SkillData_642 = new  global::SkillData();
-                                                ProtoReader.NoteObject(spins_data_SkillData_642, source);
-                                                value = spins_data_SkillData_642;
+                                                value = new  global::SkillData();
+                                                ProtoReader.NoteObject(value, source);
                                             }
                                             source.SkipField();
                                         } else {
                                             if (value == null) {
-                                                global:: SkillData spins_data_SkillData_640 = new  global::SkillData();
-                                                ProtoReader.NoteObject(spins_data_SkillData_640, source);
-                                                value = spins_data_SkillData_640;
+                                                value = new  global::SkillData();
+                                                ProtoReader.NoteObject(value, source);
                                             }
-                                            string str_title = source.ReadString();
-                                            if ((str_title != null)) {
-                                                value.title = str_title;
+                                            string title = source.ReadString();
+                                            if ((title != null)) {
+                                                value.title = title;
                                             }
                                         }
                                     } else {
                                         if (value == null) {
-                                            global:: SkillData spins_data_SkillData_638 = new  global::SkillData();
-                                            ProtoReader.NoteObject(spins_data_SkillData_638, source);
-                                            value = spins_data_SkillData_638;
+                                            value = new  global::SkillData();
+                                            ProtoReader.NoteObject(value, source);
                                         }
                                         // An existing list on the object is appended to, not
                                         // replaced, so merging into a populated SkillData keeps
                                         // its earlier needs.
                                         List<global::NeedData> needs = value.needs;
-                                        List<global::NeedData> old_needs_6 = needs;
+                                        List<global::NeedData> oldNeeds = needs;
                                         if ((needs == null)) {
                                             needs = new List<global::NeedData>();
                                         }
@@ -288,56 +270,51 @@ namespace engine.data {
                                         // non-adjacent field 6 re-enters this branch and appends
                                         // to the same list.
                                         do {
-                                            List<global::NeedData> list_needs = needs;
-                                            SubItemToken token_needs = ProtoReader.StartSubItem(source);
+                                            SubItemToken token = ProtoReader.StartSubItem(source);
                                             // Passing null makes each element a fresh NeedData
                                             // rather than merging into an existing one.
-                                            global::NeedData object_needs = ProtobufSerializer.Read(( global::NeedData )null, source);
-                                            ProtoReader.EndSubItem(token_needs, source);
-                                            list_needs.Add(object_needs);
+                                            global::NeedData need = ProtobufSerializer.Read(( global::NeedData )null, source);
+                                            ProtoReader.EndSubItem(token, source);
+                                            needs.Add(need);
                                         } while (source.TryReadFieldHeader(needsField));
                                         // The property is assigned only when a new list was
                                         // created. An existing list has already been filled in
                                         // place.
-                                        needs = ((old_needs_6 != needs) ? needs : null);
+                                        needs = ((oldNeeds != needs) ? needs : null);
                                         if ((needs != null)) {
                                             value.needs = needs;
                                         }
                                     }
                                 } else {
                                     if (value == null) {
-                                        global:: SkillData spins_data_SkillData_636 = new  global::SkillData();
-                                        ProtoReader.NoteObject(spins_data_SkillData_636, source);
-                                        value = spins_data_SkillData_636;
+                                        value = new  global::SkillData();
+                                        ProtoReader.NoteObject(value, source);
                                     }
-                                    string str_strVal = source.ReadString();
-                                    if ((str_strVal != null)) {
-                                        value.strVal = str_strVal;
+                                    string strVal = source.ReadString();
+                                    if ((strVal != null)) {
+                                        value.strVal = strVal;
                                     }
                                 }
                             } else {
                                 if (value == null) {
-                                    global:: SkillData spins_data_SkillData_634 = new  global::SkillData();
-                                    ProtoReader.NoteObject(spins_data_SkillData_634, source);
-                                    value = spins_data_SkillData_634;
+                                    value = new  global::SkillData();
+                                    ProtoReader.NoteObject(value, source);
                                 }
                                 float floatValMult = source.ReadSingle();
                                 value.floatValMult = floatValMult;
                             }
                         } else {
                             if (value == null) {
-                                global:: SkillData spins_data_SkillData_632 = new  global::SkillData();
-                                ProtoReader.NoteObject(spins_data_SkillData_632, source);
-                                value = spins_data_SkillData_632;
+                                value = new  global::SkillData();
+                                ProtoReader.NoteObject(value, source);
                             }
                             float floatValSum = source.ReadSingle();
                             value.floatValSum = floatValSum;
                         }
                     } else {
                         if (value == null) {
-                            global:: SkillData spins_data_SkillData_630 = new  global::SkillData();
-                            ProtoReader.NoteObject(spins_data_SkillData_630, source);
-                            value = spins_data_SkillData_630;
+                            value = new  global::SkillData();
+                            ProtoReader.NoteObject(value, source);
                         }
                         // The hint switches this read from a plain varint to a zigzag decode,
                         // which matches the SignedVariant write of field 2. Without it, a stored
@@ -349,9 +326,8 @@ namespace engine.data {
                     }
                 } else {
                     if (value == null) {
-                        global:: SkillData spins_data_SkillData_628 = new  global::SkillData();
-                        ProtoReader.NoteObject(spins_data_SkillData_628, source);
-                        value = spins_data_SkillData_628;
+                        value = new  global::SkillData();
+                        ProtoReader.NoteObject(value, source);
                     }
                     // This is the same zigzag hint for field 1. It must come before ReadInt32 and
                     // must agree with the wire type the writer uses for intValSum.
@@ -361,9 +337,8 @@ namespace engine.data {
                 }
             }
             if (value == null) {
-                global:: SkillData spins_data_SkillData_627 = new  global::SkillData();
-                ProtoReader.NoteObject(spins_data_SkillData_627, source);
-                value = spins_data_SkillData_627;
+                value = new  global::SkillData();
+                ProtoReader.NoteObject(value, source);
             }
             return value;
         }
@@ -405,56 +380,50 @@ namespace engine.data {
                         if (field != 3) {
                             if (field != 4) {
                                 if (value == null) {
-                                    global:: TrainerData spins_data_TrainerData_136 = new  global::TrainerData();
-                                    ProtoReader.NoteObject(spins_data_TrainerData_136, source);
-                                    value = spins_data_TrainerData_136;
+                                    value = new  global::TrainerData();
+                                    ProtoReader.NoteObject(value, source);
                                 }
                                 source.SkipField();
                             } else {
                                 if (value == null) {
-                                    global:: TrainerData spins_data_TrainerData_134 = new  global::TrainerData();
-                                    ProtoReader.NoteObject(spins_data_TrainerData_134, source);
-                                    value = spins_data_TrainerData_134;
+                                    value = new  global::TrainerData();
+                                    ProtoReader.NoteObject(value, source);
                                 }
                                 float lifeTimeOnMap = source.ReadSingle();
                                 value.lifeTimeOnMap = lifeTimeOnMap;
                             }
                         } else {
                             if (value == null) {
-                                global:: TrainerData spins_data_TrainerData_132 = new  global::TrainerData();
-                                ProtoReader.NoteObject(spins_data_TrainerData_132, source);
-                                value = spins_data_TrainerData_132;
+                                value = new  global::TrainerData();
+                                ProtoReader.NoteObject(value, source);
                             }
-                            string str_title = source.ReadString();
-                            if ((str_title != null)) {
-                                value.title = str_title;
+                            string title = source.ReadString();
+                            if ((title != null)) {
+                                value.title = title;
                             }
                         }
                     } else {
                         if (value == null) {
-                            global:: TrainerData spins_data_TrainerData_130 = new  global::TrainerData();
-                            ProtoReader.NoteObject(spins_data_TrainerData_130, source);
-                            value = spins_data_TrainerData_130;
+                            value = new  global::TrainerData();
+                            ProtoReader.NoteObject(value, source);
                         }
-                        string str_prefabName = source.ReadString();
-                        if ((str_prefabName != null)) {
-                            value.prefabName = str_prefabName;
+                        string prefabName = source.ReadString();
+                        if ((prefabName != null)) {
+                            value.prefabName = prefabName;
                         }
                     }
                 } else {
                     if (value == null) {
-                        global:: TrainerData spins_data_TrainerData_128 = new  global::TrainerData();
-                        ProtoReader.NoteObject(spins_data_TrainerData_128, source);
-                        value = spins_data_TrainerData_128;
+                        value = new  global::TrainerData();
+                        ProtoReader.NoteObject(value, source);
                     }
                     int id = source.ReadInt32();
                     value.id = id;
                 }
             }
             if (value == null) {
-                global:: TrainerData spins_data_TrainerData_127 = new  global::TrainerData();
-                ProtoReader.NoteObject(spins_data_TrainerData_127, source);
-                value = spins_data_TrainerData_127;
+                value = new  global::TrainerData();
+                ProtoReader.NoteObject(value, source);
             }
             return value;
         }
@@ -468,15 +437,15 @@ namespace engine.data {
             if ((Data != null)) {
                 // Using the struct enumerator directly avoids the boxing that enumerating through
                 // an interface would cause.
-                Dictionary<int, global::TrainerData>.Enumerator enm_Data = Data.GetEnumerator();
-                while (enm_Data.MoveNext()) {
-                    KeyValuePair<int, global::TrainerData> obj_enm_Data = enm_Data.Current;
+                Dictionary<int, global::TrainerData>.Enumerator enumerator = Data.GetEnumerator();
+                while (enumerator.MoveNext()) {
+                    KeyValuePair<int, global::TrainerData> entry = enumerator.Current;
                     ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
                     // KeyValuePair is a struct with no object identity, so null is passed as the
                     // sub-item instance.
-                    SubItemToken st_enm_Data = ProtoWriter.StartSubItem(null, dest);
-                    ProtobufSerializer.Write(obj_enm_Data, dest);
-                    ProtoWriter.EndSubItem(st_enm_Data, dest);
+                    SubItemToken token = ProtoWriter.StartSubItem(null, dest);
+                    ProtobufSerializer.Write(entry, dest);
+                    ProtoWriter.EndSubItem(token, dest);
                 }
             }
         }
@@ -489,19 +458,17 @@ namespace engine.data {
             while ((field = source.ReadFieldHeader()) > 0) {
                 if (field != 1) {
                     if (value == null) {
-                        global:: TraineStorageData spins_data_TraineStorageData_151 = new  global::TraineStorageData();
-                        ProtoReader.NoteObject(spins_data_TraineStorageData_151, source);
-                        value = spins_data_TraineStorageData_151;
+                        value = new  global::TraineStorageData();
+                        ProtoReader.NoteObject(value, source);
                     }
                     source.SkipField();
                 } else {
                     if (value == null) {
-                        global:: TraineStorageData spins_data_TraineStorageData_150 = new  global::TraineStorageData();
-                        ProtoReader.NoteObject(spins_data_TraineStorageData_150, source);
-                        value = spins_data_TraineStorageData_150;
+                        value = new  global::TraineStorageData();
+                        ProtoReader.NoteObject(value, source);
                     }
                     Dictionary<int, global::TrainerData> Data = value.Data;
-                    Dictionary<int, global::TrainerData> old_Data_2 = Data;
+                    Dictionary<int, global::TrainerData> oldData = Data;
                     if ((Data == null)) {
                         Data = new Dictionary<int, global::TrainerData>();
                     }
@@ -510,28 +477,25 @@ namespace engine.data {
                     // present. A stream that repeats a key fails instead of overwriting, and so
                     // does one whose key already exists in a dictionary being merged into.
                     do {
-                        Dictionary<int, global::TrainerData> dict_Data = Data;
-                        KeyValuePair<int, global::TrainerData> pair_Data = default(KeyValuePair<int, global::TrainerData>);
-                        KeyValuePair<int, global::TrainerData> pair = pair_Data;
-                        SubItemToken token_Data = ProtoReader.StartSubItem(source);
+                        KeyValuePair<int, global::TrainerData> pair = default(KeyValuePair<int, global::TrainerData>);
+                        SubItemToken token = ProtoReader.StartSubItem(source);
                         // Each entry starts from a default pair, and the pair overload reads its
                         // key and value from the sub-message.
-                        KeyValuePair<int, global::TrainerData> obj_Data = ProtobufSerializer.Read(pair, source);
-                        ProtoReader.EndSubItem(token_Data, source);
-                        ((ICollection<KeyValuePair<int, global::TrainerData>>)dict_Data).Add(obj_Data);
+                        KeyValuePair<int, global::TrainerData> entry = ProtobufSerializer.Read(pair, source);
+                        ProtoReader.EndSubItem(token, source);
+                        ((ICollection<KeyValuePair<int, global::TrainerData>>)Data).Add(entry);
                     } while (source.TryReadFieldHeader(dataField));
                     // The property is assigned only when a new dictionary was created here. An
                     // existing one has already been filled in place.
-                    Data = ((old_Data_2 != Data) ? Data : null);
+                    Data = ((oldData != Data) ? Data : null);
                     if ((Data != null)) {
                         value.Data = Data;
                     }
                 }
             }
             if (value == null) {
-                global:: TraineStorageData spins_data_TraineStorageData_148 = new  global::TraineStorageData();
-                ProtoReader.NoteObject(spins_data_TraineStorageData_148, source);
-                value = spins_data_TraineStorageData_148;
+                value = new  global::TraineStorageData();
+                ProtoReader.NoteObject(value, source);
             }
             return value;
         }
@@ -567,15 +531,15 @@ namespace engine.data {
             }
             Dictionary<global::MoneyType, int> money = value.money;
             if ((money != null)) {
-                Dictionary<global::MoneyType, int>.Enumerator enm_money = money.GetEnumerator();
-                while (enm_money.MoveNext()) {
-                    KeyValuePair<global::MoneyType, int> obj_enm_money = enm_money.Current;
+                Dictionary<global::MoneyType, int>.Enumerator enumerator = money.GetEnumerator();
+                while (enumerator.MoveNext()) {
+                    KeyValuePair<global::MoneyType, int> entry = enumerator.Current;
                     // Each currency entry becomes its own field 6 sub-message. An empty or null
                     // money dictionary writes nothing.
                     ProtoWriter.WriteFieldHeader(6, WireType.String, dest);
-                    SubItemToken st_enm_money = ProtoWriter.StartSubItem(null, dest);
-                    ProtobufSerializer.Write(obj_enm_money, dest);
-                    ProtoWriter.EndSubItem(st_enm_money, dest);
+                    SubItemToken token = ProtoWriter.StartSubItem(null, dest);
+                    ProtobufSerializer.Write(entry, dest);
+                    ProtoWriter.EndSubItem(token, dest);
                 }
             }
             bool isPayment = value.isPayment;
@@ -590,7 +554,7 @@ namespace engine.data {
                 ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(cups, dest);
             }
-            WriteMore(value, dest);
+            WriteExtensionFields(value, dest);
         }
         /// <summary>
         /// Field numbers 1 to 8 match the User writer above, and all int fields are plain varints.
@@ -607,40 +571,36 @@ namespace engine.data {
                                         if (field != 7) {
                                             if (field != 8) {
                                                 if (value == null) {
-                                                    global:: User spins_data_User_211 = new  global::User();
-                                                    ProtoReader.NoteObject(spins_data_User_211, source);
-                                                    value = spins_data_User_211;
+                                                    value = new  global::User();
+                                                    ProtoReader.NoteObject(value, source);
                                                 }
-                                                ReadMore(value, field, source);
+                                                ReadExtensionField(value, field, source);
                                             } else {
                                                 if (value == null) {
-                                                    global:: User spins_data_User_209 = new  global::User();
-                                                    ProtoReader.NoteObject(spins_data_User_209, source);
-                                                    value = spins_data_User_209;
+                                                    value = new  global::User();
+                                                    ProtoReader.NoteObject(value, source);
                                                 }
                                                 int cups = source.ReadInt32();
                                                 value.cups = cups;
                                             }
                                         } else {
                                             if (value == null) {
-                                                global:: User spins_data_User_207 = new  global::User();
-                                                ProtoReader.NoteObject(spins_data_User_207, source);
-                                                value = spins_data_User_207;
+                                                value = new  global::User();
+                                                ProtoReader.NoteObject(value, source);
                                             }
                                             bool isPayment = source.ReadBoolean();
                                             value.isPayment = isPayment;
                                         }
                                     } else {
                                         if (value == null) {
-                                            global:: User spins_data_User_205 = new  global::User();
-                                            ProtoReader.NoteObject(spins_data_User_205, source);
-                                            value = spins_data_User_205;
+                                            value = new  global::User();
+                                            ProtoReader.NoteObject(value, source);
                                         }
                                         // Entries are added to an existing money dictionary. If
                                         // that dictionary already holds a MoneyType that the
                                         // stream also carries, the Add below throws.
                                         Dictionary<global::MoneyType, int> money = value.money;
-                                        Dictionary<global::MoneyType, int> old_money_5 = money;
+                                        Dictionary<global::MoneyType, int> oldMoney = money;
                                         if ((money == null)) {
                                             money = new Dictionary<global::MoneyType, int>();
                                         }
@@ -648,73 +608,65 @@ namespace engine.data {
                                         // entries are taken in this pass.
                                         int moneyField = source.FieldNumber;
                                         do {
-                                            Dictionary<global::MoneyType, int> dict_money = money;
-                                            KeyValuePair<global::MoneyType, int> pair_money = default(KeyValuePair<global::MoneyType, int>);
-                                            KeyValuePair<global::MoneyType, int> pair = pair_money;
-                                            SubItemToken token_money = ProtoReader.StartSubItem(source);
-                                            KeyValuePair<global::MoneyType, int> obj_money = ProtobufSerializer.Read(pair, source);
-                                            ProtoReader.EndSubItem(token_money, source);
-                                            ((ICollection<KeyValuePair<global::MoneyType, int>>)dict_money).Add(obj_money);
+                                            KeyValuePair<global::MoneyType, int> pair = default(KeyValuePair<global::MoneyType, int>);
+                                            SubItemToken token = ProtoReader.StartSubItem(source);
+                                            KeyValuePair<global::MoneyType, int> entry = ProtobufSerializer.Read(pair, source);
+                                            ProtoReader.EndSubItem(token, source);
+                                            ((ICollection<KeyValuePair<global::MoneyType, int>>)money).Add(entry);
                                         } while (source.TryReadFieldHeader(moneyField));
                                         // The property is assigned only when a new dictionary was
                                         // created here.
-                                        money = ((old_money_5 != money) ? money : null);
+                                        money = ((oldMoney != money) ? money : null);
                                         if ((money != null)) {
                                             value.money = money;
                                         }
                                     }
                                 } else {
                                     if (value == null) {
-                                        global:: User spins_data_User_203 = new  global::User();
-                                        ProtoReader.NoteObject(spins_data_User_203, source);
-                                        value = spins_data_User_203;
+                                        value = new  global::User();
+                                        ProtoReader.NoteObject(value, source);
                                     }
                                     float expPersent = source.ReadSingle();
                                     value.expPersent = expPersent;
                                 }
                             } else {
                                 if (value == null) {
-                                    global:: User spins_data_User_201 = new  global::User();
-                                    ProtoReader.NoteObject(spins_data_User_201, source);
-                                    value = spins_data_User_201;
+                                    value = new  global::User();
+                                    ProtoReader.NoteObject(value, source);
                                 }
                                 int exp = source.ReadInt32();
                                 value.exp = exp;
                             }
                         } else {
                             if (value == null) {
-                                global:: User spins_data_User_199 = new  global::User();
-                                ProtoReader.NoteObject(spins_data_User_199, source);
-                                value = spins_data_User_199;
+                                value = new  global::User();
+                                ProtoReader.NoteObject(value, source);
                             }
                             int level = source.ReadInt32();
                             value.level = level;
                         }
                     } else {
                         if (value == null) {
-                            global:: User spins_data_User_197 = new  global::User();
-                            ProtoReader.NoteObject(spins_data_User_197, source);
-                            value = spins_data_User_197;
+                            value = new  global::User();
+                            ProtoReader.NoteObject(value, source);
                         }
                         double timeRegistered = source.ReadDouble();
                         value.timeRegistered = timeRegistered;
                     }
                 } else {
                     if (value == null) {
-                        global:: User spins_data_User_195 = new  global::User();
-                        ProtoReader.NoteObject(spins_data_User_195, source);
-                        value = spins_data_User_195;
+                        value = new  global::User();
+                        ProtoReader.NoteObject(value, source);
                     }
-                    string str_nick = source.ReadString();
-                    if ((str_nick != null)) {
-                        value.nick = str_nick;
+                    string nick = source.ReadString();
+                    if ((nick != null)) {
+                        value.nick = nick;
                     }
                 }
             }
             if (value == null) {
-                global:: User spins_data_User_194 = new  global::User();
-                ProtoReader.NoteObject(spins_data_User_194, source);
-                value = spins_data_User_194;
+                value = new  global::User();
+                ProtoReader.NoteObject(value, source);
             }
             return value;
         }
@@ -739,7 +691,7 @@ namespace engine.data {
             bool used = value.used;
             ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
             ProtoWriter.WriteBoolean(used, dest);
-            WriteMore(value, dest);
+            WriteExtensionFields(value, dest);
         }
         /// <summary>
         /// Instances here are created without running a constructor. Any field absent from the
@@ -758,61 +710,54 @@ namespace engine.data {
                                         // GetUninitializedObject skips constructors and field
                                         // initializers. Nothing set up by either has happened for
                                         // objects made in this method.
-                                        global:: UserArtikul spins_data_UserArtikul_162 = (global:: UserArtikul)BclHelpers.GetUninitializedObject(typeof( global::UserArtikul ));
-                                        ProtoReader.NoteObject(spins_data_UserArtikul_162, source);
-                                        value = spins_data_UserArtikul_162;
+                                        value = (global:: UserArtikul)BclHelpers.GetUninitializedObject(typeof( global::UserArtikul ));
+                                        ProtoReader.NoteObject(value, source);
                                     }
-                                    ReadMore(value, field, source);
+                                    ReadExtensionField(value, field, source);
                                 } else {
                                     if (value == null) {
-                                        global:: UserArtikul spins_data_UserArtikul_160 = (global:: UserArtikul)BclHelpers.GetUninitializedObject(typeof( global::UserArtikul ));
-                                        ProtoReader.NoteObject(spins_data_UserArtikul_160, source);
-                                        value = spins_data_UserArtikul_160;
+                                        value = (global:: UserArtikul)BclHelpers.GetUninitializedObject(typeof( global::UserArtikul ));
+                                        ProtoReader.NoteObject(value, source);
                                     }
                                     bool used = source.ReadBoolean();
                                     value.used = used;
                                 }
                             } else {
                                 if (value == null) {
-                                    global:: UserArtikul spins_data_UserArtikul_158 = (global:: UserArtikul)BclHelpers.GetUninitializedObject(typeof( global::UserArtikul ));
-                                    ProtoReader.NoteObject(spins_data_UserArtikul_158, source);
-                                    value = spins_data_UserArtikul_158;
+                                    value = (global:: UserArtikul)BclHelpers.GetUninitializedObject(typeof( global::UserArtikul ));
+                                    ProtoReader.NoteObject(value, source);
                                 }
                                 double cTime = source.ReadDouble();
                                 value.cTime = cTime;
                             }
                         } else {
                             if (value == null) {
-                                global:: UserArtikul spins_data_UserArtikul_156 = (global:: UserArtikul)BclHelpers.GetUninitializedObject(typeof( global::UserArtikul ));
-                                ProtoReader.NoteObject(spins_data_UserArtikul_156, source);
-                                value = spins_data_UserArtikul_156;
+                                value = (global:: UserArtikul)BclHelpers.GetUninitializedObject(typeof( global::UserArtikul ));
+                                ProtoReader.NoteObject(value, source);
                             }
                             int amount = source.ReadInt32();
                             value.amount = amount;
                         }
                     } else {
                         if (value == null) {
-                            global:: UserArtikul spins_data_UserArtikul_154 = (global:: UserArtikul)BclHelpers.GetUninitializedObject(typeof( global::UserArtikul ));
-                            ProtoReader.NoteObject(spins_data_UserArtikul_154, source);
-                            value = spins_data_UserArtikul_154;
+                            value = (global:: UserArtikul)BclHelpers.GetUninitializedObject(typeof( global::UserArtikul ));
+                            ProtoReader.NoteObject(value, source);
                         }
                         int artikulId = source.ReadInt32();
                         value.artikulId = artikulId;
                     }
                 } else {
                     if (value == null) {
-                        global:: UserArtikul spins_data_UserArtikul_152 = (global:: UserArtikul)BclHelpers.GetUninitializedObject(typeof( global::UserArtikul ));
-                        ProtoReader.NoteObject(spins_data_UserArtikul_152, source);
-                        value = spins_data_UserArtikul_152;
+                        value = (global:: UserArtikul)BclHelpers.GetUninitializedObject(typeof( global::UserArtikul ));
+                        ProtoReader.NoteObject(value, source);
                     }
                     int id = source.ReadInt32();
                     value.Id = id;
                 }
             }
             if (value == null) {
-                global:: UserArtikul spins_data_UserArtikul_150 = (global:: UserArtikul)BclHelpers.GetUninitializedObject(typeof( global::UserArtikul ));
-                ProtoReader.NoteObject(spins_data_UserArtikul_150, source);
-                value = spins_data_UserArtikul_150;
+                value = (global:: UserArtikul)BclHelpers.GetUninitializedObject(typeof( global::UserArtikul ));
+                ProtoReader.NoteObject(value, source);
             }
             return value;
         }
@@ -823,14 +768,14 @@ namespace engine.data {
         private static void Write(global:: UserArtikulStorageData value, ProtoWriter dest) {
             Dictionary<int, global::UserArtikul> Data = value.Data;
             if ((Data != null)) {
-                Dictionary<int, global::UserArtikul>.Enumerator enm_Data = Data.GetEnumerator();
-                while (enm_Data.MoveNext()) {
-                    KeyValuePair<int, global::UserArtikul> obj_enm_Data = enm_Data.Current;
+                Dictionary<int, global::UserArtikul>.Enumerator enumerator = Data.GetEnumerator();
+                while (enumerator.MoveNext()) {
+                    KeyValuePair<int, global::UserArtikul> entry = enumerator.Current;
                     ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
                     // KeyValuePair is a struct, so null is passed as the sub-item instance.
-                    SubItemToken st_enm_Data = ProtoWriter.StartSubItem(null, dest);
-                    ProtobufSerializer.Write(obj_enm_Data, dest);
-                    ProtoWriter.EndSubItem(st_enm_Data, dest);
+                    SubItemToken token = ProtoWriter.StartSubItem(null, dest);
+                    ProtobufSerializer.Write(entry, dest);
+                    ProtoWriter.EndSubItem(token, dest);
                 }
             }
         }
@@ -843,21 +788,19 @@ namespace engine.data {
             while ((field = source.ReadFieldHeader()) > 0) {
                 if (field != 1) {
                     if (value == null) {
-                        global:: UserArtikulStorageData spins_data_UserArtikulStorageData_171 = new  global::UserArtikulStorageData();
-                        ProtoReader.NoteObject(spins_data_UserArtikulStorageData_171, source);
-                        value = spins_data_UserArtikulStorageData_171;
+                        value = new  global::UserArtikulStorageData();
+                        ProtoReader.NoteObject(value, source);
                     }
                     source.SkipField();
                 } else {
                     if (value == null) {
-                        global:: UserArtikulStorageData spins_data_UserArtikulStorageData_170 = new  global::UserArtikulStorageData();
-                        ProtoReader.NoteObject(spins_data_UserArtikulStorageData_170, source);
-                        value = spins_data_UserArtikulStorageData_170;
+                        value = new  global::UserArtikulStorageData();
+                        ProtoReader.NoteObject(value, source);
                     }
                     // An existing dictionary is reused, so items already present stay and only new
                     // keys may be added.
                     Dictionary<int, global::UserArtikul> Data = value.Data;
-                    Dictionary<int, global::UserArtikul> old_Data_2 = Data;
+                    Dictionary<int, global::UserArtikul> oldData = Data;
                     if ((Data == null)) {
                         Data = new Dictionary<int, global::UserArtikul>();
                     }
@@ -865,26 +808,23 @@ namespace engine.data {
                     // Adjacent field 1 entries are read in one pass. A later, non-adjacent field 1
                     // comes back through the outer loop and adds to the same dictionary.
                     do {
-                        Dictionary<int, global::UserArtikul> dict_Data = Data;
-                        KeyValuePair<int, global::UserArtikul> pair_Data = default(KeyValuePair<int, global::UserArtikul>);
-                        KeyValuePair<int, global::UserArtikul> pair = pair_Data;
-                        SubItemToken token_Data = ProtoReader.StartSubItem(source);
-                        KeyValuePair<int, global::UserArtikul> obj_Data = ProtobufSerializer.Read(pair, source);
-                        ProtoReader.EndSubItem(token_Data, source);
-                        ((ICollection<KeyValuePair<int, global::UserArtikul>>)dict_Data).Add(obj_Data);
+                        KeyValuePair<int, global::UserArtikul> pair = default(KeyValuePair<int, global::UserArtikul>);
+                        SubItemToken token = ProtoReader.StartSubItem(source);
+                        KeyValuePair<int, global::UserArtikul> entry = ProtobufSerializer.Read(pair, source);
+                        ProtoReader.EndSubItem(token, source);
+                        ((ICollection<KeyValuePair<int, global::UserArtikul>>)Data).Add(entry);
                     } while (source.TryReadFieldHeader(dataField));
                     // The property is assigned only when the dictionary was created here. An
                     // existing one has already been filled in place.
-                    Data = ((old_Data_2 != Data) ? Data : null);
+                    Data = ((oldData != Data) ? Data : null);
                     if ((Data != null)) {
                         value.Data = Data;
                     }
                 }
             }
             if (value == null) {
-                global:: UserArtikulStorageData spins_data_UserArtikulStorageData_168 = new  global::UserArtikulStorageData();
-                ProtoReader.NoteObject(spins_data_UserArtikulStorageData_168, source);
-                value = spins_data_UserArtikulStorageData_168;
+                value = new  global::UserArtikulStorageData();
+                ProtoReader.NoteObject(value, source);
             }
             return value;
         }

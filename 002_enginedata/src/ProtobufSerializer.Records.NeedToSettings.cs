@@ -27,9 +27,8 @@ namespace engine.data
             // The instance is created lazily on the first field and registered with NoteObject
             // before any member is set. This lets the reader's object tracking see it. The same
             // pattern repeats in every branch below.
-            NeedData instance = new NeedData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NeedData();
+            ProtoReader.NoteObject(value, source);
           }
           // Wire values are mapped explicitly rather than cast. Any value outside 0..7 throws
           // instead of producing an undefined NeedTypes.
@@ -70,31 +69,28 @@ namespace engine.data
         {
           if (value == null)
           {
-            NeedData instance = new NeedData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NeedData();
+            ProtoReader.NoteObject(value, source);
           }
-          int num = source.ReadInt32();
-          value.levelMin = num;
+          int levelMin = source.ReadInt32();
+          value.levelMin = levelMin;
         }
         else if (fieldNumber == 3)
         {
           if (value == null)
           {
-            NeedData instance = new NeedData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NeedData();
+            ProtoReader.NoteObject(value, source);
           }
-          int num = source.ReadInt32();
-          value.levelMax = num;
+          int levelMax = source.ReadInt32();
+          value.levelMax = levelMax;
         }
         else if (fieldNumber == 4)
         {
           if (value == null)
           {
-            NeedData instance = new NeedData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NeedData();
+            ProtoReader.NoteObject(value, source);
           }
           // Doubles arrive as 64-bit Fixed64 values; fields 4 to 7 all use this encoding.
           value.fromDateTime = source.ReadDouble();
@@ -103,9 +99,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            NeedData instance = new NeedData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NeedData();
+            ProtoReader.NoteObject(value, source);
           }
           value.toDateTime = source.ReadDouble();
         }
@@ -113,9 +108,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            NeedData instance = new NeedData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NeedData();
+            ProtoReader.NoteObject(value, source);
           }
           value.fromRegTime = source.ReadDouble();
         }
@@ -123,9 +117,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            NeedData instance = new NeedData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NeedData();
+            ProtoReader.NoteObject(value, source);
           }
           value.toRegTime = source.ReadDouble();
         }
@@ -133,9 +126,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            NeedData instance = new NeedData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NeedData();
+            ProtoReader.NoteObject(value, source);
           }
           value.payFlag = source.ReadBoolean();
         }
@@ -143,9 +135,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            NeedData instance = new NeedData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NeedData();
+            ProtoReader.NoteObject(value, source);
           }
           value.artikulId = source.ReadInt32();
         }
@@ -153,9 +144,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            NeedData instance = new NeedData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NeedData();
+            ProtoReader.NoteObject(value, source);
           }
           value.count = source.ReadInt32();
         }
@@ -163,9 +153,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            NeedData instance = new NeedData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NeedData();
+            ProtoReader.NoteObject(value, source);
           }
           source.SkipField();
         }
@@ -173,9 +162,8 @@ namespace engine.data
       // With no fields at all, this still returns a registered empty NeedData, never null.
       if (value == null)
       {
-        NeedData instance = new NeedData();
-        ProtoReader.NoteObject(instance, source);
-        value = instance;
+        value = new NeedData();
+        ProtoReader.NoteObject(value, source);
       }
       return value;
     }
@@ -217,42 +205,38 @@ namespace engine.data
         {
           if (value == null)
           {
-            NPCData instance = new NPCData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NPCData();
+            ProtoReader.NoteObject(value, source);
           }
-          int num = source.ReadInt32();
-          value.id = num;
+          int id = source.ReadInt32();
+          value.id = id;
         }
         else if (fieldNumber == 2)
         {
           if (value == null)
           {
-            NPCData instance = new NPCData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NPCData();
+            ProtoReader.NoteObject(value, source);
           }
           // A null result leaves any existing prefabName untouched instead of clearing it.
-          string str = source.ReadString();
-          if (str != null)
-            value.prefabName = str;
+          string prefabName = source.ReadString();
+          if (prefabName != null)
+            value.prefabName = prefabName;
         }
         else
         {
           if (value == null)
           {
-            NPCData instance = new NPCData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NPCData();
+            ProtoReader.NoteObject(value, source);
           }
           source.SkipField();
         }
       }
       if (value == null)
       {
-        NPCData instance = new NPCData();
-        ProtoReader.NoteObject(instance, source);
-        value = instance;
+        value = new NPCData();
+        ProtoReader.NoteObject(value, source);
       }
       return value;
     }
@@ -294,60 +278,55 @@ namespace engine.data
         {
           if (value == null)
           {
-            NPCDataStorageData instance = new NPCDataStorageData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NPCDataStorageData();
+            ProtoReader.NoteObject(value, source);
           }
-          Dictionary<int, NPCData> dictionary1 = value.Data;
-          Dictionary<int, NPCData> dictionary2 = dictionary1;
-          // dictionary2 keeps the original reference, so the code can later tell whether a new
+          Dictionary<int, NPCData> dictionary = value.Data;
+          Dictionary<int, NPCData> oldDictionary = dictionary;
+          // oldDictionary keeps the original reference, so the code can later tell whether a new
           // dictionary was made.
-          if (dictionary1 == null)
-            dictionary1 = new Dictionary<int, NPCData>();
+          if (dictionary == null)
+            dictionary = new Dictionary<int, NPCData>();
           // Consecutive field-1 entries are drained in this inner loop. A later, non-adjacent
           // field 1 re-enters here and adds to the same dictionary.
-          int num = source.FieldNumber;
+          int field = source.FieldNumber;
           do
           {
-            Dictionary<int, NPCData> dictionary3 = dictionary1;
-            KeyValuePair<int, NPCData> keyValuePair = new KeyValuePair<int, NPCData>();
-            KeyValuePair<int, NPCData> instance = keyValuePair;
+            KeyValuePair<int, NPCData> empty = new KeyValuePair<int, NPCData>();
             SubItemToken token = ProtoReader.StartSubItem(source);
-            KeyValuePair<int, NPCData> pair = Read(instance, source);
+            KeyValuePair<int, NPCData> pair = Read(empty, source);
             ProtoReader.EndSubItem(token, source);
             // Dictionary.Add throws ArgumentException on a repeated key, whether the repeat comes
             // from the stream or from an entry already in Data.
-            dictionary3.Add(pair.Key, pair.Value);
+            dictionary.Add(pair.Key, pair.Value);
           }
-          while (source.TryReadFieldHeader(num));
+          while (source.TryReadFieldHeader(field));
           // Assigns back only when a new dictionary was created. An existing one was filled in
           // place and keeps its reference.
-          Dictionary<int, NPCData> dictionary4 = dictionary2 == dictionary1 ? null : dictionary1;
-          if (dictionary4 != null)
-            value.Data = dictionary4;
+          Dictionary<int, NPCData> newDictionary = oldDictionary == dictionary ? null : dictionary;
+          if (newDictionary != null)
+            value.Data = newDictionary;
         }
         else
         {
           if (value == null)
           {
-            NPCDataStorageData instance = new NPCDataStorageData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new NPCDataStorageData();
+            ProtoReader.NoteObject(value, source);
           }
           source.SkipField();
         }
       }
       if (value == null)
       {
-        NPCDataStorageData instance = new NPCDataStorageData();
-        ProtoReader.NoteObject(instance, source);
-        value = instance;
+        value = new NPCDataStorageData();
+        ProtoReader.NoteObject(value, source);
       }
       return value;
     }
 
     /// <summary>
-    /// Writes eleven fields. Zero numbers, zero floats, null strings and the None enum values are
+    /// Writes eleven fields. Zero numbers, zero floats, null strings and the COMMON enum values are
     /// left out.
     /// </summary>
     private static void Write(PixelMonData value, ProtoWriter dest)
@@ -393,7 +372,7 @@ namespace engine.data
         ProtoWriter.WriteSingle(lifeTimeOnMap, dest);
       }
       RarityType rarityType = value.rarityType;
-      // None is filtered out here, so the None case inside the switch is never reached from this
+      // COMMON is filtered out here, so the COMMON case inside the switch is never reached from this
       // method.
       if (rarityType != RarityType.COMMON)
       {
@@ -456,7 +435,7 @@ namespace engine.data
             break;
         }
       }
-      WriteMore(value, dest);
+      WriteExtensionFields(value, dest);
       string iconName = value.iconName;
       // iconName is the last field, so returning early on null skips nothing else.
       if (iconName == null)
@@ -481,44 +460,40 @@ namespace engine.data
         {
           if (value == null)
           {
-            PixelMonData instance = new PixelMonData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PixelMonData();
+            ProtoReader.NoteObject(value, source);
           }
-          int num = source.ReadInt32();
-          value.id = num;
+          int id = source.ReadInt32();
+          value.id = id;
         }
         else if (fieldNumber == 2)
         {
           if (value == null)
           {
-            PixelMonData instance = new PixelMonData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PixelMonData();
+            ProtoReader.NoteObject(value, source);
           }
-          string str = source.ReadString();
-          if (str != null)
-            value.prefabName = str;
+          string prefabName = source.ReadString();
+          if (prefabName != null)
+            value.prefabName = prefabName;
         }
         else if (fieldNumber == 3)
         {
           if (value == null)
           {
-            PixelMonData instance = new PixelMonData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PixelMonData();
+            ProtoReader.NoteObject(value, source);
           }
-          string str = source.ReadString();
-          if (str != null)
-            value.title = str;
+          string title = source.ReadString();
+          if (title != null)
+            value.title = title;
         }
         else if (fieldNumber == 4)
         {
           if (value == null)
           {
-            PixelMonData instance = new PixelMonData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PixelMonData();
+            ProtoReader.NoteObject(value, source);
           }
           value.catchChance = source.ReadSingle();
         }
@@ -526,9 +501,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            PixelMonData instance = new PixelMonData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PixelMonData();
+            ProtoReader.NoteObject(value, source);
           }
           value.runAwayChance = source.ReadSingle();
         }
@@ -536,9 +510,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            PixelMonData instance = new PixelMonData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PixelMonData();
+            ProtoReader.NoteObject(value, source);
           }
           value.lifeTimeOnMap = source.ReadSingle();
         }
@@ -546,9 +519,8 @@ namespace engine.data
         {
           if (value == null)
           {
-            PixelMonData instance = new PixelMonData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PixelMonData();
+            ProtoReader.NoteObject(value, source);
           }
           // Only 0..3 are accepted. Anything else throws, so unknown rarities cannot load
           // silently.
@@ -577,31 +549,28 @@ namespace engine.data
         {
           if (value == null)
           {
-            PixelMonData instance = new PixelMonData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PixelMonData();
+            ProtoReader.NoteObject(value, source);
           }
-          int num = source.ReadInt32();
-          value.hp = num;
+          int hp = source.ReadInt32();
+          value.hp = hp;
         }
         else if (fieldNumber == 9)
         {
           if (value == null)
           {
-            PixelMonData instance = new PixelMonData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PixelMonData();
+            ProtoReader.NoteObject(value, source);
           }
-          int num = source.ReadInt32();
-          value.damage = num;
+          int damage = source.ReadInt32();
+          value.damage = damage;
         }
         else if (fieldNumber == 10)
         {
           if (value == null)
           {
-            PixelMonData instance = new PixelMonData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PixelMonData();
+            ProtoReader.NoteObject(value, source);
           }
           // Only 0..3 are accepted. Anything else throws ElementType's enum exception.
           int rawElement = source.ReadInt32();
@@ -629,30 +598,27 @@ namespace engine.data
         {
           if (value == null)
           {
-            PixelMonData instance = new PixelMonData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PixelMonData();
+            ProtoReader.NoteObject(value, source);
           }
-          string str = source.ReadString();
-          if (str != null)
-            value.iconName = str;
+          string iconName = source.ReadString();
+          if (iconName != null)
+            value.iconName = iconName;
         }
         else
         {
           if (value == null)
           {
-            PixelMonData instance = new PixelMonData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PixelMonData();
+            ProtoReader.NoteObject(value, source);
           }
-          ReadMore(value, fieldNumber, source);
+          ReadExtensionField(value, fieldNumber, source);
         }
       }
       if (value == null)
       {
-        PixelMonData instance = new PixelMonData();
-        ProtoReader.NoteObject(instance, source);
-        value = instance;
+        value = new PixelMonData();
+        ProtoReader.NoteObject(value, source);
       }
       return value;
     }
@@ -689,46 +655,41 @@ namespace engine.data
         {
           if (value == null)
           {
-            PixelMonStorageData instance = new PixelMonStorageData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PixelMonStorageData();
+            ProtoReader.NoteObject(value, source);
           }
-          Dictionary<int, PixelMonData> dictionary1 = value.Data;
-          Dictionary<int, PixelMonData> dictionary2 = dictionary1;
-          if (dictionary1 == null)
-            dictionary1 = new Dictionary<int, PixelMonData>();
-          int num = source.FieldNumber;
+          Dictionary<int, PixelMonData> dictionary = value.Data;
+          Dictionary<int, PixelMonData> oldDictionary = dictionary;
+          if (dictionary == null)
+            dictionary = new Dictionary<int, PixelMonData>();
+          int field = source.FieldNumber;
           do
           {
-            Dictionary<int, PixelMonData> dictionary3 = dictionary1;
-            KeyValuePair<int, PixelMonData> keyValuePair = new KeyValuePair<int, PixelMonData>();
-            KeyValuePair<int, PixelMonData> instance = keyValuePair;
+            KeyValuePair<int, PixelMonData> empty = new KeyValuePair<int, PixelMonData>();
             SubItemToken token = ProtoReader.StartSubItem(source);
-            KeyValuePair<int, PixelMonData> pair = Read(instance, source);
+            KeyValuePair<int, PixelMonData> pair = Read(empty, source);
             ProtoReader.EndSubItem(token, source);
-            dictionary3.Add(pair.Key, pair.Value);
+            dictionary.Add(pair.Key, pair.Value);
           }
-          while (source.TryReadFieldHeader(num));
-          Dictionary<int, PixelMonData> dictionary4 = dictionary2 == dictionary1 ? null : dictionary1;
-          if (dictionary4 != null)
-            value.Data = dictionary4;
+          while (source.TryReadFieldHeader(field));
+          Dictionary<int, PixelMonData> newDictionary = oldDictionary == dictionary ? null : dictionary;
+          if (newDictionary != null)
+            value.Data = newDictionary;
         }
         else
         {
           if (value == null)
           {
-            PixelMonStorageData instance = new PixelMonStorageData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PixelMonStorageData();
+            ProtoReader.NoteObject(value, source);
           }
           source.SkipField();
         }
       }
       if (value == null)
       {
-        PixelMonStorageData instance = new PixelMonStorageData();
-        ProtoReader.NoteObject(instance, source);
-        value = instance;
+        value = new PixelMonStorageData();
+        ProtoReader.NoteObject(value, source);
       }
       return value;
     }
@@ -763,46 +724,41 @@ namespace engine.data
         {
           if (value == null)
           {
-            PlayerParamsSettingsStorageData instance = new PlayerParamsSettingsStorageData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PlayerParamsSettingsStorageData();
+            ProtoReader.NoteObject(value, source);
           }
-          Dictionary<int, SettingsData> dictionary1 = value.Data;
-          Dictionary<int, SettingsData> dictionary2 = dictionary1;
-          if (dictionary1 == null)
-            dictionary1 = new Dictionary<int, SettingsData>();
-          int num = source.FieldNumber;
+          Dictionary<int, SettingsData> dictionary = value.Data;
+          Dictionary<int, SettingsData> oldDictionary = dictionary;
+          if (dictionary == null)
+            dictionary = new Dictionary<int, SettingsData>();
+          int field = source.FieldNumber;
           do
           {
-            Dictionary<int, SettingsData> dictionary3 = dictionary1;
-            KeyValuePair<int, SettingsData> keyValuePair = new KeyValuePair<int, SettingsData>();
-            KeyValuePair<int, SettingsData> instance = keyValuePair;
+            KeyValuePair<int, SettingsData> empty = new KeyValuePair<int, SettingsData>();
             SubItemToken token = ProtoReader.StartSubItem(source);
-            KeyValuePair<int, SettingsData> pair = Read(instance, source);
+            KeyValuePair<int, SettingsData> pair = Read(empty, source);
             ProtoReader.EndSubItem(token, source);
-            dictionary3.Add(pair.Key, pair.Value);
+            dictionary.Add(pair.Key, pair.Value);
           }
-          while (source.TryReadFieldHeader(num));
-          Dictionary<int, SettingsData> dictionary4 = dictionary2 == dictionary1 ? null : dictionary1;
-          if (dictionary4 != null)
-            value.Data = dictionary4;
+          while (source.TryReadFieldHeader(field));
+          Dictionary<int, SettingsData> newDictionary = oldDictionary == dictionary ? null : dictionary;
+          if (newDictionary != null)
+            value.Data = newDictionary;
         }
         else
         {
           if (value == null)
           {
-            PlayerParamsSettingsStorageData instance = new PlayerParamsSettingsStorageData();
-            ProtoReader.NoteObject(instance, source);
-            value = instance;
+            value = new PlayerParamsSettingsStorageData();
+            ProtoReader.NoteObject(value, source);
           }
           source.SkipField();
         }
       }
       if (value == null)
       {
-        PlayerParamsSettingsStorageData instance = new PlayerParamsSettingsStorageData();
-        ProtoReader.NoteObject(instance, source);
-        value = instance;
+        value = new PlayerParamsSettingsStorageData();
+        ProtoReader.NoteObject(value, source);
       }
       return value;
     }
@@ -826,30 +782,30 @@ namespace engine.data
       int cubesCntForAds = value.CubesCntForAds;
       ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
       ProtoWriter.WriteInt32(cubesCntForAds, dest);
-      int pixelMonBonusId = value.BotPixelMonBonusID;
+      int botPixelMonBonusId = value.BotPixelMonBonusID;
       ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
-      ProtoWriter.WriteInt32(pixelMonBonusId, dest);
+      ProtoWriter.WriteInt32(botPixelMonBonusId, dest);
       int trainerBonusId = value.TrainerBonusID;
       ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
       ProtoWriter.WriteInt32(trainerBonusId, dest);
       int fightBonusId = value.FightBonusID;
       ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
       ProtoWriter.WriteInt32(fightBonusId, dest);
-      int monsSmallBonusId = value.SpawnMonsSmallBonusID;
+      int spawnMonsSmallBonusId = value.SpawnMonsSmallBonusID;
       ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
-      ProtoWriter.WriteInt32(monsSmallBonusId, dest);
+      ProtoWriter.WriteInt32(spawnMonsSmallBonusId, dest);
       int trainerSmallBonusId = value.TrainerSmallBonusID;
       ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
       ProtoWriter.WriteInt32(trainerSmallBonusId, dest);
       int cubesCntForAdPoint = value.CubesCntForAdPoint;
       ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
       ProtoWriter.WriteInt32(cubesCntForAdPoint, dest);
-      int monsTrashBonusId = value.SpawnMonsTrashBonusID;
+      int spawnMonsTrashBonusId = value.SpawnMonsTrashBonusID;
       ProtoWriter.WriteFieldHeader(10, WireType.Variant, dest);
-      ProtoWriter.WriteInt32(monsTrashBonusId, dest);
-      int monsBonusId = value.FirstSpawnMonsBonusID;
+      ProtoWriter.WriteInt32(spawnMonsTrashBonusId, dest);
+      int firstSpawnMonsBonusId = value.FirstSpawnMonsBonusID;
       ProtoWriter.WriteFieldHeader(11, WireType.Variant, dest);
-      ProtoWriter.WriteInt32(monsBonusId, dest);
+      ProtoWriter.WriteInt32(firstSpawnMonsBonusId, dest);
       int pixelmonsCnt = value.PixelmonsCnt;
       ProtoWriter.WriteFieldHeader(12, WireType.Variant, dest);
       ProtoWriter.WriteInt32(pixelmonsCnt, dest);
@@ -858,7 +814,7 @@ namespace engine.data
       // above 15 needs two.
       ProtoWriter.WriteFieldHeader(13, WireType.Variant, dest);
       ProtoWriter.WriteInt32(lureBonusForAds, dest);
-      WriteMore(value, dest);
+      WriteExtensionFields(value, dest);
     }
   }
 }

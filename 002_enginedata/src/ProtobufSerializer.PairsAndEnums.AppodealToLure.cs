@@ -97,25 +97,25 @@ default: ProtoWriter.ThrowEnumException(dest, obj); break;
 
 /// <summary>
 /// The incoming argument is ignored; only the number in the stream decides the result. A number
-/// outside 0 to 4 throws, so data with a newer member cannot be read by this mapping.
+/// outside 0 to 6 throws, so data with a newer member cannot be read by this mapping.
 /// </summary>
 private static global::ArtikulType Read(global::ArtikulType obj, ProtoReader source)
 {
-global::ArtikulType field = default(global::ArtikulType);
+global::ArtikulType result = default(global::ArtikulType);
 int num = source.ReadInt32();
 switch (num)
 {
-case 0: field = global::ArtikulType.PIXELMON; break;
-case 1: field = global::ArtikulType.KITS; break;
-case 2: field = global::ArtikulType.BONUS_ON_MAP; break;
-case 3: field = global::ArtikulType.CONSUMABLES; break;
-case 4: field = global::ArtikulType.TRAINER; break;
-case 5: field = global::ArtikulType.SKIN; break;
-case 6: field = global::ArtikulType.INSTRUMENT_FOR_GAME; break;
+case 0: result = global::ArtikulType.PIXELMON; break;
+case 1: result = global::ArtikulType.KITS; break;
+case 2: result = global::ArtikulType.BONUS_ON_MAP; break;
+case 3: result = global::ArtikulType.CONSUMABLES; break;
+case 4: result = global::ArtikulType.TRAINER; break;
+case 5: result = global::ArtikulType.SKIN; break;
+case 6: result = global::ArtikulType.INSTRUMENT_FOR_GAME; break;
 default: source.ThrowEnumException(typeof(global::ArtikulType), num); break;
 }
 
-return field;
+return result;
 }
 
 /// <summary>
@@ -172,7 +172,7 @@ case 1: key_local = global::SkillId.SKILL_MON_VISIBLE_RADIUS; break;
 case 2: key_local = global::SkillId.SKILL_MON_INTERACTIVE_RADIUS; break;
 case 3: key_local = global::SkillId.SKILL_RADAR_SCALE; break;
 case 4: key_local = global::SkillId.SKILL_RADAR_RADIUS; break;
-// A stored number outside 0 to 2 throws here, aborting the whole read instead of guessing a skill.
+// A stored number outside 0 to 4 throws here, aborting the whole read instead of guessing a skill.
 default: source.ThrowEnumException(typeof(global::SkillId), num); break;
 }
 key = key_local;
@@ -244,7 +244,7 @@ return obj;
 }
 
 /// <summary>
-/// Six chest kinds are stored as 0 through 5, in declaration order here. Adding a kind means
+/// Six item types are stored as 0 through 5, in declaration order here. Adding a type means
 /// extending this switch and the matching Read with the same number.
 /// </summary>
 private static void Write(global::BonusItemType obj, ProtoWriter dest)
@@ -263,29 +263,29 @@ default: ProtoWriter.ThrowEnumException(dest, obj); break;
 }
 
 /// <summary>
-/// The inverse of the writer above; for example stored 3 yields chest_4. Any number outside 0 to 5
-/// throws.
+/// The inverse of the writer above; for example stored 3 yields TYPE_BONUS. Any number outside 0
+/// to 5 throws.
 /// </summary>
 private static global::BonusItemType Read(global::BonusItemType obj, ProtoReader source)
 {
-global::BonusItemType field = default(global::BonusItemType);
+global::BonusItemType result = default(global::BonusItemType);
 int num = source.ReadInt32();
 switch (num)
 {
-case 0: field = global::BonusItemType.TYPE_NONE; break;
-case 1: field = global::BonusItemType.TYPE_ARTIKUL; break;
-case 2: field = global::BonusItemType.TYPE_MONEY; break;
-case 3: field = global::BonusItemType.TYPE_BONUS; break;
-case 4: field = global::BonusItemType.TYPE_SKILL; break;
-case 5: field = global::BonusItemType.TYPE_EXP; break;
+case 0: result = global::BonusItemType.TYPE_NONE; break;
+case 1: result = global::BonusItemType.TYPE_ARTIKUL; break;
+case 2: result = global::BonusItemType.TYPE_MONEY; break;
+case 3: result = global::BonusItemType.TYPE_BONUS; break;
+case 4: result = global::BonusItemType.TYPE_SKILL; break;
+case 5: result = global::BonusItemType.TYPE_EXP; break;
 default: source.ThrowEnumException(typeof(global::BonusItemType), num); break;
 }
 
-return field;
+return result;
 }
 
 /// <summary>
-/// Stored as 0, 1 and 2 in the order shown; these numbers are what the save files hold, so they
+/// Stored as 0 to 3 in the order shown; these numbers are what the save files hold, so they
 /// must not be renumbered.
 /// </summary>
 private static void Write(global::MoneyType obj, ProtoWriter dest)
@@ -302,22 +302,22 @@ default: ProtoWriter.ThrowEnumException(dest, obj); break;
 }
 
 /// <summary>
-/// Stored 2 reads back as POINTS; anything outside 0 to 2 throws.
+/// Stored 2 reads back as MONEY_TYPE_GEMS; anything outside 0 to 3 throws.
 /// </summary>
 private static global::MoneyType Read(global::MoneyType obj, ProtoReader source)
 {
-global::MoneyType field = default(global::MoneyType);
+global::MoneyType result = default(global::MoneyType);
 int num = source.ReadInt32();
 switch (num)
 {
-case 0: field = global::MoneyType.MONEY_TYPE_NONE; break;
-case 1: field = global::MoneyType.MONEY_TYPE_COINS; break;
-case 2: field = global::MoneyType.MONEY_TYPE_GEMS; break;
-case 3: field = global::MoneyType.MONEY_TYPE_ESSENTIAL; break;
+case 0: result = global::MoneyType.MONEY_TYPE_NONE; break;
+case 1: result = global::MoneyType.MONEY_TYPE_COINS; break;
+case 2: result = global::MoneyType.MONEY_TYPE_GEMS; break;
+case 3: result = global::MoneyType.MONEY_TYPE_ESSENTIAL; break;
 default: source.ThrowEnumException(typeof(global::MoneyType), num); break;
 }
 
-return field;
+return result;
 }
 
 private static void Write(System.Collections.Generic.KeyValuePair<System.Int32, global::BonusOnMapData> obj, ProtoWriter dest)
@@ -630,9 +630,9 @@ while ((field = source.ReadFieldHeader()) > 0)
 	{
 case 1:
 	 {
-string value = source.ReadString();
+string readKey = source.ReadString();
 // ReadString is checked for null so that a missing result never replaces a key already set.
-if (value != null) key = value;
+if (readKey != null) key = readKey;
 	}
 	break;
 case 2:
@@ -641,12 +641,12 @@ case 2:
 // of replacing it.
 global::engine.data.SimpleTypeWrapObjectProtobuf fieldValue = (currentValue == null ? new global::engine.data.SimpleTypeWrapObjectProtobuf() : currentValue);
 SubItemToken token = ProtoReader.StartSubItem(source);
-global::engine.data.SimpleTypeWrapObjectProtobuf value2;
+global::engine.data.SimpleTypeWrapObjectProtobuf value;
 {
-	value2 = Read(fieldValue, source);
+	value = Read(fieldValue, source);
 }
 ProtoReader.EndSubItem(token, source);
-if (value2 != null) currentValue = value2;
+if (value != null) currentValue = value;
 	}
 	break;default:
 	source.SkipField(); break;
@@ -784,14 +784,14 @@ while ((field = source.ReadFieldHeader()) > 0)
 	{
 case 1:
 	 {
-string value2 = source.ReadString();
-if (value2 != null) key = value2;
+string readKey = source.ReadString();
+if (readKey != null) key = readKey;
 	}
 	break;
 case 2:
 	 {
-string value3 = source.ReadString();
-if (value3 != null) value = value3;
+string readValue = source.ReadString();
+if (readValue != null) value = readValue;
 	}
 	break;default:
 	source.SkipField(); break;
@@ -839,20 +839,20 @@ while ((field = source.ReadFieldHeader()) > 0)
 	{
 case 1:
 	 {
-string value = source.ReadString();
-if (value != null) key = value;
+string readKey = source.ReadString();
+if (readKey != null) key = readKey;
 	}
 	break;
 case 2:
 	 {
 global::LocalizationData fieldValue = (currentValue == null ? new global::LocalizationData() : currentValue);
 SubItemToken token = ProtoReader.StartSubItem(source);
-global::LocalizationData value2;
+global::LocalizationData value;
 {
-	value2 = Read(fieldValue, source);
+	value = Read(fieldValue, source);
 }
 ProtoReader.EndSubItem(token, source);
-if (value2 != null) currentValue = value2;
+if (value != null) currentValue = value;
 	}
 	break;default:
 	source.SkipField(); break;

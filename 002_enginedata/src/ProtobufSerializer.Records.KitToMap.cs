@@ -13,7 +13,7 @@ namespace engine.data
 		/// </summary>
 		private static KitData Read(KitData instance, ProtoReader source)
 		{
-			MoneyType val = default(MoneyType);
+			MoneyType moneyType = default(MoneyType);
 			while (true)
 			{
 				int num = source.ReadFieldHeader();
@@ -30,18 +30,16 @@ namespace engine.data
 					// registers it with the reader before any field is assigned.
 					if (instance == null)
 					{
-						KitData kitData = new KitData();
-						ProtoReader.NoteObject(kitData, source);
-						instance = kitData;
+						instance = new KitData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.id = source.ReadInt32();
 					continue;
 				case 2:
 					if (instance == null)
 					{
-						KitData kitData2 = new KitData();
-						ProtoReader.NoteObject(kitData2, source);
-						instance = kitData2;
+						instance = new KitData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.bonusId = source.ReadInt32();
 					continue;
@@ -49,51 +47,47 @@ namespace engine.data
 				{
 					if (instance == null)
 					{
-						KitData kitData3 = new KitData();
-						ProtoReader.NoteObject(kitData3, source);
-						instance = kitData3;
+						instance = new KitData();
+						ProtoReader.NoteObject(instance, source);
 					}
-					int num2 = source.ReadInt32();
+					int value = source.ReadInt32();
 					// Only the values 0, 1 and 2 are accepted. For example, a stored 3 throws, so
 					// adding a MoneyType member also means adding its value here.
-					switch (num2)
+					switch (value)
 					{
 					case 0:
 					case 1:
 					case 2:
-						val = (MoneyType)num2;
+						moneyType = (MoneyType)value;
 						break;
 					default:
-						source.ThrowEnumException(typeof(MoneyType), num2);
+						source.ThrowEnumException(typeof(MoneyType), value);
 						break;
 					}
-					instance.moneyType = val;
+					instance.moneyType = moneyType;
 					continue;
 				}
 				case 4:
 					if (instance == null)
 					{
-						KitData kitData4 = new KitData();
-						ProtoReader.NoteObject(kitData4, source);
-						instance = kitData4;
+						instance = new KitData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.moneyCount = source.ReadInt32();
 					continue;
 				case 5:
 					if (instance == null)
 					{
-						KitData kitData5 = new KitData();
-						ProtoReader.NoteObject(kitData5, source);
-						instance = kitData5;
+						instance = new KitData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.order = source.ReadInt32();
 					continue;
 				case 6:
 					if (instance == null)
 					{
-						KitData kitData6 = new KitData();
-						ProtoReader.NoteObject(kitData6, source);
-						instance = kitData6;
+						instance = new KitData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.isPremium = source.ReadBoolean();
 					continue;
@@ -102,9 +96,8 @@ namespace engine.data
 				// loads. The instance is still created, so the result is never null.
 				if (instance == null)
 				{
-					KitData kitData7 = new KitData();
-					ProtoReader.NoteObject(kitData7, source);
-					instance = kitData7;
+					instance = new KitData();
+					ProtoReader.NoteObject(instance, source);
 				}
 				source.SkipField();
 			}
@@ -112,9 +105,8 @@ namespace engine.data
 			// with default values.
 			if (instance == null)
 			{
-				KitData kitData8 = new KitData();
-				ProtoReader.NoteObject(kitData8, source);
-				instance = kitData8;
+				instance = new KitData();
+				ProtoReader.NoteObject(instance, source);
 			}
 			return instance;
 		}
@@ -141,9 +133,9 @@ namespace engine.data
 					ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
 					// The entry is a KeyValuePair struct, so no object is passed for identity
 					// tracking.
-					SubItemToken val = ProtoWriter.StartSubItem(null, dest);
+					SubItemToken token = ProtoWriter.StartSubItem(null, dest);
 					Write(current, dest);
-					ProtoWriter.EndSubItem(val, dest);
+					ProtoWriter.EndSubItem(token, dest);
 				}
 			}
 			finally
@@ -171,12 +163,11 @@ namespace engine.data
 				{
 					if (instance == null)
 					{
-						KitStorageData kitStorageData = new KitStorageData();
-						ProtoReader.NoteObject(kitStorageData, source);
-						instance = kitStorageData;
+						instance = new KitStorageData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					Dictionary<int, KitData> dictionary = instance.Data;
-					Dictionary<int, KitData> dictionary2 = dictionary;
+					Dictionary<int, KitData> newDictionary = dictionary;
 					if (dictionary == null)
 					{
 						dictionary = new Dictionary<int, KitData>();
@@ -186,10 +177,10 @@ namespace engine.data
 					// of field 1 enters this case again and keeps adding to the same dictionary.
 					do
 					{
-						KeyValuePair<int, KitData> instance2 = default(KeyValuePair<int, KitData>);
-						SubItemToken val = ProtoReader.StartSubItem(source);
-						KeyValuePair<int, KitData> item = Read(instance2, source);
-						ProtoReader.EndSubItem(val, source);
+						KeyValuePair<int, KitData> pair = default(KeyValuePair<int, KitData>);
+						SubItemToken token = ProtoReader.StartSubItem(source);
+						KeyValuePair<int, KitData> item = Read(pair, source);
+						ProtoReader.EndSubItem(token, source);
 						// Add throws on a repeated key. For example, two entries with key 5 fail
 						// the whole read.
 						dictionary.Add(item.Key, item.Value);
@@ -197,27 +188,25 @@ namespace engine.data
 					while (source.TryReadFieldHeader(fieldNumber));
 					// Data is assigned only when a new dictionary was created here. An existing
 					// dictionary was filled in place.
-					dictionary2 = ((dictionary2 == dictionary) ? null : dictionary);
-					if (dictionary2 != null)
+					newDictionary = ((newDictionary == dictionary) ? null : dictionary);
+					if (newDictionary != null)
 					{
-						instance.Data = dictionary2;
+						instance.Data = newDictionary;
 					}
 					continue;
 				}
 				}
 				if (instance == null)
 				{
-					KitStorageData kitStorageData2 = new KitStorageData();
-					ProtoReader.NoteObject(kitStorageData2, source);
-					instance = kitStorageData2;
+					instance = new KitStorageData();
+					ProtoReader.NoteObject(instance, source);
 				}
 				source.SkipField();
 			}
 			if (instance == null)
 			{
-				KitStorageData kitStorageData3 = new KitStorageData();
-				ProtoReader.NoteObject(kitStorageData3, source);
-				instance = kitStorageData3;
+				instance = new KitStorageData();
+				ProtoReader.NoteObject(instance, source);
 			}
 			return instance;
 		}
@@ -230,34 +219,34 @@ namespace engine.data
 			{
 				TypeModel.ThrowUnexpectedSubtype(typeof(LevelData), instance.GetType());
 			}
-			int num = instance.level;
+			int value = instance.level;
 			// Zero values are left out. On read, the field keeps whatever the new instance starts
 			// with.
-			if (num != 0)
+			if (value != 0)
 			{
 				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-				ProtoWriter.WriteInt32(num, dest);
+				ProtoWriter.WriteInt32(value, dest);
 			}
-			num = instance.expToNextLevel;
-			if (num != 0)
+			value = instance.expToNextLevel;
+			if (value != 0)
 			{
 				ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
-				ProtoWriter.WriteInt32(num, dest);
+				ProtoWriter.WriteInt32(value, dest);
 			}
-			float num2 = instance.HPonLevel;
+			float hpOnLevel = instance.HPonLevel;
 			// -0f compares equal to 0f and is not written. NaN compares unequal and is written.
-			if (num2 != 0f)
+			if (hpOnLevel != 0f)
 			{
 				// A float always takes 4 bytes on the wire, whatever its value.
 				ProtoWriter.WriteFieldHeader(3, WireType.Fixed32, dest);
-				ProtoWriter.WriteSingle(num2, dest);
+				ProtoWriter.WriteSingle(hpOnLevel, dest);
 			}
-			bool flag = instance.isCapLevel;
+			bool isCapLevel = instance.isCapLevel;
 			// False is not written, so only capped levels carry field 4.
-			if (flag)
+			if (isCapLevel)
 			{
 				ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
-				ProtoWriter.WriteBoolean(flag, dest);
+				ProtoWriter.WriteBoolean(isCapLevel, dest);
 			}
 		}
 
@@ -279,53 +268,47 @@ namespace engine.data
 				case 1:
 					if (instance == null)
 					{
-						LevelData levelData = new LevelData();
-						ProtoReader.NoteObject(levelData, source);
-						instance = levelData;
+						instance = new LevelData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.level = source.ReadInt32();
 					continue;
 				case 2:
 					if (instance == null)
 					{
-						LevelData levelData2 = new LevelData();
-						ProtoReader.NoteObject(levelData2, source);
-						instance = levelData2;
+						instance = new LevelData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.expToNextLevel = source.ReadInt32();
 					continue;
 				case 3:
 					if (instance == null)
 					{
-						LevelData levelData3 = new LevelData();
-						ProtoReader.NoteObject(levelData3, source);
-						instance = levelData3;
+						instance = new LevelData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.HPonLevel = source.ReadSingle();
 					continue;
 				case 4:
 					if (instance == null)
 					{
-						LevelData levelData4 = new LevelData();
-						ProtoReader.NoteObject(levelData4, source);
-						instance = levelData4;
+						instance = new LevelData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.isCapLevel = source.ReadBoolean();
 					continue;
 				}
 				if (instance == null)
 				{
-					LevelData levelData5 = new LevelData();
-					ProtoReader.NoteObject(levelData5, source);
-					instance = levelData5;
+					instance = new LevelData();
+					ProtoReader.NoteObject(instance, source);
 				}
 				source.SkipField();
 			}
 			if (instance == null)
 			{
-				LevelData levelData6 = new LevelData();
-				ProtoReader.NoteObject(levelData6, source);
-				instance = levelData6;
+				instance = new LevelData();
+				ProtoReader.NoteObject(instance, source);
 			}
 			return instance;
 		}
@@ -347,9 +330,9 @@ namespace engine.data
 				{
 					KeyValuePair<int, LevelData> current = enumerator.Current;
 					ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
-					SubItemToken val = ProtoWriter.StartSubItem(null, dest);
+					SubItemToken token = ProtoWriter.StartSubItem(null, dest);
 					Write(current, dest);
-					ProtoWriter.EndSubItem(val, dest);
+					ProtoWriter.EndSubItem(token, dest);
 				}
 			}
 			finally
@@ -376,12 +359,11 @@ namespace engine.data
 				{
 					if (instance == null)
 					{
-						LevelStorageData levelStorageData = new LevelStorageData();
-						ProtoReader.NoteObject(levelStorageData, source);
-						instance = levelStorageData;
+						instance = new LevelStorageData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					Dictionary<int, LevelData> dictionary = instance.Data;
-					Dictionary<int, LevelData> dictionary2 = dictionary;
+					Dictionary<int, LevelData> newDictionary = dictionary;
 					if (dictionary == null)
 					{
 						dictionary = new Dictionary<int, LevelData>();
@@ -389,34 +371,32 @@ namespace engine.data
 					int fieldNumber = source.FieldNumber;
 					do
 					{
-						KeyValuePair<int, LevelData> instance2 = default(KeyValuePair<int, LevelData>);
-						SubItemToken val = ProtoReader.StartSubItem(source);
-						KeyValuePair<int, LevelData> item = Read(instance2, source);
-						ProtoReader.EndSubItem(val, source);
+						KeyValuePair<int, LevelData> pair = default(KeyValuePair<int, LevelData>);
+						SubItemToken token = ProtoReader.StartSubItem(source);
+						KeyValuePair<int, LevelData> item = Read(pair, source);
+						ProtoReader.EndSubItem(token, source);
 						dictionary.Add(item.Key, item.Value);
 					}
 					while (source.TryReadFieldHeader(fieldNumber));
-					dictionary2 = ((dictionary2 == dictionary) ? null : dictionary);
-					if (dictionary2 != null)
+					newDictionary = ((newDictionary == dictionary) ? null : dictionary);
+					if (newDictionary != null)
 					{
-						instance.Data = dictionary2;
+						instance.Data = newDictionary;
 					}
 					continue;
 				}
 				}
 				if (instance == null)
 				{
-					LevelStorageData levelStorageData2 = new LevelStorageData();
-					ProtoReader.NoteObject(levelStorageData2, source);
-					instance = levelStorageData2;
+					instance = new LevelStorageData();
+					ProtoReader.NoteObject(instance, source);
 				}
 				source.SkipField();
 			}
 			if (instance == null)
 			{
-				LevelStorageData levelStorageData3 = new LevelStorageData();
-				ProtoReader.NoteObject(levelStorageData3, source);
-				instance = levelStorageData3;
+				instance = new LevelStorageData();
+				ProtoReader.NoteObject(instance, source);
 			}
 			return instance;
 		}
@@ -442,9 +422,9 @@ namespace engine.data
 				{
 					KeyValuePair<string, string> current = enumerator.Current;
 					ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
-					SubItemToken val = ProtoWriter.StartSubItem(null, dest);
+					SubItemToken token = ProtoWriter.StartSubItem(null, dest);
 					Write(current, dest);
-					ProtoWriter.EndSubItem(val, dest);
+					ProtoWriter.EndSubItem(token, dest);
 				}
 			}
 			finally
@@ -468,12 +448,11 @@ namespace engine.data
 				{
 					if (instance == null)
 					{
-						LocalizationData localizationData = new LocalizationData();
-						ProtoReader.NoteObject(localizationData, source);
-						instance = localizationData;
+						instance = new LocalizationData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					Dictionary<string, string> dictionary = instance.termData;
-					Dictionary<string, string> dictionary2 = dictionary;
+					Dictionary<string, string> newDictionary = dictionary;
 					if (dictionary == null)
 					{
 						dictionary = new Dictionary<string, string>();
@@ -481,10 +460,10 @@ namespace engine.data
 					int fieldNumber = source.FieldNumber;
 					do
 					{
-						KeyValuePair<string, string> instance2 = default(KeyValuePair<string, string>);
-						SubItemToken val = ProtoReader.StartSubItem(source);
-						KeyValuePair<string, string> item = Read(instance2, source);
-						ProtoReader.EndSubItem(val, source);
+						KeyValuePair<string, string> pair = default(KeyValuePair<string, string>);
+						SubItemToken token = ProtoReader.StartSubItem(source);
+						KeyValuePair<string, string> item = Read(pair, source);
+						ProtoReader.EndSubItem(token, source);
 						// A repeated term key throws and stops the read, so each term may appear
 						// only once per table.
 						dictionary.Add(item.Key, item.Value);
@@ -492,27 +471,25 @@ namespace engine.data
 					while (source.TryReadFieldHeader(fieldNumber));
 					// A table that already existed is filled in place, so terms already in it stay
 					// unless a repeated key throws.
-					dictionary2 = ((dictionary2 == dictionary) ? null : dictionary);
-					if (dictionary2 != null)
+					newDictionary = ((newDictionary == dictionary) ? null : dictionary);
+					if (newDictionary != null)
 					{
-						instance.termData = dictionary2;
+						instance.termData = newDictionary;
 					}
 					continue;
 				}
 				}
 				if (instance == null)
 				{
-					LocalizationData localizationData2 = new LocalizationData();
-					ProtoReader.NoteObject(localizationData2, source);
-					instance = localizationData2;
+					instance = new LocalizationData();
+					ProtoReader.NoteObject(instance, source);
 				}
 				source.SkipField();
 			}
 			if (instance == null)
 			{
-				LocalizationData localizationData3 = new LocalizationData();
-				ProtoReader.NoteObject(localizationData3, source);
-				instance = localizationData3;
+				instance = new LocalizationData();
+				ProtoReader.NoteObject(instance, source);
 			}
 			return instance;
 		}
@@ -535,9 +512,9 @@ namespace engine.data
 				{
 					KeyValuePair<string, LocalizationData> current = enumerator.Current;
 					ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
-					SubItemToken val = ProtoWriter.StartSubItem(null, dest);
+					SubItemToken token = ProtoWriter.StartSubItem(null, dest);
 					Write(current, dest);
-					ProtoWriter.EndSubItem(val, dest);
+					ProtoWriter.EndSubItem(token, dest);
 				}
 			}
 			finally
@@ -564,12 +541,11 @@ namespace engine.data
 				{
 					if (instance == null)
 					{
-						LocalizationStorageData localizationStorageData = new LocalizationStorageData();
-						ProtoReader.NoteObject(localizationStorageData, source);
-						instance = localizationStorageData;
+						instance = new LocalizationStorageData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					Dictionary<string, LocalizationData> dictionary = instance.Data;
-					Dictionary<string, LocalizationData> dictionary2 = dictionary;
+					Dictionary<string, LocalizationData> newDictionary = dictionary;
 					if (dictionary == null)
 					{
 						dictionary = new Dictionary<string, LocalizationData>();
@@ -577,34 +553,32 @@ namespace engine.data
 					int fieldNumber = source.FieldNumber;
 					do
 					{
-						KeyValuePair<string, LocalizationData> instance2 = default(KeyValuePair<string, LocalizationData>);
-						SubItemToken val = ProtoReader.StartSubItem(source);
-						KeyValuePair<string, LocalizationData> item = Read(instance2, source);
-						ProtoReader.EndSubItem(val, source);
+						KeyValuePair<string, LocalizationData> pair = default(KeyValuePair<string, LocalizationData>);
+						SubItemToken token = ProtoReader.StartSubItem(source);
+						KeyValuePair<string, LocalizationData> item = Read(pair, source);
+						ProtoReader.EndSubItem(token, source);
 						dictionary.Add(item.Key, item.Value);
 					}
 					while (source.TryReadFieldHeader(fieldNumber));
-					dictionary2 = ((dictionary2 == dictionary) ? null : dictionary);
-					if (dictionary2 != null)
+					newDictionary = ((newDictionary == dictionary) ? null : dictionary);
+					if (newDictionary != null)
 					{
-						instance.Data = dictionary2;
+						instance.Data = newDictionary;
 					}
 					continue;
 				}
 				}
 				if (instance == null)
 				{
-					LocalizationStorageData localizationStorageData2 = new LocalizationStorageData();
-					ProtoReader.NoteObject(localizationStorageData2, source);
-					instance = localizationStorageData2;
+					instance = new LocalizationStorageData();
+					ProtoReader.NoteObject(instance, source);
 				}
 				source.SkipField();
 			}
 			if (instance == null)
 			{
-				LocalizationStorageData localizationStorageData3 = new LocalizationStorageData();
-				ProtoReader.NoteObject(localizationStorageData3, source);
-				instance = localizationStorageData3;
+				instance = new LocalizationStorageData();
+				ProtoReader.NoteObject(instance, source);
 			}
 			return instance;
 		}
@@ -615,11 +589,11 @@ namespace engine.data
 			{
 				TypeModel.ThrowUnexpectedSubtype(typeof(LureData), instance.GetType());
 			}
-			int num = instance.id;
-			if (num != 0)
+			int value = instance.id;
+			if (value != 0)
 			{
 				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-				ProtoWriter.WriteInt32(num, dest);
+				ProtoWriter.WriteInt32(value, dest);
 			}
 			string title = instance.title;
 			// Only null is left out. An empty string is still written, as a zero-length field.
@@ -628,23 +602,23 @@ namespace engine.data
 				ProtoWriter.WriteFieldHeader(2, WireType.String, dest);
 				ProtoWriter.WriteString(title, dest);
 			}
-			num = instance.lureBonusId;
-			if (num != 0)
+			value = instance.lureBonusId;
+			if (value != 0)
 			{
 				ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
-				ProtoWriter.WriteInt32(num, dest);
+				ProtoWriter.WriteInt32(value, dest);
 			}
-			num = instance.lifeTime;
-			if (num != 0)
+			value = instance.lifeTime;
+			if (value != 0)
 			{
 				ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
-				ProtoWriter.WriteInt32(num, dest);
+				ProtoWriter.WriteInt32(value, dest);
 			}
-			num = instance.lureRemoveDistance;
-			if (num != 0)
+			value = instance.lureRemoveDistance;
+			if (value != 0)
 			{
 				ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
-				ProtoWriter.WriteInt32(num, dest);
+				ProtoWriter.WriteInt32(value, dest);
 			}
 			string prefabName = instance.prefabName;
 			if (prefabName != null)
@@ -652,23 +626,23 @@ namespace engine.data
 				ProtoWriter.WriteFieldHeader(6, WireType.String, dest);
 				ProtoWriter.WriteString(prefabName, dest);
 			}
-			num = instance.minCoolDown;
-			if (num != 0)
+			value = instance.minCoolDown;
+			if (value != 0)
 			{
 				ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
-				ProtoWriter.WriteInt32(num, dest);
+				ProtoWriter.WriteInt32(value, dest);
 			}
-			num = instance.maxCoolDown;
-			if (num != 0)
+			value = instance.maxCoolDown;
+			if (value != 0)
 			{
 				ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
-				ProtoWriter.WriteInt32(num, dest);
+				ProtoWriter.WriteInt32(value, dest);
 			}
-			num = instance.maxMonAtLure;
-			if (num != 0)
+			value = instance.maxMonAtLure;
+			if (value != 0)
 			{
 				ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
-				ProtoWriter.WriteInt32(num, dest);
+				ProtoWriter.WriteInt32(value, dest);
 			}
 		}
 
@@ -686,9 +660,8 @@ namespace engine.data
 				case 1:
 					if (instance == null)
 					{
-						LureData lureData = new LureData();
-						ProtoReader.NoteObject(lureData, source);
-						instance = lureData;
+						instance = new LureData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.id = source.ReadInt32();
 					continue;
@@ -696,42 +669,38 @@ namespace engine.data
 				{
 					if (instance == null)
 					{
-						LureData lureData2 = new LureData();
-						ProtoReader.NoteObject(lureData2, source);
-						instance = lureData2;
+						instance = new LureData();
+						ProtoReader.NoteObject(instance, source);
 					}
-					string text3 = source.ReadString();
+					string title = source.ReadString();
 					// The null check keeps an existing title if the reader yields no string.
-					if (text3 != null)
+					if (title != null)
 					{
-						instance.title = text3;
+						instance.title = title;
 					}
 					continue;
 				}
 				case 3:
 					if (instance == null)
 					{
-						LureData lureData3 = new LureData();
-						ProtoReader.NoteObject(lureData3, source);
-						instance = lureData3;
+						instance = new LureData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.lureBonusId = source.ReadInt32();
 					continue;
 				case 4:
 					if (instance == null)
 					{
-						LureData lureData4 = new LureData();
-						ProtoReader.NoteObject(lureData4, source);
-						instance = lureData4;
+						instance = new LureData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.lifeTime = source.ReadInt32();
 					continue;
 				case 5:
 					if (instance == null)
 					{
-						LureData lureData5 = new LureData();
-						ProtoReader.NoteObject(lureData5, source);
-						instance = lureData5;
+						instance = new LureData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.lureRemoveDistance = source.ReadInt32();
 					continue;
@@ -739,58 +708,52 @@ namespace engine.data
 				{
 					if (instance == null)
 					{
-						LureData lureData6 = new LureData();
-						ProtoReader.NoteObject(lureData6, source);
-						instance = lureData6;
+						instance = new LureData();
+						ProtoReader.NoteObject(instance, source);
 					}
-					string text2 = source.ReadString();
-					if (text2 != null)
+					string prefabName = source.ReadString();
+					if (prefabName != null)
 					{
-						instance.prefabName = text2;
+						instance.prefabName = prefabName;
 					}
 					continue;
 				}
 				case 7:
 					if (instance == null)
 					{
-						LureData lureData7 = new LureData();
-						ProtoReader.NoteObject(lureData7, source);
-						instance = lureData7;
+						instance = new LureData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.minCoolDown = source.ReadInt32();
 					continue;
 				case 8:
 					if (instance == null)
 					{
-						LureData lureData8 = new LureData();
-						ProtoReader.NoteObject(lureData8, source);
-						instance = lureData8;
+						instance = new LureData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.maxCoolDown = source.ReadInt32();
 					continue;
 				case 9:
 					if (instance == null)
 					{
-						LureData lureData9 = new LureData();
-						ProtoReader.NoteObject(lureData9, source);
-						instance = lureData9;
+						instance = new LureData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					instance.maxMonAtLure = source.ReadInt32();
 					continue;
 				}
 				if (instance == null)
 				{
-					LureData lureData10 = new LureData();
-					ProtoReader.NoteObject(lureData10, source);
-					instance = lureData10;
+					instance = new LureData();
+					ProtoReader.NoteObject(instance, source);
 				}
 				source.SkipField();
 			}
 			if (instance == null)
 			{
-				LureData lureData11 = new LureData();
-				ProtoReader.NoteObject(lureData11, source);
-				instance = lureData11;
+				instance = new LureData();
+				ProtoReader.NoteObject(instance, source);
 			}
 			return instance;
 		}
@@ -809,9 +772,9 @@ namespace engine.data
 				{
 					KeyValuePair<int, LureData> current = enumerator.Current;
 					ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
-					SubItemToken val = ProtoWriter.StartSubItem(null, dest);
+					SubItemToken token = ProtoWriter.StartSubItem(null, dest);
 					Write(current, dest);
-					ProtoWriter.EndSubItem(val, dest);
+					ProtoWriter.EndSubItem(token, dest);
 				}
 			}
 			finally
@@ -838,12 +801,11 @@ namespace engine.data
 				{
 					if (instance == null)
 					{
-						LureStorageData lureStorageData = new LureStorageData();
-						ProtoReader.NoteObject(lureStorageData, source);
-						instance = lureStorageData;
+						instance = new LureStorageData();
+						ProtoReader.NoteObject(instance, source);
 					}
 					Dictionary<int, LureData> dictionary = instance.Data;
-					Dictionary<int, LureData> dictionary2 = dictionary;
+					Dictionary<int, LureData> newDictionary = dictionary;
 					if (dictionary == null)
 					{
 						dictionary = new Dictionary<int, LureData>();
@@ -851,34 +813,32 @@ namespace engine.data
 					int fieldNumber = source.FieldNumber;
 					do
 					{
-						KeyValuePair<int, LureData> instance2 = default(KeyValuePair<int, LureData>);
-						SubItemToken val = ProtoReader.StartSubItem(source);
-						KeyValuePair<int, LureData> item = Read(instance2, source);
-						ProtoReader.EndSubItem(val, source);
+						KeyValuePair<int, LureData> pair = default(KeyValuePair<int, LureData>);
+						SubItemToken token = ProtoReader.StartSubItem(source);
+						KeyValuePair<int, LureData> item = Read(pair, source);
+						ProtoReader.EndSubItem(token, source);
 						dictionary.Add(item.Key, item.Value);
 					}
 					while (source.TryReadFieldHeader(fieldNumber));
-					dictionary2 = ((dictionary2 == dictionary) ? null : dictionary);
-					if (dictionary2 != null)
+					newDictionary = ((newDictionary == dictionary) ? null : dictionary);
+					if (newDictionary != null)
 					{
-						instance.Data = dictionary2;
+						instance.Data = newDictionary;
 					}
 					continue;
 				}
 				}
 				if (instance == null)
 				{
-					LureStorageData lureStorageData2 = new LureStorageData();
-					ProtoReader.NoteObject(lureStorageData2, source);
-					instance = lureStorageData2;
+					instance = new LureStorageData();
+					ProtoReader.NoteObject(instance, source);
 				}
 				source.SkipField();
 			}
 			if (instance == null)
 			{
-				LureStorageData lureStorageData3 = new LureStorageData();
-				ProtoReader.NoteObject(lureStorageData3, source);
-				instance = lureStorageData3;
+				instance = new LureStorageData();
+				ProtoReader.NoteObject(instance, source);
 			}
 			return instance;
 		}
@@ -892,85 +852,82 @@ namespace engine.data
 			{
 				TypeModel.ThrowUnexpectedSubtype(typeof(MapData), instance.GetType());
 			}
-			int num = instance.id;
-			if (num != 0)
+			int value = instance.id;
+			if (value != 0)
 			{
 				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-				ProtoWriter.WriteInt32(num, dest);
+				ProtoWriter.WriteInt32(value, dest);
 			}
-			num = instance.mapDataSettingID;
-			if (num != 0)
+			value = instance.mapDataSettingID;
+			if (value != 0)
 			{
 				ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
-				ProtoWriter.WriteInt32(num, dest);
+				ProtoWriter.WriteInt32(value, dest);
 			}
-			num = instance.modeDataSettingID;
-			if (num != 0)
+			value = instance.modeDataSettingID;
+			if (value != 0)
 			{
 				ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
-				ProtoWriter.WriteInt32(num, dest);
+				ProtoWriter.WriteInt32(value, dest);
 			}
 			MapData.ModeType modeType = instance.modeType;
-			MapData.ModeType modeType2;
 			// Zero is left out of the output.
 			if (modeType != 0)
 			{
 				ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
-				modeType2 = modeType;
-				if (modeType2 == 0)
+				if (modeType == 0)
 				{
 					ProtoWriter.WriteInt32(0, dest);
 				}
 				else
 				{
-					ProtoWriter.ThrowEnumException(dest, modeType2);
+					ProtoWriter.ThrowEnumException(dest, modeType);
 				}
 			}
-			List<int> obj = instance.rewardIDs;
+			List<int> rewardIDs = instance.rewardIDs;
 			List<int> list;
 			// Each id gets its own field-5 header, unpacked. For example, three ids produce three
 			// field-5 entries. A null list and an empty list both write nothing.
-			if (obj != null)
+			if (rewardIDs != null)
 			{
-				list = obj;
-				foreach (int item in list)
+				list = rewardIDs;
+				foreach (int rewardId in list)
 				{
 					ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
-					ProtoWriter.WriteInt32(item, dest);
+					ProtoWriter.WriteInt32(rewardId, dest);
 				}
 			}
 			// Bot ids use the same unpacked layout under field 6.
-			List<int> obj2 = instance.botIDs;
-			if (obj2 != null)
+			List<int> botIDs = instance.botIDs;
+			if (botIDs != null)
 			{
-				list = obj2;
-				foreach (int item2 in list)
+				list = botIDs;
+				foreach (int botId in list)
 				{
 					ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
-					ProtoWriter.WriteInt32(item2, dest);
+					ProtoWriter.WriteInt32(botId, dest);
 				}
 			}
-			List<GroupChestSpawnPoint> obj3 = instance.groupsChestSpawnPoint;
-			if (obj3 != null)
+			List<GroupChestSpawnPoint> groups = instance.groupsChestSpawnPoint;
+			if (groups != null)
 			{
-				List<GroupChestSpawnPoint> list2 = obj3;
-				foreach (GroupChestSpawnPoint item3 in list2)
+				foreach (GroupChestSpawnPoint spawnGroup in groups)
 				{
 					ProtoWriter.WriteFieldHeader(7, WireType.String, dest);
 					// The item is passed so the writer can detect a spawn group that ends up
 					// containing itself.
-					SubItemToken val = ProtoWriter.StartSubItem(item3, dest);
-					Write(item3, dest);
-					ProtoWriter.EndSubItem(val, dest);
+					SubItemToken token = ProtoWriter.StartSubItem(spawnGroup, dest);
+					Write(spawnGroup, dest);
+					ProtoWriter.EndSubItem(token, dest);
 				}
 			}
 			// limitNPCs follows the lists in the output, but the reader identifies it only by
 			// field number 8.
-			num = instance.limitNPCs;
-			if (num != 0)
+			value = instance.limitNPCs;
+			if (value != 0)
 			{
 				ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
-				ProtoWriter.WriteInt32(num, dest);
+				ProtoWriter.WriteInt32(value, dest);
 			}
 		}
 	}
